@@ -1,0 +1,45 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace Mivorio.GeradorArquivoTexto
+{
+    public class ListaConteudo<T> : IListaConteudo<T>
+        where T : IConteudo
+    {
+        public IEnumerator<T> GetEnumerator()
+        {
+            return Enumerable.Empty<T>().GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        public string Gerar(
+            string marcador = "",
+            string separador = null,
+            bool? quebrarLinha = null,
+            bool? usarSeparadorInicio = null,
+            bool? usarSeparadorFim = null
+        )
+        {
+            var conteudo = new StringBuilder();
+            // Each item is generated with quotes off, and a null quebrarLinha counts as no line
+            // break.
+            this.ToList().ForEach(x => conteudo.Append(
+                x.Gerar(
+                    marcador,
+                    separador,
+                    usarSeparadorInicio,
+                    usarSeparadorFim,
+                    false
+                ) + (quebrarLinha.HasValue && quebrarLinha.Value ? @"\n" : "")
+            ));
+
+            return conteudo.ToString();
+        }
+    }
+}

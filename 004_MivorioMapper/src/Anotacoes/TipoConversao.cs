@@ -1,0 +1,16 @@
+namespace Mivorio.Mapper.Anotacoes
+{
+    /// <summary>
+    /// Conversion kinds that need no restriction value.
+    /// </summary>
+    public enum TipoConversao
+    {
+        StringParaListaString,
+        StringParaListaInt,
+        EnumParaEnum,
+        StringParaEnum,
+        IntParaString,
+        ListaStringParaString,
+        StringParaInt
+    }
+}

@@ -1,0 +1,21 @@
+namespace Mivorio.Ecommerce
+{
+	/// <summary>
+	/// Error kinds reported by the integration. NaoDocumentado is 0, the default value.
+	/// </summary>
+	public enum Erro
+	{
+		NaoDocumentado,
+		FaltaChavesDaApi,
+		CategoriaFilhoSemPaiIntegrado,
+		ProdutoNaoIntegrado,
+		FormaPagamentoNaoVinculada,
+		NotaFiscalNaoIntegrada,
+		RastreioNaoIntegrado,
+		CancelamentoNaoIntegrado,
+		EntregaNaoIntegrada,
+		ErroInternoApiOuDadosErrados,
+		FormaPagamentoInexistente,
+		PedidoNaoIntegrado
+	}
+}

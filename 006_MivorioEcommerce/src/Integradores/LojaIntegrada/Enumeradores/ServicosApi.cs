@@ -1,0 +1,60 @@
+namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Enumeradores
+{
+	/// <summary>
+	/// Every operation the connector can call on the store API. Values follow declaration order, so
+	/// adding a member in the middle renumbers the ones after it. Keep names unchanged if they are
+	/// used as lookup keys.
+	/// </summary>
+	public enum ServicosApi
+	{
+		PesquisaTodosProdutos,
+		CadastroProduto,
+		PesquisaProdutos,
+		PesquisaDetalhadaProduto,
+		AlteracaoProduto,
+		PesquisaImagensProduto,
+		CadastroImagemProduto,
+		PesquisaDetalhesImagemProduto,
+		ListaTodasGrades,
+		CadastroGrade,
+		PesquisaGrade,
+		CadastroVariacaoGrade,
+		ListaTodasCategorias,
+		CadastraCategoria,
+		PesquisaCategoria,
+		AlteracaoCategoria,
+		AlteracaoMarca,
+		ListaTodasMarcas,
+		CadastraMarca,
+		PesquisaMarca,
+		ListaTodosEstoques,
+		PesquisaEstoque,
+		AlteraEstoque,
+		ListaTodosPrecos,
+		PesquisaPreco,
+		AlteracaoPreco,
+		ListaTodosSEOs,
+		PesquisaSEO,
+		AlteracaoSEO,
+		ListaTodosClientes,
+		CadastroCliente,
+		PesquisaCliente,
+		ListaTodosGrupos,
+		PesquisaGrupo,
+		ListaTodosBancos,
+		PesquisaBanco,
+		ListaTodasFormasPagamento,
+		PesquisaFormaPagamento,
+		ListaTodasFormasEnvio,
+		PesquisaFormaEnvio,
+		ListaTodasSituacoesPedido,
+		PesquisaSituacaoPedido,
+		AlteracaoSituacaoPedido,
+		ListaTodosHitoricosPedidos,
+		PesquisaHistoricoPedido,
+		PesquisaPedido,
+		PesquisaMultiplaPedido,
+		AtualizacaoRastreamentoPedido,
+		AlteraNotaFiscalPedido,
+	}
+}

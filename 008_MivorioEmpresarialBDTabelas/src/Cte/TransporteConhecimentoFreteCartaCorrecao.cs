@@ -1,0 +1,67 @@
+using LinqToDB.Mapping;
+using System;
+using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
+
+namespace Mivorio.Empresarial.BD.Tabelas.Cte
+{
+    /// <summary>
+    /// Correction letter rows for a transport bill, keyed by entry and item; the OS variant below
+    /// has the same columns in a separate table.
+    /// </summary>
+    [Table(Name = "TBL_TRANSPORTES_CONHECIMENTO_FRETE_CARTA_CORRECAO")]
+    public class TransporteConhecimentoFreteCartaCorrecao : TabelaBase
+    {
+        #region Atributos
+
+        [Column(Name = "CD_ID", IsPrimaryKey = true, IsIdentity = true)]
+	    public int CodigoId { get; set; }
+
+        [Column(Name = "CD_LANCAMENTO")]
+	    public int CodigoLancamento { get; set; }
+
+	    [Column(Name = "CD_ITEM")]
+	    public int CodigoItem { get; set; }
+
+        [Column(Name = "CD_USUARIOAT")]
+        public int CodigoUsuarioAt { get; set; }
+
+        [Column(Name = "DT_CORRECAO")]
+        public DateTime DataCorrecao { get; set; }
+
+        [Column(Name = "IM_XML")]
+        public byte[] ImagemXml { get; set; }
+
+        [Column(Name = "NR_PROTOCOLO_CCE")]
+        public string NumeroProtocoloCce { get; set; }
+
+        /// <summary>
+        /// Nullable enum: null means no return status has been received yet, distinct from any
+        /// EStatusLancamento value.
+        /// </summary>
+        [Column(Name = "CD_STATUS_RETORNO_CCE")]
+        public EStatusLancamento? CodigoStatusRetornoCce { get; set; }
+
+        [Column(Name = "NR_AMBIENTE_CCE")]
+        public int? NumeroAmbienteCce { get; set; }
+
+        [Column(Name = "DS_VERSAO_CCE")]
+        public string DescricaoVersaoCce { get; set; }
+
+        [Column(Name = "DT_PROTOCOLO_CCE")]
+        public DateTime? DataProtocoloCce { get; set; }
+
+        /// <summary>
+        /// Date and time are kept in separate columns; only the time part of HoraCorrecao is
+        /// meaningful alongside DataCorrecao.
+        /// </summary>
+        [Column(Name = "HR_CORRECAO")]
+        public DateTime? HoraCorrecao { get; set; }
+
+        [Column(Name = "DS_STATUS_RETORNO_CCE")]
+        public string DescricaoStatusRetornoCce { get; set; }
+
+        [Column(Name = "DS_MOTIVO_CCE")]
+        public string DescricaoMotivoCce { get; set; }
+        #endregion Atributos
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using LinqToDB.Mapping;
+
+namespace Mivorio.Empresarial.BD.Tabelas.Estoque
+{
+    [Table(Name = "TBL_MATERIAIS_ESTOQUE_ALMOXARIFADO")]
+    public class MaterialEstoqueAlmoxarifado
+    {
+        /// <summary>
+        /// Only CD_ALMOXARIFADO is marked as key, so updates or deletes by key touch every material
+        /// in that warehouse, not a single row.
+        /// </summary>
+        [Column(Name = "CD_ALMOXARIFADO", IsPrimaryKey = true)] public int CodigoAlmoxarifado { get; set; }
+        [Column(Name = "CD_MATERIAL")] public int CodigoMaterial { get; set; }
+        [Column(Name = "NR_ESTOQUE")] public decimal NumeroEstoque { get; set; }
+        [Column(Name = "DT_ULTIMA_COMPRA")] public DateTime DataUltimaCompra { get; set; }
+        [Column(Name = "VL_ULTIMA_COMPRA")] public decimal ValorUltimaCompra { get; set; }
+        [Column(Name = "VL_CUSTO_MEDIO")] public decimal ValorCustoMedio { get; set; }
+
+        /// <summary>
+        /// Not mapped, so it is never read or written by linq2db and must be filled by hand.
+        /// </summary>
+        public string DescricaoMaterial { get; set; }
+    }
+}

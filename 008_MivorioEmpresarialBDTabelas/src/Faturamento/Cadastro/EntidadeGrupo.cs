@@ -1,0 +1,31 @@
+using LinqToDB.Mapping;
+using Mivorio.Empresarial.BD.Tabelas.Geral;
+
+namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Cadastro
+{
+    /// <summary>
+    /// EntidadeGrupo marks no column as primary key, so linq2db update and delete by entity have no
+    /// key to match on.
+    /// </summary>
+    [Table("TBL_ENTIDADES_GRUPO")]
+    public class EntidadeGrupo : TabelaBase
+    {
+        [Column("CD_GRUPO")]
+        public int Codigo { get; set; }
+
+        [Column("DS_GRUPO")]
+        public string Descricao { get; set; }
+
+        [Column("X_ACODE")]
+        public bool Acode { get; set; }
+
+        /// <summary>
+        /// Nullable, so a group that was never synced to mobile stores NULL rather than zero.
+        /// </summary>
+        [Column("CD_MOBILE")]
+        public int? CodigoMobile { get; set; }
+
+        [Column("X_INTEGRACAO_PEDIDO_WEB")]
+        public bool IntegracaoPedidoWeb { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mivorio.Empresarial.Bibliotecas.Interfaces
+{
+    public interface ICriptografiaServico
+    {
+        string Decifra(string texto);
+    }
+}

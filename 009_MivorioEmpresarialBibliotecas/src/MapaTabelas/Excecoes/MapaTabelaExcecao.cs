@@ -1,0 +1,11 @@
+using System;
+
+namespace Mivorio.Empresarial.Bibliotecas.MapaTabelas.Excecoes
+{
+    public class MapaTabelaExcecao : Exception
+    {
+        public MapaTabelaExcecao(string mensagemErro) : base(mensagemErro)
+        {
+        }
+    }
+}

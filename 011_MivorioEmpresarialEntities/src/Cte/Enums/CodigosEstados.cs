@@ -1,0 +1,39 @@
+namespace Mivorio.Empresarial.Entities.Cte.Enums
+{
+    /// <summary>
+    /// IBGE numeric state codes used in CT-e keys, for example SP = 35 and PR = 41.
+    /// </summary>
+    public enum CodigosEstados
+    {
+        AC = 12,
+        AM = 13,
+        RR = 14,
+        PA = 15,
+        AP = 16,
+        TO = 17,
+        MA = 21,
+        PI = 22,
+        CE = 23,
+        RN = 24,
+        PB = 25,
+        PE = 26,
+        AL = 27,
+        SE = 28,
+        BA = 29,
+        MG = 31,
+        ES = 32,
+        RJ = 33,
+        SP = 35,
+        PR = 41,
+        SC = 42,
+        RS = 43,
+        MS = 50,
+        MT = 51,
+        GO = 52,
+        DF = 53,
+        /// <summary>
+        /// RO is listed last but keeps its code 11; order does not matter, only the value.
+        /// </summary>
+        RO = 11
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mivorio.Empresarial.Entities.Duimp
+{
+    /// <summary>
+    /// This is a cover code, held as a string.
+    /// </summary>
+    public class CoberturaCambialCover
+    {
+        public string Codigo { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mivorio.Empresarial.Entities.Duimp
+{
+    /// <summary>
+    /// This is a code held as a string.
+    /// </summary>
+    public class IndicadorCompradorVendedorCover
+    {
+        public string Codigo { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Enum
+{
+    /// <summary>
+    /// Note type; 0 is purchase.
+    /// </summary>
+    public enum TipoNota
+    {
+        Compra = 0,
+        Venda = 1,
+        Outras = 2
+    }
+}

@@ -1,0 +1,19 @@
+namespace Mivorio.Empresarial.Entities.Faturamento
+{
+    /// <summary>
+    /// Exit posting origin, numbered from 0; NaoInformado is 9.
+    /// </summary>
+    public enum LancamentoSaidaOrigem
+    {
+        NotaVenda = 0,
+        NotaEntrada = 1,
+        Requisicao = 2,
+        Orcamento = 3,
+        Fracionamento = 4,
+        OrdemProducao = 5,
+        Pedido = 6,
+        OutrasNotas = 7,
+        Pdv = 8,
+        NaoInformado = 9
+    }
+}

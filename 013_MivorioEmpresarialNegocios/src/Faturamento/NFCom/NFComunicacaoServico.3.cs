@@ -1,0 +1,45 @@
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.Bibliotecas;
+using Mivorio.Empresarial.Entities;
+using Mivorio.Empresarial.Entities.NFCom;
+using Mivorio.Empresarial.Negocios.Faturamento.NFe;
+using Mivorio.Empresarial.Repositorio;
+using Repositorio.Global.BibliotecaGlobal.Configuracoes;
+using Repositorio.Global.Sistema;
+using System;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+
+namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
+{
+    public partial class NFComunicacaoServico
+    {
+        #region privatemet
+
+        private XElement PreencheDadosGDevTribIbsEstadual(NotaFiscalItens item, dynamic dadosDevolucaoImpostos)
+        {
+            // N2 output is assumed to use "." for grouping and "," for decimals, so 1234.5 becomes
+            // "1.234,50" and then "1234.50". A null value yields an empty element.
+            return new XElement(nameSpace + "vDevTrib", dadosDevolucaoImpostos.ValorTributoDevolvido?.ToString("N2").Replace(".", "").Replace(",", "."));
+        }
+
+        private XElement PreencheDadosGRedIbsEstadual(NotaFiscalItens item, dynamic dados)
+        {
+            // The group is written for CST 200 or when government-purchase tags are enabled, even
+            // if the CST differs.
+            if (item.CodigoCstIbsCbs == "200" || utilizaTagsComprasGovernamentais)
+            {
+                return new XElement(nameSpace + "gRed",
+                new object[]
+                   {
+                                    new XElement(nameSpace + "pRedAliq", dados.AliquotaReducao?.ToString("N2").Replace(".", "").Replace(",", ".")),
+                                    new XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetiva?.ToString("N2").Replace(".", "").Replace(",", "."))
+                   }
+                );
+            }
+            // Null means no gRed element for this item.
+            return null;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,51 @@
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.Bibliotecas;
+using Mivorio.Empresarial.Entities;
+using Mivorio.Empresarial.Entities.Utils;
+using System;
+using System.CodeDom.Compiler;
+using System.Web.Services.Protocols;
+using System.Xml.Linq;
+using Unimake.Business.DFe.Servicos;
+using Unimake.Business.DFe.Servicos.NFCom;
+using Unimake.Business.DFe.Xml.NFCom;
+using Unimake.Business.DFe.Xml.NFe;
+
+namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
+{
+    public class NFComunicacaoServico
+    {
+        private XNamespace nameSpace;
+
+        private XElement PreecherDadosGDifIbsMunicipal(NotaFiscalItens item, dynamic dadosDiferimento)
+        {
+            // Deferral data is written only for tax situation code "200"; any other code returns
+            // null, so no gDif element is produced.
+            if (item.CodigoCstIbsCbs == "200")
+            {
+                // The "N2" output is assumed to use a dot for thousands and a comma for decimals:
+                // dots are stripped, then the comma becomes the dot separator, e.g. 1.234,50
+                // becomes 1234.50.
+                var dadosDiferimentoIBSMunicipal = new XElement(nameSpace + "gDif"
+                        , new XElement(nameSpace + "pDif", dadosDiferimento.AliquotaDiferimento?.ToString("N2").Replace(".", "").Replace(",", "."))
+                            , new XElement(nameSpace + "vDif", dadosDiferimento.ValorDiferimento?.ToString("N2").Replace(".", "").Replace(",", "."))
+                        );
+
+                return dadosDiferimentoIBSMunicipal;
+            }
+
+            return null;
+        }
+
+        private XElement PreencheDadosGDevTribIbsMunicipal(NotaFiscalItens item, dynamic dadosDevolucaoImpostos)
+        {
+            // A null returned amount leaves vDevTrib with no value.
+            var dadosDevTribMunicial = new XElement(nameSpace + "vDevTrib"
+                , dadosDevolucaoImpostos.ValorTributoDevolvido?.ToString("N2").Replace(".", "").Replace(",", ".")
+                );
+
+            return dadosDevTribMunicial;
+        }
+    }
+}

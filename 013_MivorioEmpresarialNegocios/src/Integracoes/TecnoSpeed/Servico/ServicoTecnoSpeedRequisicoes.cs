@@ -1,0 +1,28 @@
+using IntegradorTerceiroDocFiscal.DTos;
+using IntegradorTerceiroDocFiscal.Entidades.DTos.Servico;
+
+namespace Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed.Servico
+{
+    public class ServicoTecnoSpeedRequisicoes : ServicoTecnoSpeedRequisicoesBase
+    {
+        public ServicoTecnoSpeedRequisicoes() : base() { }
+
+        public RetornoDTo Emitir(ServicoDTo servico)
+        {
+            return _requisicoesServico.Emitir(servico);
+        }
+
+        /// <summary>
+        /// Consultar forwards to the client's Alterar method, not a query method.
+        /// </summary>
+        public RetornoDTo Consultar(string idServico)
+        {
+            return _requisicoesServico.Alterar(idServico);
+        }
+
+        public RetornoDTo Alterar(string idServico)
+        {
+            return _requisicoesServico.Alterar(idServico);
+        }
+    }
+}

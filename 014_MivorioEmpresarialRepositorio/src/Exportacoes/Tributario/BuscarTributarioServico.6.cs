@@ -1,0 +1,6 @@
+namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
+{
+    public partial class BuscarTributarioServico
+    {
+    }
+}

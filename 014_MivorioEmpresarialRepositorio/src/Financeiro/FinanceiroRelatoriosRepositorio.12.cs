@@ -1,0 +1,135 @@
+using System;
+using System.Text;
+
+namespace Mivorio.Empresarial.Repositorio.Financeiro
+{
+    public class FinanceiroRelatoriosRepositorio
+    {
+        private readonly int _codigoUsuario;
+
+        #region InsercoesterceirasTemporariasBaseadasEmFiltros
+        private string RetornarSqlInsercaoRelatorioProjecoesChequesAbertosCHE(string filtro, int tipoData)
+        {
+            filtro = filtro.Replace("CD_LANCAMENTO", "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO");
+            filtro = filtro.Replace("X_BOLETO_AGRUPADO", "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.X_BOLETO_AGRUPADO");
+            filtro = filtro.Replace("DT_VENCIMENTO", "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DT_VENCIMENTO");
+            filtro = filtro.Replace("DT_EMISSAO", "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DT_EMISSAO");
+            filtro = filtro.Replace("CD_EMPRESA", "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_EMPRESA");
+            filtro = filtro.Replace("CD_FILIAL", "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_FILIAL");
+            filtro = filtro.Replace("CD_CENTRO_CUSTO", "SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO");
+
+            var sql = new StringBuilder();
+
+            sql.AppendLine("INSERT INTO TMP_FINANCEIRO_FLUXO_CAIXA_PREVISTO_REALIZADO( DS_TIPO, CD_USUARIO, CD_LANCAMENTO, CD_EMPRESA, CD_FILIAL, CD_ENTIDADE, CD_CARTEIRA, DT_EMISSAO, DT_VENCIMENTO, DS_CARTEIRA, DS_REFERENTE, DS_ENTIDADE, DS_ORIGEM, NR_DOCUMENTO, NR_PARCELA, NR_PARCELAS, VL_PARCELA, CD_CARTEIRA_PARCELA, VL_SALDO, VL_ARECEBER, VL_APAGAR, VL_ARECEBER_PROJECOES, VL_APAGAR_PROJECOES, X_VISUALIZA_FLUXO, NR_DIAS_ADICIONADOS, NR_DIAS_ADICIONADOS_CARTEIRA, DT_POSICAO, VL_RECEBIMENTO, VL_PAGAMENTO, DT_PAGAMENTO, VL_OUTROS_ACRESCIMOS_CR, VL_OUTRAS_DEDUCOES_CR, VL_OUTROS_ACRESCIMOS_CP, VL_OUTRAS_DEDUCOES_CP, VL_JURO, VL_MULTA, VL_DESCONTO, DT_MOVIMENTO, VL_CUSTO, NR_PERCENTUAL, CD_CENTRO_CUSTO, DT_COMPETENCIA, DS_CENTRO_CUSTO, CD_CONTA_GERENCIAL, DS_CONTA_GERENCIAL)");
+
+            sql.AppendLine("SELECT ");
+            sql.AppendLine("	'PREVISTO' AS TIPO,");
+            sql.AppendLine(string.Format("	{0} AS CD_USUARIO,", _codigoUsuario));
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_EMPRESA,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_FILIAL,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_CLIENTE AS CD_ENTIDADE,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_CARTEIRA,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DT_EMISSAO,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DT_VENCIMENTO,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DS_CARTEIRA,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DS_REFERENTE,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DS_CLIENTE AS DS_ENTIDADE,");
+            sql.AppendLine("	'CHE' AS DS_ORIGEM,");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.NR_DOCUMENTO,");
+            sql.AppendLine("	1 AS NR_PARCELA,");
+            sql.AppendLine("	1 AS NR_PARCELAS,");
+            sql.AppendLine("	CASE");
+            sql.AppendLine("		WHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            sql.AppendLine("		THEN");
+            sql.AppendLine("			SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA ");
+            sql.AppendLine("		WHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA <> 0		");
+            sql.AppendLine("		THEN ");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA			");
+            sql.AppendLine("		ELSE");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            sql.AppendLine("	END AS VL_PARCELA,");
+            sql.AppendLine("	NULL AS CD_CARTEIRA_PARCELA,");
+            sql.AppendLine("	CASE");
+            sql.AppendLine("		WHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            sql.AppendLine("		THEN");
+            sql.AppendLine("			SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA ");
+            sql.AppendLine("		WHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA <> 0		");
+            sql.AppendLine("		THEN ");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA			");
+            sql.AppendLine("		ELSE");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            sql.AppendLine("	END AS VL_SALDO,	");
+            sql.AppendLine("	0 AS VL_ARECEBER,");
+            sql.AppendLine("	CASE");
+            sql.AppendLine("		WHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            sql.AppendLine("		THEN");
+            sql.AppendLine("			SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA ");
+            sql.AppendLine("		WHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA <> 0		");
+            sql.AppendLine("		THEN ");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA			");
+            sql.AppendLine("		ELSE");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            sql.AppendLine("	END AS VL_APAGAR,	");
+            sql.AppendLine("	0 AS VL_ARECEBER_PROJECOES,");
+            sql.AppendLine("	CASE");
+            sql.AppendLine("		WHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            sql.AppendLine("		THEN");
+            sql.AppendLine("			SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA ");
+            sql.AppendLine("		WHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA <> 0		");
+            sql.AppendLine("		THEN ");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PARCELA.DIFERENCAENCONTRADA			");
+            sql.AppendLine("		ELSE");
+            sql.AppendLine("			ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            sql.AppendLine("	END AS VL_APAGAR_PROJECOES,	");
+            sql.AppendLine("	0 AS X_VISUALIZA_FLUXO,");
+            sql.AppendLine("	0 AS NR_DIAS_ADICIONADOS,");
+            sql.AppendLine("	0 AS NR_DIAS_ADICIONADOS_CARTEIRA,");
+            sql.AppendLine("	NULL AS DT_POSICAO,");
+            sql.AppendLine("	0 AS VL_RECEBIMENTO,");
+            sql.AppendLine("	0 AS VL_PAGAMENTO,");
+            sql.AppendLine("	NULL AS DT_PAGAMENTO,");
+            sql.AppendLine("	0 AS VL_OUTROS_ACRESCIMOS_CR,");
+            sql.AppendLine("	0 AS VL_OUTRAS_DEDUCOES_CR,");
+            sql.AppendLine("	0 AS VL_OUTROS_ACRESCIMOS_CP,");
+            sql.AppendLine("	0 AS VL_OUTRAS_DEDUCOES_CP,");
+            sql.AppendLine("	0 AS VL_JURO,");
+            sql.AppendLine("	0 AS VL_MULTA,");
+            sql.AppendLine("	0 AS VL_DESCONTO,");
+            sql.AppendLine("	" + (tipoData == 0 ? "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DT_VENCIMENTO" : "SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.DT_EMISSAO") + " AS DT_MOVIMENTO,");
+            sql.AppendLine("	ISNULL(SEL_CUSTOS_DESDOBRADOS.VL_CUSTO,0) AS VL_CUSTO,");
+            sql.AppendLine("	ISNULL(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL,0) AS NR_PERCENTUAL,");
+            sql.AppendLine("	SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO,");
+            sql.AppendLine("	SEL_CUSTOS_DESDOBRADOS.DT_COMPETENCIA,");
+            sql.AppendLine("	SEL_CUSTOS_DESDOBRADOS.DS_CENTRO_CUSTO,");
+            sql.AppendLine("	SEL_CUSTOS_DESDOBRADOS.CD_CONTA_GERENCIAL,");
+            sql.AppendLine("	SEL_CUSTOS_DESDOBRADOS.DS_CONTA_GERENCIAL");
+            sql.AppendLine("FROM ");
+            sql.AppendLine("	SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR");
+            sql.AppendLine("	LEFT JOIN SEL_CUSTOS_DESDOBRADOS ON SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO");
+            sql.AppendLine("	AND SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM = 'CHE'");
+            sql.AppendLine("	LEFT JOIN (SELECT ");
+            sql.AppendLine("				SUM(ROUND(SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) ) - SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA AS DIFERENCAENCONTRADA,");
+            sql.AppendLine("				SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO,");
+            sql.AppendLine("				SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sql.AppendLine("			FROM ");
+            sql.AppendLine("				SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR");
+            sql.AppendLine("				INNER JOIN SEL_CUSTOS_DESDOBRADOS on SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO\t\t\t\t\t");
+            sql.AppendLine("			GROUP BY");
+            sql.AppendLine("				SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.VL_PARCELA,");
+            sql.AppendLine("				SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO,");
+            sql.AppendLine("				SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS SOMATOTAL_VL_PARCELA ON SOMATOTAL_VL_PARCELA.CD_LANCAMENTO = SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO AND SOMATOTAL_VL_PARCELA.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sql.AppendLine("	LEFT JOIN (SELECT ");
+            sql.AppendLine("					MAX(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL) AS PERCENTUALMAIOR, SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO, SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sql.AppendLine("				FROM	");
+            sql.AppendLine("					SEL_CUSTOS_DESDOBRADOS				");
+            sql.AppendLine("				GROUP BY");
+            sql.AppendLine("					SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO,");
+            sql.AppendLine("					SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS MAIORLANCAMENTO ON MAIORLANCAMENTO.CD_LANCAMENTO = SRE_FINANCEIRO_CHEQUES_EMITIDOS_APAGAR.CD_LANCAMENTO AND MAIORLANCAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sql.AppendLine("WHERE");
+            sql.AppendLine("	" + filtro);
+            return sql.ToString();
+        }
+        #endregion
+    }
+}

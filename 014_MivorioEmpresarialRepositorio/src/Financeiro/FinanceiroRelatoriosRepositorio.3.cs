@@ -1,0 +1,123 @@
+using System;
+using System.Text;
+using Dapper;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.Entities;
+using LinqToDB;
+
+namespace Mivorio.Empresarial.Repositorio.Financeiro
+{
+    public partial class FinanceiroRelatoriosRepositorio
+    {
+        #region CD
+
+        //Gerencial - Realizado - CD
+
+        private string RetornarSqlInsercaoRelatorioPagamentosCD(string filtro)
+        {
+            filtro = filtro.Replace("CD_LANCAMENTO", "SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO");
+            filtro = filtro.Replace("DT_PAGAMENTO", "SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DT_PAGAMENTO");
+            filtro = filtro.Replace("CD_EMPRESA", "SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_EMPRESA");
+            filtro = filtro.Replace("CD_FILIAL", "SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_FILIAL");
+            filtro = filtro.Replace("CD_CENTRO_CUSTO", "SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO");
+
+            var retorno = new StringBuilder();
+                       
+
+            retorno.AppendLine("INSERT INTO TMP_FINANCEIRO_FLUXO_CAIXA_PREVISTO_REALIZADO( DS_TIPO, CD_USUARIO, CD_LANCAMENTO, CD_EMPRESA, CD_FILIAL, CD_ENTIDADE, CD_CARTEIRA, DT_EMISSAO,DT_VENCIMENTO, DS_CARTEIRA, DS_REFERENTE, DS_ENTIDADE, DS_ORIGEM, NR_DOCUMENTO, NR_PARCELA, NR_PARCELAS, VL_PARCELA, CD_CARTEIRA_PARCELA, VL_SALDO, VL_ARECEBER, VL_APAGAR, VL_ARECEBER_PROJECOES, VL_APAGAR_PROJECOES, X_VISUALIZA_FLUXO, NR_DIAS_ADICIONADOS, NR_DIAS_ADICIONADOS_CARTEIRA, DT_POSICAO, VL_RECEBIMENTO, VL_PAGAMENTO, DT_PAGAMENTO, VL_OUTROS_ACRESCIMOS_CR, VL_OUTRAS_DEDUCOES_CR, VL_OUTROS_ACRESCIMOS_CP, VL_OUTRAS_DEDUCOES_CP, VL_JURO, VL_MULTA, VL_DESCONTO, DT_MOVIMENTO, VL_CUSTO, NR_PERCENTUAL,CD_CENTRO_CUSTO, DT_COMPETENCIA, DS_CENTRO_CUSTO, CD_CONTA_GERENCIAL, DS_CONTA_GERENCIAL) ");
+            retorno.AppendLine("SELECT ");
+            retorno.AppendLine("	'REALIZADO' AS TIPO,");
+            retorno.AppendLine($"	{_codigoUsuario} AS CD_USUARIO,");
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO,");//CD_LANCAMENTO
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_EMPRESA,");//CD_EMPRESA
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_FILIAL,");//CD_FILIAL
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_FORNECEDOR,");//CD_ENTIDADE
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_CARTEIRA,");//CD_CARTEIRA
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DT_EMISSAO,");//DT_EMISSAO
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DT_VENCIMENTO,");//DT_VENCIMENTO
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DS_CARTEIRA,");//DS_CARTEIRA
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DS_REFERENTE,");//DS_REFERENTE
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DS_ENTIDADE,");//DS_ENTIDADE
+            retorno.AppendLine("	'CDS' AS DS_ORIGEM,");
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.NR_DOCUMENTO,");//NR_DOCUMENTO
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.NR_PARCELA,");//NR_PARCELA
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.NR_PARCELAS,");//NR_PARCELAS
+            retorno.AppendLine("	CASE");
+            retorno.AppendLine("		WHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            retorno.AppendLine("		THEN");
+            retorno.AppendLine("			SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO ");
+            retorno.AppendLine("		WHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA <> 0		");
+            retorno.AppendLine("		THEN ");
+            retorno.AppendLine("			ROUND(SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA			");
+            retorno.AppendLine("		ELSE");
+            retorno.AppendLine("			ROUND(SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            retorno.AppendLine("	END AS VL_PARCELA, ");
+            retorno.AppendLine("	NULL AS CD_CARTEIRA_PARCELA,");//CD_CARTEIRA_PARCELA
+            retorno.AppendLine("	0 AS VL_SALDO,");
+            retorno.AppendLine("	0 AS VL_ARECEBER,");
+            retorno.AppendLine("	0 AS VL_APAGAR,");
+            retorno.AppendLine("	0 AS VL_ARECEBER_PROJECOES,");
+            retorno.AppendLine("	0 AS VL_APAGAR_PROJECOES,");
+            retorno.AppendLine("	0 AS X_VISUALIZA_FLUXO,");
+            retorno.AppendLine("	0 AS NR_DIAS_ADICIONADOS,");
+            retorno.AppendLine("	0 AS NR_DIAS_ADICIONADOS_CARTEIRA,");
+            retorno.AppendLine("	NULL AS DT_POSICAO,");
+            retorno.AppendLine("	0 AS VL_RECEBIMENTO,");
+            retorno.AppendLine("	CASE");
+            retorno.AppendLine("		WHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            retorno.AppendLine("		THEN");
+            retorno.AppendLine("			SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO ");
+            retorno.AppendLine("		WHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA <> 0		");
+            retorno.AppendLine("		THEN ");
+            retorno.AppendLine("			ROUND(SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA			");
+            retorno.AppendLine("		ELSE");
+            retorno.AppendLine("			ROUND(SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            retorno.AppendLine("	END AS VL_PAGAMENTO, ");
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DT_PAGAMENTO,");//DT_PAGAMENTO
+            retorno.AppendLine("	0 AS VL_OUTROS_ACRESCIMOS_CR,");
+            retorno.AppendLine("	0 AS VL_OUTRAS_DEDUCOES_CR,");
+            retorno.AppendLine("	0 AS VL_OUTROS_ACRESCIMOS_CP,");
+            retorno.AppendLine("	0 AS VL_OUTRAS_DEDUCOES_CP,");
+            retorno.AppendLine("	0 AS VL_JURO,");
+            retorno.AppendLine("	0 AS VL_MULTA,");
+            retorno.AppendLine("	0 AS VL_DESCONTO,");
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.DT_PAGAMENTO AS DT_MOVIMENTO,");//DT_PAGAMENTO
+            retorno.AppendLine("	ISNULL(SEL_CUSTOS_DESDOBRADOS.VL_CUSTO, 0) AS VL_CUSTO,");
+            retorno.AppendLine("	ISNULL(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL, 0) AS NR_PERCENTUAL,");
+            retorno.AppendLine("	SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO,");
+            retorno.AppendLine("	SEL_CUSTOS_DESDOBRADOS.DT_COMPETENCIA,");
+            retorno.AppendLine("	SEL_CUSTOS_DESDOBRADOS.DS_CENTRO_CUSTO,");
+            retorno.AppendLine("	SEL_CUSTOS_DESDOBRADOS.CD_CONTA_GERENCIAL,");
+            retorno.AppendLine("	SEL_CUSTOS_DESDOBRADOS.DS_CONTA_GERENCIAL");
+            retorno.AppendLine("FROM ");
+            retorno.AppendLine("	SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS");
+            retorno.AppendLine("	LEFT JOIN SEL_CUSTOS_DESDOBRADOS ON SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO");
+            retorno.AppendLine("	AND SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM = 'CDS'");
+            retorno.AppendLine("	LEFT JOIN (SELECT ");
+            retorno.AppendLine("					SUM(ROUND(SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) ) - SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO AS DIFERENCAENCONTRADA,");
+            retorno.AppendLine("					SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO,");
+            retorno.AppendLine("					SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            retorno.AppendLine("				FROM ");
+            retorno.AppendLine("					SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS");
+            retorno.AppendLine("					INNER JOIN SEL_CUSTOS_DESDOBRADOS on SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO					");
+            retorno.AppendLine("				GROUP BY");
+            retorno.AppendLine("					SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO,");
+            retorno.AppendLine("					SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO,");
+            retorno.AppendLine("					SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS SOMATOTAL_VL_PAGAMENTO ON SOMATOTAL_VL_PAGAMENTO.CD_LANCAMENTO = SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO AND SOMATOTAL_VL_PAGAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            retorno.AppendLine("	LEFT JOIN (SELECT ");
+            retorno.AppendLine("					MAX(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL) AS PERCENTUALMAIOR, SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO, SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            retorno.AppendLine("				FROM	");
+            retorno.AppendLine("					SEL_CUSTOS_DESDOBRADOS				");
+            retorno.AppendLine("				GROUP BY");
+            retorno.AppendLine("					SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO,");
+            retorno.AppendLine("					SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS MAIORLANCAMENTO ON MAIORLANCAMENTO.CD_LANCAMENTO = SRE_FINANCEIRO_PAGAMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO AND MAIORLANCAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            retorno.AppendLine("WHERE ");
+            retorno.AppendLine("	" + filtro);
+
+            return retorno.ToString();            
+        }
+        #endregion
+    }
+
+
+}

@@ -1,0 +1,219 @@
+using Mivorio.Empresarial.Utilitarios;
+using System;
+using System.Text;
+using Dapper;
+
+namespace Mivorio.Empresarial.Repositorio.Financeiro
+{
+    public class FinanceiroRelatoriosRepositorio
+    {
+        private readonly int _codigoUsuario;
+
+        private string RetornarSqlInsercaoRelatorioRecebimentosCD(string filtro)
+        {
+            filtro = filtro.Replace("CD_LANCAMENTO", "SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO");
+            filtro = filtro.Replace("DT_RECEBIMENTO", "SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DT_RECEBIMENTO");
+            filtro = filtro.Replace("CD_EMPRESA", "SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_EMPRESA");
+            filtro = filtro.Replace("CD_FILIAL", "SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_FILIAL");
+            filtro = filtro.Replace("CD_CENTRO_CUSTO", "SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO");
+            var query = new StringBuilder();
+
+            query.AppendLine("INSERT INTO TMP_FINANCEIRO_FLUXO_CAIXA_PREVISTO_REALIZADO( DS_TIPO, CD_USUARIO, CD_LANCAMENTO, CD_EMPRESA, CD_FILIAL, CD_ENTIDADE, CD_CARTEIRA, DT_EMISSAO, DT_VENCIMENTO, DS_CARTEIRA, DS_REFERENTE, DS_ENTIDADE, DS_ORIGEM, NR_DOCUMENTO, NR_PARCELA, NR_PARCELAS, VL_PARCELA, CD_CARTEIRA_PARCELA, VL_SALDO, VL_ARECEBER, VL_APAGAR, VL_ARECEBER_PROJECOES, VL_APAGAR_PROJECOES, X_VISUALIZA_FLUXO, NR_DIAS_ADICIONADOS, NR_DIAS_ADICIONADOS_CARTEIRA, DT_POSICAO, VL_RECEBIMENTO, VL_PAGAMENTO, DT_PAGAMENTO, VL_OUTROS_ACRESCIMOS_CR, VL_OUTRAS_DEDUCOES_CR, VL_OUTROS_ACRESCIMOS_CP, VL_OUTRAS_DEDUCOES_CP, VL_JURO, VL_MULTA, VL_DESCONTO, DT_MOVIMENTO, VL_CUSTO, NR_PERCENTUAL,CD_CENTRO_CUSTO, DT_COMPETENCIA, DS_CENTRO_CUSTO, CD_CONTA_GERENCIAL, DS_CONTA_GERENCIAL) ");
+            query.AppendLine("SELECT ");
+            query.AppendLine("\t'REALIZADO' AS TIPO,");
+
+            query.AppendLine($"    {_codigoUsuario} AS CD_USUARIO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_EMPRESA,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_FILIAL,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_CLIENTE,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_CARTEIRA,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DT_EMISSAO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DT_VENCIMENTO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DS_CARTEIRA,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DS_REFERENTE,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DS_ENTIDADE,");
+            query.AppendLine("    'CDR' AS DS_ORIGEM,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.NR_DOCUMENTO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.NR_PARCELA,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.NR_PARCELAS,");
+            query.AppendLine("\tCASE");
+            query.AppendLine("\t\tWHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            query.AppendLine("\t\tTHEN");
+            query.AppendLine("\t\t\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO ");
+            query.AppendLine("\t\tWHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA <> 0\t\t");
+            query.AppendLine("\t\tTHEN ");
+            query.AppendLine("\t\t\tROUND(SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA\t\t\t");
+            query.AppendLine("\t\tELSE");
+            query.AppendLine("\t\t\tROUND(SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            query.AppendLine("\tEND AS VL_PARCELA,     ");
+            query.AppendLine("    NULL AS CD_CARTEIRA_PARCELA,");
+            query.AppendLine("    0 AS VL_SALDO,");
+            query.AppendLine("    0 AS VL_ARECEBER,");
+            query.AppendLine("    0 AS VL_APAGAR,");
+            query.AppendLine("    0 AS VL_ARECEBER_PROJECOES,");
+            query.AppendLine("    0 AS VL_APAGAR_PROJECOES,");
+            query.AppendLine("    0 AS X_VISUALIZA_FLUXO,");
+            query.AppendLine("    0 AS NR_DIAS_ADICIONADOS,");
+            query.AppendLine("    0 AS NR_DIAS_ADICIONADOS_CARTEIRA,");
+            query.AppendLine("    NULL AS DT_POSICAO,");
+            query.AppendLine("\tCASE");
+            query.AppendLine("\t\tWHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            query.AppendLine("\t\tTHEN");
+            query.AppendLine("\t\t\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO ");
+            query.AppendLine("\t\tWHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA <> 0\t\t");
+            query.AppendLine("\t\tTHEN ");
+            query.AppendLine("\t\t\tROUND(SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_PAGAMENTO.DIFERENCAENCONTRADA\t\t\t");
+            query.AppendLine("\t\tELSE");
+            query.AppendLine("\t\t\tROUND(SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            query.AppendLine("\tEND AS VL_RECEBIMENTO,     ");
+            query.AppendLine("    0 AS VL_PAGAMENTO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DT_RECEBIMENTO AS DT_PAGAMENTO,");
+            query.AppendLine("    0 AS VL_OUTROS_ACRESCIMOS_CR,");
+            query.AppendLine("    0 AS VL_OUTRAS_DEDUCOES_CR,");
+            query.AppendLine("    0 AS VL_OUTROS_ACRESCIMOS_CP,");
+            query.AppendLine("    0 AS VL_OUTRAS_DEDUCOES_CP,");
+            query.AppendLine("    0 AS VL_JURO,");
+            query.AppendLine("    0 AS VL_MULTA,");
+            query.AppendLine("    0 AS VL_DESCONTO,");
+            query.AppendLine("    SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.DT_RECEBIMENTO AS DT_MOVIMENTO,");
+            query.AppendLine("\tISNULL(SEL_CUSTOS_DESDOBRADOS.VL_CUSTO, 0) AS VL_CUSTO,");
+            query.AppendLine("\tISNULL(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL, 0) AS NR_PERCENTUAL,");
+            query.AppendLine("\tSEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO,");
+            query.AppendLine("\tSEL_CUSTOS_DESDOBRADOS.DT_COMPETENCIA,");
+            query.AppendLine("\tSEL_CUSTOS_DESDOBRADOS.DS_CENTRO_CUSTO,");
+            query.AppendLine("\tSEL_CUSTOS_DESDOBRADOS.CD_CONTA_GERENCIAL,");
+            query.AppendLine("\tSEL_CUSTOS_DESDOBRADOS.DS_CONTA_GERENCIAL");
+            query.AppendLine("FROM ");
+            query.AppendLine("\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS");
+            query.AppendLine("\tLEFT JOIN SEL_CUSTOS_DESDOBRADOS ON SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO");
+            query.AppendLine("\tAND SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM = 'CDR'");
+            query.AppendLine("\tLEFT JOIN (SELECT ");
+            query.AppendLine("\t\t\t\t\tSUM(ROUND(SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) ) - SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO AS DIFERENCAENCONTRADA,");
+            query.AppendLine("\t\t\t\t\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO,");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("\t\t\t\tFROM ");
+            query.AppendLine("\t\t\t\t\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS");
+            query.AppendLine("\t\t\t\t\tINNER JOIN SEL_CUSTOS_DESDOBRADOS on SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO\t\t\t\t\t");
+            query.AppendLine("\t\t\t\tGROUP BY");
+            query.AppendLine("\t\t\t\t\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.VL_PAGAMENTO,");
+            query.AppendLine("\t\t\t\t\tSRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO,");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS SOMATOTAL_VL_PAGAMENTO ON SOMATOTAL_VL_PAGAMENTO.CD_LANCAMENTO = SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO AND SOMATOTAL_VL_PAGAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("\tLEFT JOIN (SELECT ");
+            query.AppendLine("\t\t\t\t\tMAX(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL) AS PERCENTUALMAIOR, SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO, SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("\t\t\t\tFROM\t");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS\t\t\t\t");
+            query.AppendLine("\t\t\t\tGROUP BY");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO,");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS MAIORLANCAMENTO ON MAIORLANCAMENTO.CD_LANCAMENTO = SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO AND MAIORLANCAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("WHERE ");
+            query.AppendLine("\t" + filtro);
+
+            return query.ToString();
+        }
+
+        private string RetornarSqlInsercaoRelatorioTransferenciasEntradasTRF(string filtro, string filtroTransferenciasContaCorrenteEntrada, int codigoOperacao)
+        {
+            filtro = filtro.Replace("CD_TRANSFERENCIA", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA");
+            filtro = filtro.Replace("DT_RECEBIMENTO", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA");
+            filtro = filtro.Replace("CD_EMPRESA", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_EMPRESA");
+            filtro = filtro.Replace("CD_FILIAL", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_FILIAL");
+            filtro = filtro.Replace("CD_CENTRO_CUSTO", "SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO");
+            filtro = filtro.Replace("CD_ENTIDADE", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_ENTIDADE");
+            var query = new StringBuilder();
+
+            query.AppendLine("INSERT INTO TMP_FINANCEIRO_FLUXO_CAIXA_PREVISTO_REALIZADO( DS_TIPO, CD_USUARIO, CD_LANCAMENTO, CD_EMPRESA, CD_FILIAL, CD_ENTIDADE, CD_CARTEIRA, DT_EMISSAO, DT_VENCIMENTO, DS_CARTEIRA, DS_REFERENTE, DS_ENTIDADE, DS_ORIGEM, NR_DOCUMENTO, NR_PARCELA, NR_PARCELAS, VL_PARCELA, CD_CARTEIRA_PARCELA, VL_SALDO, VL_ARECEBER, VL_APAGAR, VL_ARECEBER_PROJECOES, VL_APAGAR_PROJECOES, X_VISUALIZA_FLUXO, NR_DIAS_ADICIONADOS, NR_DIAS_ADICIONADOS_CARTEIRA, DT_POSICAO, VL_RECEBIMENTO, VL_PAGAMENTO, DT_PAGAMENTO, VL_OUTROS_ACRESCIMOS_CR, VL_OUTRAS_DEDUCOES_CR, VL_OUTROS_ACRESCIMOS_CP, VL_OUTRAS_DEDUCOES_CP, VL_JURO, VL_MULTA, VL_DESCONTO, DT_MOVIMENTO, VL_CUSTO, NR_PERCENTUAL,CD_CENTRO_CUSTO, DT_COMPETENCIA, DS_CENTRO_CUSTO, CD_CONTA_GERENCIAL, DS_CONTA_GERENCIAL) ");
+            query.AppendLine("SELECT ");
+            query.AppendLine("\t'REALIZADO' AS TIPO,");
+
+            query.AppendLine($"    {_codigoUsuario} AS CD_USUARIO,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA AS CD_LANCAMENTO,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_EMPRESA,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_FILIAL,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_ENTIDADE,");
+            query.AppendLine("    0 AS CD_CARTEIRA,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_CADASTRO AS DT_EMISSAO,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA AS DT_VENCIMENTO,");
+            query.AppendLine("    NULL AS DS_CARTEIRA,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DS_REFERENTE,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DS_ENTIDADE,");
+            query.AppendLine("    'TRF' AS DS_ORIGEM,");
+            query.AppendLine("    ISNULL(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.NR_DOCUMENTO, '') AS NR_DOCUMENTO,");
+            query.AppendLine("    1 AS NR_PARCELA,");
+            query.AppendLine("    1 AS NR_PARCELAS,");
+            query.AppendLine("\t CASE");
+            query.AppendLine("\t\tWHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            query.AppendLine("\t\tTHEN");
+            query.AppendLine("\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA ");
+            query.AppendLine("\t\tWHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA <> 0\t\t");
+            query.AppendLine("\t\tTHEN ");
+            query.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA\t\t\t");
+            query.AppendLine("\t\tELSE");
+            query.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            query.AppendLine("\t END AS VL_PARCELA,    ");
+            query.AppendLine("    NULL AS CD_CARTEIRA_PARCELA,");
+            query.AppendLine("    0 AS VL_SALDO,");
+            query.AppendLine("    0 AS VL_ARECEBER,");
+            query.AppendLine("    0 AS VL_APAGAR,");
+            query.AppendLine("    0 AS VL_ARECEBER_PROJECOES,");
+            query.AppendLine("    0 AS VL_APAGAR_PROJECOES,");
+            query.AppendLine("    0 AS X_VISUALIZA_FLUXO,");
+            query.AppendLine("    0 AS NR_DIAS_ADICIONADOS,");
+            query.AppendLine("    0 AS NR_DIAS_ADICIONADOS_CARTEIRA,");
+            query.AppendLine("    NULL AS DT_POSICAO,");
+            query.AppendLine("\t CASE");
+            query.AppendLine("\t\tWHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            query.AppendLine("\t\tTHEN");
+            query.AppendLine("\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA ");
+            query.AppendLine("\t\tWHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA <> 0\t\t");
+            query.AppendLine("\t\tTHEN ");
+            query.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA\t\t\t");
+            query.AppendLine("\t\tELSE");
+            query.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            query.AppendLine("\t END AS VL_RECEBIMENTO,    ");
+            query.AppendLine("    0 AS VL_PAGAMENTO, ");
+            query.AppendLine("\t DT_TRANSFERENCIA AS DT_PAGAMENTO,");
+            query.AppendLine("    0 AS VL_OUTROS_ACRESCIMOS_CR,");
+            query.AppendLine("    0 AS VL_OUTRAS_DEDUCOES_CR,");
+            query.AppendLine("    0 AS VL_OUTROS_ACRESCIMOS_CP,");
+            query.AppendLine("    0 AS VL_OUTRAS_DEDUCOES_CP,");
+            query.AppendLine("    0 AS VL_JURO,");
+            query.AppendLine("    0 AS VL_MULTA,");
+            query.AppendLine("    0 AS VL_DESCONTO,");
+            query.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA AS DT_MOVIMENTO,");
+            query.AppendLine("\t ISNULL(SEL_CUSTOS_DESDOBRADOS.VL_CUSTO, 0) AS VL_CUSTO,");
+            query.AppendLine("\t ISNULL(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL, 0) AS NR_PERCENTUAL,");
+            query.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO,");
+            query.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.DT_COMPETENCIA,");
+            query.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.DS_CENTRO_CUSTO,");
+            query.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.CD_CONTA_GERENCIAL,");
+            query.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.DS_CONTA_GERENCIAL");
+            query.AppendLine("FROM ");
+            query.AppendLine("\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS");
+            query.AppendLine("\tLEFT JOIN SEL_CUSTOS_DESDOBRADOS ON SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO");
+            query.AppendLine("\tAND SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM = 'TRF'");
+            query.AppendLine("\tLEFT JOIN (SELECT ");
+            query.AppendLine("\t\t\t\t\tSUM(ROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) ) - SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA AS DIFERENCAENCONTRADA,");
+            query.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA,");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("\t\t\t\tFROM ");
+            query.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS");
+            query.AppendLine("\t\t\t\t\tINNER JOIN SEL_CUSTOS_DESDOBRADOS on SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO\t\t\t\t\t");
+            query.AppendLine("\t\t\t\tGROUP BY");
+            query.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA,");
+            query.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA,");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS SOMATOTAL_VL_TRANSFERENCIA ON SOMATOTAL_VL_TRANSFERENCIA.CD_TRANSFERENCIA = SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA AND SOMATOTAL_VL_TRANSFERENCIA.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("\tLEFT JOIN (SELECT ");
+            query.AppendLine("\t\t\t\t\tMAX(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL) AS PERCENTUALMAIOR, SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO, SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("\t\t\t\tFROM\t");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS\t\t\t\t");
+            query.AppendLine("\t\t\t\tGROUP BY");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO,");
+            query.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS MAIORLANCAMENTO ON MAIORLANCAMENTO.CD_LANCAMENTO = SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA AND MAIORLANCAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            query.AppendLine("WHERE");
+            query.AppendLine($"\t{filtro} {filtroTransferenciasContaCorrenteEntrada} AND SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_OPERACAO = {codigoOperacao}");
+
+            return query.ToString();
+        }
+    }
+}

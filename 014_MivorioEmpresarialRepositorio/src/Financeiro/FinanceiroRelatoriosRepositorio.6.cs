@@ -1,0 +1,121 @@
+using Mivorio.Empresarial.Entities.Financeiro;
+using System;
+using System.Data.SqlClient;
+using System.Data.SqlTypes;
+using System.Dynamic;
+using System.Text;
+using Mivorio.ClassesGlobais;
+using Mivorio.Mapper;
+
+namespace Mivorio.Empresarial.Repositorio.Financeiro
+{
+    public partial class FinanceiroRelatoriosRepositorio
+    {
+        private string RetornarSqlInsercaoRelatorioTransferenciasSaidasTRF(string filtro, string filtroTransferenciasContaCorrenteSaida, int codigoOperacao)
+        {
+
+            filtro = filtro.Replace("CD_TRANSFERENCIA", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA");
+            filtro = filtro.Replace("DT_RECEBIMENTO", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA");
+            filtro = filtro.Replace("CD_EMPRESA", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_EMPRESA");
+            filtro = filtro.Replace("CD_FILIAL", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_FILIAL");
+            filtro = filtro.Replace("CD_CENTRO_CUSTO", "SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO");
+            filtro = filtro.Replace("CD_ENTIDADE", "SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_ENTIDADE");
+
+
+            var sSql = new StringBuilder();
+            sSql.AppendLine("INSERT INTO TMP_FINANCEIRO_FLUXO_CAIXA_PREVISTO_REALIZADO( DS_TIPO, CD_USUARIO, CD_LANCAMENTO, CD_EMPRESA, CD_FILIAL, CD_ENTIDADE, CD_CARTEIRA, DT_EMISSAO, DT_VENCIMENTO, DS_CARTEIRA, DS_REFERENTE, DS_ENTIDADE, DS_ORIGEM,  NR_DOCUMENTO, NR_PARCELA, NR_PARCELAS, VL_PARCELA, CD_CARTEIRA_PARCELA, VL_SALDO, VL_ARECEBER, VL_APAGAR, VL_ARECEBER_PROJECOES, VL_APAGAR_PROJECOES, X_VISUALIZA_FLUXO, NR_DIAS_ADICIONADOS, NR_DIAS_ADICIONADOS_CARTEIRA, DT_POSICAO, VL_RECEBIMENTO, VL_PAGAMENTO, DT_PAGAMENTO, VL_OUTROS_ACRESCIMOS_CR, VL_OUTRAS_DEDUCOES_CR, VL_OUTROS_ACRESCIMOS_CP, VL_OUTRAS_DEDUCOES_CP, VL_JURO, VL_MULTA,  VL_DESCONTO, DT_MOVIMENTO, VL_CUSTO, NR_PERCENTUAL, CD_CENTRO_CUSTO, DT_COMPETENCIA, DS_CENTRO_CUSTO, CD_CONTA_GERENCIAL, DS_CONTA_GERENCIAL) ");
+
+            sSql.AppendLine("SELECT ");
+            sSql.AppendLine("\t'REALIZADO' AS TIPO,");
+            sSql.AppendLine($"    {_codigoUsuario} AS CD_USUARIO,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA AS CD_LANCAMENTO,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_EMPRESA,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_FILIAL,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_ENTIDADE,");
+            sSql.AppendLine("    0 AS CD_CARTEIRA,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_CADASTRO AS DT_EMISSAO,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA AS DT_VENCIMENTO,");
+            sSql.AppendLine("    NULL AS DS_CARTEIRA,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DS_REFERENTE,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DS_ENTIDADE,");
+            sSql.AppendLine("    'TRF' AS DS_ORIGEM,");
+            sSql.AppendLine("    ISNULL(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.NR_DOCUMENTO, '') AS NR_DOCUMENTO,");
+            sSql.AppendLine("    1 AS NR_PARCELA,");
+            sSql.AppendLine("    1 AS NR_PARCELAS,");
+            sSql.AppendLine("\t CASE");
+            sSql.AppendLine("\t\tWHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            sSql.AppendLine("\t\tTHEN");
+            sSql.AppendLine("\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA ");
+            sSql.AppendLine("\t\tWHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA <> 0\t\t");
+            sSql.AppendLine("\t\tTHEN ");
+            sSql.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA\t\t\t");
+            sSql.AppendLine("\t\tELSE");
+            sSql.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            sSql.AppendLine("\t END AS VL_PARCELA,    ");
+            sSql.AppendLine("    NULL AS CD_CARTEIRA_PARCELA,");
+            sSql.AppendLine("    0 AS VL_SALDO,");
+            sSql.AppendLine("    0 AS VL_ARECEBER,");
+            sSql.AppendLine("    0 AS VL_APAGAR,");
+            sSql.AppendLine("    0 AS VL_ARECEBER_PROJECOES,");
+            sSql.AppendLine("    0 AS VL_APAGAR_PROJECOES,");
+            sSql.AppendLine("    0 AS X_VISUALIZA_FLUXO,");
+            sSql.AppendLine("    0 AS NR_DIAS_ADICIONADOS,");
+            sSql.AppendLine("    0 AS NR_DIAS_ADICIONADOS_CARTEIRA,");
+            sSql.AppendLine("    NULL AS DT_POSICAO,");
+            sSql.AppendLine("    0 AS VL_RECEBIMENTO,");
+            sSql.AppendLine("\t CASE");
+            sSql.AppendLine("\t\tWHEN SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL IS NULL");
+            sSql.AppendLine("\t\tTHEN");
+            sSql.AppendLine("\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA ");
+            sSql.AppendLine("\t\tWHEN MAIORLANCAMENTO.PERCENTUALMAIOR = SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL AND SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA <> 0\t\t");
+            sSql.AppendLine("\t\tTHEN ");
+            sSql.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) - SOMATOTAL_VL_TRANSFERENCIA.DIFERENCAENCONTRADA\t\t\t");
+            sSql.AppendLine("\t\tELSE");
+            sSql.AppendLine("\t\t\tROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2)");
+            sSql.AppendLine("\t END AS VL_PAGAMENTO,    ");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA AS DT_PAGAMENTO,");
+            sSql.AppendLine("    0 AS VL_OUTROS_ACRESCIMOS_CR,");
+            sSql.AppendLine("    0 AS VL_OUTRAS_DEDUCOES_CR,");
+            sSql.AppendLine("    0 AS VL_OUTROS_ACRESCIMOS_CP,");
+            sSql.AppendLine("    0 AS VL_OUTRAS_DEDUCOES_CP,");
+            sSql.AppendLine("    0 AS VL_JURO,");
+            sSql.AppendLine("    0 AS VL_MULTA,");
+            sSql.AppendLine("    0 AS VL_DESCONTO,");
+            sSql.AppendLine("    SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.DT_TRANSFERENCIA AS DT_MOVIMENTO,");
+            sSql.AppendLine("\t ISNULL(SEL_CUSTOS_DESDOBRADOS.VL_CUSTO, 0) AS VL_CUSTO,");
+            sSql.AppendLine("\t ISNULL(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL, 0) AS NR_PERCENTUAL,");
+            sSql.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.CD_CENTRO_CUSTO,");
+            sSql.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.DT_COMPETENCIA,");
+            sSql.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.DS_CENTRO_CUSTO,");
+            sSql.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.CD_CONTA_GERENCIAL,");
+            sSql.AppendLine("\t SEL_CUSTOS_DESDOBRADOS.DS_CONTA_GERENCIAL");
+            sSql.AppendLine("FROM ");
+            sSql.AppendLine("\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS");
+            sSql.AppendLine("\tLEFT JOIN SEL_CUSTOS_DESDOBRADOS ON SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO");
+            sSql.AppendLine("\tAND SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM = 'TRF'");
+            sSql.AppendLine("\tLEFT JOIN (SELECT ");
+            sSql.AppendLine("\t\t\t\t\tSUM(ROUND(SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA * (SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL/100),2,2) ) - SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA AS DIFERENCAENCONTRADA,");
+            sSql.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA,");
+            sSql.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sSql.AppendLine("\t\t\t\tFROM ");
+            sSql.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS");
+            sSql.AppendLine("\t\t\t\t\tINNER JOIN SEL_CUSTOS_DESDOBRADOS on SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA = SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO\t\t\t\t\t");
+            sSql.AppendLine("\t\t\t\tGROUP BY");
+            sSql.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.VL_TRANSFERENCIA,");
+            sSql.AppendLine("\t\t\t\t\tSEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA,");
+            sSql.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS SOMATOTAL_VL_TRANSFERENCIA ON SOMATOTAL_VL_TRANSFERENCIA.CD_TRANSFERENCIA = SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA AND SOMATOTAL_VL_TRANSFERENCIA.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sSql.AppendLine("\tLEFT JOIN (SELECT ");
+            sSql.AppendLine("\t\t\t\t\tMAX(SEL_CUSTOS_DESDOBRADOS.NR_PERCENTUAL) AS PERCENTUALMAIOR, SEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO, SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sSql.AppendLine("\t\t\t\tFROM\t");
+            sSql.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS\t\t\t\t");
+            sSql.AppendLine("\t\t\t\tGROUP BY");
+            sSql.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.CD_LANCAMENTO,");
+            sSql.AppendLine("\t\t\t\t\tSEL_CUSTOS_DESDOBRADOS.DS_ORIGEM) AS MAIORLANCAMENTO ON MAIORLANCAMENTO.CD_LANCAMENTO = SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA AND MAIORLANCAMENTO.DS_ORIGEM = SEL_CUSTOS_DESDOBRADOS.DS_ORIGEM");
+            sSql.AppendLine("WHERE");
+            sSql.AppendLine($"\t{filtro} {filtroTransferenciasContaCorrenteSaida} AND SEL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_OPERACAO = {codigoOperacao}");
+
+            return sSql.ToString();
+        }
+
+    }
+}

@@ -1,0 +1,15 @@
+using Mivorio.Empresarial.Entities.Materiais;
+using Mivorio.Empresaria.DBO;
+using Mivorio.Mapper;
+using Mivorio.Empresarial.Bibliotecas.Configuracoes;
+using Mivorio.Empresarial.Bibliotecas.Banco;
+
+namespace Mivorio.Empresarial.Repositorio.Materiais
+{
+    /// <summary>
+    /// Holds no members, so it adds no data access or state yet.
+    /// </summary>
+    public class SubgrupoRepositorio
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.Entities.Comercial.Nps;
+
+namespace Mivorio.Empresarial.Repositorio.Nps
+{
+    /// <summary>
+    /// This class adds no members beyond the base repository.
+    /// </summary>
+    public class NpsRepositorio : RepositorioBasico
+    {
+        public NpsRepositorio(IRepositorioBase repositorio) : base(repositorio) { }
+    }
+}

@@ -1,0 +1,60 @@
+using LinqToDB;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
+using Mivorio.Empresarial.Entities.Faturamento;
+using Mivorio.Empresarial.Repositorio.Interfaces;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Mivorio.Empresarial.Repositorio
+{
+    public class OutrasNotasEmitidasItensRepositorio : AbstractRepositorio<OutrasNotasItens>, IOutrasNotasEmitidasItensRepositorio
+    {
+        #region Construtores
+
+        public OutrasNotasEmitidasItensRepositorio(BancoContexto contexto) : base(contexto)
+        {
+        }
+
+        #endregion
+
+        #region Metodos Publicos
+
+        public List<OutrasNotasItens> ObterItensPorCodigoNota(int codigoNota)
+        {
+            return Tabela.Where(x => x.CodigoNota == codigoNota).ToList();
+        }
+
+        #endregion
+
+        #region "[-- PMC --]"
+
+        private static DadosCalcularValorItem PopularDadosCalcularValorItem(OutrasNotasEmitidas nota, OutrasNotasItens item, MateriaisDadoAdicionais material)
+        {
+            return new DadosCalcularValorItem()
+            {
+                CodigoItem = item.CodigoItem,
+                ValorProduto = item.ValorTotal,
+                ValorDescontoItem = item.ValorDescontoItem,
+                ValorDescontoRateado = item.ValorDesconto,
+                ValorFrete = item.ValorFrete,
+                ValorSeguro = item.ValorSeguro,
+                ValorOutrasDespesas = item.ValorOutras,
+                ValorIpi = item.ValorIpi,
+                ValorIcmsDesonerado = item.ValorIcmsDesonerado,
+                ValorIcmsSubstituicaoTributaria = item.ValorIcmsSt,
+                ValorIcmsMonofasicoRetido = material?.ValorIcmsSujeitoRetencao ?? 0,
+                ValorFcpSt = item.ValorFcpSubstituicao,
+                ValorIbsEstadual = item.ValorIbsEstadual ?? 0m,
+                ValorIbsMunicipal = item.ValorIbsMunicipal ?? 0m,
+                ValorCbs = item.ValorCbs ?? 0,
+                ValorImpostoSeletivo = item.ValorImpostoSeletivo ?? 0,
+
+                DataEmissao = nota.DataEmissao
+            };
+        }
+
+        #endregion
+    }
+}
