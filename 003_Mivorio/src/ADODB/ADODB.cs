@@ -233,6 +233,10 @@ namespace ADODB
 			get;
 		}
 
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1014)]
+		void Close();
+
 		[DispId(1018)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void MoveNext();
@@ -244,5 +248,9 @@ namespace ADODB
 		[DispId(1022)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void Open([In][Optional][MarshalAs(UnmanagedType.Struct)] object Source, [In][Optional][MarshalAs(UnmanagedType.Struct)] object ActiveConnection, [In] CursorTypeEnum CursorType = CursorTypeEnum.adOpenUnspecified, [In] LockTypeEnum LockType = LockTypeEnum.adLockUnspecified, [In] int Options = -1);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1025)]
+		void Update([In][Optional][MarshalAs(UnmanagedType.Struct)] object Fields, [In][Optional][MarshalAs(UnmanagedType.Struct)] object Values);
 	}
 }

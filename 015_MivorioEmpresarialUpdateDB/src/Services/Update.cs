@@ -9,7 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
-using static Mivorio.Empresarial.DBO.Enumeradoes;
+using Mivorio.Empresarial.DBO.Enumeradoes;
 
 namespace Mivorio.Empresarial.UpdateDB.Services
 {

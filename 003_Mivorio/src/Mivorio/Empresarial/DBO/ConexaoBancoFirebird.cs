@@ -1,7 +1,5 @@
 using Dapper;
 using Mivorio.Empresarial.DBO.Enumeradoes;
-using Mivorio.Empresarial.DBO.Mapeamento;
-using Mivorio.Empresarial.DBO.Mapeamento.Base;
 using Mivorio.Mapper;
 using System;
 using System.Collections.Generic;

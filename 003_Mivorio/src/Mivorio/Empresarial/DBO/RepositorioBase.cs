@@ -114,6 +114,8 @@ namespace Mivorio.Empresarial.DBO
                     return new FbConnection(connectionString);
                 
                 case TipoBanco.PostgreSQL:
+                    DapperExtensions.DapperExtensions.SqlDialect = new PostgreSqlDialect();
+
                     return new NpgsqlConnection(connectionString);
                 
                 default:
