@@ -94,7 +94,7 @@ namespace Mivorio.Empresarial.Utilitarios
             TratarCaracterEspecial(x).ToString() : x.ToString());
 
             // Runs of two or more spaces collapse into one.
-            return textoSemAcentos.SubtituirMultiplosEspacos();
+            return SubtituirMultiplosEspacos(textoSemAcentos);
         }
 
         /// <summary>
