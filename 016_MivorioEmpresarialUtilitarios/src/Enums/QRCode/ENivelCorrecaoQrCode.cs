@@ -8,6 +8,8 @@ namespace Mivorio.Empresarial.Utilitarios.Enums.QRCode
         Baixo,
         Medio,
         Quartil,
-        Alto
+        Alto,
+        // Callers also name the medium level by its letter.
+        M = Medio
     }
 }
