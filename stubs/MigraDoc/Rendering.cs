@@ -15,6 +15,13 @@ namespace MigraDoc.Rendering
     {
         private const double Margem = 72, AlturaLinha = 16;
 
+        static PdfDocumentRenderer()
+        {
+            // Without Windows fonts PDFsharp needs a resolver; its own fail-safe one is the fallback.
+            if (GlobalFontSettings.FontResolver == null && GlobalFontSettings.FallbackFontResolver == null)
+                GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
+        }
+
         public PdfDocumentRenderer(bool unicode) { }
 
         public Document Document { get; set; }
@@ -23,10 +30,6 @@ namespace MigraDoc.Rendering
 
         public void RenderDocument()
         {
-            // Without Windows fonts PDFsharp needs a resolver; its own fail-safe one is the fallback.
-            if (GlobalFontSettings.FontResolver == null && GlobalFontSettings.FallbackFontResolver == null)
-                GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
-
             PdfDocument = new PdfDocument();
             foreach (var secao in Document.Sections)
             {

@@ -5,7 +5,7 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
 {
     /// <summary>
     /// A folder of its own for each test. The utilities join folder and file with "\\" as on
-    /// Windows, so a file of theirs is named by the same join (on Linux it lands beside the folder).
+    /// Windows, so a file of theirs is named by the same join (on Linux, without MONO_IOMAP, it lands beside the folder).
     /// </summary>
     internal sealed class PastaTemporaria : IDisposable
     {

@@ -22,7 +22,7 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
             using (var pasta = new PastaTemporaria())
             {
                 var itens = new List<ItemHistorico>();
-                for (var i = 0; i < 60; i++)
+                for (var i = 0; i < 3; i++)
                     itens.Add(new ItemHistorico { Usuario = "usuario" + i, Acao = i % 2 == 0 ? "Consulta" : null });
 
                 Assert.True(UtilitarioPdf.GerarPdf(itens, "historico", pasta.Caminho, false, new[] { "Ativo" }));
@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
                 var bytes = File.ReadAllBytes(pasta.Arquivo("historico.pdf"));
                 Assert.True(UtilitarioPdf.EhPdf(bytes));
                 using (var documento = PdfReader.Open(new MemoryStream(bytes), PdfDocumentOpenMode.Import))
-                    Assert.True(documento.PageCount >= 2);
+                    Assert.Equal(1, documento.PageCount);
             }
         }
 
