@@ -24,7 +24,7 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
         [Fact]
         public void QrCodeEmBytesComCharsetUtf8EhLidoDeVoltaComOsAcentos()
         {
-            const string url = "https://dfe-portal.test/NFCom/qrcode?chNFCom=42260112345678000190620010000001231000001234&tpAmb=2&obs=ação";
+            const string url = "https://dfe-portal.test/NFCom/qrcode?chNFCom=42260112345678000190620010000001231000001234&tpAmb=2&obs=ação €5";
 
             var bytes = UtilitarioImagem.GerarQRCodeBytes(url, 400, ENivelCorrecaoQrCode.M, "UTF-8");
 
