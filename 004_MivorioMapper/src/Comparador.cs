@@ -1,4 +1,3 @@
-using Mivorio.Mapper.Atributos;
 using Mivorio.Mapper.Enumeradores;
 using Mivorio.Mapper.Excecoes;
 using System;

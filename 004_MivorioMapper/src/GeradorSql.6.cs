@@ -1,9 +1,6 @@
 using System;
 using System.Data.Linq.Mapping;
 using System.Reflection;
-using Mivorio.Common;
-using BancoDeDados;
-using Mivorio.Utils.Maps;
 using System.Data.Linq;
 
 namespace Mivorio.Mapper

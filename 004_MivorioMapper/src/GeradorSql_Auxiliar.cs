@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using Mivorio.Mapper.Anotacoes;
 using Mivorio.Mapper.Anotacoes.Base;
-using Mivorio.Mapper.Anotacoes.Tabelas;
 using Mivorio.Mapper.Enumeradores;
 
 namespace Mivorio.Mapper

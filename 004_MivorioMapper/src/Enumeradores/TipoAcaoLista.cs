@@ -6,6 +6,7 @@ namespace Mivorio.Mapper.Enumeradores
     public enum TipoAcaoLista
     {
         Comparar,
-        Ignorar
+        Ignorar,
+        Incluir
     }
 }
