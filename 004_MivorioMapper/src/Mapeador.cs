@@ -19,7 +19,7 @@ namespace Mivorio.Mapper
 		/// <typeparam name="TParametro"> Classe ou Interface de origem </typeparam>
 		/// <param name="classeOrigem"> Objeto preenchido com os dados de origem </param>
 		/// <param name="dadoRetorno"> Objeto criado e preenchido pelos dados de origem </param>
-		public static TRetorno Mapear<TRetorno, TParametro>(TParametro classeOrigem, dynamic dadoRetorno = null) where TRetorno : new()
+		public static TRetorno Mapear<TRetorno, TParametro>(this TParametro classeOrigem, dynamic dadoRetorno = null) where TRetorno : new()
         {
             // Kept dynamic so a caller-supplied target of any type is accepted; the final cast
             // throws if it is not a TRetorno.
@@ -68,10 +68,14 @@ namespace Mivorio.Mapper
 					var conversoes = Enumerable.FirstOrDefault(x.Item1?.GetCustomAttributes(typeof(ConversaoSet), true));
 
 					// Realiza a conversao no Set ou, na falta dela, no Get do objeto de origem
-					retornoOrigem = conversoes?.Executar(retornoOrigem) ?? Enumerable.FirstOrDefault(x.Item2?.GetCustomAttributes(typeof(ConversaoGet), true))?.Executar(retornoOrigem) ?? retornoOrigem;
+					retornoOrigem = conversoes?.Executar(retornoOrigem, classeOrigem) ?? Enumerable.FirstOrDefault(x.Item2?.GetCustomAttributes(typeof(ConversaoGet), true))?.Executar(retornoOrigem, classeOrigem) ?? retornoOrigem;
 
 					// Pega o atributo de mapeameto na propriedade (Objeto de destino)
 					var mapeamento = Enumerable.FirstOrDefault(x.Item1?.GetCustomAttributes(typeof(MapeamentoSet), true));
+
+					// Ignorar, no Set ou, na falta dele, no Get, deixa o membro de destino como está
+					if ((mapeamento ?? Enumerable.FirstOrDefault(x.Item2?.GetCustomAttributes(typeof(MapeamentoGet), true)))?.Tipo == TipoMapeamento.Ignorar)
+						continue;
 
 					// Realiza o mapeamento no Set ou, na falta dele, no Get do objeto de origem
 					retornoOrigem = mapeamento?.Executar(retornoOrigem) ?? Enumerable.FirstOrDefault(x.Item2?.GetCustomAttributes(typeof(MapeamentoGet), true))?.Executar(retornoOrigem) ?? retornoOrigem;

@@ -11,6 +11,11 @@ namespace Mivorio.Mapper.Anotacoes
         StringParaEnum,
         IntParaString,
         ListaStringParaString,
-        StringParaInt
+        StringParaInt,
+        GerarUrlPeloCodigo,
+
+        // Nomes da outra versão do mapeador
+        SeparadorGet = StringParaListaString,
+        SeparadorSet = ListaStringParaString
     }
 }

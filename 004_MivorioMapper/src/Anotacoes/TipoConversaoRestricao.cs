@@ -12,6 +12,19 @@ namespace Mivorio.Mapper.Anotacoes
         ListaIntParaListaString,
         ConcatenarString,
         StringParaLong,
-        LongParaString
+        LongParaString,
+        Nenhuma,
+
+        // Nomes da outra versão do mapeador
+        Substituir = StringParaInt,
+        ECompararCaminho = StringParaInt,
+        SubstituirLista = ListaStringParaListaInt,
+        Regex = StringParaString,
+        Concatenar = IntParaString,
+        ConverterRestricao = IntParaString,
+        PrefixoConversao = IntParaString,
+        ConcatenarLista = ListaIntParaListaString,
+        ExpressaoRegularConversao = StringParaLong,
+        PrefixoPosfixoConversao = LongParaString
     }
 }

@@ -6,6 +6,16 @@ namespace Mivorio.Mapper.Anotacoes
     public enum TipoRestricao
     {
         Regular,
-        Normal
+        Normal,
+
+        // Nomes da outra versão do mapeador: a restrição é uma expressão regular
+        EhString = Regular,
+        Nao = Regular,
+        Nenhuma = Regular,
+
+        // Nomes da outra versão do mapeador: a restrição é um texto (prefixo)
+        EhNumero = Normal,
+        Format = Normal,
+        Prefixo = Normal
     }
 }

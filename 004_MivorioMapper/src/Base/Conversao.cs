@@ -187,7 +187,16 @@ namespace Mivorio.Mapper.Base
             return null;
         }
 
-        protected dynamic ConverterDadosSemRestricao(dynamic dadoAtual)
+        /// <summary>
+        /// The resource of the url is the entity's Origem (Categoria, Produto, Marca) in lower
+        /// case, so Produto and 12 give "/api/v1/produto/12", which the get conversion reads back.
+        /// </summary>
+        protected string GerarUrlPeloCodigo(dynamic codigo, dynamic entidade)
+        {
+            return $"/api/v1/{entidade.Origem.ToString().ToLower()}/{codigo}";
+        }
+
+        protected dynamic ConverterDadosSemRestricao(dynamic dadoAtual, dynamic entidade)
         {
             if (_tipoConversao != null)
                 switch (_tipoConversao)
@@ -203,6 +212,8 @@ namespace Mivorio.Mapper.Base
                         return this.ConverterListaStringParaStringSemRestricao(dadoAtual);
                     case TipoConversao.StringParaInt:
                         return this.ConverterStringParaInt(dadoAtual);
+                    case TipoConversao.GerarUrlPeloCodigo:
+                        return this.GerarUrlPeloCodigo(dadoAtual, entidade);
                     default:
                         return null;
                 }
@@ -212,12 +223,13 @@ namespace Mivorio.Mapper.Base
         #endregion
         /// <summary>
         /// The dispatch hinges on _tipoRestricao, which only the constructor taking a restriction
-        /// sets, so each instance follows exactly one of the two conversion paths.
+        /// sets, so each instance follows exactly one of the two conversion paths. The entity is the
+        /// object the value comes from.
         /// </summary>
-        public dynamic Executar(dynamic dadoAtual)
+        public dynamic Executar(dynamic dadoAtual, object entidade = null)
         {
             if(this._tipoRestricao == null)
-                return this.ConverterDadosSemRestricao(dadoAtual);
+                return this.ConverterDadosSemRestricao(dadoAtual, entidade);
             return this.ConverterDadoRestricao(dadoAtual);
         }
     }

@@ -12,6 +12,8 @@ namespace Mivorio.Mapper.Base
     {
         readonly TipoMapeamento _tipo;
         readonly Type _tipoDestino;
+
+        public TipoMapeamento Tipo => _tipo;
         public Mapeamento(TipoMapeamento tipo, Type tipoDestino)
         {
             _tipo = tipo;
