@@ -59,9 +59,9 @@ namespace Mivorio.Mapper
             // A member whose value equals its type's default is left out, so an update can never
             // set a field back to 0, false or null.
             resultado.AddRange(typeof(T).GetFields()
-                                        .Where(x => (dynamic)x.GetValue(entidade) != RetornarValorPadrao(x.GetValue(entidade))));
+                                        .Where(x => (dynamic)x.GetValue(entidade) != (dynamic)RetornarValorPadrao(x.GetValue(entidade))));
             resultado.AddRange(typeof(T).GetProperties()
-                                        .Where(x => (dynamic)x.GetValue(entidade, null) != RetornarValorPadrao(x.GetValue(entidade, null))));
+                                        .Where(x => (dynamic)x.GetValue(entidade, null) != (dynamic)RetornarValorPadrao(x.GetValue(entidade, null))));
 
             return resultado.Where(x => !((x.GetCustomAttributes(typeof(Campo), true) as IEnumerable<Campo>).AsEnumerable()
                                     .FirstOrDefault()?.Ignorar ?? false))
