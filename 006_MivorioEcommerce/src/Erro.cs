@@ -16,6 +16,22 @@ namespace Mivorio.Ecommerce
 		EntregaNaoIntegrada,
 		ErroInternoApiOuDadosErrados,
 		FormaPagamentoInexistente,
-		PedidoNaoIntegrado
+		PedidoNaoIntegrado,
+		NaoEncontrado,
+		OutraExcecao,
+		Interno,
+		Nenhum,
+		ErroNaoClassificado,
+		FalhaInesperada,
+		Sistema,
+		SistemaMivorio,
+		Ecommerce,
+		NoBodyParaControllerDefinido,
+		ParametrosIncorretos,
+		PedidoComConfiguracaoErro,
+		AtualizarRastreamento = RastreioNaoIntegrado,
+		AtualizarCancelamento = CancelamentoNaoIntegrado,
+		AtualizarEntrega = EntregaNaoIntegrada,
+		InserirNotaFiscal = NotaFiscalNaoIntegrada
 	}
 }

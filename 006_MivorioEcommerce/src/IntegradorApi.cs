@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Mivorio.Ecommerce.Entidades.EstruturaBase;
 using Mivorio.Ecommerce.Enumeradores;
 using Mivorio.Ecommerce.Integradores.LojaIntegrada;
-using Mivorio.Ecommerce.Entidades.EstruturaTipoEntrada;
-using Mivorio.Ecommerce.Dto;
 
 namespace Mivorio.Ecommerce
 {

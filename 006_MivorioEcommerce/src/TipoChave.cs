@@ -7,6 +7,9 @@ namespace Mivorio.Ecommerce
 	{
 		ChaveApi,
 		ChaveAplicacao,
-		ChaveApiNota
+		ChaveApiNota,
+		ApiKey = ChaveApi,
+		ApiToken = ChaveAplicacao,
+		ApiTokenNota = ChaveApiNota
 	}
 }

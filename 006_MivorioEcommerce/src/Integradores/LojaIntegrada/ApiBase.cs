@@ -14,7 +14,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada
     /// </summary>
     public abstract class ApiBase
     {
-        private const string UrlBase = "https://api.awsli.com.br/v1";
+        private static string UrlBase => System.Configuration.ConfigurationManager.AppSettings["UrlApiLojaIntegrada"] ?? "https://api.awsli.com.br/v1";
 
         protected string _chaveApi;
         protected string _chaveAplicacao;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Mivorio.Ecommerce.Entidades.EstruturaBase;
 using Mivorio.Ecommerce.Excecoes;
-using Mivorio.Ecommerce.Responses.EstruturaBase;
 
 namespace Mivorio.Ecommerce.Integradores.LojaIntegrada
 {

@@ -85,7 +85,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
         {
             return Mapeador.Mapear<Grade, GradeLojaIntegrada>(
                 RealizarRequisicaoRest<GradeLojaIntegrada>(ServicosApi.CadastroGrade,
-                    novoItem: Mapeador.Mapear<GradeLojaIntegrada, Grade>(novoItem)));
+                    dados: Mapeador.Mapear<GradeLojaIntegrada, Grade>(novoItem)));
         }
 
         public List<Grade> ListarTodos()
@@ -109,7 +109,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
         {
             return Mapeador.Mapear<GradeVariacao, GradeVariacaoLojaIntegrada>(
                 RealizarRequisicaoRest<GradeVariacaoLojaIntegrada>(ServicosApi.CadastroVariacaoGrade,
-                    novoItem: Mapeador.Mapear<GradeVariacaoLojaIntegrada, GradeVariacao>(variacaoCadastrar)));
+                    dados: Mapeador.Mapear<GradeVariacaoLojaIntegrada, GradeVariacao>(variacaoCadastrar)));
         }
     }
 }

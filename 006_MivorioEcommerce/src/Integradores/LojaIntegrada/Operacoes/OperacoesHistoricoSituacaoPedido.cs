@@ -34,11 +34,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
         /// <returns></returns>
         private List<HistoricoSituacaoPedidoLojaIntegrada> RealizarRequisicaoPesquisarHistoricosPedidos()
         {
-            // DadosPesquisados is passed straight to DeserializeObject, which needs a JSON string;
-            // the marcas listing calls ToString() on the same property, so this call relies on its
-            // type already being a string.
             return JsonConvert.DeserializeObject<List<HistoricoSituacaoPedidoLojaIntegrada>>(RealizarRequisicaoRest<RespostaPesquisaMultipla>(ServicosApi.ListaTodosHitoricosPedidos)
-                                                                .DadosPesquisados);
+                                                                .DadosPesquisados.ToString());
         }
 
         /// <summary>
@@ -54,7 +51,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
                     RealizarRequisicaoRest<RespostaPesquisaMultipla>(
                         ServicosApi.PesquisaHistoricoPedido,
                         new List<Tuple<string, string>> { new Tuple<string, string>("numero", codigoItem.ToString()) },
-                        codigoItem).DadosPesquisados);
+                        codigoItem).DadosPesquisados.ToString());
         }
 
         #endregion

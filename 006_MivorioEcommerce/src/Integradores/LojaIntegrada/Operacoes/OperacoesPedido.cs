@@ -17,7 +17,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
 {
     public class OperacoesPedido : ApiBase, IOperacoesPedido
     {
-        private const string Urlbase = "https://api.awsli.com.br/v1";
+        private static string Urlbase => System.Configuration.ConfigurationManager.AppSettings["UrlApiLojaIntegrada"] ?? "https://api.awsli.com.br/v1";
 
         #region [Construtor]
 

@@ -98,7 +98,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
             // CodigoExterno from a SeoLojaIntegrada to build the PUT path. The response is then
             // mapped back to the back-office entity.
             return Mapeador.Mapear<Mivorio.Ecommerce.Entidades.Seo, SeoLojaIntegrada>(RealizarRequisicaoRest<SeoLojaIntegrada>(ServicosApi.AlteracaoSEO,
-                                             dadosRequisicao: Mapeador.Mapear<SeoLojaIntegrada, Mivorio.Ecommerce.Entidades.Seo>(itemAlterar)));
+                                             dados: Mapeador.Mapear<SeoLojaIntegrada, Mivorio.Ecommerce.Entidades.Seo>(itemAlterar)));
         }
         /// <summary>
         /// NÃO UTIILIZADO POR SE TRATAR DE UMA INTEGRAÇÃO DE CONSULTA APENAS.
@@ -129,7 +129,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
             // The code is passed as a long so that the int/long check in RetornarUrlRequisicao
             // puts it in the path, for example "seo/42".
             return Mapeador.Mapear<Mivorio.Ecommerce.Entidades.Seo, SeoLojaIntegrada>(RealizarRequisicaoRest<SeoLojaIntegrada>(ServicosApi.PesquisaSEO,
-                                             dadosRequisicao: codigoItem));
+                                             dados: codigoItem));
         }
         #endregion
     }

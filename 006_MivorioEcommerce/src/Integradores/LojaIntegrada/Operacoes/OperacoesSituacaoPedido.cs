@@ -131,7 +131,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
             // codigoItem is a long, so the int/long check in RetornarUrlRequisicao places it in
             // the path instead of 0.
             return Mapeador.Mapear<Mivorio.Ecommerce.Entidades.SituacaoPedido, SituacaoPedidoLojaIntegrada>(RealizarRequisicaoRest<SituacaoPedidoLojaIntegrada>(ServicosApi.PesquisaSituacaoPedido,
-                                                     dadosRequisicao: codigoItem));
+                                                     dados: codigoItem));
         }
         #endregion
     }

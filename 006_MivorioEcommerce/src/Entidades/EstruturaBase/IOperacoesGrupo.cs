@@ -1,0 +1,6 @@
+namespace Mivorio.Ecommerce.Entidades.EstruturaBase
+{
+	public interface IOperacoesGrupo : IOperacao<Grupo>
+	{
+	}
+}
