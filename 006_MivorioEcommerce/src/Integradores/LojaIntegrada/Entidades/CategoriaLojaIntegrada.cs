@@ -37,7 +37,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         /// Sent as "/api/v1/seo/" plus the id; a path such as "/api/v1/seo/7" carries id 7.
         /// </summary>
         [ConversaoSet(TipoConversaoRestricao.PrefixoConversao, TipoRestricao.Prefixo, "/api/v1/seo/")]
-        [ConversaoGet(TipoConversaoRestricao.Nenhuma, TipoRestricao.Nenhuma, @"/api/v1/seo/(\d+)")]
+        [ConversaoGet(TipoConversaoRestricao.ECompararCaminho, TipoRestricao.Nenhuma, @"/api/v1/seo/(\d+)")]
         [JsonProperty(PropertyName = "seo", NullValueHandling = NullValueHandling.Ignore, DefaultValueHandling = DefaultValueHandling.Ignore)]
         public string CodigoExternoSEO { get; set; }
 
