@@ -195,6 +195,27 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
             Assert.Equal(10.50m, pedidos[0].ValorTotal);
         }
 
+        [Fact]
+        public void ListarUnicoPedido_BuscaSemCorpoEMapeiaClienteEItens()
+        {
+            var servidor = _servidor.Responder(Tuple.Create(200, "{\"numero\": 55, \"valor_total\": \"10.50\", \"cliente\": {\"id\": 77, \"nome\": \"Maria\", \"sexo\": \"f\", \"tipo\": \"PJ\"}, "
+                + "\"itens\": [{\"id\": 9, \"produto\": \"/api/v1/produto/40\", \"quantidade\": \"2.000\", \"preco_venda\": \"5.00\", \"tipo\": \"normal\"}], \"envios\": [], \"pagamentos\": []}"));
+            var pedido = servidor.Executar(api => api.OperacoesPedido.ListarUnico(55));
+
+            var requisicao = servidor.Requisicoes.Single();
+            Assert.Equal("GET", requisicao.Metodo);
+            Assert.Equal("/v1/pedido/55/", requisicao.Caminho);
+            Assert.Equal("", requisicao.Corpo);
+            Assert.Equal(55, pedido.Numero);
+            Assert.Equal("Maria", pedido.Cliente.Nome);
+            Assert.Equal(TipoSexo.Feminino, pedido.Cliente.Sexo);
+            Assert.Equal(TipoPessoa.Juridica, pedido.Cliente.TipoPessoa);
+            var item = pedido.Itens.Single();
+            Assert.Equal(40, item.Codigo);
+            Assert.Equal(2m, item.Quantidade);
+            Assert.Equal(TipoProduto.Normal, item.TipoProduto);
+        }
+
         private static NotaFiscal Nota => new NotaFiscal { CodigoPedido = "1234", Numero = 987, NumeroSerie = 1, DataNota = new DateTime(2020, 1, 5, 14, 30, 0) };
 
         [Fact]

@@ -45,8 +45,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada
             var metodoRequest = new RestRequest(urlRequisicao.ToString(), RetornarMetodoRequisicao[servico]);
             metodoRequest.AddHeader("Content-type", "application/json");
             // An int in dados only feeds the URL builder and the not-found message, so it is not
-            // sent as a JSON body.
-            if (dados != null && !(dados is int))
+            // sent as a JSON body; nor is anything on a GET, which RestSharp 106.10+ refuses.
+            if (dados != null && !(dados is int) && RetornarMetodoRequisicao[servico] != Method.GET)
                 metodoRequest.AddParameter("application/json", JsonConvert.SerializeObject(dados), ParameterType.RequestBody);
 
             var response = clientServer.Execute(metodoRequest);

@@ -77,6 +77,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         /// Nullable so a customer with no sex given round-trips as null rather than the enum's zero
         /// value.
         /// </summary>
+        [MapeamentoSet(TipoMapeamento.Padrao, typeof(TipoSexoLojaIntegrada))]
+        [MapeamentoGet(TipoMapeamento.Padrao, typeof(Mivorio.Ecommerce.Enumeradores.TipoSexo))]
         [JsonProperty(PropertyName = "sexo")]
         public TipoSexoLojaIntegrada? Sexo { get; set; }
 
@@ -89,6 +91,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         [JsonProperty(PropertyName = "telefone_principal")]
         public string TelefonePrincipal { get; set; }
 
+        [MapeamentoSet(TipoMapeamento.Padrao, typeof(TipoPessoaLojaIntegrada))]
+        [MapeamentoGet(TipoMapeamento.Padrao, typeof(Mivorio.Ecommerce.Enumeradores.TipoPessoa))]
         [JsonProperty(PropertyName = "tipo")]
         public TipoPessoaLojaIntegrada TipoPessoa { get; set; }
     }

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Mivorio.Mapper.Anotacoes;
 using Mivorio.Ecommerce.Integradores.LojaIntegrada.Enumeradores;
 
 namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
@@ -27,6 +28,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         [JsonProperty(PropertyName = "rg")]
         public string RG { get; set; }
 
+        [MapeamentoSet(TipoMapeamento.Padrao, typeof(TipoPessoaLojaIntegrada))]
+        [MapeamentoGet(TipoMapeamento.Padrao, typeof(Mivorio.Ecommerce.Enumeradores.TipoPessoa))]
         [JsonProperty(PropertyName = "tipo")]
         public TipoPessoaLojaIntegrada TipoPessoa { get; set; }
     }

@@ -98,6 +98,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         [JsonProperty(PropertyName = "Quantidade")]
         public decimal Quantidade { get; set; }
 
+        [MapeamentoSet(TipoMapeamento.Padrao, typeof(TipoProdutoLojaIntegrada))]
+        [MapeamentoGet(TipoMapeamento.Padrao, typeof(Mivorio.Ecommerce.Enumeradores.TipoProduto))]
         [JsonProperty(PropertyName = "tipo")]
         public TipoProdutoLojaIntegrada TipoProduto { get; set; }
 

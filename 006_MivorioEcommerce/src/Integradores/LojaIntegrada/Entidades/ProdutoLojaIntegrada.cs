@@ -133,6 +133,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         /// Depends on how the enum is serialized; without a string converter, Newtonsoft writes the
         /// numeric value.
         /// </summary>
+        [MapeamentoSet(TipoMapeamento.Padrao, typeof(Enumeradores.TipoProdutoLojaIntegrada))]
+        [MapeamentoGet(TipoMapeamento.Padrao, typeof(Mivorio.Ecommerce.Enumeradores.TipoProduto))]
         [JsonProperty(PropertyName = "tipo")]
         public Enumeradores.TipoProdutoLojaIntegrada TipoProduto { get; set; }
 
