@@ -38,6 +38,7 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
         {
             private readonly HttpListener _ouvinte = new HttpListener();
             private readonly AppDomain _dominio;
+            private readonly string _arquivo;
             private readonly Executor _executor;
             private Tuple<int, string>[] _respostas;
             internal readonly List<Requisicao> Requisicoes = new List<Requisicao>();
@@ -48,9 +49,9 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
                 livre.Start();
                 int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
                 livre.Stop();
-                var arquivo = Path.GetTempFileName();
-                File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiLojaIntegrada\" value=\"http://127.0.0.1:{porta}/v1\" /></appSettings></configuration>");
-                _dominio = AppDomain.CreateDomain("LojaIntegrada", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
+                _arquivo = Path.GetTempFileName();
+                File.WriteAllText(_arquivo, $"<configuration><appSettings><add key=\"UrlApiLojaIntegrada\" value=\"http://127.0.0.1:{porta}/v1\" /></appSettings></configuration>");
+                _dominio = AppDomain.CreateDomain("LojaIntegrada", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = _arquivo });
                 _executor = (Executor)_dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
                 _ouvinte.Prefixes.Add($"http://127.0.0.1:{porta}/");
                 _ouvinte.Start();
@@ -105,6 +106,7 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
             {
                 _ouvinte.Close();
                 AppDomain.Unload(_dominio);
+                File.Delete(_arquivo);
             }
         }
 
