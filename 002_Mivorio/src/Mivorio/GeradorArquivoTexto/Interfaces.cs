@@ -65,7 +65,13 @@ namespace Mivorio.GeradorArquivoTexto
 
         }
 
-
+        /// <summary>
+        /// The name the layouts' callers use for Gerar.
+        /// </summary>
+        public string Generate(string marcador = "", string separador = null, bool? usarSeparadorInicio = null, bool? usarSeparadorFim = null, bool gerarAspas = false)
+        {
+            return Gerar(marcador, separador, usarSeparadorInicio, usarSeparadorFim, gerarAspas);
+        }
     }
 
 
