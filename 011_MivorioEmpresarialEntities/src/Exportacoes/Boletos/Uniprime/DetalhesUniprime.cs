@@ -113,16 +113,15 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         public decimal ValorDesconto { get; set; }
         
         /// <summary>
-        /// Starts at 206, so columns 193 to 205 have no property and are left to the generator's
-        /// filler.
+        /// Columns 193 to 205, zeros: the generator writes only the values it is given.
         /// </summary>
+        [NumericValue(25, 193, 206, PaddingOrientation.Left, '0')]
+        public int Zeros2 { get; }
+
         [DecimalValue(25, 206, 219, PaddingOrientation.Left, '0', 2, true, true, ',')]
         public decimal ValorAbatimento { get; set; }
         
-        /// <summary>
-        /// An int property under a decimal attribute, in a two-column field.
-        /// </summary>
-        [DecimalValue(26, 219, 221, PaddingOrientation.Left, '0', 2, true, true, ',')]
+        [NumericValue(26, 219, 221, PaddingOrientation.Left, '0')]
         public int TipoInscricaoPagador { get; set; }
         
         [StringValue(27, 221, 235, PaddingOrientation.Left, '0')]

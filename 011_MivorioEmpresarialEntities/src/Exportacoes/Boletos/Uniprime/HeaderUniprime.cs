@@ -61,10 +61,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         }
 
         /// <summary>
-        /// The format "dd/MM/yy" yields 8 characters, for example "05/03/24", but the field spans 6
-        /// columns, 95 to 100.
+        /// Six-digit date in columns 95 to 100, for example 5 March 2024 is written as "050324".
         /// </summary>
-        [DateTimeValue(10, 95, 101, PaddingOrientation.Left, "dd/MM/yy")]
+        [DateTimeValue(10, 95, 101, PaddingOrientation.Left, "ddMMyy")]
         public DateTime DataGravacaoArquivo { get; set; }
         
         [StringValue(11, 101, 109, PaddingOrientation.Left, ' ')]
