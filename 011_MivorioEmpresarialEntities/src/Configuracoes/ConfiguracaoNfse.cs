@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Entities.Utilitarios;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 using System;
 using System.Data.Linq.Mapping;

@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Bibliotecas.Datas;
 using System;
 
 namespace Mivorio.Empresarial.Entities.Faturamento

@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Entities.Producao.ItensLacamento;
 
 namespace Mivorio.Empresarial.Entities.Faturamento
 {

@@ -1,11 +1,3 @@
-using Mivorio.Empresarial.Bibliotecas.Datas;
-using Mivorio.Empresarial.Bibliotecas.Strings;
-using Mivorio.Empresarial.Entities.Compras.Enumeradores;
-using Mivorio.Empresarial.Entities.Interfaces;
-using Mivorio.Empresarial.Entities.Nfe.Item;
-using Mivorio.Empresarial.Entities.Nfe.Xml.Tributacao.CFOP;
-using Mivorio.Empresarial.Entities.Nfe.Xml.Total;
-using Mivorio.Empresarial.Entities.Nfe.Xml.Total.ICMSTotal;
 using System;
 using System.Data.Linq.Mapping;
 

@@ -1,6 +1,4 @@
 using System.Data.SqlTypes;
-using Mivorio.Empresarial.Entities.ConfiguracoesMivorio;
-using Mivorio.Empresarial.Entities.Fiscal;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 

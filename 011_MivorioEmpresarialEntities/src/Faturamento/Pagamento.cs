@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
-using Mivorio.Empresarial.Entities.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq.Mapping;

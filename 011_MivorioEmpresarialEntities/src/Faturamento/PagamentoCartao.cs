@@ -1,6 +1,5 @@
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 using Mivorio.Empresarial.Entities.Financeiro.Enumeradores;
-using Mivorio.Mapper.Anotacoes.DataAnnotations;
 using System;
 using System.Data.Linq.Mapping;
 

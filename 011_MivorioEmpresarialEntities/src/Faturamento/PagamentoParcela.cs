@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Entities.Interfaces;
 using System;
 
 namespace Mivorio.Empresarial.Entities.Faturamento

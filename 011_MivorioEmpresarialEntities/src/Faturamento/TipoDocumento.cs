@@ -1,5 +1,3 @@
-using Mivorio.Empresarial.Entities.Interfaces;
-using Mivorio.Mapper.Anotacoes.DataAnnotations;
 using System;
 using System.Data.Linq.Mapping;
 

@@ -1,5 +1,3 @@
-using Mivorio.Empresarial.Entities.Interfaces;
-using Mivorio.Empresarial.Entities.Nfe.Xml.Transporte.Veiculos;
 using System;
 using System.Data.Linq.Mapping;
 

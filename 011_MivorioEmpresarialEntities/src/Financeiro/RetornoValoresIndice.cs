@@ -1,6 +1,4 @@
-using Mivorio.Empresarial.Entities.Almoxarifado;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Repository.Almoxarifado;
 using Mivorio.Mapper;
 
 namespace Mivorio.Empresarial.Entities.Financeiro

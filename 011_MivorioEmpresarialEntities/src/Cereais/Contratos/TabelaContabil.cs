@@ -1,12 +1,7 @@
 using System;
 using System.Data.SqlTypes;
-using Mivorio.Empresarial.Entities.ConfiguracoesMivorio;
-using Mivorio.Empresarial.Entities.Fiscal;
-using Mivorio.Empresarial.Entities.Almoxarifado;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using Mivorio.Empresarial.Repository.Entitys.TabelaContabeis;
-using Mivorio.Empresarial.Entities.SegurancaMivorio;
 
 namespace Mivorio.Empresarial.Entities.Cereais.Contratos
 {
@@ -40,6 +35,9 @@ namespace Mivorio.Empresarial.Entities.Cereais.Contratos
 
         [Column(Name = "CD_USUARIOAT")]
         public int CodigoUsuarioAtualizo { get; set; }
+
+        int IEntidadeBase.CodigoUsuario { get => CodigoUsuarioCadastrou; set => CodigoUsuarioCadastrou = value; }
+        int IEntidadeBase.CodigoUsuarioAtualizou { get => CodigoUsuarioAtualizo; set => CodigoUsuarioAtualizo = value; }
 
         /// <summary>
         /// An unset DateTime is DateTime.MinValue, which lies below the SQL datetime range and

@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.Entities.Faturamento.Contratos;
-using Mivorio.Empresarial.Entities.Cadastros;
 using System;
 using System.Data.Linq.Mapping;
 

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Data.Linq.Mapping;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
-using Mivorio.Empresarial.Utilitarios.Enums.Configuracoes.Imposto;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 using Mivorio.Mapper.Anotacoes.Base;
-using Mivorio.Mapper.Anotacoes.Banco.Base;
 
 namespace Mivorio.Empresarial.Entities.Faturamento.OutrasNotas
 {

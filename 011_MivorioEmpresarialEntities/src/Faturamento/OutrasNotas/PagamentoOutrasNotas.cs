@@ -5,7 +5,6 @@ using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 using Mivorio.Mapper;
 using Mivorio.Mapper.Anotacoes;
 using Mivorio.Mapper.Anotacoes.Base;
-using Mivorio.Mapper.Anotacoes.Banco.Base;
 using System;
 
 namespace Mivorio.Empresarial.Entities.Faturamento.OutrasNotas

@@ -2,7 +2,6 @@ using System;
 using System.Data.Linq.Mapping;
 using Mivorio.Mapper.Anotacoes;
 using Mivorio.Mapper.Anotacoes.Base;
-using Mivorio.Mapper.Anotacoes.Banco.Base;
 
 namespace Mivorio.Empresarial.Entities.Faturamento.OutrasNotas
 {

@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Entities.Imposto;
 
 namespace Mivorio.Empresarial.Entities.Faturamento.Outras_Notas
 {

@@ -3,7 +3,6 @@ using System.Data.Linq.Mapping;
 using Mivorio.Empresarial.Utilitarios.Enums;
 using Mivorio.Mapper.Anotacoes;
 using Mivorio.Mapper.Anotacoes.Base;
-using Mivorio.Mapper.Anotacoes.Banco.Base;
 
 namespace Mivorio.Empresarial.Entities.Faturamento.Outras_Notas
 {

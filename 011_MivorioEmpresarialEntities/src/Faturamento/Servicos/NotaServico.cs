@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Entities.Cadastros.Pessoas;
 
 namespace Mivorio.Empresarial.Entities.Faturamento.Servicos
 {
@@ -7,9 +6,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Servicos
 
     using System.Data.Linq;
 
-    using Mivorio.Empresarial.Entities.Cadastros;
 
-    using Mivorio.Empresarial.Entities.Cadastros.Servicos;
 
     /// <summary>
     /// Reads the same table as NotaFiscalServico but maps only the linking columns.

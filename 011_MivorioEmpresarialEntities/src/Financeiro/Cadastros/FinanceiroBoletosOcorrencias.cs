@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Entities.Interfaces;
 using System;
 using System.Data.Linq.Mapping;
 

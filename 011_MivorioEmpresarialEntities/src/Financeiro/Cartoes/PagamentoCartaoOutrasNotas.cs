@@ -2,7 +2,6 @@ using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 using Mivorio.Empresarial.Entities.Financeiro.Cadastros;
 using Mivorio.Empresarial.Entities.Financeiro.Enumeradores;
 using Mivorio.Mapper.Anotacoes.Base;
-using Mivorio.Mapper.Anotacoes.DataAnnotations;
 using System;
 using System.Data.Linq.Mapping;
 
