@@ -77,7 +77,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Orcamento
         /// null until the caller fills it. The properties below marked Campo(Ignorar = true) also
         /// have no Column attribute, so they are not stored through this mapping either.
         /// </summary>
-        public List<Entities.IItemEstoqueLancamento> Itens { get; set; }
+        public List<Entities.Faturamento.IItemEstoqueLancamento> Itens { get; set; }
 
         /// <summary>
         /// Código do vendedor

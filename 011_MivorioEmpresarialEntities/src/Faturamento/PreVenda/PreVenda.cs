@@ -10,7 +10,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.PreVenda
     /// Point-of-sale pre-sale header, mapped to TBL_PDV_PRE_VENDA.
     /// </summary>
     [Table(Name = "TBL_PDV_PRE_VENDA")]
-    public class PreVenda: ILancamentoSimples
+    public class PreVenda: ILancamento
     {
         [Column(Name = "CD_PRE_VENDA", IsPrimaryKey = true)]
         public int Codigo { get; set; }

@@ -1,0 +1,16 @@
+namespace Mivorio.Empresarial.Entities.Importacoes.NFe
+{
+    /// <summary>
+    /// Authorization protocol (infProt), as text.
+    /// </summary>
+    public class nInfProt
+    {
+        public string tpAmb { get; set; }
+        public string verAplic { get; set; }
+        public string chNFe { get; set; }
+        public string dhRecbto { get; set; }
+        public string nProt { get; set; }
+        public string cStat { get; set; }
+        public string xMotivo { get; set; }
+    }
+}
