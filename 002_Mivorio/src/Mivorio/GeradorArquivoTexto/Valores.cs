@@ -132,7 +132,7 @@ namespace Mivorio.GeradorArquivoTexto
         {
             // Convert.ToString on a null object gives an empty string, so null text is padded like
             // empty text.
-            string x = Convert.ToString(valor);
+            string x = Convert.ToString((object)valor);
             return base.Gerar(UtilitariosString.TratarValorTexto(base.PosicaoInicial, base.PosicaoFinal, x));
         }
     }

@@ -1,0 +1,200 @@
+using System;
+using System.Linq;
+using Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime;
+using Mivorio.Empresarial.Entities.Exportacoes.Remessas.Inter;
+using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoes.InternacionalProdutosQuimicos;
+using Mivorio.Empresarial.Entities.Importacoes.Aidf;
+using Mivorio.LeitorArquivo;
+using Mivorio.LeitorArquivo.Enumeradores;
+using Xunit;
+using HeaderArquivoSafra = Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Arquivo.HeaderArquivo;
+
+namespace Mivorio.Empresarial.Tests.Entities
+{
+    /// <summary>
+    /// Cada layout gerado e comparado coluna a coluna com as posições dos seus atributos
+    /// (início contado de 1, fim exclusivo).
+    /// </summary>
+    public class LayoutsArquivosTestes
+    {
+        private static void CompararColunas(string esperado, string linha)
+        {
+            for (var i = 0; i < esperado.Length; i++)
+                Assert.True(i < linha.Length && esperado[i] == linha[i],
+                    $"coluna {i + 1}: esperado '{esperado[i]}', gerado '{(i < linha.Length ? linha[i].ToString() : "fim da linha")}'");
+            Assert.Equal(esperado.Length, linha.Length);
+        }
+
+        private static string Brancos(int quantidade) => new string(' ', quantidade);
+        private static string Zeros(int quantidade) => new string('0', quantidade);
+
+        [Fact]
+        public void HeaderArquivoDdaSafraComLadoPadEsquerdoEDireito()
+        {
+            var header = new HeaderArquivoSafra
+            {
+                TipoInscricaoEmpresa = "2",
+                NumeroInscricaoEmpresa = "345678000190",
+                CodigoConvenioBanco = "CONV1",
+                CodigoAgenciaMantenedoraConta = "123",
+                NumeroDigitoVerificadorAgencia = "4",
+                NumeroContaCorrente = "98765",
+                NumeroDigitoVerificadorConta = "1",
+                NomeEmpresa = "MIVORIO LTDA",
+                NomeBanco = "BANCO SAFRA",
+                DataGeracao = "05032024",
+                HoraGeracao = "101500",
+                Sequencial = "7"
+            };
+
+            var esperado = "422" + "0000" + "0" + Brancos(9) + "2" + "00345678000190" + "CONV1".PadRight(20) +
+                "00123" + "4" + "000000098765" + "1" + " " + "MIVORIO LTDA".PadRight(30) + "BANCO SAFRA".PadRight(30) +
+                Brancos(10) + "1" + "05032024" + "101500" + "000007" + "103" + "00000" + Brancos(20) + Brancos(20) + Brancos(29);
+
+            Assert.Equal(240, esperado.Length);
+            CompararColunas(esperado, header.Gerar());
+        }
+
+        [Fact]
+        public void DetalheCnab400InterComCamposVaziosMantemAsColunas()
+        {
+            var detalhe = new DetalheRemessaInter
+            {
+                IdentificacaoEmpresaBeneficiariaBanco = "0001234567",
+                NumeroControleParticipante = "CR00001230000001",
+                CampoMulta = 2,
+                ValorMulta = "150",
+                PercentualMulta = "200",
+                NumeroDocumento = "4567",
+                DataVencimentoTitulo = new DateTime(2024, 4, 10),
+                ValorTitulo = "15075",
+                DataLimitePagamento = 30,
+                DataEmissaoTitulo = "050324",
+                IdentificacaoInscricaoPagador = 2,
+                NumeroInscricaoPagador = "12345678000190",
+                NomePagador = "CLIENTE TESTE",
+                EnderecoCompleto = "RUA A, 100",
+                CEP = "01310",
+                SufixoCEP = "100",
+                NumeroSequencialRegistro = 2
+            };
+
+            // DataMulta, ValorDiaAtraso, DataMora, ValorDesconto ... e PrimeiraMensagem ficam vazios:
+            // cada um ocupa a sua largura com o caracter de preenchimento.
+            var esperado = "1" + Brancos(19) + "00000000001234567" + "CR00001230000001".PadRight(25) + Brancos(3) +
+                "2" + "0000000000150" + "0200" + Brancos(6) + Zeros(11) + Brancos(8) + "01" + "0000004567" +
+                "100424" + "0000000015075" + "30" + Brancos(6) + "99" + "N" + "050324" + Brancos(3) + "0" +
+                Zeros(13) + Zeros(4) + Brancos(6) + "0" + Zeros(13) + Zeros(4) + Zeros(6) + Zeros(13) + "02" +
+                "12345678000190" + "CLIENTE TESTE".PadRight(40) + "RUA A, 100".PadRight(40) + "01310" + "100" +
+                Brancos(70) + "000002";
+
+            Assert.Equal(400, esperado.Length);
+            CompararColunas(esperado, detalhe.Gerar());
+        }
+
+        [Fact]
+        public void RemessaUniprimeHeaderEDetalheComValoresDecimaisImplicitosEDatasDeSeisDigitos()
+        {
+            var header = new HeaderUniprime
+            {
+                CodigoEmpresa = 4321,
+                NomeEmpresa = "MIVORIO LTDA",
+                DataGravacaoArquivo = new DateTime(2024, 3, 5),
+                NumeroSequencialRemessa = 12
+            };
+            var detalhe = new DetalhesUniprime
+            {
+                IdentificacaoEmpresaBeneficiariaBanco = "0090001234567",
+                NumeroControleParticipante = "CR00001230000001",
+                CampoMulta = 2,
+                PercentualMulta = 2.00m,
+                IdentificacaoTituloBanco = "12345",
+                DigitoAutoReferenciaNumeroBancario = "P",
+                CondicaoImpressaoPapeletaCobranca = 2,
+                NumeroDocumento = "4567",
+                DataVencimentoTitulo = new DateTime(2024, 4, 10),
+                ValorTitulo = 150.75m,
+                DataEmissaoTitulo = new DateTime(2024, 3, 5),
+                ValorMoraDiaAtraso = 0,
+                DataLimiteConcessaoDesconto = new DateTime(2024, 4, 10),
+                ValorDesconto = 1234.5m,
+                ValorAbatimento = 0,
+                TipoInscricaoPagador = 2,
+                NumeroInscricaoPagador = "12345678000190",
+                NomePagador = "CLIENTE TESTE",
+                EnderecoPagador = "RUA A, 100",
+                CepPagador = "01310100",
+                BairroPagador = "CENTRO",
+                CidadePagador = "SAO PAULO",
+                UfPagador = "SP",
+                NumeroSequencialRegistro = 2
+            };
+
+            var esperadoHeader = "0" + "1" + "REMESSA" + "01" + "COBRANCA".PadLeft(15) + "4321".PadLeft(20, '0') +
+                "MIVORIO LTDA".PadLeft(30) + "084" + "UNIPRIME".PadLeft(15) + "050324" + Brancos(8) + "MX" +
+                "0000012" + Brancos(277) + "000001";
+            var esperadoDetalhe = "1" + Brancos(19) + "00900012345670000" + "CR00001230000001".PadLeft(25) + "084" +
+                "2" + "0200" + "00000012345" + "P" + Brancos(10) + "2" + Brancos(15) + "01" + "4567".PadLeft(10) +
+                "100424" + "0000000015075" + Brancos(8) + "01" + "N" + "050324" + "0000" + Zeros(13) + "100424" +
+                "0000000123450" + Zeros(13) + Zeros(13) + "02" + "12345678000190" + "CLIENTE TESTE".PadLeft(40) +
+                "RUA A, 100".PadLeft(40) + Brancos(12) + "01310100" + "CENTRO".PadLeft(20) + "SAO PAULO".PadLeft(38) +
+                "SP" + "000002";
+
+            Assert.Equal(400, esperadoHeader.Length);
+            Assert.Equal(400, esperadoDetalhe.Length);
+            CompararColunas(esperadoHeader, header.Generate());
+            CompararColunas(esperadoDetalhe, detalhe.Generate());
+        }
+
+        [Fact]
+        public void LocalEntregaSiproquimTiraAPontuacaoDoCnpj()
+        {
+            var local = new LocalEntregaTER
+            {
+                CpfCnpj = "12.345.678/0001-90",
+                RazaoSocial = "ARMAZEM GERAL",
+                Endereco = "RODOVIA BR 101",
+                Cep = "88000-000",
+                Numero = "10",
+                Complemento = "GALPAO 2",
+                Bairro = "DISTRITO",
+                Uf = "SC",
+                Municipio = "4205407"
+            };
+
+            var esperado = "TRE" + "12345678000190" + "ARMAZEM GERAL".PadLeft(70) + "RODOVIA BR 101".PadLeft(70) +
+                "88000-000".PadLeft(10) + "10".PadLeft(5) + "GALPAO 2".PadLeft(20) + "DISTRITO".PadLeft(30) + "SC" +
+                "4205407";
+
+            Assert.Equal(231, esperado.Length);
+            CompararColunas(esperado, local.Generate());
+        }
+
+        [Fact]
+        public void LeitorArquivoLeCabecalhoEDetalhesAidfPelasPosicoesInclusivas()
+        {
+            var linhas = new[]
+            {
+                "H" + "12345678".PadRight(14),
+                "D" + "00000042" + "X" + "ABCD123456",
+                "D" + "00000043" + "X" + "EFGH7890  ",
+                "T"
+            };
+
+            var cabecalho = new Leitor(linhas).LerDados<CabecalhoAidfSiappa>("H", TipoIdentificacao.Texto).Single();
+            var dados = new Leitor(linhas).LerDados<DadosAidfSiappa>("D", TipoIdentificacao.Texto).ToList();
+
+            Assert.Equal("12345678", cabecalho.InscricaoMunicipal);
+            Assert.Equal(new[] { 42, 43 }, dados.Select(x => x.SequencialRps));
+            Assert.Equal(new[] { "ABCD123456", "EFGH7890" }, dados.Select(x => x.CodigoVerificacao));
+        }
+
+        [Fact]
+        public void LeitorArquivoRecusaLetrasNumCampoNumerico()
+        {
+            var linhas = new[] { "D" + "0000A042" + "X" + "ABCD123456" };
+
+            Assert.Throws<FormatException>(() => new Leitor(linhas).LerDados<DadosAidfSiappa>("D", TipoIdentificacao.Texto).ToList());
+        }
+    }
+}
