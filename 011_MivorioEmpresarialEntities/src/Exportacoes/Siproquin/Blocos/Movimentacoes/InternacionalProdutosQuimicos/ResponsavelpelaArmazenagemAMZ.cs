@@ -1,0 +1,59 @@
+using Mivorio.GeradorArquivoTexto;
+
+namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoes.InternacionalProdutosQuimicos
+{
+    /// <summary>
+    /// Storage record of an international movement (storage 2 or 3), laid out as the delivery-site
+    /// record TER. CodigoEnderecoEntrega is not written and only links this record to the MVI record.
+    /// </summary>
+    public class ResponsavelpelaArmazenagemAMZ : ConteudoLinha
+    {
+        public ResponsavelpelaArmazenagemAMZ()
+            : base("", false, false)
+        { }
+
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Tipo { get; } = "AMZ";
+
+        public int CodigoEnderecoEntrega { get; set; }
+
+        private string _cnpj;
+        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 18, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string CpfCnpj
+        {
+            get
+            {
+                return _cnpj;
+            }
+            set
+            {
+                // Strips punctuation from the tax ID. Assigning null throws on Length.
+                _cnpj = (value.Length == 0) ? value : value.Replace(".", "").Replace("-", "").Replace("/", "");
+            }
+        }
+
+        [ValorTexto(Indice = 3, PosicaoInicial = 18, PosicaoFinal = 88, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string RazaoSocial { get; set; }
+
+        [ValorTexto(Indice = 4, PosicaoInicial = 88, PosicaoFinal = 158, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Endereco { get; set; }
+
+        [ValorTexto(Indice = 5, PosicaoInicial = 158, PosicaoFinal = 168, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Cep { get; set; }
+
+        [ValorTexto(Indice = 6, PosicaoInicial = 168, PosicaoFinal = 173, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Numero { get; set; }
+
+        [ValorTexto(Indice = 7, PosicaoInicial = 173, PosicaoFinal = 193, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Complemento { get; set; }
+
+        [ValorTexto(Indice = 8, PosicaoInicial = 193, PosicaoFinal = 223, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Bairro { get; set; }
+
+        [ValorTexto(Indice = 9, PosicaoInicial = 223, PosicaoFinal = 225, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Uf { get; set; }
+
+        [ValorTexto(Indice = 10, PosicaoInicial = 225, PosicaoFinal = 232, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        public string Municipio { get; set; }
+    }
+}
