@@ -9,7 +9,7 @@ namespace Mivorio.Empresarial.Repositorio
         /// <summary>
         /// Database type is MSSQL unless another TipoBanco is passed.
         /// </summary>
-        public RepositorioBase(string connectionString, TipoBanco tipoBanco = TipoBanco.MSSQL) 
+        public RepositorioBase(string connectionString, TipoBanco tipoBanco = TipoBanco.SqlServer) 
             : base(connectionString, tipoBanco) { }
     }
 }

@@ -4,7 +4,6 @@ using System.Text;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Enumerador;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Entities.CRM;
 using Mivorio.Empresarial.DBO;
 
 namespace Mivorio.Empresarial.Servico

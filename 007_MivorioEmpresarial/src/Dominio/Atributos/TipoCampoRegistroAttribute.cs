@@ -39,19 +39,19 @@ namespace Mivorio.Empresarial.Dominio.Atributos
             : this(posicaoInicial, tamanho, tipoFormatacao, string.Empty, string.Empty, numeroCasasDecimaisAdicionarSeparador) { }
 
         /// <summary>
-        /// All public constructors funnel here, so unset strings are string.Empty, never null, and
+        /// All other constructors funnel here, so unset strings are string.Empty, never null, and
         /// the decimal count is 0.
         /// </summary>
-        TipoCampoRegistroAttribute(int posicaoInicial, int tamanho, Enumerador.FormatacaoCampoArquivo tipoFormatacao, string formatacaoOrigem, string formatacao, int numeroCasasDecimaisAdicionarSeparador)
+        public TipoCampoRegistroAttribute(int inicio, int tamanho, Enumerador.FormatacaoCampoArquivo formatacao, string formatoOrigem = "", string formatoDestino = "", int casasDecimais = 0)
         {
-            this.Formatacao = formatacao;
-            this.FormatacaoOrigem = formatacaoOrigem;
+            this.Formatacao = formatoDestino;
+            this.FormatacaoOrigem = formatoOrigem;
 
-            this.NumeroCasasDecimaisAdicionarSeparador = numeroCasasDecimaisAdicionarSeparador;
+            this.NumeroCasasDecimaisAdicionarSeparador = casasDecimais;
 
-            this.PosicaoInicial = posicaoInicial;
+            this.PosicaoInicial = inicio;
             this.Tamanho = tamanho;
-            this.TipoFormatacao = tipoFormatacao;
+            this.TipoFormatacao = formatacao;
         }
 
         public string Formatacao { get; private set; }

@@ -9,11 +9,11 @@ namespace Mivorio.Empresarial.Dominio.Atributos
     [AttributeUsage(AttributeTargets.Class)]
     public class TipoRegistroArquivoAttribute : Attribute
     {
-        public TipoRegistroArquivoAttribute(int posicaoInicial, int tamanho, string identificador)
+        public TipoRegistroArquivoAttribute(int inicio, int tamanho, string valor)
         {
-            this.PosicaoInicial = posicaoInicial;
+            this.PosicaoInicial = inicio;
             this.Tamanho = tamanho;
-            this.Identificador = identificador;
+            this.Identificador = valor;
         }
 
         public int PosicaoInicial { get; private set; }

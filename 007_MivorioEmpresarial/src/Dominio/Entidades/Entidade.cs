@@ -1,7 +1,6 @@
 using System;
 using System.Data.Linq.Mapping;
 using Mivorio.Empresarial.Dominio.Atributos;
-using System.Windows.Controls;
 
 namespace Mivorio.Empresarial.Dominio.Entidades
 {

@@ -3,7 +3,6 @@ namespace Mivorio.Empresarial.Dominio.Entidades {
     using System.Data.Linq;
     using System.Data.Linq.Mapping;
     using Mivorio.Empresarial.Dominio.Atributos;
-	using Mivorio.Empresarial.Dominio.Contratos.Repositorios;
 	
 	/// <summary>
 	/// LINQ to SQL maps this class to TBL_MATERIAIS by attribute alone. Each Column Name must match

@@ -4,7 +4,6 @@ using Dapper;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Dominio.Entidades;
 using static Dapper.SqlMapper;
-using Mivorio.Empresarial.DBO.DataBase.DAO;
 
 namespace Mivorio.Empresarial.Repositorio.Migracao
 {

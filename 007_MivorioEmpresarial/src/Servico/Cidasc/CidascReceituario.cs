@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Mivorio.Empresarial.Dominio.Entidades.Cidasc;
-using Mivorio.Empresarial.Dominio.Entidades.Cidasc.Response;
-using Mivorio.Empresarial.Dominio.Interfaces.Cidasc;
 using Mivorio.Empresarial.Enumerador;
 using Mivorio.Empresarial.Repositorio;
 

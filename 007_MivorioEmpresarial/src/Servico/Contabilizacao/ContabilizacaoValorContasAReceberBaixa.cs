@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Utilitarios.Metodos;
 using System.Text;
 
 namespace Mivorio.Empresarial.Servico.Contabilizacao

@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.Dominio.Entidades.Orcamento;
 using Mivorio.Empresarial.Dominio.Entidades.TimeSheet;
 using Mivorio.Empresarial.Dominio.ObjetosDeValor;
 using Mivorio.Empresarial.Repositorio;

@@ -8,6 +8,8 @@ using System.Text;
 
 namespace Mivorio.Empresarial.Servico.TimeSheet
 {
+    using Faturamento = Dominio.ObjetosDeValor.TimeSheet.Faturamento;
+
     public class Timesheet : ServicoBase
     {
         public Dominio.Entidades.TimeSheet.TimeSheet Buscar(int id)

@@ -1,6 +1,5 @@
 using Mivorio.Empresarial.Dominio.Atributos;
 using Mivorio.Empresarial.Enumerador;
-using Mivorio.Empresarial.Funcoes;
 using System;
 
 namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada

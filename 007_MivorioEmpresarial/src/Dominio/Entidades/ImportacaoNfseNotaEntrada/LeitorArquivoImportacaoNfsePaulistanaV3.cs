@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Mivorio.Empresarial.Dominio.Interfaces;
 using Mivorio.Empresarial.Servico.LeitorArquivo;
-using Mivorio.Empresarial.Servico.LeitorArquivo.Atributo;
+using Mivorio.Empresarial.Dominio.Atributos;
 
 namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 {

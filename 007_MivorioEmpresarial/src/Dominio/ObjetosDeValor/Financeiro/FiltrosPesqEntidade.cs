@@ -1,6 +1,5 @@
 using System.Data.Linq.Mapping;
 using Mivorio.Empresarial.Dominio.Atributos;
-using Mivorio.Empresarial.Dominio.Prototypes;
 
 namespace Mivorio.Empresarial.Dominio.ObjetosDeValor.Financeiro
 {

@@ -1,6 +1,5 @@
 using Mivorio.Empresarial.Dominio.Atributos;
 using Mivorio.Empresarial.Dominio.Entidades;
-using Mivorio.Empresarial.Dominio.Transacoes;
 using System;
 using System.Data.Linq.Mapping;
 

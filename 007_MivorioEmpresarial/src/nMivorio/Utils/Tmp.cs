@@ -1,0 +1,2 @@
+namespace nMivorio.Utils { internal class TmpA {} }
+namespace nMivorio.Utils.Extensions { internal class TmpB {} }
