@@ -12,6 +12,7 @@ namespace Mivorio.Empresarial.Enumerador
         NFSeBeloHorizonte = 4,
         NFSeNacional = 5,
         NFSeIPM = 6,
-        NFSeChapeco = 7
+        NFSeChapeco = 7,
+        BancoDados = 8
     }
 }

@@ -3,6 +3,7 @@ using Mivorio.Empresarial.Repositorio;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Mivorio.Empresarial.Servico.DuplicarRegistro
 {
@@ -37,7 +38,7 @@ namespace Mivorio.Empresarial.Servico.DuplicarRegistro
 
                 try
                 {
-                    IList<T> listaRegistrosDuplicar = contexto.BuscarTodosPorQuery<T>(sqlPesquisaRegistrosDuplicar);
+                    IList<T> listaRegistrosDuplicar = contexto.BuscarTodosPorQuery<T>(sqlPesquisaRegistrosDuplicar).ToList();
 
                     return new ObservableCollection<T>(listaRegistrosDuplicar);
                 }

@@ -113,7 +113,7 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                     sql.Append(" TBL_TIMESHEET.ID > 0 ");
                     sql.Append($"{condicional.ToString()})");
 
-                    IList<RelFuncionarioTimeSheet> funcionarios = repositorio.BuscarTodosPorQuery<RelFuncionarioTimeSheet>(sql.ToString());
+                    IList<RelFuncionarioTimeSheet> funcionarios = repositorio.BuscarTodosPorQuery<RelFuncionarioTimeSheet>(sql.ToString()).ToList();
 
                     foreach (var item in funcionarios)
                     {
@@ -134,7 +134,7 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                         
                         sqlFunc.Append("GROUP BY CAST(DATA AS DATE)");
 
-                        IList<RelFuncionarioTimeSheet> tempoFunc = repositorio.BuscarTodosPorQuery<RelFuncionarioTimeSheet>(sqlFunc.ToString());
+                        IList<RelFuncionarioTimeSheet> tempoFunc = repositorio.BuscarTodosPorQuery<RelFuncionarioTimeSheet>(sqlFunc.ToString()).ToList();
 
                         var expediente = TimeSpan.FromHours(item.hrExpediente / 60d);
                         string hrExpediente = string.Format("{0:00}:{1:00}:{2:00}", expediente.TotalHours, expediente.Minutes, expediente.Seconds);

@@ -18,7 +18,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas
         {
             IEnumerable<RegistroC191> registroC191Empresaial = null;
 
-            if (tipoNota == TipoNota.Saida)
+            if (tipoNota == TipoNota.Faturamento)
             {
                 registroC191Empresaial = RepositorioBaseEmpresarial.ObterInstancia.BuscarTodosPorQuery<RegistroC191>(BuscarInformacoesFCPNotasFaturamentoRegistroC191(codigoLancamento, filtros));
             }

@@ -1,4 +1,4 @@
-using Mivorio.Empresarial.Entities.Financeiro.Enumeradores;
+using Mivorio.Empresarial.Enumerador;
 using System;
 
 namespace Mivorio.Empresarial.Dominio.Entidades.Contabilizacao

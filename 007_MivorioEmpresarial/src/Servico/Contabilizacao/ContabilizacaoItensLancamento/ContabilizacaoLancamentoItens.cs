@@ -7,6 +7,8 @@ using System.Linq;
 
 namespace Mivorio.Empresarial.Servico.Contabilizacao.ContabilizacaoItensLancamento
 {
+    using ContabilizacaoLancamento = Dominio.Entidades.Contabilizacao.ContabilizacaoLancamento;
+
     /// <summary>
     /// Base for listing the accounting tables and item postings of a fiscal document; subclasses
     /// supply the two SQL texts for each document type.

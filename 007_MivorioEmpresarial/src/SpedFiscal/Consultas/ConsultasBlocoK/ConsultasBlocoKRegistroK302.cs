@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Dominio.ObjetosDeValor.SpedFiscal.BlocoK;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities;

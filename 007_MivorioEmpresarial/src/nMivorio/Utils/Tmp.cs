@@ -1,2 +1,0 @@
-namespace nMivorio.Utils { internal class TmpA {} }
-namespace nMivorio.Utils.Extensions { internal class TmpB {} }
