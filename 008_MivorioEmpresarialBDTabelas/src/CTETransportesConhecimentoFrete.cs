@@ -1,6 +1,5 @@
 using System;
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.Utilitarios.Classes.Outros;
 using Mivorio.Empresarial.BD.Tabelas.Finaceiro;
 using Mivorio.Empresarial.BD.Enumeradores;
 

@@ -5,7 +5,6 @@ using Mivorio.Empresarial.BD.Tabelas.Armamento;
 using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
-using Mivorio.Empresarial.BD.Tabelas.Produto;
 
 namespace Mivorio.Empresarial.BD.Tabelas
 {

@@ -1,6 +1,5 @@
 using LinqToDB.Mapping;
 using Mivorio.Empresarial.BD.Enumeradores;
-using Mivorio.Empresarial.Utilitarios.Enums.Patrimonial;
 using System;
 
 namespace Mivorio.Empresarial.BD.Tabelas

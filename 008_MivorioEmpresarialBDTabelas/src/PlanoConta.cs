@@ -1,5 +1,4 @@
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Extensoes;
 using Mivorio.Empresarial.Entities;
 using System;
 

@@ -1,8 +1,6 @@
 using LinqToDB;
 using LinqToDB.Mapping;
 using System;
-using Mivorio.Empresarial.BD.Atributos;
-using Mivorio.Empresarial.BD.Tabelas.ContasPagar;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Compras

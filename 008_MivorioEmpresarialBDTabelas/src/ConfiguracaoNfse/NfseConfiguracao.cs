@@ -1,6 +1,5 @@
 using LinqToDB.Mapping;
 using System;
-using Mivorio.Empresarial.BD.Atributos;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 
 namespace Mivorio.Empresarial.BD.Tabelas.ConfiguracaoNfse

@@ -1,7 +1,5 @@
 using LinqToDB.Common;
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Contextos;
-using Mivorio.Empresarial.BD.Interfaces;
 using System;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Filiais

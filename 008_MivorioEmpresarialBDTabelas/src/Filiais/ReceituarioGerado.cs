@@ -1,11 +1,6 @@
 using LinqToDB.Common;
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Contextos;
-using Mivorio.Empresarial.BD.Interfaces;
-using Mivorio.Empresarial.BD.SQL;
-using Mivorio.Empresarial.BD.SQL.Repositorios.Filiais.Agrotoxico;
 using Mivorio.Empresarial.Utilitarios.Enums;
-using Mivorio.Empresarial.Utilitarios.GerenciadorRegra;
 using System;
 using System.Linq.Expressions;
 

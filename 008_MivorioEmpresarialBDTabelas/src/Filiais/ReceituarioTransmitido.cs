@@ -1,9 +1,5 @@
 using LinqToDB.Common;
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Contextos;
-using Mivorio.Empresarial.BD.Interfaces;
-using Mivorio.Empresarial.BD.SQL;
-using Mivorio.Empresarial.BD.SQL.Repositorios.Filiais.Agrotoxico;
 using Mivorio.Empresarial.Utilitarios.Enums;
 using System;
 using System.Linq.Expressions;

@@ -1,6 +1,8 @@
 using LinqToDB.Mapping;
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
+using TableAttribute = LinqToDB.Mapping.TableAttribute;
+using ColumnAttribute = LinqToDB.Mapping.ColumnAttribute;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Formularios
 {

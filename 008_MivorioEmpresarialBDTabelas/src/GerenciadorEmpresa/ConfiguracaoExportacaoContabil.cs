@@ -1,6 +1,4 @@
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.Entities.Parametros_Empresa;
-using Mivorio.Empresarial.Entities.Parametros_Empresa.Enumeradores;
 
 namespace Mivorio.Empresarial.BD.Tabelas.GerenciadorEmpresa
 {

@@ -1,6 +1,5 @@
 using LinqToDB.Mapping;
 using Mivorio.Empresarial.Entities.Enumeradores;
-using Mivorio.Empresarial.Utilitarios.Extencao;
 using System;
 
 namespace Mivorio.Empresarial.BD.Tabelas.GerenciadorEmpresa

@@ -1,9 +1,6 @@
 using LinqToDB.Common;
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Contextos;
-using Mivorio.Empresarial.BD.Interfaces;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Utilitarios.BD.QLQv3.GerenciadorRegra;
 
 namespace Mivorio.Empresarial.BD.Tabelas.GerenciadorEmpresa
 {

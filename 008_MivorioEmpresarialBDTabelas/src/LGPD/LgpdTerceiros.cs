@@ -1,5 +1,7 @@
 using LinqToDB.Mapping;
 using System.ComponentModel.DataAnnotations.Schema;
+using TableAttribute = LinqToDB.Mapping.TableAttribute;
+using ColumnAttribute = LinqToDB.Mapping.ColumnAttribute;
 
 namespace Mivorio.Empresarial.BD.Tabelas.LGPD
 {

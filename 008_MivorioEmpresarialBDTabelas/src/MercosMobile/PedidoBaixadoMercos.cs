@@ -1,5 +1,6 @@
 using System;
 using LinqToDB.Mapping;
+using AssociationAttribute = LinqToDB.Compat.AssociationAttribute;
 using Mivorio.Empresarial.BD.Enumeradores;
 using System.Collections.Generic;
 

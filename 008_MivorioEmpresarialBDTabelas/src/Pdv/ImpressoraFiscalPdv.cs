@@ -1,5 +1,4 @@
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.Entities.Faturamento.ValueObjects;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Pdv
 {

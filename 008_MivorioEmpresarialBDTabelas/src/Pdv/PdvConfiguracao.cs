@@ -1,6 +1,5 @@
 using LinqToDB.Mapping;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
-using Mivorio.Empresarial.Entities.Faturamento.ValueObjects;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Pdv
 {

@@ -1,7 +1,6 @@
 using System;
 using LinqToDB.Mapping;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
-using Mivorio.Empresarial.Entities.Faturamento.ValueObjects;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Pdv
 {

@@ -2,6 +2,7 @@ using LinqToDB.Mapping;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using System;
 using System.ComponentModel.DataAnnotations;
+using AssociationAttribute = LinqToDB.Mapping.AssociationAttribute;
 
 namespace Mivorio.Empresarial.BD.Tabelas.ServerApp
 {

@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.BD.TabelasAuxiliares;
 using Mivorio.Empresarial.Entities;
 
 namespace Mivorio.Empresarial.BD.Tabelas.TecnoSpeedIntegracao

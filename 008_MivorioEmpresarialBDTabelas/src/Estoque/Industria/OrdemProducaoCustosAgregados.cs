@@ -2,8 +2,6 @@ using LinqToDB;
 using LinqToDB.Data;
 using LinqToDB.Mapping;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.BD.DataContext;
-using Mivorio.Empresarial.BD.DBO;
 using System.ComponentModel.DataAnnotations;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Estoque.Industria

@@ -1,8 +1,6 @@
 using LinqToDB.Mapping;
 using System.ComponentModel.DataAnnotations;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.BD.DataContext;
-using Mivorio.Empresarial.BD.DBO;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Estoque.Industria
 {

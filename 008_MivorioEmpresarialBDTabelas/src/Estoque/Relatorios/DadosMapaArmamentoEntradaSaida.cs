@@ -5,8 +5,6 @@ namespace Mivorio.Empresarial.BD.Tabelas.Estoque.Relatorios
 	using LinqToDB.Mapping;
 
 	using Mivorio.Empresarial.BD;
-	using Mivorio.Empresarial.BD.DataContext;
-	using Mivorio.Empresarial.BD.DBO;
 
 	using System;
 	using System.ComponentModel.DataAnnotations;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Mivorio.Empresarial.Bibliotecas.Extensoes;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco
 {

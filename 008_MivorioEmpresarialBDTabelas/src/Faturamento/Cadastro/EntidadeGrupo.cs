@@ -1,5 +1,4 @@
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Tabelas.Geral;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Cadastro
 {

@@ -1,5 +1,4 @@
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Base;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Orcamento

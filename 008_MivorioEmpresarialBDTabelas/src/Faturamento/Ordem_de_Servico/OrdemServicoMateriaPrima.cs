@@ -1,6 +1,5 @@
 using System;
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Base;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Ordem_de_Servico
 {

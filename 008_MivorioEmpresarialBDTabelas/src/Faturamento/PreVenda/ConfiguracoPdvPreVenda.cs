@@ -1,5 +1,4 @@
 using LinqToDB.Mapping;
-using Mivorio.Empresarial.BD.Base;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.PreVenda
 {

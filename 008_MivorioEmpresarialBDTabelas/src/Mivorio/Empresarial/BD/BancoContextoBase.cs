@@ -9,9 +9,7 @@ using Mivorio.Empresarial.BD.Tabelas.Faturamento.DCe;
 using Mivorio.Empresarial.BD.Tabelas.Compras;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
 using Mivorio.Empresarial.BD.Tabelas.ConfiguracaoNfse;
-using Mivorio.Empresarial.BD.Tabelas.Contratos;
 using Mivorio.Empresarial.BD.Tabelas.Cte;
-using Mivorio.Empresarial.BD.Tabelas.Empresa;
 using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Industria;
@@ -45,6 +43,35 @@ using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Entities.Financeiro.Cartoes;
 using Mivorio.Empresarial.Entities.Impostos;
 using Mivorio.Empresarial.Entities.Materiais;
+
+// The same names stand in part 011 (Entities) too: the properties below are this part's linq2db tables.
+using Carteira = Mivorio.Empresarial.BD.Tabelas.Finaceiro.Carteira;
+using TituloPagar = Mivorio.Empresarial.BD.Tabelas.Finaceiro.TituloPagar;
+using TituloPagarBaixa = Mivorio.Empresarial.BD.Tabelas.Finaceiro.TituloPagarBaixa;
+using TituloPagarParcela = Mivorio.Empresarial.BD.Tabelas.Finaceiro.TituloPagarParcela;
+using PagamentoNotaFiscal = Mivorio.Empresarial.BD.Tabelas.Faturamento.NotaFiscal.PagamentoNotaFiscal;
+using ConfiguracoesFinanceiro = Mivorio.Empresarial.BD.Tabelas.Finaceiro.ConfiguracoesFinanceiro;
+using ContaContabilEntidade = Mivorio.Empresarial.BD.Tabelas.ContaContabilEntidade;
+using ContaCorrente = Mivorio.Empresarial.BD.Tabelas.Finaceiro.ContaCorrente;
+using TituloReceber = Mivorio.Empresarial.BD.Tabelas.TituloReceber;
+using TituloReceberBaixa = Mivorio.Empresarial.BD.Tabelas.TituloReceberBaixa;
+using TituloReceberParcela = Mivorio.Empresarial.BD.Tabelas.TituloReceberParcela;
+using ContaCorrenteLancamentoDiario = Mivorio.Empresarial.BD.Tabelas.ContaCorrenteLancamentoDiario;
+using LancamentoContabil = Mivorio.Empresarial.BD.Tabelas.LancamentoContabil;
+using Material = Mivorio.Empresarial.BD.Tabelas.Material;
+using MaterialAlmoxarifado = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialAlmoxarifado;
+using MaterialEcommerceImagem = Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros.MaterialEcommerceImagem;
+using MaterialKardexEstoqueAlmoxarifado = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialKardexEstoqueAlmoxarifado;
+using MaterialKardexEstoqueLote = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialKardexEstoqueLote;
+using MaterialPromocao = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialPromocao;
+using MaterialUnidade = Mivorio.Empresarial.BD.Tabelas.MaterialUnidade;
+using MaterialClassificacaoItem = Mivorio.Empresarial.BD.Tabelas.MaterialClassificacaoItem;
+using MaterialClassificacao = Mivorio.Empresarial.BD.Tabelas.MaterialClassificacao;
+using MaterialConsumo = Mivorio.Empresarial.BD.Tabelas.Materiais.MaterialConsumo;
+using MaterialEstoqueAlmoxarifado = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialEstoqueAlmoxarifado;
+using AnaliseCreditoContas = Mivorio.Empresarial.BD.Tabelas.AnaliseCreditoContas;
+using Armamento = Mivorio.Empresarial.BD.Tabelas.Armamento.Armamento;
+using NotaFiscalServico = Mivorio.Empresarial.BD.Tabelas.NotaFiscalServico;
 
 namespace Mivorio.Empresarial.BD
 {

@@ -1,7 +1,6 @@
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.Entities.Entidades;
-using Mivorio.Empresarial.Utilitarios.UtilitariosBanco;
 using System;
 using System.Collections.Generic;
 using System.Linq;

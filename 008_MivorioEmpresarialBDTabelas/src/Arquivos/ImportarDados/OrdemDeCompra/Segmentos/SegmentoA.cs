@@ -1,9 +1,7 @@
 using Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Dtos;
 using Mivorio.Empresarial.BD.Tabelas.Compras;
-using Mivorio.Empresarial.BD.Utilitarios;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.Empresarial.Utilitarios.Enums;
-using Mivorio.Empresarial.Utilitarios.Enums.ConsultaCadastro;
 using System;
 using System.Linq;
 
