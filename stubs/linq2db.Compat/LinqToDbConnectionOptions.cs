@@ -1,5 +1,10 @@
 // Stands in for linq2db 3.x's LinqToDbConnectionOptions, LinqToDbConnectionOptionsBuilder and
 // Configuration.Linq.AllowMultipleQuery, which linq2db 6.x dropped: the options are 6.x's DataOptions.
+using System;
+using System.Collections;
+using System.Data.Common;
+using System.Linq.Expressions;
+using System.Reflection;
 using LinqToDB.Data;
 
 namespace LinqToDB.Configuration
@@ -16,6 +21,27 @@ namespace LinqToDB.Configuration
     public class LinqToDbConnectionOptionsBuilder
     {
         private DataOptions _options = new DataOptions();
+
+        /// <summary>
+        /// On Mono only: Mono's DbConnection has async members returning its corlib's ValueTask, which 6.x, built
+        /// on System.Threading.Tasks.Extensions' ValueTask, finds and then fails to wrap (mono/mono#20996). The
+        /// connections of the providers used here get 6.x's own sync-backed wrapper instead.
+        /// </summary>
+        static LinqToDbConnectionOptionsBuilder()
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            var linq2db = typeof(DataConnection).Assembly;
+            var fabricas = (IDictionary)linq2db.GetType("LinqToDB.Internal.Async.AsyncFactory")
+                .GetField("_connectionFactories", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var cn = Expression.Parameter(typeof(DbConnection));
+            var fabrica = Expression.Lambda(fabricas.GetType().GetGenericArguments()[1], Expression.New(
+                linq2db.GetType("LinqToDB.Internal.Async.AsyncDbConnection").GetConstructor(
+                    BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(DbConnection) }, null), cn), cn).Compile();
+            foreach (var conexao in new[] { Type.GetType("Npgsql.NpgsqlConnection, Npgsql"), typeof(System.Data.SqlClient.SqlConnection) })
+                if (conexao != null)
+                    fabricas[conexao] = fabrica;
+        }
 
         /// <summary>
         /// The provider is linq2db's DefaultDataProvider setting (linq2db section of the config file, or
