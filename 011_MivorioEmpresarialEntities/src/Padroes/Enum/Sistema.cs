@@ -9,5 +9,8 @@ namespace Mivorio.Empresarial.Entities.Padroes.Enum
         Cereais = 1,
         CTE = 2,
         PDV = 3,
+        // Other names the program's start (Delta) and the login (Produto) give the whole system.
+        Delta = Empresarial,
+        Produto = Empresarial,
     }
 }
