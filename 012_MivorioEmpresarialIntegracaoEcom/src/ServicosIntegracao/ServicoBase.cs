@@ -90,7 +90,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             _codigoUsuario = codigoUsuario;
             // Must run after _servicoAtual is set, since the date depends on the service type.
             _dataInicialPadrao = BuscarDataUltimaIntegracao();
-            ApiEcommerce = new IntegradorApi(TipoIntegrador.Vtex, RetornarChaves());
+            ApiEcommerce = new IntegradorApi(TipoIntegrador.LojaIntegrada, RetornarChaves());
         }
 
         private List<ChaveApi> RetornarChaves()

@@ -1,13 +1,11 @@
 using Mivorio.Ecommerce.Entidades;
 using Mivorio.Ecommerce.Excecoes;
-using Mivorio.Empresarial.Biblioteca;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Faturamento.Pedidos;
 using Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base;
 using System.Collections.Generic;
 using System.Linq;
 using static Mivorio.Empresarial.IntegracaoEcommerce.Biblioteca.Consultas;
-using EnumerationHelper = Mivorio.Ecommerce.Infraestrutura.EnumerationHelper;
 
 namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
 {
@@ -123,7 +121,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             return _repositorio.BuscarTodosPorQuery<Estoque>(RetornarSqlPesquisaEstoques(logs.Select(x => x.CodigoRegistro).ToList())).ToList();
         }
 
-        public override bool ExecutarIntegracao(Ecommerce.Infraestrutura.Enumeracoes.OpcaoIntegracao tipo)
+        public override bool ExecutarIntegracao(OpcaoIntegracao tipo)
         {
             // This runs first for every option, so store stock records are looked up before any
             // stock is sent. A lookup failure goes into the error list and makes the run return
@@ -133,15 +131,15 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             // Any other option sends nothing but still finalizes the run.
             switch (tipo)
             {
-                case Ecommerce.Infraestrutura.Enumeracoes.OpcaoIntegracao.SemRegistrosLog:
+                case OpcaoIntegracao.SemRegistrosLog:
                     IntegrarRegistros(PesquisarEstoques());
                     break;
 
-                case Ecommerce.Infraestrutura.Enumeracoes.OpcaoIntegracao.ApenasRegistrosLog:
+                case OpcaoIntegracao.ApenasRegistrosLog:
                     IntegrarRegistros(PesquisarEstoquesLog());
                     break;
 
-                case Ecommerce.Infraestrutura.Enumeracoes.OpcaoIntegracao.Completa:
+                case OpcaoIntegracao.Completa:
                     // Both lists are joined without removing duplicates, so a product in both is
                     // sent twice and counted twice.
                     IntegrarRegistros(PesquisarEstoques().Concat(PesquisarEstoquesLog()).ToList());

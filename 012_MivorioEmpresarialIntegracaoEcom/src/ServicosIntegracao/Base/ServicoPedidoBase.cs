@@ -4,7 +4,6 @@ using Mivorio.Empresarial.Entities.Ecommerce;
 using System;
 using System.Text;
 using Mivorio.Ecommerce.Entidades;
-using Mivorio.Empresarial.Entities.Faturamento.Pedidos.Itens;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Utilitarios;
 
