@@ -5,6 +5,7 @@ using Mivorio.Empresarial.Repositorio.Interfaces;
 
 namespace Mivorio.Empresarial.Repositorio
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     public class NovoEmpresaRepositorio : AbstractRepositorio<Empresa>, INovoEmpresaRepositorio
     {
         public NovoEmpresaRepositorio(BancoContexto contexto) : base(contexto)

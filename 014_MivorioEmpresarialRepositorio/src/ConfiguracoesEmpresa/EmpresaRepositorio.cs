@@ -6,6 +6,7 @@ using Mivorio.Empresarial.Entities.Impostos;
 
 namespace Mivorio.Empresarial.Repositorio.ConfiguracoesEmpresa
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     public class EmpresaRepositorio
     {
         private readonly BancoContextoBase _contexto;

@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace Mivorio.Empresarial.Repositorio.Contabilidade
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     /// <summary>
     /// Read-only lookups over the accounting tables; every single-row method returns null (or 0 for
     /// the int results) when nothing matches, so callers must check.

@@ -15,6 +15,7 @@ using System.Text;
 
 namespace Mivorio.Empresarial.Repositorio.Estoque
 {
+    using Armamento = Mivorio.Empresarial.Entities.Estoque.Cadastros.Armamento;
     public class EstoqueRepositorio : RepositorioBasico
     {
         private readonly IRepositorioBase _repositorioBase;

@@ -7,8 +7,6 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {
     public partial class FaturamentoRelatoriosRepositorio
     {
-        private readonly int _codigoUsuario;
-
         private string RetornarSqlInsercaoFaturamentoFormaPagamentoOutrasNotas(string filtro)
         {
             var filtrosRemoverOutrasNotas = new List<string>

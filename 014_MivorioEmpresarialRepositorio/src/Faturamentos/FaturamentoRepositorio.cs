@@ -32,6 +32,7 @@ using DadosItensFaturamentoAgrupado = Mivorio.Empresarial.Entities.Faturamento.D
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {
+    using OutrasNotas = Mivorio.Empresarial.Entities.Faturamento.OutrasNotas.OutrasNotas;
     public class FaturamentoRepositorio
     {
         private readonly IRepositorioBase _repositorioBase;

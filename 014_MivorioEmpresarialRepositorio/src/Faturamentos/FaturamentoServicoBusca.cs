@@ -10,6 +10,7 @@ using LinqToDB;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Entities.Faturamento.Nota_Fiscal;
+using TipoDocumento = Mivorio.Empresarial.BD.Tabelas.TipoDocumento;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {

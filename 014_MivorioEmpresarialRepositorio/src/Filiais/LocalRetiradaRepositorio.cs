@@ -8,6 +8,7 @@ using Mivorio.Empresarial.BD.Tabelas.Filiais;
 using LinqToDB;
 using LinqToDB.Data;
 using System;
+using LocalRetirada = Mivorio.Empresarial.BD.Tabelas.Filiais.LocalRetirada;
 
 namespace Mivorio.Empresarial.Repositorio.Filiais
 {

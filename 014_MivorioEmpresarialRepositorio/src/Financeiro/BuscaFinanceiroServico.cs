@@ -12,6 +12,12 @@ using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Entities.Financeiro;
 using System.Linq.Expressions;
 using System.Text;
+using ConfiguracoesFinanceiro = Mivorio.Empresarial.BD.Tabelas.Finaceiro.ConfiguracoesFinanceiro;
+using Carteira = Mivorio.Empresarial.BD.Tabelas.Finaceiro.Carteira;
+using TituloPagar = Mivorio.Empresarial.BD.Tabelas.Finaceiro.TituloPagar;
+using TituloReceber = Mivorio.Empresarial.BD.Tabelas.TituloReceber;
+using TituloReceberBaixa = Mivorio.Empresarial.BD.Tabelas.TituloReceberBaixa;
+using TituloReceberParcela = Mivorio.Empresarial.BD.Tabelas.TituloReceberParcela;
 
 namespace Mivorio.Empresarial.Repositorio.Financeiro
 {

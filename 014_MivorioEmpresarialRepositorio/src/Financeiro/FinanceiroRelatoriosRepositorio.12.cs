@@ -3,10 +3,8 @@ using System.Text;
 
 namespace Mivorio.Empresarial.Repositorio.Financeiro
 {
-    public class FinanceiroRelatoriosRepositorio
+    public partial class FinanceiroRelatoriosRepositorio
     {
-        private readonly int _codigoUsuario;
-
         #region InsercoesterceirasTemporariasBaseadasEmFiltros
         private string RetornarSqlInsercaoRelatorioProjecoesChequesAbertosCHE(string filtro, int tipoData)
         {

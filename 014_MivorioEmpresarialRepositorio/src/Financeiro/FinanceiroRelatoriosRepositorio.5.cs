@@ -5,10 +5,8 @@ using Dapper;
 
 namespace Mivorio.Empresarial.Repositorio.Financeiro
 {
-    public class FinanceiroRelatoriosRepositorio
+    public partial class FinanceiroRelatoriosRepositorio
     {
-        private readonly int _codigoUsuario;
-
         private string RetornarSqlInsercaoRelatorioRecebimentosCD(string filtro)
         {
             filtro = filtro.Replace("CD_LANCAMENTO", "SRE_FINANCEIRO_RECEBIMENTOS_LANCAMENTOS_DIARIOS.CD_LANCAMENTO");

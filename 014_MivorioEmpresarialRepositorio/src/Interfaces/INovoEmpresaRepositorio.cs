@@ -3,6 +3,7 @@ using Mivorio.Empresarial.Utilitarios.Recursos;
 
 namespace Mivorio.Empresarial.Repositorio.Interfaces
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     public interface INovoEmpresaRepositorio : IAbstractRepositorio, IAutoInjecao
     {
         /// <summary>

@@ -11,6 +11,8 @@ using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Entities.Estoque.Cadastros;
+using MaterialClassificacao = Mivorio.Empresarial.BD.Tabelas.MaterialClassificacao;
+using MaterialEcommerceImagem = Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros.MaterialEcommerceImagem;
 
 namespace Mivorio.Empresarial.Repositorio.Estoque.Cadastros
 {

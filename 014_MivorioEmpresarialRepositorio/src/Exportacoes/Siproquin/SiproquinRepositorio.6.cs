@@ -11,7 +11,6 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
     public partial class SiproquinRepositorio
     {
         #region Private Methods
-        private readonly IRepositorioBase _repositoriBase;
         /// <summary>
         /// Loads the sales notes for the given codes and attaches their items. It returns an empty
         /// list, never null, when no note matches.

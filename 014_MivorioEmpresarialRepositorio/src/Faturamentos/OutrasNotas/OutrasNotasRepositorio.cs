@@ -14,6 +14,7 @@ using Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas.Enum;
 using Mivorio.Mapper;
 using nMivorio.Utils;
 using outrasnotas = Mivorio.Empresarial.Entities.Faturamento.OutrasNotas.OutrasNotas;
+using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas
 {

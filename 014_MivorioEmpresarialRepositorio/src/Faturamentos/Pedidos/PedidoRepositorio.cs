@@ -6,6 +6,9 @@ using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Entities.Faturamento.Pedidos;
+using ConfiguracaoPedido = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.ConfiguracaoPedido;
+using PedidoItem = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.PedidoItem;
+using PedidoItemNumeroSerie = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.PedidoItemNumeroSerie;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
 {
