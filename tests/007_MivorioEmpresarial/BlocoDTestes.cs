@@ -39,7 +39,8 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
 
         private static void UsarConsultas(Func<string, DataTable> linhasDaConsulta)
         {
-            var repositorio = new RepositorioBase("Data Source=127.0.0.1", Mivorio.Empresarial.DBO.Enumeradoes.TipoBanco.SqlServer);
+            // PostgreSQL como nos outros testes: o construtor também fixa o dialeto (estático) do DapperExtensions.
+            var repositorio = new RepositorioBase(BancoTeste.ConnectionString, Mivorio.Empresarial.DBO.Enumeradoes.TipoBanco.PostgreSQL);
             typeof(RepositorioBase).GetProperty(nameof(RepositorioBase.ConexaoBanco)).SetValue(repositorio, new ConexaoConsultas(linhasDaConsulta));
             RepositorioBaseEmpresarial.InjetarInstancia(repositorio);
         }
