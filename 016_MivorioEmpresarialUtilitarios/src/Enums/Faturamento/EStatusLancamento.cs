@@ -2,9 +2,9 @@ namespace Mivorio.Empresarial.Utilitarios.Enums.Faturamento
 {
     /// <summary>
     /// Status of an entry (CD_STATUS of notes, orders, purchase orders, sales, CIOT). Stored as its
-    /// number, so the values are the ones the queries use: 2 is the state they count as valid
-    /// (authorized, confirmed, invoiced), 4 cancelled as for orders, 1 the entry still open.
-    /// Several names stand for one state, as each module spells it.
+    /// number, so the values are the ones the queries use and Faturamento.Enumeradores.StatusLancamento
+    /// gives (1 pending, 2 invoiced, 3 partial, 4 cancelled): the queries count 2 as valid
+    /// (authorized, confirmed, invoiced). Several names stand for one state, as each module spells it.
     /// </summary>
     public enum EStatusLancamento
     {
