@@ -1,10 +1,11 @@
 namespace Mivorio.Empresarial.Utilitarios.Enums.Faturamento
 {
     /// <summary>
-    /// Kind of adjustment of a service item's tax base (NR_TIPO_AJUSTE), kept as its stored
-    /// number; the code names no member yet.
+    /// Tipo de ajuste da base de cálculo de um item de NFS-e (NR_TIPO_AJUSTE).
+    /// Stored as its integer; no member is named by the code yet, 0 is what an unset column reads.
     /// </summary>
     public enum ENFSeTipoAjusteBaseCalculo
     {
+        Nenhum = 0
     }
 }
