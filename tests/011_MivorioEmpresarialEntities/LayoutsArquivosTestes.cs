@@ -1,8 +1,11 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime;
 using Mivorio.Empresarial.Entities.Exportacoes.Remessas.Inter;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoes.InternacionalProdutosQuimicos;
+using Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoC;
 using Mivorio.Empresarial.Entities.Importacoes.Aidf;
 using Mivorio.LeitorArquivo;
 using Mivorio.LeitorArquivo.Enumeradores;
@@ -144,6 +147,32 @@ namespace Mivorio.Empresarial.Tests.Entities
             Assert.Equal(400, esperadoDetalhe.Length);
             CompararColunas(esperadoHeader, header.Generate());
             CompararColunas(esperadoDetalhe, detalhe.Generate());
+        }
+
+        [Fact]
+        public void RegistroC870DoSpedSaiDelimitadoComQuantidadeEmVirgula()
+        {
+            var registro = new RegistroC870
+            {
+                CodigoItem = 123,
+                QuantidadeItem = 1234.5m,
+                UnidadeItem = "UN",
+                CodigoSituaçãoTributariaICMS = "060",
+                CodigoFiscalOperacaoPrestacao = "5405"
+            };
+
+            // O programa roda em pt-BR (Bootstrapper), e o gerador formata os decimais pela cultura.
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                // Como BlocoC.CriarRegistrosC870 chama: separador "|" no início e no fim.
+                Assert.Equal("|C870|123|1234,500|UN|060|5405|", registro.Generate("", "|", true, true));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
         }
 
         [Fact]
