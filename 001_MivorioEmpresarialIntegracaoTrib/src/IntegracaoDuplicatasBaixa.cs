@@ -255,7 +255,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             // table key. For payables the conflict target includes CODIGOPESSOA and the last
             // column is CODIGOPESSOA. For receivables the target includes CODIGOESTAB and the last
             // column is VALORINCOBRAVEL, filled with CodigoPessoa.
-            if (_repositorioFirebird._tipoBanco == TipoBanco.Postgres)
+            if (_repositorioFirebird._tipoBanco == TipoBanco.PostgreSQL)
             {
                 if (OrigemDuplicata == OrigemDuplicata.Pagar)
                 {
@@ -435,7 +435,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
         {
             var comando = new StringBuilder();
 
-            if (_repositorioFirebird._tipoBanco == TipoBanco.Postgres)
+            if (_repositorioFirebird._tipoBanco == TipoBanco.PostgreSQL)
             {
                 comando.AppendLine($"INSERT INTO LCTOFISSAIRETIDOPAGAMENTO(CODIGOEMPRESA, CHAVELCTOFISSAI, TIPOIMPOSTO, SEQ, DATAPAGAMENTO, BASECALCULO, VALOR)");
                 comando.AppendLine($"VALUES ({_codigoEmpresaTributario}, {chave}, {tipoImposto}, {sequencia}, '{Utilitarios.FormatarDataFirebird(dataPagamento, true)}', {Utilitarios.FormatarValorBanco(baseCalculo)}, {Utilitarios.FormatarValorBanco(valor)})");

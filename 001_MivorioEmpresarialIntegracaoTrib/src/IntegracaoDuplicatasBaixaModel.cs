@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.Repositorio;
-using Mivorio.Empresarial.Repositorio.Tributario;
 using System.Collections.Generic;
 
 namespace Mivorio.Empresarial.IntegracaoTributario

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Mivorio.Empresarial.Negocios;
-using Mivorio.Empresarial.Negocios.UtilitariosEmpresa;
 
 namespace Mivorio.Empresarial.IntegracaoTributario
 {
