@@ -59,7 +59,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
         /// here and for the suffix below.
         /// </summary>
         public IntegracaoDuplicatasBaixaModel(int codigoEmpresa, int codigoFilial, int codigoUsuario, string codigoSessao, OrigemDuplicata origem, int? codigoConexao = null)
-            : base(codigoEmpresa, codigoFilial, codigoUsuario, codigoSessao, origem == OrigemDuplicata.Pagar ? TipoIntegracao.DuplicatasBaixaEntrada : TipoIntegracao.DuplicatasBaixaSaida, codigoConexao)
+            : base(codigoEmpresa, codigoFilial, codigoUsuario, codigoSessao, origem == OrigemDuplicata.Pagar ? TipoIntegracao.DuplicatasPagarBaixas : TipoIntegracao.DuplicatasReceberBaixas, codigoConexao)
         {
             // Suffix is "ENT" for payables and "SAI" for everything else.
             this._sufixoTributario = origem == OrigemDuplicata.Pagar ? "ENT" : "SAI";

@@ -96,6 +96,15 @@ namespace Mivorio.Empresarial.IntegracaoTributario
         }
 
         /// <summary>
+        /// Closes both databases' connections.
+        /// </summary>
+        protected void FecharConexoes()
+        {
+            _repositorioEmpresarial.ConexaoBanco.Close();
+            _repositorioFirebird.ConexaoBanco.Close();
+        }
+
+        /// <summary>
         /// Integrations that audit nothing or integrate no single record keep these.
         /// </summary>
         public bool ExecutarAuditoria()

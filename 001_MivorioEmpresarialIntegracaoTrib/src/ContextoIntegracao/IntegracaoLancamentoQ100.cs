@@ -8,6 +8,7 @@ using nMivorio.IntegracaoContabil;
 
 namespace Mivorio.Empresarial.IntegracaoTributario.ContextoIntegracao
 {
+    using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
     /// <summary>
     /// Records one financial entry into the LCTOCTBQ100 table of the tax system, registering the
     /// counterparty in PESSOA first when no row there matches its CPF/CNPJ.
