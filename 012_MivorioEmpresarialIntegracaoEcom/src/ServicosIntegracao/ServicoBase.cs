@@ -72,12 +72,12 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 case TipoServicoEcommerce.Produto:
                 case TipoServicoEcommerce.ImagemProduto:
                     return _configuracaoFilial.DataUltimaIntegracaoProdutoEcommerce;
-                case TipoServicoEcommerce.Preco:
+                case TipoServicoEcommerce.PrecoProduto:
                     return _configuracaoFilial.DataUltimaIntegracaoPrecoEcommerce;
-                case TipoServicoEcommerce.Estoque:
+                case TipoServicoEcommerce.EstoqueProduto:
                     return _configuracaoFilial.DataUltimaIntegracaoEstoqueEcommerce;
                 case TipoServicoEcommerce.Pedido:
-                case TipoServicoEcommerce.PedidoCancelado:
+                case TipoServicoEcommerce.PedidoExportacao:
                     return _configuracaoFilial.DataUltimaIntegracaoPedidoEcommerce;
             }
             return null;

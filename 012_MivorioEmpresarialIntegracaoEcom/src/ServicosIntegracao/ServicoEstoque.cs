@@ -1,3 +1,4 @@
+using Mivorio.Ecommerce;
 using Mivorio.Ecommerce.Entidades;
 using Mivorio.Ecommerce.Excecoes;
 using Mivorio.Empresarial.DBO;

@@ -56,7 +56,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 Erro = erro.Erro,
                 Retorno = erro.Message,                
                 TipoServico = _servicoAtual,
-                Origem = OrigemIntegracao.Interna
+                Origem = (int)LogOrigem.Sistema
             };
         }
     }

@@ -31,7 +31,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 Erro = erro.Erro,
                 Retorno = erro.Message,
                 TipoServico = _servicoAtual,
-                Origem = EnumOrigemLogEcommerce.Sistema
+                Origem = (int)LogOrigem.Sistema
             };
         }
 

@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
 
         private void AtualizaSEO(Seo registro)
         {
-            OrigemTabelaSeo origem = registro.Origem == Ecommerce.Enumeradores.OrigemSeo.Grupo && registro.CodigoExternoPai.HasValue ? OrigemTabelaSeo.SubGrupo : _origemSEOConvertido[registro.Origem];
+            OrigemTabelaSeo origem = registro.Origem == Ecommerce.Enumeradores.OrigemSeo.Categoria && registro.CodigoExternoPai.HasValue ? OrigemTabelaSeo.SubGrupo : _origemSEOConvertido[registro.Origem];
             _repositorio.Query(RetornarSqlAtualizarSEO(registro, origem));
         }
 
@@ -41,7 +41,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             logErro.CodigoRegistroPai = (seo.CodigoExternoPai ?? 0);
             logErro.Erro = erro.Erro;
             logErro.Retorno = erro.Message;
-            logErro.TipoServico = Entities.Ecommerce.TipoServicoEcommerce.ENVIAR;
+            logErro.TipoServico = Entities.Ecommerce.TipoServicoEcommerce.SEO;
             logErro.Origem = seo.Origem.GetHashCode();
             return logErro;
         }

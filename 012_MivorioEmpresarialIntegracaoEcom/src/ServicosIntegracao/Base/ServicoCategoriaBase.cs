@@ -19,7 +19,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="configuracaoFilial"></param>
         /// <param name="codigoUsuario"></param>
         protected ServicoCategoriaBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Catgorias)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Categoria)
         { }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="codigoFilial"></param>
         /// <param name="codigoUsuario"></param>
         protected ServicoCategoriaBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Catgorias)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Categoria)
         { }
         /// <summary>
         /// Construtor padrão

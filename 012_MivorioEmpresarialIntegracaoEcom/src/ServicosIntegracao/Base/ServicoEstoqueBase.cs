@@ -19,7 +19,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="configuracaoFilial"></param>
         /// <param name="codigoUsuario"></param>
         protected ServicoEstoqueBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Estoques)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.EstoqueProduto)
         { }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="codigoFilial"></param>
         /// <param name="codigoUsuario"></param>
         protected ServicoEstoqueBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Estoques)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.EstoqueProduto)
         { }
 
         /// <summary>

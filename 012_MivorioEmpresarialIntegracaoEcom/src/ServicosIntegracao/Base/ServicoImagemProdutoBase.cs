@@ -23,7 +23,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="configuracaoFilial"></param>
         /// <param name="codigoUsuario"></param>
         protected ServicoImagemProdutoBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Imagens)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.ImagemProduto)
         { }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="codigoFilial"></param>
         /// <param name="codigoUsuario"></param>
         protected ServicoImagemProdutoBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Imagens)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.ImagemProduto)
         { }
 
         /// <summary>

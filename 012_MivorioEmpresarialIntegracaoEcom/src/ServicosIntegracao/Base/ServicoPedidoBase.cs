@@ -21,7 +21,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="configuracaoFilial"></param>
         /// <param name="codigoUsuario"></param>
         public ServicoPedidoBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Pedidos)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Pedido)
         { }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="codigoFilial"></param>
         /// <param name="codigoUsuario"></param>
         public ServicoPedidoBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Pedidos)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Pedido)
         { }
 
         /// <summary>

@@ -28,12 +28,12 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         #region Constructors and Destructors
 
         protected ServicoPedidoExportacaoBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.ExportacaoPedido)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.PedidoExportacao)
         {
         }
 
         protected ServicoPedidoExportacaoBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.ExportacaoPedido)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.PedidoExportacao)
         {
         }
 

@@ -25,12 +25,12 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// constructor is used.
         /// </summary>
         public ServicoPrecoBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.MarcarPromocao)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.PrecoProduto)
         {
         }
 
         public ServicoPrecoBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.MarcarPromocao)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.PrecoProduto)
 
         {
         }

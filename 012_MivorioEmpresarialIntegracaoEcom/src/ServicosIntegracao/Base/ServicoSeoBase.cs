@@ -28,16 +28,16 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
 
         protected Dictionary<Ecommerce.Enumeradores.OrigemSeo, OrigemTabelaSeo> _origemSEOConvertido = new Dictionary<Ecommerce.Enumeradores.OrigemSeo, OrigemTabelaSeo>()
         {
-            { Ecommerce.Enumeradores.OrigemSeo.Grupo, OrigemTabelaSeo.Grupo },
+            { Ecommerce.Enumeradores.OrigemSeo.Categoria, OrigemTabelaSeo.Grupo },
             { Ecommerce.Enumeradores.OrigemSeo.Marca, OrigemTabelaSeo.Marca },
             { Ecommerce.Enumeradores.OrigemSeo.Produto, OrigemTabelaSeo.Produto }
         };
 
         protected ServicoSeoBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, Entities.Ecommerce.TipoServicoEcommerce.ENVIAR) { }
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, Entities.Ecommerce.TipoServicoEcommerce.SEO) { }
 
         protected ServicoSeoBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, Entities.Ecommerce.TipoServicoEcommerce.ENVIAR) { }
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, Entities.Ecommerce.TipoServicoEcommerce.SEO) { }
 
         private static String EscaparTexto(Object valor)
         {
