@@ -1,3 +1,4 @@
+using RepositorioBase = Mivorio.Empresarial.Repositorio.RepositorioBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;
