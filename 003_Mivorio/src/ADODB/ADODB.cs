@@ -8,7 +8,6 @@ namespace ADODB
 	/// COM interop copy of the ADO cursor-type enum; its values must match the type library
 	/// exactly, because they are passed straight to Recordset.Open.
 	/// </summary>
-	[TypeIdentifier("ef53050b-882e-4776-b643-eda472e8e3f2", "ADODB.CursorTypeEnum")]
 	[Guid("0000051B-0000-0010-8000-00AA006D2EA4")]
 	public enum CursorTypeEnum
 	{
@@ -23,12 +22,11 @@ namespace ADODB
 	}
 
 	/// <summary>
-	/// Embedded COM interface; the Guid and DispId attributes must match the ADO type library
+	/// COM interface; the Guid and DispId attributes must match the ADO type library
 	/// exactly, or late-bound calls will fail at runtime.
 	/// </summary>
 	[ComImport]
 	[DefaultMember("Value")]
-	[TypeIdentifier]
 	[Guid("00000569-0000-0010-8000-00AA006D2EA4")]
 	public interface Field : Field20
 	{
@@ -61,7 +59,6 @@ namespace ADODB
 	}
 
 	[ComImport]
-	[TypeIdentifier]
 	[DefaultMember("Value")]
 	[Guid("0000054C-0000-0010-8000-00AA006D2EA4")]
 	public interface Field20 : _ADO
@@ -81,7 +78,6 @@ namespace ADODB
 		}
 	}
 
-	[TypeIdentifier("ef53050b-882e-4776-b643-eda472e8e3f2", "ADODB.LockTypeEnum")]
 	[Guid("0000051D-0000-0010-8000-00AA006D2EA4")]
 	public enum LockTypeEnum
 	{
@@ -98,7 +94,6 @@ namespace ADODB
 	[ComImport]
 	[DefaultMember("ConnectionString")]
 	[Guid("00000515-0000-0010-8000-00AA006D2EA4")]
-	[TypeIdentifier]
 	public interface Connection15 : _ADO
 	{
 		[DispId(0)]
@@ -118,7 +113,6 @@ namespace ADODB
 
 	[ComImport]
 	[Guid("0000050E-0000-0010-8000-00AA006D2EA4")]
-	[TypeIdentifier]
 	[DefaultMember("Fields")]
 	public interface Recordset15 : _ADO
 	{
@@ -134,7 +128,6 @@ namespace ADODB
 		}
 	}
 
-	[TypeIdentifier]
 	[ComImport]
 	[Guid("0000054F-0000-0010-8000-00AA006D2EA4")]
 	[DefaultMember("Fields")]
@@ -152,7 +145,6 @@ namespace ADODB
 
 	[ComImport]
 	[Guid("00000555-0000-0010-8000-00AA006D2EA4")]
-	[TypeIdentifier]
 	[DefaultMember("Fields")]
 	public interface Recordset21 : Recordset20
 	{
@@ -168,7 +160,6 @@ namespace ADODB
 
 	[DefaultMember("ConnectionString")]
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("00000550-0000-0010-8000-00AA006D2EA4")]
 	public interface _Connection : Connection15
 	{
@@ -197,7 +188,6 @@ namespace ADODB
 	}
 
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("00000556-0000-0010-8000-00AA006D2EA4")]
 	[DefaultMember("Fields")]
 	public interface _Recordset : Recordset21
