@@ -5,8 +5,7 @@ using Mivorio.Empresarial.Repositorio.Interfaces;
 
 namespace Mivorio.Empresarial.Repositorio
 {
-    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
-    public class NovoEmpresaRepositorio : AbstractRepositorio<Empresa>, INovoEmpresaRepositorio
+    public class NovoEmpresaRepositorio : AbstractRepositorio<BD.Tabelas.Empresa>, INovoEmpresaRepositorio
     {
         public NovoEmpresaRepositorio(BancoContexto contexto) : base(contexto)
         {
@@ -15,7 +14,7 @@ namespace Mivorio.Empresarial.Repositorio
         /// <summary>
         /// Returns null when no company has the code.
         /// </summary>
-        public Empresa ObterPorId(int codigoEmpresa)
+        public BD.Tabelas.Empresa ObterPorId(int codigoEmpresa)
         {
             return Tabela.FirstOrDefault(x => x.Codigo == codigoEmpresa);
         }

@@ -6,12 +6,9 @@ namespace Mivorio.Empresarial.Repositorio.Cereais
     using System.Text;
     using Entities;
     using Entities.Cereais;
-    using Entities.Cereais.Registros;
-    using Entities.Estoque.PermissoesEntradaSaida;
     using Entities.Faturamento.OutrasNotas;
     using Entities.Cereais.Contratos;
     using Mapper;
-    using MivorioUtils;
     using Mivorio.Empresarial.DBO;
     using Entities.Entidades;
 

@@ -9,7 +9,6 @@ using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Entities.PDV;
-using Mivorio.Empresarial.Repositorio.Faturamento.PDV;
 using Mivorio.Mapper;
 using System;
 using System.Collections.Generic;

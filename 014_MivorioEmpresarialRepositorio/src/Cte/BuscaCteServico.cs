@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using LinqToDB;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.BD.Tabelas.Cr;
 using Mivorio.Empresarial.BD.Tabelas.Cte;
 using Mivorio.Empresarial.BD.Tabelas.Finaceiro;
 using Mivorio.Empresarial.Utilitarios;

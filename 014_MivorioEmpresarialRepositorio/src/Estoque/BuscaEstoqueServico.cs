@@ -6,13 +6,9 @@ using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
-using Mivorio.Empresarial.BD.Tabelas.NotaFiscalServico;
-using Mivorio.Empresarial.BD.Tabelas.Patrimonio;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Material.Enumerador;
 using LinqToDB;
 using Mivorio.Empresarial.Repositorio.Financeiro;
-using Mivorio.Empresarial.Utilitarios.Classes;
 using System.Data.Entity;
 
 namespace Mivorio.Empresarial.Repositorio.Estoque

@@ -7,9 +7,6 @@ using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Utilitarios;
 using nMivorio.Utils;
-using Mivorio.Empresarial.Bibliotecas.Faturamentos;
-using Mivorio.Empresarial.IntegracaoLojaFranca.Pedidos;
-using Mivorio.Empresarial.CST;
 using System.Collections.Concurrent;
 using Dapper;
 

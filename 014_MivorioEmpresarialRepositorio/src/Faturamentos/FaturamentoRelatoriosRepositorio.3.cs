@@ -3,9 +3,7 @@ using System.Data.Common;
 using System.Text;
 using Dapper;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.BD.Model;
 using Mivorio.Empresarial.Bibliotecas;
-using Mivorio.Empresarial.Entities.Produtos.Servicos;
 using Mivorio.Empresarial.Utilitarios;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos

@@ -1,15 +1,6 @@
 using System;
 using System.Text;
-using Mivorio.Empresarial.Bibliotecas.Extensions;
-using Mivorio.Empresarial.BD.Contexts;
-using Mivorio.Empresarial.BD.Sql;
-using Mivorio.Empresarial.BD.Sql.Generators;
 using Mivorio.Empresarial.Utilitarios.Enums;
-using Mivorio.Empresarial.Bibliotecas.Infos;
-using Mivorio.Empresarial.Entities.Custom;
-using Mivorio.Empresarial.Entities.Custom.Faturamentos;
-using Mivorio.Empresarial.Entities.Custom.Geral;
-using Mivorio.Empresarial.Repositorio.Geral;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {

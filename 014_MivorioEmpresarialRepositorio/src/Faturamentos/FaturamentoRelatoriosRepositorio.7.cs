@@ -1,11 +1,8 @@
 using System;
 using System.Text;
 using LinqToDB;
-using Mivorio.Empresarial.BD.Faturamentos;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Entities.Faturamentos;
 using Mivorio.Empresarial.Utilitarios;
-using Respository;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {

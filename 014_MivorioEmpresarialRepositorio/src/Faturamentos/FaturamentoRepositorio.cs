@@ -29,10 +29,10 @@ using Mivorio.Empresarial.Entities.Filial;
 using Mivorio.Empresarial.Entities.Configuracoes;
 using Mivorio.Empresarial.Entities.Armamento;
 using DadosItensFaturamentoAgrupado = Mivorio.Empresarial.Entities.Faturamento.DadosItensFaturamentoAgrupado;
+using Enumeradores = Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {
-    using OutrasNotas = Mivorio.Empresarial.Entities.Faturamento.OutrasNotas.OutrasNotas;
     public class FaturamentoRepositorio
     {
         private readonly IRepositorioBase _repositorioBase;
@@ -180,7 +180,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
                 case OrigemPagamento.Orcamento:
                     return ObterLancamento<Entities.Faturamento.Orcamento.Orcamento>(codigoLancamento);
                 case OrigemPagamento.OutrasNotas:
-                    var outrasNotas = ObterLancamento<OutrasNotas>(codigoLancamento);
+                    var outrasNotas = ObterLancamento<Entities.Faturamento.OutrasNotas.OutrasNotas>(codigoLancamento);
                     return TratarLancamentoOutrasNotas(outrasNotas);
                 case OrigemPagamento.Pedido:
                     return ObterLancamento<Pedido>(codigoLancamento);
@@ -218,7 +218,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
                 case OrigemPagamento.Orcamento:
                     return ObterLancamentos<Entities.Faturamento.Orcamento.Orcamento>(filtro);
                 case OrigemPagamento.OutrasNotas:
-                    return ObterLancamentos<OutrasNotas>(filtro);
+                    return ObterLancamentos<Entities.Faturamento.OutrasNotas.OutrasNotas>(filtro);
                 case OrigemPagamento.Pedido:
                     return ObterLancamentos<Pedido>(filtro);
                 case OrigemPagamento.Contrato:
@@ -314,7 +314,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             };
         }
 
-        private OutrasNotas TratarLancamentoOutrasNotas(OutrasNotas outrasNotas)
+        private Entities.Faturamento.OutrasNotas.OutrasNotas TratarLancamentoOutrasNotas(Entities.Faturamento.OutrasNotas.OutrasNotas outrasNotas)
         {
             outrasNotas.Valor +=  -(outrasNotas.ValorFunrural + outrasNotas.ValorSenar + outrasNotas.ValorRoyaltie) + ObterValorTotalFcpOutrasNotas(outrasNotas.Codigo);
             return outrasNotas;
@@ -576,7 +576,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
 
         public int InserirPagamentoOutrasNotas(int codigoLancamento, int codigoUsuario)
         {
-            var pagamentoOutrasNotas = ObterPagamentoOutrasNotas(ObterLancamento<OutrasNotas>(codigoLancamento), codigoUsuario);
+            var pagamentoOutrasNotas = ObterPagamentoOutrasNotas(ObterLancamento<Entities.Faturamento.OutrasNotas.OutrasNotas>(codigoLancamento), codigoUsuario);
 
             if (pagamentoOutrasNotas == null)
             {
@@ -586,7 +586,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             return _repositorioBase.InserirGerador(pagamentoOutrasNotas);
         }
 
-        private PagamentoOutrasNotas ObterPagamentoOutrasNotas(OutrasNotas dadosOutrasNotas, int codigoUsuario)
+        private PagamentoOutrasNotas ObterPagamentoOutrasNotas(Entities.Faturamento.OutrasNotas.OutrasNotas dadosOutrasNotas, int codigoUsuario)
         {
             if (dadosOutrasNotas == null)
             {

@@ -7,16 +7,6 @@ using Mivorio.Empresarial.Entities.Configuracoes;
 using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Impostos;
 using Mivorio.Empresarial.Entities.Padroes;
-using Mivorio.Empresarial.Entities.Seguranca;
-using Mivorio.Empresarial.IntegracaoNfse.Entidades;
-using Mivorio.Empresarial.IntegracaoNfse.Entidades.Cancelamento;
-using Mivorio.Empresarial.IntegracaoNfse.Entidades.Consultar;
-using Mivorio.Empresarial.IntegracaoNfse.Entidades.Emissao;
-using Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.Empresa;
-using Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.NotaFiscal;
-using Mivorio.Empresarial.DBO.DadosProviders;
-using Mivorio.Empresarial.DBO.DadosProviders.Connections;
-using Mivorio.Empresarial.DBO.Repositorios;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 using Mivorio.Mapper;
 

@@ -6,10 +6,7 @@ using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.Empresarial.Bibliotecas;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Entities.Financeiro.RelatorioFluxoCaixaPrevistoRealizado;
 using Mivorio.Empresarial.Repositorio.Financeiro;
-using Mivorio.Empresarial.Repositorio.Financeiro.Interface;
-using static Mivorio.Empresarial.Utilitarios.Util;
 
 namespace Mivorio.Empresarial.Repositorio.Financeiro
 {

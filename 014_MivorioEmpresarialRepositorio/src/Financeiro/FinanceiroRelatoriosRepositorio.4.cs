@@ -6,12 +6,9 @@ namespace Mivorio.Empresarial.Repositorio.Financeiro
     using LinqToDB.Data;
     using LinqToDB;
     using Mivorio.Empresarial.Entities;
-    using Mivorio.Empresarial.Repositorio.Modelo;
     using LinqToDB.Mapping;
     using Mivorio.Empresarial.Utilitarios;
     using Dapper;
-    using Mivorio.Financeiro.DTO;
-    using Utilitarios.Linq2DB;
 
     public partial class FinanceiroRelatoriosRepositorio 
     {

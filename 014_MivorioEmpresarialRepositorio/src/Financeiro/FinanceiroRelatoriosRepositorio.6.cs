@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Dynamic;
 using System.Text;
-using Mivorio.ClassesGlobais;
 using Mivorio.Mapper;
 
 namespace Mivorio.Empresarial.Repositorio.Financeiro

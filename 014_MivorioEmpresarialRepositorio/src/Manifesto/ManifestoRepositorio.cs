@@ -3,7 +3,6 @@ using Mivorio.Mapper;
 using System.Collections.Generic;
 using System.Linq;
 using Mivorio.Empresarial.Entities.Materiais;
-using Mivorio.Empresarial.Entities.Manifesto;
 
 namespace Mivorio.Empresarial.Repositorio.Manifesto
 {

@@ -1,8 +1,6 @@
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Empresaria.DBO;
 using Mivorio.Mapper;
-using Mivorio.Empresarial.Bibliotecas.Configuracoes;
-using Mivorio.Empresarial.Bibliotecas.Banco;
 
 namespace Mivorio.Empresarial.Repositorio.Materiais
 {

@@ -1,6 +1,5 @@
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Comercial.Nps;
 
 namespace Mivorio.Empresarial.Repositorio.Nps
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Mivorio.Empresarial.DBO;
+using Enumeradores = Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 
 namespace Mivorio.Empresarial.Repositorio.PDV
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
-using Mivorio.Empresarial.BD.Tabelas.Contabilidade.Enum;
 using Mivorio.Empresarial.Repositorio.Interfaces;
 using Mivorio.Empresarial.Utilitarios.Recursos;
 

@@ -6,7 +6,6 @@ using System.Text;
 using Mivorio.Empresarial.Entities.Contabilidade;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoes;
 using Mivorio.Empresarial.Entities.Entidades;
-using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Caracterizacoes;
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Mapper;
 

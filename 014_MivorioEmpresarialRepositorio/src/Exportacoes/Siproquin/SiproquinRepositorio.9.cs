@@ -1,7 +1,6 @@
 using Dapper;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos;
-using Mivorio.Empresarial.Repositorio.MivorioCollections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

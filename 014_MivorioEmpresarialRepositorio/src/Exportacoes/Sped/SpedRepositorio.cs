@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Depreciacao;
-using Mivorio.Empresarial.Entities.Exportacoes.Sped.Bloco0;
-using Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoC;
-using Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoH;
 
 namespace Mivorio.Empresarial.Repositorio.Exportacoes.Sped
 {

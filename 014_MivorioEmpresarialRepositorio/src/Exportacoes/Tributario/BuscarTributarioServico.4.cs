@@ -1,13 +1,10 @@
 #region [ REFERENCIAS ] 
 
-using nMivorio.Utils.Valor;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.BD.Tabelas.Categorias.GerenciadorEmpresa;
 using Mivorio.Empresarial.BD.Tabelas.GerenciadorEmpresa;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Exportacoes.Tributario;
-using Mivorio.Empresarial.Repositorio.Exportacoes.Interfaces.Tributario;
 using Mivorio.Empresarial.Utilitarios;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
 using Mivorio.Empresarial.BD.Tabelas.GerenciadorEmpresa;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.Entities.Empresa.Enum;
-using Mivorio.Empresarial.Entities.Exportacoes.Enum;
 using Mivorio.Empresarial.Entities.Exportacoes.Tributario;
 using Mivorio.Empresarial.Utilitarios;
 using System;

@@ -1,27 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.BD.Integracoes;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.BD.Tabelas.CIAP;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Exportacoes.Tributario;
-using Mivorio.Empresarial.IBC.Classes;
-using Mivorio.Empresarial.IBC.Exceptions;
-using Mivorio.Empresarial.IBC.Interfaces;
-using Mivorio.Empresarial.Interfaces;
 using Mivorio.Empresarial.Repositorio.Compras;
-using Mivorio.Empresarial.Repositorio.Entidades;
-using Mivorio.Empresarial.Repositorio.EntidadesContaContabil;
-using Mivorio.Empresarial.Repositorio.EntidadesContaContabilGeral;
-using Mivorio.Empresarial.Repositorio.EntidadesDePara;
-using Mivorio.Empresarial.Repositorio.Exportacoes.ContasContabeisGeral;
-using Mivorio.Empresarial.Repositorio.Exportacoes.Utilitarios;
-using Mivorio.Empresarial.Repositorio.Tabelas.CIAP;
 using Mivorio.Empresarial.Utilitarios;
-using static Mivorio.Empresarial.Entities.EnderecoEntrega.Enum;
-using static Mivorio.Empresarial.Entities.Exportacoes.ContasContabeisGeral.EntityContasContabeisGeral;
 
 namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
 {

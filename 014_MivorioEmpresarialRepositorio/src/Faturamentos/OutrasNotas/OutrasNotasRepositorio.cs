@@ -9,7 +9,6 @@ using Mivorio.Empresarial.Entities.Entidades;
 using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento.Outras_Notas;
 using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
-using Mivorio.Empresarial.Entities.Faturamento.Solicitacao;
 using Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas.Enum;
 using Mivorio.Mapper;
 using nMivorio.Utils;

@@ -9,6 +9,7 @@ using Mivorio.Empresarial.Entities.Faturamento.Pedidos;
 using ConfiguracaoPedido = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.ConfiguracaoPedido;
 using PedidoItem = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.PedidoItem;
 using PedidoItemNumeroSerie = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.PedidoItemNumeroSerie;
+using Enumeradores = Mivorio.Empresarial.BD.Enumeradores;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
 {
