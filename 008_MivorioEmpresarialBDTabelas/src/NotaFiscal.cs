@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
 using LinqToDB.Mapping;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento;
@@ -9,6 +11,7 @@ using Mivorio.Empresarial.BD.Enumeradores;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento;
 using Mivorio.Empresarial.BD.Tabelas.Armamento;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.NotaFiscal;
+using StatusNfse = Mivorio.Empresarial.BD.Enumeradores.StatusNfse;
 
 namespace Mivorio.Empresarial.BD.Tabelas
 {
@@ -457,8 +460,15 @@ namespace Mivorio.Empresarial.BD.Tabelas
         /// QueryExpressionMethod supplies the join expression, so the result follows that method
         /// rather than only the key equality shown.
         /// </summary>
-        [Association(ThisKey = nameof(CodigoEntidade), OtherKey = nameof(EntidadeIntegracaoApi.CodigoEntidade), QueryExpressionMethod = nameof(EntidadeIntegracaoApi.GetEntidadeIntegracaoApiQuery))]
+        [Association(ThisKey = nameof(CodigoEntidade), OtherKey = nameof(EntidadeIntegracaoApi.CodigoEntidade), QueryExpressionMethod = nameof(GetEntidadeIntegracaoApiQuery))]
         public EntidadeIntegracaoApi EntidadeIntegracaoApi { get; set; }
+
+        /// <summary>
+        /// O vínculo do cliente com a plataforma é guardado por empresa e filial, então a junção usa as duas além da entidade.
+        /// </summary>
+        public static Expression<Func<NotaFiscal, LinqToDB.IDataContext, IQueryable<EntidadeIntegracaoApi>>> GetEntidadeIntegracaoApiQuery()
+            => (nota, db) => LinqToDB.DataExtensions.GetTable<EntidadeIntegracaoApi>(db).Where(entidade => entidade.CodigoEntidade == nota.CodigoEntidade
+                && entidade.CodigoEmpresa == nota.CodigoEmpresa && entidade.CodigoFilial == nota.CodigoFilial);
 
         [Column(Name = "NR_IND_PRES")]
         public int IndicadorPresenca { get; set; }

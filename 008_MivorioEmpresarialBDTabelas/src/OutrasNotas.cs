@@ -193,12 +193,6 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public int? CodigoSerieNotaFiscal { get; set; }
 
         /// <summary>
-        /// Vista em texto de CD_SERIE_NF, só leitura; grava-se por CodigoSerieNotaFiscal.
-        /// </summary>
-        [Column(Name = "CD_SERIE_NF", SkipOnInsert = true, SkipOnUpdate = true)]
-        public string CodigoSerieNota { get; set; }
-
-        /// <summary>
         /// Valor total dos produtos.
         /// </summary>
         [Column(Name = "VL_PRODUTOS")]

@@ -56,16 +56,16 @@ namespace Mivorio.Empresarial.BD.Tabelas.MercosMobile
         /// Joins on the local order code; the association is empty when no order matches.
         /// </summary>
         [Association(ThisKey = "CodigoPedidoEmpresarial",OtherKey = "Codigo")]
-        public Faturamento.Pedidos.Pedido AssociationPedido { get; set; }
+        public Tabelas.Pedido AssociationPedido { get; set; }
 
         /// <summary>
         /// One-to-many, since one order can have several other issued notes.
         /// </summary>
         [Association(ThisKey = "CodigoPedidoEmpresarial",OtherKey = "CodigoPedido",Relationship = Relationship.OneToMany)]
-        public List<Empresarial.Tabelas.Faturamento.Pedidos.OutrasNotasEmitidas> AssociationOutrasNotas { get; set; }
+        public List<Tabelas.OutrasNotasEmitidas> AssociationOutrasNotas { get; set; }
 
         [Association(ThisKey = "CodigoPedidoEmpresarial",OtherKey = "CodigoPedido",Relationship = Relationship.OneToMany)]
-        public List<Tabelas.Faturamento.NotaFiscal.NotaFiscal> AssociationNotaFiscal { get; set; }
+        public List<Tabelas.NotaFiscal> AssociationNotaFiscal { get; set; }
 
         /// <summary>
         /// One-to-one, so at most one shipping record per order is expected.

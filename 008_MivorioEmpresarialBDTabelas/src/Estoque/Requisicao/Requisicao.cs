@@ -1,9 +1,11 @@
 using System;
 using LinqToDB.Mapping;
-using Faturamento = Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 
 namespace Mivorio.Empresarial.BD.Tabelas.Estoque.Requisicao
 {
+	// Aqui dentro, para que Faturamento não seja o namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.
+	using Faturamento = Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
+
 	/// <summary>
 	/// Maps a material requisition header; CD_REQUISICAO is an identity key assigned by the
 	/// database.
