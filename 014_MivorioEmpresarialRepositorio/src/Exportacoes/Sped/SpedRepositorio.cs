@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.Entities.Exportacoes.Sped.Bloco0;
+using Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoC;
 
 namespace Mivorio.Empresarial.Repositorio.Exportacoes.Sped
 {
