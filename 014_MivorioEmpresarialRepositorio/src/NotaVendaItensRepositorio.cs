@@ -4,6 +4,8 @@ using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
 using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Repositorio.Interfaces;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Mivorio.Empresarial.Repositorio
 {
@@ -18,6 +20,23 @@ namespace Mivorio.Empresarial.Repositorio
         #endregion
 
         #region "[-- PMC --]"
+
+        public DadosCalcularValorItem ObterDadosCalculoValorItem(int codigoLancamento, int codigoItem)
+        {
+            return ObterTodosDadosCalculoValorItem(codigoLancamento).FirstOrDefault(x => x.CodigoItem == codigoItem);
+        }
+
+        public IEnumerable<DadosCalcularValorItem> ObterTodosDadosCalculoValorItem(int codigoLancamento)
+        {
+            var nota = Contexto.ObterTabela<NotaFiscal>().FirstOrDefault(x => x.Codigo == codigoLancamento);
+
+            return (from item in Tabela.Where(x => x.CodigoLancamento == codigoLancamento)
+                    from material in Contexto.ObterTabela<MateriaisDadoAdicionais>().Where(x => x.CodigoMaterial == item.CodigoMaterial).DefaultIfEmpty()
+                    select new { item, material })
+                   .ToList()
+                   .Select(x => PopularDadosCalcularValorItem(nota, x.item, x.material))
+                   .ToList();
+        }
 
         private static DadosCalcularValorItem PopularDadosCalcularValorItem(NotaFiscal nota, NotaFiscalItens item, MateriaisDadoAdicionais material)
         {

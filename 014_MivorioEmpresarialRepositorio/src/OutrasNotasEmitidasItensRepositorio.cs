@@ -30,6 +30,23 @@ namespace Mivorio.Empresarial.Repositorio
 
         #region "[-- PMC --]"
 
+        public DadosCalcularValorItem ObterDadosCalculoValorItem(int codigoLancamento, int codigoItem)
+        {
+            return ObterTodosDadosCalculoValorItem(codigoLancamento).FirstOrDefault(x => x.CodigoItem == codigoItem);
+        }
+
+        public IEnumerable<DadosCalcularValorItem> ObterTodosDadosCalculoValorItem(int codigoLancamento)
+        {
+            var nota = Contexto.ObterTabela<OutrasNotasEmitidas>().FirstOrDefault(x => x.Codigo == codigoLancamento);
+
+            return (from item in Tabela.Where(x => x.CodigoNota == codigoLancamento)
+                    from material in Contexto.ObterTabela<MateriaisDadoAdicionais>().Where(x => x.CodigoMaterial == item.CodigoProduto).DefaultIfEmpty()
+                    select new { item, material })
+                   .ToList()
+                   .Select(x => PopularDadosCalcularValorItem(nota, x.item, x.material))
+                   .ToList();
+        }
+
         private static DadosCalcularValorItem PopularDadosCalcularValorItem(OutrasNotasEmitidas nota, OutrasNotasItens item, MateriaisDadoAdicionais material)
         {
             return new DadosCalcularValorItem()
