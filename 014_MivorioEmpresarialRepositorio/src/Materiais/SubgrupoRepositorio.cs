@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.Entities.Materiais;
-using Mivorio.Empresaria.DBO;
 using Mivorio.Mapper;
 
 namespace Mivorio.Empresarial.Repositorio.Materiais
