@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.DBO.Enumeradoes;
+using Mivorio.Empresarial.Entities.Contabilidade.Complementares;
+using Mivorio.Empresarial.Entities.Padroes;
+using Mivorio.Empresarial.Repositorio.Contabilidade;
+using Mivorio.Empresarial.Repositorio.Padroes;
+using Mivorio.Mapper;
+using Npgsql;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Repositorio
+{
+    /// <summary>
+    /// Repositories of part 014 over RepositorioBase (Dapper) on the PostgreSQL stand-in; each table
+    /// is created from the columns the mapper selects for its entity.
+    /// </summary>
+    public class RepositoriosDapperTestes
+    {
+        private static RepositorioBase NovoRepositorioBase() => new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL);
+
+        private static void CriarTabela<T>(string tabela, params string[] inserts)
+        {
+            var colunas = Regex.Matches(new GeradorSql().GerarSqlSelecaoControles<T>(""), tabela + @"\.(.+?) AS (\w+)")
+                .Cast<Match>()
+                .Select(m => m.Groups[1].Value.Trim() + " " + TipoColuna(typeof(T).GetProperty(m.Groups[2].Value).PropertyType));
+
+            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+            {
+                conexao.Open();
+                foreach (var sql in new[] { "DROP TABLE IF EXISTS " + tabela, "CREATE TABLE " + tabela + " (" + string.Join(", ", colunas) + ")" }.Concat(inserts))
+                    using (var comando = new NpgsqlCommand(sql, conexao))
+                        comando.ExecuteNonQuery();
+            }
+        }
+
+        private static string TipoColuna(Type tipo)
+        {
+            tipo = Nullable.GetUnderlyingType(tipo) ?? tipo;
+            return tipo == typeof(int) || tipo.IsEnum ? "integer" : tipo == typeof(long) ? "bigint" : tipo == typeof(bool) ? "boolean"
+                : tipo == typeof(decimal) ? "numeric" : tipo == typeof(DateTime) ? "timestamp" : "text";
+        }
+
+        [Fact]
+        public void PadroesRepositorioLeAsConfiguracoesPadraoDoSistema()
+        {
+            CriarTabela<ConfiguracoesPadraoSistema>("TBL_CONFIGURACOES_PADRAO_SISTEMA",
+                "INSERT INTO TBL_CONFIGURACOES_PADRAO_SISTEMA (CD_CONFIGURACAO, X_CONTABILIZAR, DS_DIRETORIO_GERACAO_ARQUIVOS_DANFE) VALUES (1, TRUE, '/danfe')");
+
+            var configuracoes = new PadroesRepositorio(NovoRepositorioBase()).ObterConfiguracoesPadraoSistema();
+
+            Assert.Equal(1, configuracoes.Codigo);
+            Assert.True(configuracoes.Contabilizar);
+            Assert.Equal("/danfe", configuracoes.DiretorioGeracaoArquivosDanfe);
+        }
+
+        [Fact]
+        public void ImpostoVariacaoRepositorioLeOImpostoRetidoPeloCodigo()
+        {
+            CriarTabela<ImpostoVariacao>("TBL_IMPOSTOS_RETIDOS",
+                "INSERT INTO TBL_IMPOSTOS_RETIDOS (CD_IMPOSTO, DS_IMPOSTO, NR_PERIODO_APURACAO, VL_VARIACAO_IMPOSTO) VALUES (3, 'IRRF', 2, 10)",
+                "INSERT INTO TBL_IMPOSTOS_RETIDOS (CD_IMPOSTO, DS_IMPOSTO, NR_PERIODO_APURACAO, VL_VARIACAO_IMPOSTO) VALUES (4, 'CSRF', 1, 5)");
+
+            var repositorio = new ImpostoVariacaoRepositorio(NovoRepositorioBase());
+            var imposto = repositorio.ObterImpostoVariacao(4);
+
+            Assert.Equal("CSRF", imposto.Descricao);
+            Assert.Equal(1, imposto.NumeroPeriodoApuracao);
+            Assert.Equal(5, imposto.ValorVariacaoImposto);
+            Assert.Null(repositorio.ObterImpostoVariacao(9));
+        }
+    }
+}
