@@ -9,7 +9,6 @@ using Mivorio.Empresarial.Bibliotecas;
 using Mivorio.Empresarial.Utilitarios;
 using System.Linq.Expressions;
 using System.Data.OleDb;
-using Mivorio.Empresarial.BD.Tabelas.Empresa;
 using Mivorio.Empresarial.BD.Tabelas.Filiais;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using System.Globalization;
@@ -20,6 +19,7 @@ using System.Transactions;
 
 namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     public partial class BuscarTributarioServico
     {
         /// <summary>

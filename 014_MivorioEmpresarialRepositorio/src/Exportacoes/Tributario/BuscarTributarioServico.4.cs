@@ -7,6 +7,7 @@ using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Exportacoes.Tributario;
 using Mivorio.Empresarial.Utilitarios;
 using System.Collections.Generic;
+using FormaPagamento = Mivorio.Empresarial.BD.Tabelas.FormaPagamento;
 
 #endregion
 

@@ -10,6 +10,7 @@ using Mivorio.Empresarial.Utilitarios;
 
 namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     public partial class BuscarTributarioServico
     {
         /// <summary>
