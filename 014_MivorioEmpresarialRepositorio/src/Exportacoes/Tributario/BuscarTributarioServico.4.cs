@@ -1,15 +1,13 @@
 #region [ REFERENCIAS ] 
 
-using nMivorio.Utils.Valor;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.BD.Tabelas.Categorias.GerenciadorEmpresa;
 using Mivorio.Empresarial.BD.Tabelas.GerenciadorEmpresa;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Exportacoes.Tributario;
-using Mivorio.Empresarial.Repositorio.Exportacoes.Interfaces.Tributario;
 using Mivorio.Empresarial.Utilitarios;
 using System.Collections.Generic;
+using FormaPagamento = Mivorio.Empresarial.BD.Tabelas.FormaPagamento;
 
 #endregion
 
