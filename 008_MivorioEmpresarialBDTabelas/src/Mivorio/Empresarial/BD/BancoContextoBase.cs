@@ -72,6 +72,8 @@ using MaterialEstoqueAlmoxarifado = Mivorio.Empresarial.BD.Tabelas.Estoque.Mater
 using AnaliseCreditoContas = Mivorio.Empresarial.BD.Tabelas.AnaliseCreditoContas;
 using Armamento = Mivorio.Empresarial.BD.Tabelas.Armamento.Armamento;
 using NotaFiscalServico = Mivorio.Empresarial.BD.Tabelas.NotaFiscalServico;
+using NotaFiscal = Mivorio.Empresarial.BD.Tabelas.NotaFiscal;
+using OutrasNotasItensNumeroSerie = Mivorio.Empresarial.BD.Tabelas.OutrasNotasItensNumeroSerie;
 
 namespace Mivorio.Empresarial.BD
 {

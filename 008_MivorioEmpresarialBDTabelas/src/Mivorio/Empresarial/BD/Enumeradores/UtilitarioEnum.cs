@@ -15,7 +15,7 @@ public static class UtilitarioEnum
     /// <summary>
     /// Returns the Description text of an enum member, or its name when the member has none.
     /// </summary>
-    public static string ObterDescricao(Enum value)
+    public static string ObterDescricao(this Enum value)
     {
         // GetField returns null for a value that matches no member, such as (E)99, so the call
         // that follows throws NullReferenceException.
@@ -33,7 +33,7 @@ public static class UtilitarioEnum
     /// Reverse lookup: finds the member whose Description equals the text. The match is exact and
     /// case-sensitive.
     /// </summary>
-    public static T? ObterEnumeradorDescricao<T>(string description)
+    public static T? ObterEnumeradorDescricao<T>(this string description)
     {
         // GetFields() also returns value__, which has no Description, so the attribute check skips
         // it.
