@@ -20,7 +20,7 @@ namespace ToastNotifications
             configureAction(_configuracao);
         }
 
-        public void Notify(string tipo, string message)
+        internal void Notify(string tipo, string message)
         {
             Trace.WriteLine($"[{tipo}] {message}", "ToastNotifications");
         }
