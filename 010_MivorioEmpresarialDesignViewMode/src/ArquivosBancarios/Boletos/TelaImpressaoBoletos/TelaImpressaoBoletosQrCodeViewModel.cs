@@ -16,7 +16,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ArquivosBancarios.Boletos.TelaIm
     /// and builds the image and PDF file names, so page "3" maps to PdfParcela3.png and
     /// QrCodeParcela3.png.
     /// </summary>
-    public class TelaImpressaoBoletosQrCodeViewModel : Caliburn.Micro.Screen
+    public class TelaImpressaoBoletosQrCodeViewModel : Screen
     {
         private string _paginaAtual;
         public string PaginaAtual

@@ -28,7 +28,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF.Admini
     /// answers the terminal's prompts, data requests and print requests until the server signals
     /// the screen should close.
     /// </summary>
-    public class TefAdministrativoSelecionarFuncaoViewModel : Caliburn.Micro.Screen
+    public class TefAdministrativoSelecionarFuncaoViewModel : Screen
     {
         private Tef _tef;
         private readonly ICommand _cancelCommand;
