@@ -211,7 +211,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
         public delegate void VerificarAlteracaoPagamentoEventHandler(int codigoPagamento, decimal valor, ConfirmacaoEvento confirmacao);
         public event VerificarAlteracaoPagamentoEventHandler EventoVerificarAlteracao;
 
-        public event Eventos.Eventos.BuscarValorRestantePagamentoEvento BuscarValorRestanteEvento;
+        public event Tecnologia.Eventos.Eventos.BuscarValorRestantePagamentoEvento BuscarValorRestanteEvento;
         #endregion
 
         #region EventosTela
