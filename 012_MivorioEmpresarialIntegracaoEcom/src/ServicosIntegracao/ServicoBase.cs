@@ -72,12 +72,12 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 case TipoServicoEcommerce.Produto:
                 case TipoServicoEcommerce.ImagemProduto:
                     return _configuracaoFilial.DataUltimaIntegracaoProdutoEcommerce;
-                case TipoServicoEcommerce.Preco:
+                case TipoServicoEcommerce.PrecoProduto:
                     return _configuracaoFilial.DataUltimaIntegracaoPrecoEcommerce;
-                case TipoServicoEcommerce.Estoque:
+                case TipoServicoEcommerce.EstoqueProduto:
                     return _configuracaoFilial.DataUltimaIntegracaoEstoqueEcommerce;
                 case TipoServicoEcommerce.Pedido:
-                case TipoServicoEcommerce.PedidoCancelado:
+                case TipoServicoEcommerce.PedidoExportacao:
                     return _configuracaoFilial.DataUltimaIntegracaoPedidoEcommerce;
             }
             return null;
@@ -90,7 +90,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             _codigoUsuario = codigoUsuario;
             // Must run after _servicoAtual is set, since the date depends on the service type.
             _dataInicialPadrao = BuscarDataUltimaIntegracao();
-            ApiEcommerce = new IntegradorApi(TipoIntegrador.Vtex, RetornarChaves());
+            ApiEcommerce = new IntegradorApi(TipoIntegrador.LojaIntegrada, RetornarChaves());
         }
 
         private List<ChaveApi> RetornarChaves()

@@ -4,7 +4,6 @@ using Mivorio.Empresarial.Entities.Ecommerce;
 using System;
 using System.Text;
 using Mivorio.Ecommerce.Entidades;
-using Mivorio.Empresarial.Entities.Faturamento.Pedidos.Itens;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Utilitarios;
 
@@ -22,7 +21,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="configuracaoFilial"></param>
         /// <param name="codigoUsuario"></param>
         public ServicoPedidoBase(IRepositorioBase repositorioBase, ConfiguracaoPedido configuracaoFilial, int codigoUsuario)
-            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Pedidos)
+            : base(repositorioBase, configuracaoFilial, codigoUsuario, TipoServicoEcommerce.Pedido)
         { }
 
         /// <summary>
@@ -33,7 +32,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
         /// <param name="codigoFilial"></param>
         /// <param name="codigoUsuario"></param>
         public ServicoPedidoBase(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial, int codigoUsuario)
-            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Pedidos)
+            : base(repositorioBase, codigoEmpresa, codigoFilial, codigoUsuario, TipoServicoEcommerce.Pedido)
         { }
 
         /// <summary>
