@@ -36,7 +36,7 @@ namespace Mivorio.Empresarial.Repositorio.Cte
             builder.AppendLine("INNER JOIN dbo.TBL_CTE_VERSAO ON dbo.TBL_CTE_LAYOUT.CD_LAYOUT = dbo.TBL_CTE_VERSAO.CD_LAYOUT");
             builder.AppendLine("WHERE (dbo.TBL_CTE_LAYOUT.DS_LAYOUT = '" + EscaparTexto(descricaoLayout) + "')");
 
-            return m_repositorioBase.BuscarPorQuery<string>(builder.ToString());
+            return bcd.BuscarPorQuery<string>(builder.ToString());
         }
 
         public string ObterUrl(string uf, string servico, int ambiente)
@@ -51,7 +51,7 @@ namespace Mivorio.Empresarial.Repositorio.Cte
             // they need no quoting or escaping.
             builder.AppendLine(string.Format("  AND NR_AMBIENTE = {0}", ambiente));
 
-            return m_repositorioBase.BuscarPorQuery<string>(builder.ToString());
+            return bcd.BuscarPorQuery<string>(builder.ToString());
         }
 
         public int BuscarQuantidadeEventosChave(string chave)
@@ -64,7 +64,7 @@ namespace Mivorio.Empresarial.Repositorio.Cte
             // recorded for that key yet.
             builder.AppendLine("WHERE DS_CHAVE_CTE = '" + EscaparTexto(chave) + "'");
 
-            return m_repositorioBase.BuscarPorQuery<int>(builder.ToString());
+            return bcd.BuscarPorQuery<int>(builder.ToString());
         }
 
         public void AtualizarProtocoloStatus(StatusCte status, string protocolo, int codigoEvento)
@@ -78,7 +78,7 @@ namespace Mivorio.Empresarial.Repositorio.Cte
             builder.AppendLine(string.Format("SET DS_PROTOCOLO_CTE = '{0}', CD_STATUS = {1}", EscaparTexto(protocolo), status.GetHashCode()));
             builder.AppendLine(string.Format("WHERE CD_EVENTO = {0}", codigoEvento));
 
-            m_repositorioBase.ExecutarComando(builder.ToString());
+            bcd.ExecutarComando(builder.ToString());
         }
 
         public int RetornarAmbienteTransmissao(int codigoFilial)
@@ -91,7 +91,7 @@ namespace Mivorio.Empresarial.Repositorio.Cte
             // branch, not from a freight-specific table.
             builder.AppendLine(string.Format("WHERE CD_FILIAL = {0}", codigoFilial));
 
-            return m_repositorioBase.BuscarPorQuery<int>(builder.ToString()); ;
+            return bcd.BuscarPorQuery<int>(builder.ToString()); ;
         }
 
         public List<ObservacoesContribuinteCte> RetornarObservacoesCte(int codigoConhecimento)
@@ -105,26 +105,26 @@ namespace Mivorio.Empresarial.Repositorio.Cte
             builder.AppendLine("FROM TBL_TRANSPORTES_CONHECIMENTO_FRETE_OBSERVACOES_CONTRIBUINTE");
             builder.AppendLine(string.Format("WHERE CD_CONHECIMENTO_FRETE_ID = {0}", codigoConhecimento));
 
-            return m_repositorioBase.BuscarTodosPorQuery<ObservacoesContribuinteCte>(builder.ToString()).ToList();
+            return bcd.BuscarTodosPorQuery<ObservacoesContribuinteCte>(builder.ToString()).ToList();
         }
 
         public TransporteConhecimentoFrete ObterTransporteConhecimentoFrete(int codigoConhecimento)
         {
-            return m_repositorioBase.BuscarPorQueryGerador<TransporteConhecimentoFrete>(string.Format("CD_CONHECIMENTO = {0}", codigoConhecimento));
+            return bcd.BuscarPorQueryGerador<TransporteConhecimentoFrete>(string.Format("CD_CONHECIMENTO = {0}", codigoConhecimento));
         }
 
         public int NumeroParcelasTransporteConhecimentoFrete(int codigoConhecimento)
         {
             // Every instalment row is loaded and then counted in memory, so the cost grows with
             // the number of instalments rather than being a SQL COUNT.
-            return m_repositorioBase.BuscarTodosPorQueryGerador<TransportesConhecimentoFreteParcelas>(string.Format("CD_CONHECIMENTO = {0}", codigoConhecimento)).Count();
+            return bcd.BuscarTodosPorQueryGerador<TransportesConhecimentoFreteParcelas>(string.Format("CD_CONHECIMENTO = {0}", codigoConhecimento)).Count();
         }
 
         public void DeletarParcelasTransporteConhecimentoFrete(int codigoConhecimento)
         {
             // Removes every instalment of the freight document in one statement; a code with no
             // instalments simply deletes nothing.
-            m_repositorioBase.ExecutarComando(string.Format("DELETE FROM dbo.TBL_TRANSPORTES_CONHECIMENTO_FRETE_PARCELAS WHERE CD_CONHECIMENTO = {0}", codigoConhecimento));
+            bcd.ExecutarComando(string.Format("DELETE FROM dbo.TBL_TRANSPORTES_CONHECIMENTO_FRETE_PARCELAS WHERE CD_CONHECIMENTO = {0}", codigoConhecimento));
         }
 
         private static string EscaparTexto(string valor)

@@ -13,6 +13,7 @@ using System.Data.Entity;
 
 namespace Mivorio.Empresarial.Repositorio.Estoque
 {
+    using Empresa = Mivorio.Empresarial.BD.Tabelas.Empresa;
     public class BuscaEstoqueServico
 
     {

@@ -196,7 +196,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
                 case OrigemPagamento.PreVenda:
                     return ObterLancamento<Entities.Faturamento.PreVenda.PreVenda>(codigoLancamento);
                 case OrigemPagamento.NotaCompra:
-                    return ObterLancamento<NotaCompra>(codigoLancamento);
+                    return ObterLancamento<Entities.Faturamento.NotaCompra.NotaCompra>(codigoLancamento);
                 case OrigemPagamento.Cte:
                     return ObterLancamento<TransporteConhecimentoFrete>(codigoLancamento);
                 default:

@@ -42,7 +42,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Sped
             // The codes are ints formatted into the text, so only numbers reach the query.
             _query.AppendLine(string.Format("WHERE CD_FILIAL = {0} AND CD_EMPRESA = {1}", codigoFilial, codigoEmpresa));
 
-            return _bancoDados.BuscarPorQuery<Mivorio.Empresarial.Entities.Exportacoes.Sped.Bloco0.Registro0002>(_query.ToString());
+            return bcd.BuscarPorQuery<Mivorio.Empresarial.Entities.Exportacoes.Sped.Bloco0.Registro0002>(_query.ToString());
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Sped
             // items without a key are left out of C870.
             _query.AppendLine("     AND (NR_CHAVE_NFE IS NOT NULL)");
 
-            return _bancoDados.BuscarTodosPorQuery<Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoC.RegistroC870>(_query.ToString());
+            return bcd.BuscarTodosPorQuery<Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoC.RegistroC870>(_query.ToString());
         }
 
         #endregion
