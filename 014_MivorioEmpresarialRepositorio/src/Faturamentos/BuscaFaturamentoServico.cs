@@ -10,6 +10,8 @@ using Mivorio.Empresarial.Utilitarios;
 using PagamentoParcelaNotaFiscal = Mivorio.Empresarial.Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal;
 using ContaCorrente = Mivorio.Empresarial.BD.Tabelas.Finaceiro.ContaCorrente;
 using FinanceiroFormaPagamento = Mivorio.Empresarial.BD.Tabelas.Finaceiro.FinanceiroFormaPagamento;
+using NotaFiscal = Mivorio.Empresarial.BD.Tabelas.NotaFiscal;
+using NotaFiscalServico = Mivorio.Empresarial.BD.Tabelas.NotaFiscalServico;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {

@@ -273,7 +273,7 @@ namespace Mivorio.Empresarial.Repositorio.PDV
             // With an empty filter every payment row is loaded, and the filtering happens in
             // memory. A payment is pending when it is TEF, not yet confirmed, and has an NSU.
             var resultado = bcd.BuscarTodosPorQueryGerador<Mivorio.Empresarial.Entities.PDV.PagamentoPdv>("")
-                .Where(x => !x.ConfirmadoTef && x.TipoPagamentoCartao == Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamentoCartao.Tef && !string.IsNullOrEmpty(x.Nsu))
+                .Where(x => !x.ConfirmadoTef && x.TipoPagamentoCartao == Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamentoCartao.TEF && !string.IsNullOrEmpty(x.Nsu))
                 .ToList();
 
             return resultado;
@@ -282,7 +282,7 @@ namespace Mivorio.Empresarial.Repositorio.PDV
         {
             // The filtering happens in memory, as in the overload that takes no code.
             var resultado = bcd.BuscarTodosPorQueryGerador<Mivorio.Empresarial.Entities.PDV.PagamentoPdv>($"CD_PDV = '{codigoPdv}'")
-                .Where(x => !x.ConfirmadoTef && x.TipoPagamentoCartao == Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamentoCartao.Tef && !string.IsNullOrEmpty(x.Nsu))
+                .Where(x => !x.ConfirmadoTef && x.TipoPagamentoCartao == Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamentoCartao.TEF && !string.IsNullOrEmpty(x.Nsu))
                 .ToList();
 
             return resultado;

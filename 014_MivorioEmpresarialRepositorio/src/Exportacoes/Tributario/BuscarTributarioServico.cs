@@ -7,6 +7,7 @@ using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Exportacoes.Tributario;
 using Mivorio.Empresarial.Repositorio.Compras;
 using Mivorio.Empresarial.Utilitarios;
+using FormaPagamento = Mivorio.Empresarial.BD.Tabelas.FormaPagamento;
 
 namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
 {

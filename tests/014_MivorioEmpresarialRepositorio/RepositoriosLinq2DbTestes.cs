@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using LinqToDB;
+using LinqToDB.Configuration;
+using LinqToDB.Data;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.Repositorio;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Repositorio
+{
+    /// <summary>
+    /// Repositories of part 014 over BancoContexto (linq2db) on the PostgreSQL stand-in; each table
+    /// is created from its linq2db mapping.
+    /// </summary>
+    public class RepositoriosLinq2DbTestes : IDisposable
+    {
+        private readonly BancoContexto _contexto;
+
+        public RepositoriosLinq2DbTestes()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            _contexto = new BancoContexto(Opcoes());
+        }
+
+        public void Dispose() => _contexto.Dispose();
+
+        private static LinqToDbConnectionOptions Opcoes()
+        {
+            var builder = new LinqToDbConnectionOptionsBuilder();
+            builder.UseSqlServer(BancoTeste.ConnectionString);
+            return builder.Build();
+        }
+
+        private static void RecriarTabela<T>() where T : class
+        {
+            using (var db = new DataConnection(Opcoes()))
+            {
+                db.DropTable<T>(tableOptions: TableOptions.DropIfExists);
+                db.CreateTable<T>();
+                // TabelaBase.Selecionar is screen state (skipped on insert and fetch), not a column of the real tables.
+                if (typeof(TabelaBase).IsAssignableFrom(typeof(T)))
+                    db.Execute($"ALTER TABLE \"{db.MappingSchema.GetEntityDescriptor(typeof(T)).Name.Name}\" DROP COLUMN \"Selecionar\"");
+            }
+        }
+
+        [Fact]
+        public void EstadoRepositorioObtemOEstadoPeloCodigo()
+        {
+            RecriarTabela<Estado>();
+            _contexto.Inserir(new Estado { Codigo = 41, Uf = "PR", CodigoIbge = 41 });
+            _contexto.Inserir(new Estado { Codigo = 42, Uf = "SC", CodigoIbge = 42 });
+
+            var repositorio = new EstadoRepositorio(_contexto);
+
+            Assert.Equal("SC", repositorio.ObterPorId(42).Uf);
+            Assert.Null(repositorio.ObterPorId(43));
+        }
+
+        [Fact]
+        public void OutrasNotasEmitidasItensRepositorioObtemOsItensDaNota()
+        {
+            RecriarTabela<OutrasNotasItens>();
+            _contexto.Inserir(new OutrasNotasItens { CodigoNota = 7, CodigoItem = 1 });
+            _contexto.Inserir(new OutrasNotasItens { CodigoNota = 7, CodigoItem = 2 });
+            _contexto.Inserir(new OutrasNotasItens { CodigoNota = 8, CodigoItem = 1 });
+
+            var itens = new OutrasNotasEmitidasItensRepositorio(_contexto).ObterItensPorCodigoNota(7);
+
+            Assert.Equal(new[] { 1, 2 }, itens.Select(x => x.CodigoItem).OrderBy(x => x).ToArray());
+        }
+    }
+}
