@@ -100,7 +100,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             // The period filter is built from DataInicio alone. Whatever range
             // FiltroDataBlocosSiproquim derives from it applies to the emission date, not an entry
             // date.
-            SQL.AppendLine("      AND " + this.FiltroDataBlocosSiproquim(campoData: "TBL_NOTAS_EMITIDAS.DT_EMISSAO", data: parametros.DataInicio));
+            SQL.AppendLine("      AND " + this.FiltroDataBlocosSiproquim(nomeCampo: "TBL_NOTAS_EMITIDAS.DT_EMISSAO", data: parametros.DataInicio));
             // Company and branch codes are written straight into the SQL text, so they must be
             // numeric values whose ToString output is a valid SQL literal.
             SQL.AppendLine(string.Format("      AND TBL_NOTAS_EMITIDAS.CD_EMPRESA = {0}", parametros.CodigoEmpresa));
@@ -205,7 +205,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             SQL.AppendLine("	ON TBL_ENTIDADES.CD_ENTIDADE = TBL_NOTAS_EMITIDAS.CD_ENTIDADE");
             // Status 2 is required here too; drafts or other states never reach the export.
             SQL.AppendLine("WHERE TBL_NOTAS_EMITIDAS.CD_STATUS = 2");
-            SQL.AppendLine("      AND " + this.FiltroDataBlocosSiproquim(campoData: "TBL_NOTAS_EMITIDAS.DT_EMISSAO", data: parametros.DataInicio));
+            SQL.AppendLine("      AND " + this.FiltroDataBlocosSiproquim(nomeCampo: "TBL_NOTAS_EMITIDAS.DT_EMISSAO", data: parametros.DataInicio));
             SQL.AppendLine(string.Format("      AND TBL_NOTAS_EMITIDAS.CD_EMPRESA = {0}", parametros.CodigoEmpresa));
             SQL.AppendLine(string.Format("      AND TBL_NOTAS_EMITIDAS.CD_FILIAL = {0}", parametros.CodigoFilial));
             SQL.AppendLine("      AND TBL_NOTAS_EMITIDAS.CD_NOTA IN (SELECT CD_NOTA");
@@ -330,7 +330,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             // The period filter uses DT_ENTRADA, while the row reports DT_EMISSAO as
             // DataEmissaoNF. An entry issued in one period and received in the next is exported in
             // the period of receipt.
-            SQL.AppendLine("    AND " + this.FiltroDataBlocosSiproquim(campoData: "TBL_COMPRAS_NOTAFISCAL_ENTRADA.DT_ENTRADA", data: parametros.DataInicio));
+            SQL.AppendLine("    AND " + this.FiltroDataBlocosSiproquim(nomeCampo: "TBL_COMPRAS_NOTAFISCAL_ENTRADA.DT_ENTRADA", data: parametros.DataInicio));
             SQL.AppendLine(string.Format("    AND TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_EMPRESA = {0}", parametros.CodigoEmpresa));
             SQL.AppendLine(string.Format("    AND TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_FILIAL = {0}", parametros.CodigoFilial));
 
