@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Filial;
+using Mivorio.IntegracaoSyn.Entidades;
 
 namespace Mivorio.Empresarial.Repositorio.FilialRepositorio
 {
