@@ -6,6 +6,7 @@ using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Contabilidade.Complementares;
 using Mivorio.Empresarial.Entities.Padroes;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
+using Mivorio.Empresarial.Repositorio.FilialRepositorio;
 using Mivorio.Empresarial.Repositorio.Padroes;
 using Mivorio.Mapper;
 using Npgsql;
@@ -70,6 +71,20 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             Assert.Equal(1, imposto.NumeroPeriodoApuracao);
             Assert.Equal(5, imposto.ValorVariacaoImposto);
             Assert.Null(repositorio.ObterImpostoVariacao(9));
+        }
+
+        [Fact]
+        public void FilialRepositorioObtemAFilialDaEmpresa()
+        {
+            CriarTabela<Mivorio.Empresarial.Entities.Filial.Filial>("TBL_EMPRESAS_FILIAIS",
+                "INSERT INTO TBL_EMPRESAS_FILIAIS (CD_EMPRESA, CD_FILIAL, DS_FILIAL) VALUES (1, 1, 'Matriz')",
+                "INSERT INTO TBL_EMPRESAS_FILIAIS (CD_EMPRESA, CD_FILIAL, DS_FILIAL) VALUES (2, 1, 'Outra empresa')",
+                "INSERT INTO TBL_EMPRESAS_FILIAIS (CD_EMPRESA, CD_FILIAL, DS_FILIAL) VALUES (2, 3, 'Loja')");
+
+            var repositorio = new FilialRepositorio(NovoRepositorioBase());
+
+            Assert.Equal("Outra empresa", repositorio.ObterFilial(1, 2).NomeFilial);
+            Assert.Equal(new[] { "Loja", "Outra empresa" }, repositorio.ObterFiliais(2).Select(f => f.NomeFilial).OrderBy(n => n).ToArray());
         }
     }
 }
