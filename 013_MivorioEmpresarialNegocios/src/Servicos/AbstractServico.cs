@@ -4,6 +4,7 @@ using System.Linq;
 using FluentValidation;
 using FluentValidation.Results;
 using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.Utilitarios.Recursos;
 
 namespace Mivorio.Empresarial.Negocios.Servicos
 {

@@ -25,7 +25,7 @@ namespace Mivorio.Empresarial.Negocios.CIOT.Mapeamento
             // fall back to the current local time.
             var declaracaoOperacaoTransporte = new DeclaracaoOperacaoTransporte
             {
-                TipoOperacao = (Unimake.Business.DFe.Servicos.TipoOperacaoTransporteCIOT)ciot.CodigoTipoOperacao,
+                TipoOperacao = (global::Unimake.Business.DFe.Servicos.TipoOperacaoTransporteCIOT)ciot.CodigoTipoOperacao,
                 CpfCnpjContratado = UtilitarioTexto.RemoverNaoNumericos(ciot.DescricaoCnpjCpfContratado),
                 RNTRCContratado = UtilitarioTexto.RemoverNaoNumericos(ciot.DescricaoRntrcContratado),
                 CpfCnpjContratante = UtilitarioTexto.RemoverNaoNumericos(ciot.DescricaoCnpjCpfContratante),
@@ -110,15 +110,15 @@ namespace Mivorio.Empresarial.Negocios.CIOT.Mapeamento
             return UtilitarioTexto.RemoverNaoAlfanumericos(placa)?.ToUpperInvariant();
         }
 
-        private Unimake.Business.DFe.Servicos.TipoCargaCIOT ObterTipoCarga(int codigoTipoCarga)
+        private global::Unimake.Business.DFe.Servicos.TipoCargaCIOT ObterTipoCarga(int codigoTipoCarga)
         {
             // A zero or negative code means no cargo type was chosen and falls back to
             // GranelSolido; any positive code is cast unchecked to the library enum.
             if (codigoTipoCarga > 0)
             {
-                return (Unimake.Business.DFe.Servicos.TipoCargaCIOT)codigoTipoCarga;
+                return (global::Unimake.Business.DFe.Servicos.TipoCargaCIOT)codigoTipoCarga;
             }
-            return Unimake.Business.DFe.Servicos.TipoCargaCIOT.GranelSolido;
+            return global::Unimake.Business.DFe.Servicos.TipoCargaCIOT.GranelSolido;
         }
 
         private List<Veiculo> MapearVeiculos(List<CiotVeiculosDto> veiculos)
@@ -143,15 +143,15 @@ namespace Mivorio.Empresarial.Negocios.CIOT.Mapeamento
 
             switch (tipoLocalizacao)
             {
-                case Mivorio.Empresarial.Utilitarios.Enums.CIOT.EOrigemDestino.Cidade:
+                case Mivorio.Empresarial.Utilitarios.Enums.CIOT.EOrigemDestino.Municipio:
                     origem.CodigoMunicipioOrigem = ciot.CodigoRaisMunicipioOrigem?.ToString();
                     destino.CodigoMunicipioDestino = ciot.CodigoRaisMunicipioDestino?.ToString();
                     break;
-                case Mivorio.Empresarial.Utilitarios.Enums.CIOT.EOrigemDestino.Cep:
+                case Mivorio.Empresarial.Utilitarios.Enums.CIOT.EOrigemDestino.CEP:
                     origem.CepOrigem = UtilitarioTexto.RemoverNaoNumericos(ciot.DescricaoCepOrigem);
                     destino.CepDestino = UtilitarioTexto.RemoverNaoNumericos(ciot.DescricaoCepDestino);
                     break;
-                case Mivorio.Empresarial.Utilitarios.Enums.CIOT.EOrigemDestino.Coordenadas:
+                case Mivorio.Empresarial.Utilitarios.Enums.CIOT.EOrigemDestino.LatitudeLongitude:
                     origem.LatitudeOrigem = ciot.DescricaoLatOrigem;
                     origem.LongitudeOrigem = ciot.DescricaoLongOrigem;
                     destino.LatitudeDestino = ciot.DescricaoLatDestino;
@@ -194,11 +194,11 @@ namespace Mivorio.Empresarial.Negocios.CIOT.Mapeamento
         {
             return pagamentos?.Select(p => new InfPagamento
             {
-                TipoPagamento = (Unimake.Business.DFe.Servicos.TipoPagamentoFreteCIOT)((int)p.NumeroTipoPagamento + 1),
+                TipoPagamento = (global::Unimake.Business.DFe.Servicos.TipoPagamentoFreteCIOT)((int)p.NumeroTipoPagamento + 1),
                 ChavePix = p.ChavePix,
                 CpfCnpjCreditado = UtilitarioTexto.RemoverNaoNumericos(p.CnpjCpfCreditado),
                 IdentificadorPix = p.IndicadorPagamentoPix,
-                IndPagamento = p.IndicadorPagamento
+                IndPagamento = (global::Unimake.Business.DFe.Servicos.IndicadorPagamento)p.IndicadorPagamento
             }).ToList() ?? new List<InfPagamento>();
         }
     }

@@ -2,6 +2,7 @@ using Mivorio.Empresarial.Negocios.Estoque.Interfaces;
 using Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque.Dtos;
 using Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque.Validators;
 using Mivorio.Empresarial.Negocios.Servicos;
+using Mivorio.Empresarial.Utilitarios.Recursos;
 using System;
 using System.Threading.Tasks;
 

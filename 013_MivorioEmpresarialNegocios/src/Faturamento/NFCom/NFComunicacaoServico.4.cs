@@ -14,10 +14,8 @@ using Unimake.Business.DFe.Xml.NFe;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 {
-    public class NFComunicacaoServico
+    public partial class NFComunicacaoServico
     {
-        private XNamespace nameSpace;
-
         private XElement PreecherDadosGDifIbsMunicipal(NotaFiscalItens item, dynamic dadosDiferimento)
         {
             // Deferral data is written only for tax situation code "200"; any other code returns

@@ -21,7 +21,7 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Nfe
             {
                 TipoDFe = TipoDFe.DCe,
                 TipoEmissao = TipoEmissao.Normal,
-                Servico = Servico.DCeAutorizacao,
+                Servico = global::Unimake.Business.DFe.Servicos.Servico.DCeAutorizacao,
                 TipoAmbiente = (TipoAmbiente)ambiente,
                 CertificadoDigital = certificadoDigital,
             };

@@ -1,0 +1,14 @@
+using Mivorio.Empresarial.Negocios.Dtos;
+using Mivorio.Empresarial.Utilitarios.Recursos;
+using System.Threading.Tasks;
+
+namespace Mivorio.Empresarial.Negocios.Interfaces
+{
+    /// <summary>
+    /// Sends an e-mail, by SMTP or by Microsoft Graph as the sender's settings say.
+    /// </summary>
+    public interface IEnvioEmailServico : IAutoInjecao
+    {
+        Task<ServicoResposta> EnviarEmailAsync(EnviarEmailDto dto);
+    }
+}
