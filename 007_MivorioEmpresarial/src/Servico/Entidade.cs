@@ -1,10 +1,10 @@
+using RepositorioBase = Mivorio.Empresarial.Repositorio.RepositorioBase;
 using System;
 using System.Linq;
 using System.Text;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Enumerador;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Entities.CRM;
 using Mivorio.Empresarial.DBO;
 
 namespace Mivorio.Empresarial.Servico
