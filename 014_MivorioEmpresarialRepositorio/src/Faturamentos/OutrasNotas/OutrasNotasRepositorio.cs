@@ -9,11 +9,11 @@ using Mivorio.Empresarial.Entities.Entidades;
 using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento.Outras_Notas;
 using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
-using Mivorio.Empresarial.Entities.Faturamento.Solicitacao;
 using Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas.Enum;
 using Mivorio.Mapper;
 using nMivorio.Utils;
 using outrasnotas = Mivorio.Empresarial.Entities.Faturamento.OutrasNotas.OutrasNotas;
+using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas
 {
