@@ -3,7 +3,6 @@ using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Repositorio.Usuarios;
-using Mivorio.Empresarial.Utilitarios.Recursos.NumeroDocumento;
 using System;
 
 namespace Mivorio.Empresarial.Negocios.Cadastros

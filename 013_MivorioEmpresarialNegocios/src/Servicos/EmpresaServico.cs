@@ -2,7 +2,6 @@ using AutoMapper;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.Negocios.Dtos;
 using Mivorio.Empresarial.Negocios.Dtos.Validators;
-using Mivorio.Empresarial.Negocios.Extensoes;
 using Mivorio.Empresarial.Negocios.Servicos.Interfaces;
 using Mivorio.Empresarial.Repositorio.Interfaces;
 using BD = Mivorio.Empresarial.BD;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.Negocios.Dtos;
 using Mivorio.Empresarial.Negocios.Dtos.Validators;
-using Mivorio.Empresarial.Negocios.Extensoes;
 using Mivorio.Empresarial.Negocios.Servicos.Interfaces;
 using Mivorio.Empresarial.Repositorio.Interfaces;
 using BD = Mivorio.Empresarial.BD;
