@@ -28,6 +28,7 @@ using System.Threading.Tasks;
 using nMivorio.Tools;
 using nMivorio.Utils;
 using Newtonsoft.Json;
+using ReceituarioTransmitido = Mivorio.Empresarial.BD.Tabelas.Filiais.ReceituarioTransmitido;
 
 namespace Mivorio.Empresarial.Negocios.Servicos
 {
