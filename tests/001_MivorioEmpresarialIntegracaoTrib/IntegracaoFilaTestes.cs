@@ -31,7 +31,8 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
             var cripto = new CriptografiaServico();
             var banco = new NpgsqlConnectionStringBuilder(BancoTeste.ConnectionString);
             Executar(
-                "CREATE TABLE IF NOT EXISTS TBL_EMPRESAS_FILIAIS(CD_EMPRESA int, CD_FILIAL int, CD_EMPRESA_MIVORIO int, CD_FILIAL_MIVORIO int)",
+                "DROP TABLE IF EXISTS TBL_EMPRESAS_FILIAIS",
+                "CREATE TABLE TBL_EMPRESAS_FILIAIS(CD_EMPRESA int, CD_FILIAL int, CD_EMPRESA_MIVORIO int, CD_FILIAL_MIVORIO int)",
                 "CREATE TABLE IF NOT EXISTS TBL_EMPRESAS_INTEGRACAO_CONEXAO_TRIBUTARIO(CD_CONEXAO int, DS_CONEXAO varchar(60), DS_SERVIDOR varchar(60), DS_NOME_BANCO varchar(60), NR_PORTA int, DS_SENHA varchar(100), DS_USUARIO varchar(60))",
                 "CREATE TABLE IF NOT EXISTS TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO(CD_EMPRESA int, CD_FILIAL int, CD_CONEXAO_INTEGRACAO int)",
                 "CREATE TABLE IF NOT EXISTS TBL_EMPRESAS_INTEGRACAO_FILA_AUTOMATIZADA(CD_CODIGO serial, CD_EMPRESA int, CD_FILIAL int, DS_ID_SESSAO varchar(100), NR_TIPO_INTEGRACAO int, X_FINALIZADA int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, DT_FINALIZACAO timestamp)",
