@@ -61,6 +61,14 @@ namespace Mivorio.Empresarial.Entities.Faturamento
         LancamentoDiario = 13,
         ContasAPagarBaixa = 14,
         ContasAReceberBaixa = 15,
-        ContasAReceber = 16
+        ContasAReceber = 16,
+        // Other names the callers use for the same origins.
+        Contrato = ContratoCereal,
+        NotaCompra = Entrada,
+        NotaCompraEntrada = Entrada,
+        Cte = ConhecimentoTransporte,
+        CTe = ConhecimentoTransporte,
+        BaixaTituloReceber = ContasAReceberBaixa,
+        ContasAReceberParcela = ContasAReceber
     }
 }

@@ -6,6 +6,13 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Enumeradores
         APrazo = 1,
         Outros = 2,
         Cartao = 3,
-        Todos = 4
+        Todos = 4,
+        // Names of the payment-type filter (CD_TIPO_PAGAMENTO 0 money, 1 cheques, 2 agreements).
+        Dinheiro = AVista,
+        Cheques = APrazo,
+        Prazo = APrazo,
+        CartaoCreditoEDebito = Cartao,
+        CartaoCreditoDebito = Cartao,
+        Convenios = 5
     }
 }

@@ -18,6 +18,19 @@ namespace Mivorio.Empresarial.Entities.Financeiro.Enumeradores
         DepositoBancario = 10,
         GetNet = 11,
         Pagali = 12,
-        Appmax = 13
+        Appmax = 13,
+        // Kinds of payment the e-commerce platforms report (Consultas.RetornarFormaPagamentoEcommerce).
+        CartaoCredito = 14,
+        CartaoDebito = 15,
+        Cheque = 16,
+        ChequePre = 17,
+        DebitoTransferencia = 18,
+        Deposito = DepositoBancario,
+        Dinheiro = 19,
+        EmprestimoFinanceira = 20,
+        Outros = 21,
+        Efi = 22,
+        SemPagamento = 23,
+        Voucher = 24
     }
 }
