@@ -238,7 +238,7 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public bool DefinirIntegracaoMercus { get; set; }
 
         [Column(Name = "CD_STATUS_CALCULO_IMPOSTO_API")]
-        public EStatusCalculoImpostoPedidoApiEmpresarial StatusCalculoImpostoApiEmpresarial { get; set; }
+        public EStatusCalculoImpostoPedidoApiEmpresarial? StatusCalculoImpostoApiEmpresarial { get; set; }
         #endregion
 
         /// <summary>

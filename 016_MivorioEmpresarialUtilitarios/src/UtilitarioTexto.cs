@@ -141,7 +141,7 @@ public static class UtilitarioTexto
     /// <typeparam name="T">Parâmetro genérico do tipo object</typeparam>
     /// <param name="dado">Parâmetro genérico do tipo object que será aplicado o regex</param>
     /// <returns>Somente texto para o parâmetro passado</returns>
-    public static string RetornarApenasTexto<T>(T dado)
+    public static string RetornarApenasTexto<T>(this T dado)
     {
         var simbolo = new Regex(@"[^\da-zA-Z]");
         var dadoSemSimbolo = simbolo.Replace(dado.ToString(), "");

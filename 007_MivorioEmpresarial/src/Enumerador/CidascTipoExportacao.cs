@@ -14,6 +14,8 @@ namespace Mivorio.Empresarial.Enumerador
 
         [Description("Cancelar")]
         [Display(Name = "Cancelar")]
-        Cancelar = 1
+        Cancelar = 1,
+        Receituario = Enviar,
+        Cancelamento = Cancelar
     }
 }

@@ -17,7 +17,7 @@ namespace Mivorio.Empresarial.Entities.Cte
     /// the Mivorio mapper.
     /// </summary>
     [Table(Name = "TBL_TRANSPORTES_CONHECIMENTO_FRETE")]
-	public class TransporteConhecimentoFrete : ILancamento, ILancamentoCarteira, ILancamentoEntidade, IEntidadeBase
+	public class TransporteConhecimentoFrete : ILancamento, ILancamentoCarteira, ILancamentoEntidade, IEntidadeBase, IPagamento
 	{
 		#region Propriedades
 

@@ -20,6 +20,9 @@ namespace Mivorio.Empresarial.Entities.Enumeradores
         /// <summary>
         /// Erro ao calcular impostos
         /// </summary>
-        Erro = 9
+        Erro = 9,
+        NaoProcessado = Pendente,
+        Finalizado = Calculado,
+        FinalizadoComFalha = Erro
     }
 }

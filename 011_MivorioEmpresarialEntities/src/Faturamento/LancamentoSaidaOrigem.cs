@@ -14,6 +14,17 @@ namespace Mivorio.Empresarial.Entities.Faturamento
         Pedido = 6,
         OutrasNotas = 7,
         Pdv = 8,
-        NaoInformado = 9
+        NaoInformado = 9,
+        // Names other modules use for the same origins.
+        NotaFiscal = NotaVenda,
+        FracionamentoProducao = Fracionamento,
+        Movimentacao = OutrasNotas,
+        Nenhum = NaoInformado,
+        // Origins with no number of their own above.
+        ContasReceber = 10,
+        Ajuste = 11,
+        EventoDSS = 12,
+        Inventario = 13,
+        Cte = 14
     }
 }

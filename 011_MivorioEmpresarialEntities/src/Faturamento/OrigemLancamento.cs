@@ -69,6 +69,12 @@ namespace Mivorio.Empresarial.Entities.Faturamento
         Cte = ConhecimentoTransporte,
         CTe = ConhecimentoTransporte,
         BaixaTituloReceber = ContasAReceberBaixa,
-        ContasAReceberParcela = ContasAReceber
+        ContasAReceberParcela = ContasAReceber,
+        Venda = NotaFiscal,
+        NotasFiscais = NotaFiscal,
+        LancamentoFiscal = OutrasNotas,
+        OutrasNotasEmitidas = OutrasNotas,
+        Pedidos = Pedido,
+        Orcamentos = Orcamento
     }
 }

@@ -14,6 +14,7 @@ namespace Mivorio.Empresarial.Utilitarios.Enums
         NotaFaturamento = 1,
 
         [Description("TBL_NOTAS_EMITIDAS")]
-        NotaEmitida = 2
+        NotaEmitida = 2,
+        FaturamentoDevolucao = NotaFaturamento
     }
 }

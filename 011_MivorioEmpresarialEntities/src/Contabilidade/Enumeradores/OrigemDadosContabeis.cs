@@ -15,5 +15,6 @@ namespace Mivorio.Empresarial.Entities.Contabilidade.Enumeradores
         Fornecedor = 0x03,
         ProdutoServico = 0x04,
         Subgrupo = 0x05,
+        FormaPagamento = 0x06,
     }
 }

@@ -22,5 +22,9 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Praticagem = 12,
         LojaFranca = 13,
         OrgaoPublico = 14,
+        Farmaceutico = 15,
+        Pessoal = 16,
+        Transportadora = 17,
+        Agropecuaria = 18,
     }
 }

@@ -15,6 +15,9 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Enumeradores
         Nacional = 3,
 
         //4 = Operação internacional.
-        Internacional = 4
+        Internacional = 4,
+        Estado = Estadual,
+        OutroEstado = Interestadual,
+        Exterior = Internacional
     }
 }

@@ -6,6 +6,8 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Enumeradores
     public enum TipoPagamentoCartao
     {
         TEF = 0,
-        POS = 1
+        POS = 1,
+        Tef = TEF,
+        PosTef = POS
     }
 }

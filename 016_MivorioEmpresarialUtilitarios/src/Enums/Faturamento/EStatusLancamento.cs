@@ -13,6 +13,9 @@ namespace Mivorio.Empresarial.Utilitarios.Enums.Faturamento
         Valido = 2, Confirmado = 2, AutorizadoGerouMovimentacao = 2, Faturado = 2, Faturada = 2, Processada = 2, Finalizado = 2,
         EmAndamento = 3, FaturadoEmPartes = 3,
         Cancelado = 4, Cancelada = 4,
-        AutorizadoNaoGerouMovimentacao = 5, LancadoSemMovimentoFisico = 5
+        AutorizadoNaoGerouMovimentacao = 5, LancadoSemMovimentoFisico = 5,
+        Aberta = 1, Pendente = 1,
+        Emitida = 2, NotaAutorizada = 2,
+        BaixaAutorizada = 5
     }
 }

@@ -33,6 +33,17 @@ namespace Mivorio.Empresarial.Utilitarios.Enums.Integracoes
         /// Value 9 is a sale for use, kept distinct from ordinary sale 4.
         /// </summary>
         [Description("Saída / Uso")]
-        VendaUsoNotaEmitida = 9
+        VendaUsoNotaEmitida = 9,
+        // Names the integration filters use for the same origins.
+        NaoDefinida = Nenhum,
+        Compras = CompraNotaEntrada,
+        DevolucoesSaida = DevolucaoNotaEmitida,
+        TransferenciasEntrada = TransferenciaNotaEntrada,
+        Vendas = VendaNotaFaturamento,
+        TransferenciasSaida = TransferenciaNotaEmitida,
+        DevolucoesEntrada = DevolucaoNotaFaturamento,
+        AcertoEntrada = AcertoEntradaContagemEstoque,
+        AcertoSaida = AcertoSaidaContagemEstoque,
+        VendasUso = VendaUsoNotaEmitida
     }
 }

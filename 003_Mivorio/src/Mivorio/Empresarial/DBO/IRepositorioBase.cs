@@ -20,7 +20,7 @@ namespace Mivorio.Empresarial.DBO
         /// </summary>
         /// <param name="query">Query de busca das informações</param>
         /// <returns>Informações afetadas</returns>
-        object BuscarPorQuery(string query);
+        dynamic BuscarPorQuery(string query);
 
         /// <summary>
         /// Método genérico para busca de informações
@@ -77,7 +77,7 @@ namespace Mivorio.Empresarial.DBO
         /// </summary>
         /// <param name="query">Query de busca das informações</param>
         /// <returns>Informações afetadas</returns>
-        object BuscarTodosPorQuery(string query);
+        dynamic BuscarTodosPorQuery(string query);
 
         /// <summary>
         /// Método genérico para busca de informações

@@ -842,6 +842,10 @@ namespace Mivorio.Empresarial.BD
         {
             get { return ObterTabela<NotaFiscalEntradaItemOrdemCompra>(); }
         }
+        public  ITable<NotaFiscalEntradaItemOrdemCompraItem> NotaFiscalEntradaItensOrdemCompraItens
+        {
+            get { return ObterTabela<NotaFiscalEntradaItemOrdemCompraItem>(); }
+        }
         /// <summary>
         /// Outgoing invoices are exposed as NotasSaida, but the entity type is NotaFiscal.
         /// </summary>

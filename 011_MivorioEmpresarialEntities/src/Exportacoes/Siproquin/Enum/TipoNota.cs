@@ -7,6 +7,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Enum
     {
         Compra = 0,
         Venda = 1,
-        Outras = 2
+        Outras = 2,
+        // Named after the tables: purchase entries, invoices and other (issued) notes.
+        Entrada = Compra,
+        Faturamento = Venda,
+        Emitida = Outras
     }
 }
