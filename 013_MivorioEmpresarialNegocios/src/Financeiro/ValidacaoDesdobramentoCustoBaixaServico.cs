@@ -7,6 +7,10 @@ using Mivorio.Empresarial.Repositorio.Financeiro;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TituloPagar = Mivorio.Empresarial.BD.Tabelas.Finaceiro.TituloPagar;
+using TituloPagarBaixa = Mivorio.Empresarial.BD.Tabelas.Finaceiro.TituloPagarBaixa;
+using TituloReceber = Mivorio.Empresarial.BD.Tabelas.TituloReceber;
+using TituloReceberBaixa = Mivorio.Empresarial.BD.Tabelas.TituloReceberBaixa;
 
 namespace Mivorio.Empresarial.Negocios.Financeiro
 {

@@ -7,7 +7,6 @@ using Mivorio.Empresarial.BD.Tabelas.Compras;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
 using Mivorio.Empresarial.BD.Tabelas.Finaceiro;
 using Mivorio.Empresarial.Enumerador;
-using Mivorio.Empresarial.Nucleo;
 using Mivorio.Empresarial.Negocios.Contabilidade;
 using Mivorio.Empresarial.Repositorio.Financeiro;
 using Mivorio.Empresarial.Utilitarios;
@@ -141,10 +140,10 @@ namespace Mivorio.Empresarial.Negocios.Importacoes
             var itensModeloRateio = _modeloRateioServico.BuscarQuantidadeItensModeloRateio(codigoModeloRateio);
 
             // Only payable and receivable origins are handled; any other origin inserts nothing.
-            if (origemDesdobramento == OrigemDesdobramentoCusto.TituloAPagar)
+            if (origemDesdobramento == OrigemDesdobramentoCusto.TitulosPagar)
                 GeraDesdobramentoTituloAPagarImportado(numeroDocumento, origemDesdobramento, codigoFilial, codigoEmpresa, itensModeloRateio);
 
-            if (origemDesdobramento == OrigemDesdobramentoCusto.TituloAReceber)
+            if (origemDesdobramento == OrigemDesdobramentoCusto.TitulosReceber)
                 GeraDesdobramentoTituloAReceberImportado(numeroDocumento, origemDesdobramento, codigoFilial, codigoEmpresa, itensModeloRateio);
         }
 

@@ -1,5 +1,5 @@
 using LinqToDB;
-using LinqToDB.AsyncExtensions;
+using Tabelas = Mivorio.Empresarial.BD.Tabelas;
 using LinqToDB.Linq;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.Entities.Estoque.RecalculoEstoque;

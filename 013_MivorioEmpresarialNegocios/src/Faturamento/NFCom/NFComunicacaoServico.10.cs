@@ -2,7 +2,6 @@ using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.BD.Tabelas.Finaceiro;
-using Mivorio.Empresarial.BD.UnidadeDeTrabalho;
 using Mivorio.Empresarial.Bibliotecas;
 using Mivorio.Empresarial.Negocios.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos;

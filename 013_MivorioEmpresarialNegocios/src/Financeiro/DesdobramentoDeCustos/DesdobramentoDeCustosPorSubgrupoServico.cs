@@ -1,6 +1,6 @@
 using Ninject;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.BD.Tabelas.Administracao.Filiais;
+using Mivorio.Empresarial.BD.Tabelas.Filiais;
 using Mivorio.Empresarial.Dominio.Excecoes;
 using Mivorio.Empresarial.Entities.Financeiro;
 using System.Collections.Generic;

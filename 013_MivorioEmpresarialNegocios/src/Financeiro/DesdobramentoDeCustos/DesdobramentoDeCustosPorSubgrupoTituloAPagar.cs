@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Extensoes;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
