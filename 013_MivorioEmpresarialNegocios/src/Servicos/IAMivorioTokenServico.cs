@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens;
+using Base64UrlEncoder = Microsoft.IdentityModel.Tokens.Base64UrlEncoder;
+using EpochTime = Microsoft.IdentityModel.Tokens.EpochTime;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;

@@ -44,7 +44,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                                         {
                                             CodigoEmpresa = h.pdv.CodigoEmpresa,
                                             CodigoFilial = h.pdv.CodigoFilial,
-                                            Origem = OrigemRecalculo.Pdv,
+                                            Origem = OrigemRecalculo.PdvSaida,
                                             NumeroLote = (h.pdv.NumeroLoteNfe != null) ? h.pdv.NumeroLoteNfe.ToInt() : 0,
                                             CodigoLancamento = h.pdv.CodigoPdv,
                                             IdItem = h.pdvItem.Codigo,
