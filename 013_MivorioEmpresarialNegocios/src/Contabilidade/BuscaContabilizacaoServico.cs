@@ -6,7 +6,6 @@ using Mivorio.Empresarial.BD.Tabelas.Finaceiro;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Negocios.Cadastros;
 using Mivorio.Empresarial.Negocios.Financeiro;
-using Mivorio.Empresarial.Negocios.Padroes;
 using Mivorio.Empresarial.Repositorio.ConfiguracoesEmpresa;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
 using Mivorio.Empresarial.Repositorio.Financeiro;

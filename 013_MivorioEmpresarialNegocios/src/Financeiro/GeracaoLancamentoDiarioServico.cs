@@ -17,7 +17,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
     {
         #region Propriedades
 
-        private readonly Repositorio.FinanceiroRepositorio _repositorioFinanceiro;
+        private readonly Repositorio.Financeiro.FinanceiroRepositorio _repositorioFinanceiro;
         private readonly Entities.Faturamento.FaturamentoConfiguracao _configuracoesFinanceiro;
         private readonly FaturamentoRepositorio _faturamentoRepositorio;
         private readonly Entities.Padroes.ConfiguracoesPadraoSistema _configuracoesPadraoSistema;
@@ -26,7 +26,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
 
         public GeracaoLancamentoDiarioServico(IRepositorioBase repositorioBase, int codigoEmpresa, int codigoFilial)
         {
-            _repositorioFinanceiro = new Repositorio.FinanceiroRepositorio(repositorioBase);
+            _repositorioFinanceiro = new Repositorio.Financeiro.FinanceiroRepositorio(repositorioBase);
             _faturamentoRepositorio = new FaturamentoRepositorio(repositorioBase);
             _configuracoesPadraoSistema = new PadroesRepositorio(repositorioBase).ObterConfiguracoesPadraoSistema();
             _configuracoesFinanceiro = _repositorioFinanceiro.ObterConfiguracoesFaturamento(codigoEmpresa, codigoFilial);
@@ -76,7 +76,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
             if (_configuracoesPadraoSistema.Contabilizar && codigoLancamentoDiario >= 0)
             {
                 _repositorioFinanceiro.ExecutarContabilizacao(codigoLancamentoDiario,
-                    Entities.Financeiro.Enumeradores.OrigemContabilizacao.LancamentoDiario, codigoFilial, 1, 1);
+                    Entities.Financeiro.Enumeradores.OrigemContabilizacao.LancamentoDiarioEntrada, codigoFilial, 1, 1);
             }
         }
         #endregion

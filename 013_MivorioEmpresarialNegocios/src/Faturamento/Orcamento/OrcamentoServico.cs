@@ -4,7 +4,6 @@ using Ninject;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Orcamento;
 using Mivorio.Empresarial.Entities.Impostos;
-using Mivorio.Empresarial.Entities.Produtos;
 using Mivorio.Empresarial.Negocios.Cadastros;
 using Mivorio.Empresarial.Repositorio.Estoque.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
