@@ -13,12 +13,12 @@ using Mivorio.Empresarial.Entities.Entidades;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Repositorio.Financeiro;
 using Mivorio.Empresarial.Utilitarios;
-using Tecnologia.Application.IoC;
 using Mivorio.GeradorArquivoTexto;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Arquivo;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Lote;
 using Mivorio.Empresarial.Negocios.Cadastros;
+using Entidade = Mivorio.Empresarial.BD.Tabelas.Entidade;
 
 namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 {
@@ -343,7 +343,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 case TipoChavePix.Telefone:
                     var telefone = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
                     return $"+{(telefone.Substring(0, 2).Contains("55") ? "" : "55")}{telefone}";
-                case TipoChavePix.Cnpj:
+                case TipoChavePix.CpfCnpj:
                     return cpfCnpj;
                 default:
                     return dadosPix.DescricaoChave;

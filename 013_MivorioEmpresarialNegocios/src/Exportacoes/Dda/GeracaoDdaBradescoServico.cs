@@ -324,7 +324,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
       {
          switch (dadosPix.CodigoTipoChave)
          {
-            case TipoChavePix.Celular:
+            case TipoChavePix.Telefone:
                var celular = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
                return $"+{(celular.Substring(0,2).Contains("55") ? "" : "55" )}{celular}";
             case TipoChavePix.CpfCnpj:

@@ -785,7 +785,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                     // The +55 country prefix is added unless "55" already appears in the first two
                     // digits. Example: "(11) 91234-5678" becomes "+5511912345678".
                     return $"+{(telefoneSemPontosEAfins.Substring(0, 2).Contains("55") ? "" : "55")}{telefoneSemPontosEAfins}";
-                case TipoChavePix.CPFCNPJ:
+                case TipoChavePix.CpfCnpj:
                     // For a CPF/CNPJ key, the document passed in is used instead of the stored key
                     // text.
                     return cpfCnpj;

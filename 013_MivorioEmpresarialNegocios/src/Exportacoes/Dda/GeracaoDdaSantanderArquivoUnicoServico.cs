@@ -12,8 +12,8 @@ using Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Arquivo;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Lote;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Extensions.InversionOfControl;
 using Mivorio.Empresarial.Negocios.Cadastros;
+using Entidade = Mivorio.Empresarial.BD.Tabelas.Entidade;
 using Mivorio.Empresarial.Repositorio.Financeiro;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.GeradorArquivoTexto;
@@ -321,7 +321,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                     var chavePixTelefone = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
                     return $"+{(chavePixTelefone.Substring(0, 2).Contains("55") ? "" : "55")}{dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra()}";
                 // For CPF/CNPJ keys the document number is sent instead of the stored key text.
-                case TipoChavePix.Cnpj_Cpf:
+                case TipoChavePix.CpfCnpj:
                     return cpfCnpj;
                 default:
                     return dadosPix.DescricaoChave;
