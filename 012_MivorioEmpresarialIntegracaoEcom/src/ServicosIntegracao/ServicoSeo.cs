@@ -24,7 +24,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             List<Tuple<int, OrigemTabelaSeo, int>> registrosLOG = _repositorio.BuscarTodosPorQuery<Tuple<int, OrigemTabelaSeo, int>>(RetornarSqlPesquisaRegistrosLog()).ToList();
 
             List<String> listSqlConsultas = Enum.GetValues(typeof(OrigemTabelaSeo)).Cast<OrigemTabelaSeo>().Select(x => RetornarSqlPesquisaSEO(x, registrosLOG.FindAll(y => y.Item2 == x).Select(k => k.Item1).ToList())).ToList();
-            _repositorio.Query(Biblioteca.Consultas.RetornarSqlAtualizarLogResolvidos(registrosLOG.Select(x => x.Item3).ToList(), _codigoUsuario));
+            _repositorio.Query(Biblioteca.Consultas.RetornarSqlAtualizarLogResolvidos(registrosLOG.Select(x => (long)x.Item3).ToList(), _codigoUsuario));
             return _repositorio.BuscarTodosPorQuery<Seo>(String.Join(" UNION ", listSqlConsultas.FindAll(x => x.Trim() != ""))).ToList();
         }
 

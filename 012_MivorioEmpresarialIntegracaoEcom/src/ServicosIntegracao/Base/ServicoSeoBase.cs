@@ -58,6 +58,25 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
             return retorno.ToString();
         }
 
+        /// <summary>
+        /// Falhas abertas do SEO desta filial: registro, tabela de origem e código do log.
+        /// </summary>
+        protected String RetornarSqlPesquisaRegistrosLog()
+        {
+            StringBuilder origem = new StringBuilder("CASE WHEN NR_ORIGEM = " + (int)Ecommerce.Enumeradores.OrigemSeo.Categoria + " AND CD_REGISTRO_PAI <> 0 THEN " + (int)OrigemTabelaSeo.SubGrupo);
+            foreach (var item in _origemSEOConvertido)
+                origem.Append(" WHEN NR_ORIGEM = " + (int)item.Key + " THEN " + (int)item.Value);
+            origem.Append(" END");
+
+            StringBuilder retorno = new StringBuilder();
+            retorno.AppendLine("SELECT CAST(CD_REGISTRO AS INT) AS Item1,");
+            retorno.AppendLine("       " + origem + " AS Item2,");
+            retorno.AppendLine("       CAST(CD_CODIGO AS INT) AS Item3");
+            retorno.AppendLine("FROM TBL_EMPRESAS_ECOMMERCE_LOG_ERROS");
+            retorno.AppendLine($"WHERE NR_SERVICO = {_servicoAtual.GetHashCode()} AND CD_EMPRESA = {_configuracaoFilial.CodigoEmpresa} AND CD_FILIAL = {_configuracaoFilial.CodigoFilial} AND X_RESOLVIDA = 0");
+            return retorno.ToString();
+        }
+
         protected String RetornarSqlPesquisaSEO(OrigemTabelaSeo origem, List<Int32> registrosFiltrar = null)
         {
             if (registrosFiltrar == null || registrosFiltrar.Count > 0)
