@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Design.Tecnologia;
-using Mivorio.Empresarial.DBO.Exceptions;
 using Mivorio.Empresarial.Repositorio.Usuarios;
 using System;
 using System.Windows.Input;

@@ -1,7 +1,6 @@
 using Caliburn.Micro;
 using System.Windows;
 using Mivorio.Empresarial.Design.Tecnologia;
-using Mivorio.Empresarial.DBO.Exceptions;
 
 namespace Mivorio.Empresarial.Design.ViewModels.Login
 {
