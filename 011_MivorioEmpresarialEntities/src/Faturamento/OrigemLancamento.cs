@@ -71,6 +71,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento
         BaixaTituloReceber = ContasAReceberBaixa,
         ContasAReceberParcela = ContasAReceber,
         Venda = NotaFiscal,
+        Faturamento = NotaFiscal,
         NotasFiscais = NotaFiscal,
         LancamentoFiscal = OutrasNotas,
         OutrasNotasEmitidas = OutrasNotas,

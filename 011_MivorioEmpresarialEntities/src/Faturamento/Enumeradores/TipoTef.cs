@@ -1,11 +1,14 @@
 namespace Mivorio.Empresarial.Entities.Faturamento.Enumeradores
 {
     /// <summary>
-    /// SiTef is 0, so an unset value reads as SiTef.
+    /// Sitef is 0, so an unset value reads as Sitef.
     /// </summary>
     public enum TipoTef
     {
-        SiTef = 0,
-        DTef = 1
+        Sitef = 0,
+        Dtef = 1,
+        DLL = 2,
+        Pix = 3,
+        InterPolo = 4
     }
 }
