@@ -1,12 +1,8 @@
 using Mivorio.ArquivosBancarios.Bancos.Sicoob.Entidade;
-using Mivorio.ArquivosBancarios.Sicoob.Retorno240Servico;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Retorno;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Entities.Orcamentos;
-using Mivorio.Empresarial.Entities.Parametros;
 using Mivorio.Empresarial.Repositorio;
-using Mivorio.Empresarial.WCF;
 using Mivorio.LeitorArquivo.Fabrica;
 using System;
 using System.Collections.Generic;
