@@ -1,0 +1,18 @@
+using IntegradorTerceiroDocFiscal.Entidades.Interfaces;
+using IntegradorTerceiroDocFiscal.Enums;
+using IntegradorTerceiroDocFiscal.TecnoSpeed;
+
+namespace IntegradorTerceiroDocFiscal
+{
+    /// <summary>
+    /// Makes the clients of the service-invoice provider's web service, each bound to one
+    /// environment and token.
+    /// </summary>
+    public class IntegradorDocFiscal
+    {
+        public IMetodosServico CriarTecnoSpeedServicoRequisicoes(AmbienteEnum ambiente, string token)
+        {
+            return new RequisicoesServico(new ClienteTecnoSpeed(ambiente, token));
+        }
+    }
+}
