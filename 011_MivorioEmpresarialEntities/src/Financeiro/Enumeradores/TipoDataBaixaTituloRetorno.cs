@@ -18,7 +18,18 @@ namespace Mivorio.Empresarial.Entities.Financeiro.Enumeradores
             /// <summary>
             /// Preencher Value Date com a data de crédito.
             /// </summary>
-            DataCredito = 2
+            DataCredito = 2,
+
+            /// <summary>
+            /// Nomes dos mesmos dois valores usados pelos serviços de retorno de cada banco.
+            /// </summary>
+            PelaDataDeOcorrencia = DataLiquidacao,
+            Ocorrencia = DataLiquidacao,
+            DataMovimento = DataLiquidacao,
+            PelaDataDeCredito = DataCredito,
+            Credito = DataCredito,
+            DataCreditoCC = DataCredito,
+            Processamento = DataCredito
 
         }
 }
