@@ -329,7 +329,7 @@ namespace Mivorio.Empresarial.Utilitarios
         /// <param name="type">Tipo da classe a pesquisar</param>
         /// <param name="attributeName">Nome da propriedade a buscar ou o DisplayName dela.</param>
         /// <returns>Referencia à propriedade.</returns>
-        public static PropertyInfo ObtemPropriedade(Type type, string attributeName)
+        public static PropertyInfo ObtemPropriedade(this Type type, string attributeName)
         {
             PropertyInfo propertyInfo = type.GetProperty(attributeName);
 
