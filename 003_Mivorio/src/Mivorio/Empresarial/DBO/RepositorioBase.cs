@@ -269,7 +269,7 @@ namespace Mivorio.Empresarial.DBO
         {
             OpenConnection();
 
-            ConexaoBanco.Query(query, transaction: sqlTransaction, commandTimeout: 80000000);
+            ConexaoBanco.Query(query, transaction: sqlTransaction, commandTimeout: 0);
         }
 
         /// <summary>
@@ -288,7 +288,7 @@ namespace Mivorio.Empresarial.DBO
 
             DefaultTypeMap.MatchNamesWithUnderscores = true;
 
-            return ConexaoBanco.QueryFirstOrDefault<T>(sql, transaction: sqlTransaction, commandTimeout: 8000000);
+            return ConexaoBanco.QueryFirstOrDefault<T>(sql, transaction: sqlTransaction, commandTimeout: 0);
         }
 
         /// <summary>
