@@ -21,7 +21,8 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
 
         private List<Seo> ConsultarSEOsLOG()
         {
-            List<Tuple<int, OrigemTabelaSeo, int>> registrosLOG = _repositorio.BuscarTodosPorQuery<Tuple<int, OrigemTabelaSeo, int>>(RetornarSqlPesquisaRegistrosLog()).ToList();
+            List<Tuple<int, OrigemTabelaSeo, int>> registrosLOG = _repositorio.BuscarTodosPorQuery<Tuple<int, OrigemTabelaSeo, int>>(RetornarSqlPesquisaRegistrosLog(),
+                new { Servico = _servicoAtual.GetHashCode(), Empresa = _configuracaoFilial.CodigoEmpresa, Filial = _configuracaoFilial.CodigoFilial }).ToList();
 
             List<String> listSqlConsultas = Enum.GetValues(typeof(OrigemTabelaSeo)).Cast<OrigemTabelaSeo>().Select(x => RetornarSqlPesquisaSEO(x, registrosLOG.FindAll(y => y.Item2 == x).Select(k => k.Item1).ToList())).ToList();
             _repositorio.Query(Biblioteca.Consultas.RetornarSqlAtualizarLogResolvidos(registrosLOG.Select(x => (long)x.Item3).ToList(), _codigoUsuario));

@@ -73,7 +73,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
             retorno.AppendLine("       " + origem + " AS Item2,");
             retorno.AppendLine("       CAST(CD_CODIGO AS INT) AS Item3");
             retorno.AppendLine("FROM TBL_EMPRESAS_ECOMMERCE_LOG_ERROS");
-            retorno.AppendLine($"WHERE NR_SERVICO = {_servicoAtual.GetHashCode()} AND CD_EMPRESA = {_configuracaoFilial.CodigoEmpresa} AND CD_FILIAL = {_configuracaoFilial.CodigoFilial} AND X_RESOLVIDA = 0");
+            retorno.AppendLine("WHERE NR_SERVICO = @Servico AND CD_EMPRESA = @Empresa AND CD_FILIAL = @Filial AND X_RESOLVIDA = 0");
             return retorno.ToString();
         }
 

@@ -88,6 +88,11 @@ namespace Mivorio.Empresarial.DBO
         IEnumerable<T> BuscarTodosPorQuery<T>(string query);
 
         /// <summary>
+        /// Busca todos os registros por query com parâmetros (@nome)
+        /// </summary>
+        IEnumerable<T> BuscarTodosPorQuery<T>(string query, object parametros);
+
+        /// <summary>
         /// Maps a parent-child result in one query: pk is the key column of T and fk is the column
         /// of U that points back to it, and rows sharing a key are grouped into one T.
         /// </summary>

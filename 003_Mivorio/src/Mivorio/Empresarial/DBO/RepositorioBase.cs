@@ -443,6 +443,18 @@ namespace Mivorio.Empresarial.DBO
         }
 
         /// <summary>
+        /// Busca todos os registros por query com parâmetros (@nome)
+        /// </summary>
+        public IEnumerable<T> BuscarTodosPorQuery<T>(string query, object parametros)
+        {
+            OpenConnection();
+
+            DefaultTypeMap.MatchNamesWithUnderscores = true;
+
+            return ConexaoBanco.Query<T>(query, parametros, transaction: sqlTransaction);
+        }
+
+        /// <summary>
         /// Busca todos os registros por filtro usando o gerador de SQL
         /// </summary>
         /// <typeparam name="T">Tipo da entidade</typeparam>
