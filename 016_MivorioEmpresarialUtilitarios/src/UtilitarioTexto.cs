@@ -32,7 +32,7 @@ public static class UtilitarioTexto
     /// </summary>
     /// <param name="texto">Texto com acentos.</param>
     /// <returns>Texto sem acentos.</returns>
-    public static string RemoverAcentos(string texto, char[]? ignorarCaracteres = null)
+    public static string RemoverAcentos(this string texto, char[]? ignorarCaracteres = null)
     {
         string textoSemAcentos = "";
         if (texto is not null)
@@ -148,7 +148,7 @@ public static class UtilitarioTexto
         return dadoSemSimbolo;
     }
 
-    public static string RemoverFormatacaoCnpjCpf(string cpfCnpj)
+    public static string RemoverFormatacaoCnpjCpf(this string cpfCnpj)
     {
         return cpfCnpj.Replace(".", string.Empty).Replace("-", string.Empty).Replace("/", string.Empty);
     }
