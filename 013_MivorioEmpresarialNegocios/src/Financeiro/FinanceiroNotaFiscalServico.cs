@@ -9,7 +9,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
     /// Invoice version; removing the finance records also removes the receivables' schedule items
     /// and receipts.
     /// </summary>
-    public class FinanceiroNotaFiscalServico : FinanceiroLancamentoFiscalServico
+    public class FinanceiroNotaFiscalServico : FinanceiroLancamentoFiscal
     {
         #region Construtores
         public FinanceiroNotaFiscalServico(IRepositorioBase repositorio, int codigoLancamento) : base(repositorio, OrigemPagamento.NotaFiscal, codigoLancamento) { }

@@ -7,7 +7,6 @@ using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
-using Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotasFiscais;
 
 namespace Mivorio.Empresarial.Negocios.Financeiro
 {
@@ -15,14 +14,14 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
     /// Finance for "other notes" documents; the document type decides whether payables, receivables
     /// or nothing are generated.
     /// </summary>
-    public class FinanceiroOutrasNotasServico : FinanceiroLancamentoFiscalServico
+    public class FinanceiroOutrasNotasServico : FinanceiroLancamentoFiscal
     {
         #region Propriedades
         private readonly TipoDocumento _tipoDocumento;
         #endregion
 
         #region Construtores
-        public FinanceiroOutrasNotasServico(IRepositorioBase repositorio, int codigoLancamento) : base(repositorio, OrigemPagamento.OUTRASNOTAS, codigoLancamento)
+        public FinanceiroOutrasNotasServico(IRepositorioBase repositorio, int codigoLancamento) : base(repositorio, OrigemPagamento.OutrasNotas, codigoLancamento)
         {
             // Throws if the note has no document type, since Value is read on a nullable.
             _tipoDocumento = _repositorioFaturamento.BuscarTipoDocumento((_lancamentoFiscal as OutrasNotas).CodigoTipoDocumento.Value);
@@ -101,7 +100,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
             //Caso nao exista contas a pagar vinculado ao lancamento, entao sera possivel gerar
             if(quantidadeContasPagar <= 0)
             {
-                var pagamentos = _repositorioFaturamento.BuscarPagamentos(OrigemPagamento.OUTRASNOTAS, TipoPagamento.Parcelar, _lancamentoFiscal.Codigo);
+                var pagamentos = _repositorioFaturamento.BuscarPagamentos(OrigemPagamento.OutrasNotas, TipoPagamento.Parcelar, _lancamentoFiscal.Codigo);
                 // Installments are loaded into each payment first, because the title creation
                 // reads them from the payment.
                 pagamentos.ForEach(x => _repositorioFaturamento.ObterParcelasPagamento<PagamentoParcelaOutrasNotas>(x.Codigo).ToList().ForEach(y => x.AdicionarParcela(y)));

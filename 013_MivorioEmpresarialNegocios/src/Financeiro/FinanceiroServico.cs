@@ -8,7 +8,6 @@ using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
-using Mivorio.Empresarial.Repositorio.Faturamentos.Impostos;
 using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 using System;
@@ -18,6 +17,9 @@ using System.Linq;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using nMivorio.Utils;
+using NotaFiscal = Mivorio.Empresarial.Entities.Faturamento.NotaFiscal.NotaFiscal;
+using TituloReceber = Mivorio.Empresarial.BD.Tabelas.TituloReceber;
+using TituloReceberParcela = Mivorio.Empresarial.BD.Tabelas.TituloReceberParcela;
 
 namespace Mivorio.Empresarial.Negocios.Financeiro
 {

@@ -4,16 +4,12 @@ using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Exportacoes;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Bibliotecas;
-using Mivorio.Empresarial.Entities.Cadastros;
 using Mivorio.Empresarial.Entities.Entidades;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Arquivo;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Lote;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Entities.Indices;
 using Mivorio.Empresarial.Negocios.Cadastros;
-using Mivorio.Empresarial.Negocios.Exportacoes.Cobranca;
 using Mivorio.Empresarial.Negocios.Exportacoes.Dda;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Repositorio.Financeiro;
@@ -24,6 +20,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using DadosTributoSegmentoN = Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos.DadosTributoSegmentoN;
+using Entidade = Mivorio.Empresarial.BD.Tabelas.Entidade;
 
 namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 {

@@ -7,7 +7,6 @@ using Ninject;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas.Exportacoes;
 using Mivorio.Empresarial.BD.Tabelas.Finaceiro;
-using Mivorio.Empresarial.Bibliotecas.Utility;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime;
 using Mivorio.Empresarial.Repositorio.Empresa;
