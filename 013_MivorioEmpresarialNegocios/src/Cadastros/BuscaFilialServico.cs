@@ -46,6 +46,20 @@ namespace Mivorio.Empresarial.Negocios.Cadastros
                 .FirstOrDefault();
         }
 
+        /// <summary>
+        /// The IBGE code of the state where the branch's entity is (the cUF of the electronic
+        /// events); null when the branch, its entity or its city is missing.
+        /// </summary>
+        public int? BuscarCodigoIbgeUfEntidadeFilial(int codigoFilial, int codigoEmpresa)
+        {
+            return (from filial in _contexto.Filiais
+                    join entidade in _contexto.Entidades on filial.CodigoEntidade equals entidade.Codigo
+                    join cidade in _contexto.Cidades on entidade.CodigoCidade equals cidade.Codigo
+                    join estado in _contexto.Estados on cidade.CodigoEstado equals estado.Codigo
+                    where filial.Codigo == codigoFilial && filial.CodigoEmpresa == codigoEmpresa
+                    select (int?)estado.CodigoIbge).FirstOrDefault();
+        }
+
         public ConfiguracaoEmpresaSped BuscarConfiguracaoEmpresaSped(int codigoFilial, int codigoEmpresa)
         {
             // Keyed by branch and company together; the same branch code under another company
