@@ -1,7 +1,7 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Excecoes;
+using Mivorio.Empresarial.Utilitarios.Excecoes;
 
 namespace Mivorio.Empresarial.Negocios.CertificadosDigital
 {

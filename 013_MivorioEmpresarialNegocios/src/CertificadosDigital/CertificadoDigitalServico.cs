@@ -41,7 +41,7 @@ namespace Mivorio.Empresarial.Negocios.CertificadosDigital
                 mensagemErroPadrao.AppendLine("A Licença do Certificado Digital deve ser Renovada com o Agente Autorizado.");
                 mensagemErroPadrao.AppendLine(string.Format("Data Validade do Certificado: {0}", dataValidadeCertificado));
                 mensagemErroPadrao.AppendLine(string.Format("Data Atual:{0}", dataSistema));
-                throw new Entities.Excecoes.CertificadoInvalidoExcecao(mensagemErroPadrao.ToString());
+                throw new Utilitarios.Excecoes.CertificadoInvalidoExcecao(mensagemErroPadrao.ToString());
             }
 
             #endregion
@@ -55,7 +55,7 @@ namespace Mivorio.Empresarial.Negocios.CertificadosDigital
                 mensagemErroPadrao.AppendLine("Renove a Licença do Certificado Digital com o Agente Autorizado.");
                 mensagemErroPadrao.AppendLine(string.Format("Data Validade do Certificado:{0}", dataValidadeCertificado));
                 mensagemErroPadrao.AppendLine(string.Format("Data Atual:{0}", dataSistema));
-                throw new Entities.Excecoes.CertificadoInvalidoExcecao(mensagemErroPadrao.ToString());
+                throw new Utilitarios.Excecoes.CertificadoInvalidoExcecao(mensagemErroPadrao.ToString());
             }
 
             #endregion
@@ -70,7 +70,7 @@ namespace Mivorio.Empresarial.Negocios.CertificadosDigital
                 mensagemErroPadrao.AppendLine("Renove a Licença do Certificado Digital com o Agente Autorizado.");
                 mensagemErroPadrao.AppendLine(string.Format("Data Validade do Certificado: {0}", dataValidadeCertificado));
                 mensagemErroPadrao.AppendLine(string.Format("Data Atual: {0}", dataSistema));
-                throw new Entities.Excecoes.CertificadoInvalidoExcecao(mensagemErroPadrao.ToString());
+                throw new Utilitarios.Excecoes.CertificadoInvalidoExcecao(mensagemErroPadrao.ToString());
             }
             #endregion
         }

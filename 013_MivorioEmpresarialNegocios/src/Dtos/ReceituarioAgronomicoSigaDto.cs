@@ -1,3 +1,4 @@
+using nMivorio.Tools;
 using Newtonsoft.Json;
 using Mivorio.Empresarial.Utilitarios.Enums.Integracoes;
 using System;
@@ -74,7 +75,7 @@ namespace Mivorio.Empresarial.Negocios.Dtos
         /// Obtém a descrição do tipo de registro de agronomo.
         /// </summary>
         [JsonProperty("indTipoCreaCfta")]
-        public string DescricaoTipoRegistroAgronomo => TipoRegistroAgronomo.GetDescription();
+        public string DescricaoTipoRegistroAgronomo => TipoRegistroAgronomo.GetEnumDescription();
 
         /// <summary>
         /// Obtém ou define o número do documento de resposabilidade técnica.
@@ -274,7 +275,7 @@ namespace Mivorio.Empresarial.Negocios.Dtos
         /// Obtém a descrição do tipo de pessoa em string.
         /// </summary>
         [JsonProperty("indPfPj")]
-        public string DescricaoTipoPessoa => TipoPessoa.GetDescription();
+        public string DescricaoTipoPessoa => TipoPessoa.GetEnumDescription();
 
         /// <summary>
         /// Obtém ou define o nome/razão social do produtor rural.

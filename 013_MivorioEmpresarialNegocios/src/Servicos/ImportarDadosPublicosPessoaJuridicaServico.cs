@@ -191,7 +191,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                 case EImportarDadosPublicosPessoaJuridica.Numero:
                     // The digits-only value decides whether a number exists. Text such as "S/N"
                     // has no digits, so the field is stored as null rather than zero.
-                    entidade.NumeroEndereco = item.Value.OnlyNumbers().ToInt() > 0 ? item.Value.ToInt() : (int?)null;
+                    entidade.NumeroEndereco = item.Value.GetNumber().ToInt() > 0 ? item.Value.ToInt() : (int?)null;
                     break;
                 case EImportarDadosPublicosPessoaJuridica.Complemento:
                     // ";" and ":" are turned into spaces before special characters are removed.
@@ -202,12 +202,12 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                     entidade.Email = item.Value;
                     break;
                 case EImportarDadosPublicosPessoaJuridica.Telefone:
-                    entidade.Telefone = item.Value.OnlyNumbers().ToString();
+                    entidade.Telefone = item.Value.GetNumber().ToString();
                     break;
                 case EImportarDadosPublicosPessoaJuridica.CnaePrincipal:
                     // The value has the form "code description". Only the digits of the first
                     // token are kept, e.g. "47.11-3-02 Comércio" gives 4711302.
-                    entidade.CodigoAtividadeFederal = item.Value.Split(' ')[0].OnlyNumbers().ToInt();
+                    entidade.CodigoAtividadeFederal = item.Value.Split(' ')[0].GetNumber().ToInt();
                     break;
             }
         }
@@ -265,16 +265,16 @@ namespace Mivorio.Empresarial.Negocios.Servicos
 
             switch (estado)
             {
-                case EEstadoIBGE.Parana:
+                case EEstadoIBGE.PR:
                     AdicionarChavesImportacaoParana(dicionarioChaves);
                     break;
-                case EEstadoIBGE.RioGrandeDoSul:
+                case EEstadoIBGE.RS:
                     AdicionarChavesImportacaoRioGrandeDoSul(dicionarioChaves);
                     break;
-                case EEstadoIBGE.SantaCatarina:
+                case EEstadoIBGE.SC:
                     AdicionarChavesImportacaoSantaCatarina(dicionarioChaves);
                     break;
-                case EEstadoIBGE.Sao_Paulo:
+                case EEstadoIBGE.SP:
                     AdicionarChavesImportacaoSaoPaulo(dicionarioChaves);
                     break;
             }

@@ -273,7 +273,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                 // ObterReceituariosTransmissao. They are reported here with a message and never
                 // posted. A prescription number of 0 means no prescription is linked to the
                 // invoice.
-                if (receituarioTransmissaoDto.TipoRegistroAgronomo == ETipoRegistroAgronomoSiga.NaoDefinido)
+                if (receituarioTransmissaoDto.TipoRegistroAgronomo == ETipoRegistroAgronomoSiga.Nenhum)
                 {
                     integracaoRetornoDto.MensagemErro = receituarioTransmissaoDto.NumeroReceituario == 0 ? "Não há receituário vinculado a nota fiscal para transmissão!" : "Integração não implementada para esse tipo de receituário, contate o suporte!";
                     listaIntegracaoRetorno.Add(integracaoRetornoDto);
@@ -313,7 +313,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
 
                 // Records without a CREA registration are still added, carrying only their keys,
                 // so the send loop can report them one by one instead of dropping them.
-                if(tipoRegistroAgronomo == ETipoRegistroAgronomoSiga.NaoDefinido)
+                if(tipoRegistroAgronomo == ETipoRegistroAgronomoSiga.Nenhum)
                 {
                     listaReceituarioTransmissao.Add(receituarioDto);
                     continue;
@@ -342,14 +342,14 @@ namespace Mivorio.Empresarial.Negocios.Servicos
             // An invoice entry with neither prescription number nor material selects every
             // prescription of that invoice and origin. Otherwise both must match. Origin is
             // compared through the enum's description string.
-            return listaNotaFiscal.Any(x => x.CodigoLancamento == receituario.CodigoLancamento && x.Origem.GetDescription() == receituario.OrigemLancamento && ((!x.NumeroReceituario.HasValue && !x.CodigoMaterial.HasValue) || (x.NumeroReceituario == receituario.NumeroReceituario && x.CodigoMaterial == receituario.CodigoMaterial)));
+            return listaNotaFiscal.Any(x => x.CodigoLancamento == receituario.CodigoLancamento && x.Origem.GetEnumDescription() == receituario.OrigemLancamento && ((!x.NumeroReceituario.HasValue && !x.CodigoMaterial.HasValue) || (x.NumeroReceituario == receituario.NumeroReceituario && x.CodigoMaterial == receituario.CodigoMaterial)));
         }
 
         private ETipoRegistroAgronomoSiga ObterTipoRegistroAgronomo(Receituario receituario)
         {
             // Only a filled CreaSC marks the technical lead as CREA. Everything else is
             // NaoDefinido and is skipped at send time.
-            return string.IsNullOrWhiteSpace(receituario?.CreaSC) ? ETipoRegistroAgronomoSiga.NaoDefinido : ETipoRegistroAgronomoSiga.CREA;
+            return string.IsNullOrWhiteSpace(receituario?.CreaSC) ? ETipoRegistroAgronomoSiga.Nenhum : ETipoRegistroAgronomoSiga.CREA;
         }
 
         private void PreencherDadosReceituario(Filial filial, ReceituarioAgronomicoSigaDto receituarioDto, Receituario receituario)
@@ -399,7 +399,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                 case 14:
                     return ETipoPessoaSiga.PessoaJuridica;
                 default:
-                    return ETipoPessoaSiga.NaoDefinido;
+                    return ETipoPessoaSiga.Nenhum;
             }
         }
 
@@ -475,7 +475,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                     CodigoTransmissao = idIntegracao,
                     CodigoUsuario = receituarioAgronomicoDto.CodigoUsuarioProcessamento,
                     Origem = receituarioAgronomicoDto.OrigemLancamento,
-                    StatusTransmissao = EStatusReceituarioTransmissao.Inserido
+                    StatusTransmissao = EStatusReceituarioTransmissao.Integrado
                 };
 
                 _filialRepositorio.Inserir(receituarioTransmitido);
@@ -550,7 +550,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                 
                 var movimentacaoAgrotoxicoDto = new MovimentacaoAgrotoxicoSigaDto(tipoMovimentacao, movimentacaoAgrotoxico.CodigoEmpresa, movimentacaoAgrotoxico.CodigoFilial, movimentacaoAgrotoxico.CodigoLancamento, movimentacaoAgrotoxico.CodigoItem);
 
-                if (tipoMovimentacao == ETipoMovimentacaoAgrotoxicoSiga.NaoDefinido)
+                if (tipoMovimentacao == ETipoMovimentacaoAgrotoxicoSiga.Nenhum)
                     return movimentacaoAgrotoxicoDto;
 
                 // Documents of 20 or more characters are taken as encrypted and decrypted; shorter
@@ -635,7 +635,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                 case ("S", "US"):
                     return ETipoMovimentacaoAgrotoxicoSiga.VendaUso;
                 default:
-                    return ETipoMovimentacaoAgrotoxicoSiga.NaoDefinido;
+                    return ETipoMovimentacaoAgrotoxicoSiga.Nenhum;
             }
         }
 
@@ -674,6 +674,11 @@ namespace Mivorio.Empresarial.Negocios.Servicos
             return tipoMovimentacao != ETipoMovimentacaoAgrotoxicoSiga.VendaUso ? null : numeroReceituario;
         }
 
+        private string ObterChaveAcessoNotaFiscal(ETipoMovimentacaoAgrotoxicoSiga tipoMovimentacao, string chaveAcessoNotaFiscal)
+        {
+            return !new[] { ETipoMovimentacaoAgrotoxicoSiga.Devolucao, ETipoMovimentacaoAgrotoxicoSiga.VendaRevenda, ETipoMovimentacaoAgrotoxicoSiga.VendaUso }.Contains(tipoMovimentacao) ? null : chaveAcessoNotaFiscal;
+        }
+
         private async Task RegistrarMovimentacaoAgrotoxicoApi(Filial filial, List<IntegracaoSigaRetornoDto> listaIntegracaoRetorno, List<MovimentacaoAgrotoxicoSigaDto> listaMovimentacoesAgrotoxicoDto)
         {
             if (AnyErros() || IsTokenExpirado(filial?.DataExpiracaoTokenSiga))
@@ -683,7 +688,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
             {
                 var integracaoRetornoDto = new IntegracaoSigaRetornoDto(movimentacaoAgrotoxicoDto.CodigoLancamento, movimentacaoAgrotoxicoDto.CodigoItem, null, null, null, null);
 
-                if (movimentacaoAgrotoxicoDto.TipoMovimentacao == ETipoMovimentacaoAgrotoxicoSiga.NaoDefinido)
+                if (movimentacaoAgrotoxicoDto.TipoMovimentacao == ETipoMovimentacaoAgrotoxicoSiga.Nenhum)
                 {
                     integracaoRetornoDto.MensagemErro = "Integração não implementada para esse tipo de movimentação, contate o suporte!";
                     listaIntegracaoRetorno.Add(integracaoRetornoDto);
@@ -1038,7 +1043,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
         {
             // A filial counts as configured only with a defined environment and both credentials
             // filled. Otherwise an error is recorded, which also stops later steps.
-            var isFilialConfigurada = filial != null && filial.TipoAmbienteSiga != EAmbiente.NaoDefinida && !string.IsNullOrWhiteSpace(filial.DescricaoUsuarioSiga) && !string.IsNullOrWhiteSpace(filial.DescricaoSenhaSiga);
+            var isFilialConfigurada = filial != null && filial.TipoAmbienteSiga != EAmbiente.NaoConfigurado && !string.IsNullOrWhiteSpace(filial.DescricaoUsuarioSiga) && !string.IsNullOrWhiteSpace(filial.DescricaoSenhaSiga);
 
             if (!isFilialConfigurada)
                 AdicionarErro("A integração com a API Siga v2.0, não está configurada!");
