@@ -1,4 +1,3 @@
-using Mivorio.Empresarial.BD.Tabelas.Empresas.Empresa;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Usuarios;
 using Mivorio.Empresarial.IntegracaoBigData;
@@ -10,7 +9,6 @@ using Mivorio.Empresarial.IntegracaoDeskManager.Entidades.Rota;
 using Mivorio.Empresarial.IntegracaoDeskManager.Entidades.Usuario;
 using Mivorio.Empresarial.IntegracaoDeskManager.Response;
 using Mivorio.Empresarial.Negocios.Integracoes.BigData;
-using Mivorio.Empresarial.Negocios.Integracoes.DeskManager.Usuario;
 using Mivorio.Empresarial.Repositorio.Padroes;
 using Mivorio.Empresarial.Repositorio.Usuarios;
 using System;

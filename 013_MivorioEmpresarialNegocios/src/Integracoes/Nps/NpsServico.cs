@@ -14,7 +14,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Nps
 {
     public class NpsServico
     {
-        private const string url = "https://pesquisaapi.example";
+        private static readonly string url = System.Configuration.ConfigurationManager.AppSettings["UrlApiNps"] ?? "https://pesquisaapi.example";
         private readonly PadroesRepositorio _padroesRepositorio;
         private readonly ApiRequisicoes _apiRequisicoes;
         private readonly StringBuilder _erros;
