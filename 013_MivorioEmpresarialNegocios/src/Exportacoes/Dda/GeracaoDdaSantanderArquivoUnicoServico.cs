@@ -14,6 +14,7 @@ using Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Negocios.Cadastros;
 using Entidade = Mivorio.Empresarial.BD.Tabelas.Entidade;
+using Carteira = Mivorio.Empresarial.Entities.Financeiro.Carteira;
 using Mivorio.Empresarial.Repositorio.Financeiro;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.GeradorArquivoTexto;
