@@ -50,7 +50,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
                         OutrasNotas? outrasNotas = repositorioFaturamento.ObterEntidade<OutrasNotas>(codigoLancamento);
                         return outrasNotas?.CodigoTabelaContabil;
                     }
-                case OrigemPagamento.ContaCorrente:
+                case OrigemPagamento.LancamentoDiario:
                     {
                         ContaCorrenteLancamentoDiario? contaCorrenteLanc = repositorioFaturamento.ObterEntidade<ContaCorrenteLancamentoDiario>(codigoLancamento);
                         return contaCorrenteLanc?.CodigoTabelaContabil;

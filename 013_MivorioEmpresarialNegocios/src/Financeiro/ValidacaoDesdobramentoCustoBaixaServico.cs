@@ -82,8 +82,8 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
             {
                 CarregarTituloReceberBaixa(codigoLancamento, numeroParcela);
                 // If the invoice has no model rows, this drops the invoice code and falls back to
-                // the title's own splits under the NotaSaida origin.
-                VerificarExistenciaModeloDesdobramento(OrigemDesdobramento.NotaSaida);
+                // the title's own splits under the TituloAReceber origin.
+                VerificarExistenciaModeloDesdobramento(OrigemDesdobramento.TituloAReceber);
                 GerarDesdobramentoConformeLancamentoFinanceiro(codigoLancamento, numeroParcela, codigoItemParcela);
 
                 // This second pass runs only when the title-level pass inserted nothing and an
@@ -143,10 +143,10 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
         {
             if (_tituloReceber?.CodigoNotaFaturamento != null)
             {
-                _origemDesdobramentoModelo = _tituloReceber?.NumeroNFSe > 0 ? OrigemDesdobramento.NotaFiscalServico : OrigemDesdobramento.NotaFaturamento;
+                _origemDesdobramentoModelo = _tituloReceber?.NumeroNFSe > 0 ? OrigemDesdobramento.NotasDeVendaServico : OrigemDesdobramento.NotaVenda;
             }
             else
-                _origemDesdobramentoModelo = _tituloReceber?.CodigoOutrasNotas != null ? OrigemDesdobramento.OutrasNotas : OrigemDesdobramento.NotaSaida;
+                _origemDesdobramentoModelo = _tituloReceber?.CodigoOutrasNotas != null ? OrigemDesdobramento.OutraNota : OrigemDesdobramento.TituloAReceber;
         }
 
         private void CarregarTituloReceberBaixa(int codigoLancamento, int numeroParcela)
@@ -162,7 +162,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
         }
 
         /// <summary>
-        /// Mirrors the receivable flow, using purchase invoices and the NotaCompra fallback origin.
+        /// Mirrors the receivable flow, using purchase invoices and the TituloAPagar fallback origin.
         /// </summary>
         private bool ValidarLancamentosContaAPagar(int codigoLancamento, int numeroParcela, int? codigoItemParcela)
         {
@@ -173,7 +173,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
             if (_origemDesdobramentoGravar != (int)_origemDesdobramentoModelo)
             {
                 CarregarTituloPagarBaixa(codigoLancamento, numeroParcela);
-                VerificarExistenciaModeloDesdobramento(OrigemDesdobramento.NotaCompra);
+                VerificarExistenciaModeloDesdobramento(OrigemDesdobramento.TituloAPagar);
                 GerarDesdobramentoConformeLancamentoFinanceiro(codigoLancamento, numeroParcela, codigoItemParcela);
 
                 if (!_statusOperacao && _codigoLancamentoNota != null)
@@ -237,7 +237,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
         private void CarregarOrigemLancamentoNotaEntrada()
         {
             _origemDesdobramentoModelo = _tituloPagar?.CodigoEntrada != null ? OrigemDesdobramento.NotaEntrada :
-                _tituloPagar?.CodigoOutrasNotas != null ? OrigemDesdobramento.OutrasNotas : OrigemDesdobramento.NotaCompra;
+                _tituloPagar?.CodigoOutrasNotas != null ? OrigemDesdobramento.OutraNota : OrigemDesdobramento.TituloAPagar;
         }
 
         private void CarregarTituloPagarBaixa(int codigoLancamento, int numeroParcela)
@@ -284,23 +284,23 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
 
         /// <summary>
         /// Maps purchase and sale origins to their subgroup variant when a parcel is given. For
-        /// example, NotaCompra with parcel 2 becomes NotaCompraSubgrupo, and with parcel 0 it stays
-        /// NotaCompra. Other origins pass through unchanged.
+        /// example, TituloAPagar with parcel 2 becomes TituloAPagarParcela, and with parcel 0 it stays
+        /// TituloAPagar. Other origins pass through unchanged.
         /// </summary>
         private OrigemDesdobramento ObterOrigemAjustada(OrigemDesdobramento origemDesdobramento, int numeroParcela)
         {
             switch (origemDesdobramento)
             {
-                case OrigemDesdobramento.NotaCompra:
-                case OrigemDesdobramento.NotaCompraSubgrupo:
+                case OrigemDesdobramento.TituloAPagar:
+                case OrigemDesdobramento.TituloAPagarParcela:
 
 
-                    return numeroParcela > 0 ? OrigemDesdobramento.NotaCompraSubgrupo : OrigemDesdobramento.NotaCompra;
+                    return numeroParcela > 0 ? OrigemDesdobramento.TituloAPagarParcela : OrigemDesdobramento.TituloAPagar;
 
-                case OrigemDesdobramento.NotaSaida:
-                case OrigemDesdobramento.NotaSaidaSubgrupo:
+                case OrigemDesdobramento.TituloAReceber:
+                case OrigemDesdobramento.TituloAReceberParcela:
 
-                    return numeroParcela > 0 ? OrigemDesdobramento.NotaSaidaSubgrupo : OrigemDesdobramento.NotaSaida;
+                    return numeroParcela > 0 ? OrigemDesdobramento.TituloAReceberParcela : OrigemDesdobramento.TituloAReceber;
 
                 default:
 

@@ -1,5 +1,6 @@
 using Mivorio.Empresarial.Negocios.Dtos;
 using Mivorio.Empresarial.Utilitarios.Recursos;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Mivorio.Empresarial.Negocios.Interfaces
@@ -10,5 +11,7 @@ namespace Mivorio.Empresarial.Negocios.Interfaces
     public interface IEnvioEmailServico : IAutoInjecao
     {
         Task<ServicoResposta> EnviarEmailAsync(EnviarEmailDto dto);
+
+        List<string> CopiasEmail(string destinatariosCopias, bool ignorarPrimeiro = false);
     }
 }

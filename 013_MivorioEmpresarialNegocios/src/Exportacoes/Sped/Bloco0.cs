@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Sped
         {
             _codigoEmpresa = codigoEmpresa;
             _codigoFilial = codigoFilial;
-            _spedRepositorio = new SpedRepositorio();
+            _spedRepositorio = new SpedRepositorio(RepositorioBaseEmpresarial.ObterInstancia);
         }
 
         public string CriarRegistro0002()

@@ -41,9 +41,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.RemessaSicoob.Seguimento
             return _textoRemessa.ToString();
         }
 
-        private SegmentoN PopularSegmentoN(DadosFinanceiroDdaRemessa remessa)
+        private Entities.Exportacoes.Dda.Sicoob.SegmentoN PopularSegmentoN(DadosFinanceiroDdaRemessa remessa)
         {
-            return new SegmentoN()
+            return new Entities.Exportacoes.Dda.Sicoob.SegmentoN()
             {
                 NumeroRegistro = _contadorRegistro,
                 MovimentoTipo = 0,

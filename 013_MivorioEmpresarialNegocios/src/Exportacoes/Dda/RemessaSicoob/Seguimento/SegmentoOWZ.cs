@@ -39,9 +39,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.RemessaSicoob.Seguimento
             return _textoRemessa.ToString();
         }
 
-        private SegmentoO PopularSegmentoO(DadosFinanceiroDdaRemessa remessa)
+        private Entities.Exportacoes.Dda.Sicoob.SegmentoO PopularSegmentoO(DadosFinanceiroDdaRemessa remessa)
         {
-            return new SegmentoO()
+            return new Entities.Exportacoes.Dda.Sicoob.SegmentoO()
             {
                 NumeroSequencial = _contadorRegistro,
                 TipoMovimento = 0,
@@ -52,7 +52,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.RemessaSicoob.Seguimento
                 DataPagamento = remessa.DataPagamento.ToString("ddMMyyyy"),
                 ValorPagamento = ObterSomenteNumeros(remessa.ValorParcela.ToString()),
                 SeuNumero = remessa.NumeroDocumento?? "0",
-                NossoNumero = remessa.Codigo,
+                NossoNumero = remessa.Codigo.ToString(),
             };
         }
 
