@@ -8,6 +8,7 @@ using Mivorio.Empresarial.Utilitarios.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using StatusNotaFiscalEntSai = Mivorio.Empresarial.Utilitarios.Enums.Faturamento.EStatusLancamento;
 
 namespace Mivorio.Empresarial.Repositorio
 {

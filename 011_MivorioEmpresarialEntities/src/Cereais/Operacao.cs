@@ -9,7 +9,7 @@ namespace Mivorio.Empresarial.Entities.Cereais
     /// Grain operation. It inherits MonsantoBase and maps to a table name given in square brackets.
     /// </summary>
     [Table(Name = "[TBL_CEREAIS_OPERACOES]")]
-    public class Operacao : MonsantoBase, IEntidadeBase
+    public partial class Operacao : MonsantoBase, IEntidadeBase
     {
         /// <summary>
         /// Primary key used by LINQ to SQL for tracking.

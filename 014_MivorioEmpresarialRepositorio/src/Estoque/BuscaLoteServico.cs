@@ -3,6 +3,7 @@ using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
+using NotaStatus = Mivorio.Empresarial.Utilitarios.Enums.Faturamento.EStatusLancamento;
 
 namespace Mivorio.Empresarial.Repositorio.Estoque
 {

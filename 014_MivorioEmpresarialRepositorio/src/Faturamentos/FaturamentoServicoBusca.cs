@@ -11,6 +11,7 @@ using Mivorio.Empresarial.BD.Tabelas.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Entities.Faturamento.Nota_Fiscal;
 using TipoDocumento = Mivorio.Empresarial.BD.Tabelas.TipoDocumento;
+using StatusNotaFiscal = Mivorio.Empresarial.Utilitarios.Enums.Faturamento.EStatusLancamento;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
 {
@@ -131,6 +132,29 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             ObterNotaFiscalPeriodoBaixadasContasAReceber(dataInicio, dataFinal).ForEach(notas.Add);
             ObterNotaFiscalPeriodoBaixadasLancamentoDiario(dataInicio, dataFinal).ForEach(notas.Add);
             return notas;
+        }
+
+        /// <summary>
+        /// Notes whose receivable title got a settlement paid in the period (each note once).
+        /// </summary>
+        private List<NotaFiscal> ObterNotaFiscalPeriodoBaixadasContasAReceber(DateTime dataInicio, DateTime dataFinal)
+        {
+            return (from nota in _contexto.NotasSaida
+                    where _contexto.DuplicatasParcelasAReceber.Any(titulo => titulo.CodigoNotaFaturamento == nota.Codigo &&
+                        _contexto.DuplicatasParcelasAReceberBaixa.Any(baixa => baixa.CodigoLancamento == titulo.Codigo &&
+                            baixa.DataPagamento >= dataInicio && baixa.DataPagamento <= dataFinal))
+                    select nota).ToList();
+        }
+
+        /// <summary>
+        /// Notes received straight into a current account (daily entry of the note) in the period.
+        /// </summary>
+        private List<NotaFiscal> ObterNotaFiscalPeriodoBaixadasLancamentoDiario(DateTime dataInicio, DateTime dataFinal)
+        {
+            return (from nota in _contexto.NotasSaida
+                    where _contexto.FinanceiroContaCorrenteLancamentosDiarios.Any(lancamento => lancamento.CodigoNotaFaturamento == nota.Codigo &&
+                        lancamento.DataLancamento >= dataInicio && lancamento.DataLancamento <= dataFinal)
+                    select nota).ToList();
         }
 
         public NotaFiscalItens ObterItemNotaSaidaSped197(int codigoLancamento, int codigoMaterial, int codigoItem)

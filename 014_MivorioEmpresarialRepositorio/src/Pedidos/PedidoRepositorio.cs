@@ -5,6 +5,7 @@ using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Mapper;
 using System.Collections.Generic;
 using System.Text;
+using PedidoStatus = Mivorio.Empresarial.Entities.StatusPedido;
 
 namespace Mivorio.Empresarial.Repositorio.Pedidos
 {

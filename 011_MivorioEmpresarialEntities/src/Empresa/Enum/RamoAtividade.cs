@@ -26,5 +26,6 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Pessoal = 16,
         Transportadora = 17,
         Agropecuaria = 18,
+        MicroempresaMunicipal = 19,
     }
 }

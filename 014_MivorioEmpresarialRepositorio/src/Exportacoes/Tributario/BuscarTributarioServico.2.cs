@@ -65,7 +65,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 CodigoStatusNfeRetorno = lancamento.CodigoStatusNfeRetorno ?? 0,
                 CodigoTabelaContabil = 0,
                 CodigoTabelaContabilAPrazo = 0,
-                CodigoTipoPagamento = formaPagamento.TipoPagamento,
+                CodigoTipoPagamento = (Entities.Faturamento.Enumeradores.TipoPagamento)formaPagamento.TipoPagamento,
                 CodigoSituacaoTributaria = item is NotaFiscalItens ? item.CodigoSituacaoTributaria : 0,
                 CreditaIcms = natureza.CreditaIcms,
                 CreditaIcmsSt = natureza.CreditaIcmsSt,
@@ -76,7 +76,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 DescricaoExtensaoContabilAVista = natureza.DescricaoExtensaoContabilVista,
                 DescricaoExtensaoContabilFormaPagamento =
                 formaPagamento.DescricaoExtensaoContabilFormaPagamento,
-                NumeroTipoEmpresa = Convert.ToInt32(empresa.RamoAtividade),
+                NumeroTipoEmpresa = empresa.RamoAtividade,
                 NumeroTipoImpostoIntegrado = natureza.NumeroTipoImpostoIntegracao,
                 Servico = item is NotaFiscalItens,
                 ValorBaseIcms = item is NotaFiscalItens ? ((NotaFiscalItens)item).ValorBaseIcms : 0.00M,

@@ -40,7 +40,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
             dados.CodigoStatusNfeRetorno = lancamento.CodigoStatusNfeRetorno.GetValueOrDefault();
             dados.CodigoTabelaContabil = 0;
             dados.CodigoTabelaContabilAPrazo = 0;
-            dados.CodigoTipoPagamento = formaPagamento.TipoPagamento;
+            dados.CodigoTipoPagamento = (Entities.Faturamento.Enumeradores.TipoPagamento)formaPagamento.TipoPagamento;
             dados.CreditaIcms = natureza.CreditaIcms;
             dados.CreditaIcmsSt = natureza.CreditaIcmsSt;
             // DataEmissao must be set, because Value throws when it is null.

@@ -54,7 +54,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 CodigoStatusNfeRetorno = lancamento.CodigoStatusNfeRetorno.GetValueOrDefault(), //Diferenciar retornadas
                 CodigoTabelaContabil = natureza.CodigoTabelaContabil,
                 CodigoTabelaContabilAPrazo = natureza.CodigoTabelaContabilAPrazo,
-                CodigoTipoPagamento = formaPagamento.TipoPagamento,
+                CodigoTipoPagamento = (Entities.Faturamento.Enumeradores.TipoPagamento)formaPagamento.TipoPagamento,
                 CreditaIcms = natureza.CreditaIcms,
                 CreditaIcmsSt = natureza.CreditaIcmsSt,
                 DataEmissao = lancamento.DataEmissao.Value,
@@ -116,7 +116,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 CodigoSituacaoTributariaIss = natureza.CodigoSituacaoTributariaIss,
                 CodigoTabelaContabil = natureza.CodigoTabelaContabil,
                 CodigoTabelaContabilAPrazo = natureza.CodigoTabelaContabilAPrazo,
-                CodigoTipoPagamento = formaPagamento.TipoPagamento,
+                CodigoTipoPagamento = (Entities.Faturamento.Enumeradores.TipoPagamento)formaPagamento.TipoPagamento,
                 ContraNotaProdutor = tipoDocumento.ContraNotaProdutor,
                 CreditaIcms = natureza.CreditaIcms,
                 CreditaIcmsSt = natureza.CreditaIcmsSt,

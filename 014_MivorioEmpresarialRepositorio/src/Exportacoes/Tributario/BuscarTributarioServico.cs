@@ -62,7 +62,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 CodigoSituacaoTributariaIss = natureza.CodigoSituacaoTributariaIss,
                 CodigoTabelaContabil = natureza.CodigoTabelaContabil,
                 CodigoTabelaContabilAPrazo = natureza.CodigoTabelaContabilAPrazo,
-                CodigoTipoPagamento = formaPagamento.TipoPagamento,
+                CodigoTipoPagamento = (Entities.Faturamento.Enumeradores.TipoPagamento)formaPagamento.TipoPagamento,
                 CreditaIcms = natureza.CreditaIcms,
                 CreditaIcmsSt = natureza.CreditaIcmsSt,
                 DataCadastro = lancamento.DataCadastro,
