@@ -3,6 +3,7 @@ using Mivorio.Mapper;
 using System.Collections.Generic;
 using System.Linq;
 using Mivorio.Empresarial.Entities.Materiais;
+using Mivorio.Empresarial.Entities.Manifesto;
 
 namespace Mivorio.Empresarial.Repositorio.Manifesto
 {

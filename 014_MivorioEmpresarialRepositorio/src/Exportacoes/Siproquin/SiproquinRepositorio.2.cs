@@ -1,5 +1,7 @@
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin;
+using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.DemonstrativoGeral;
+using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Fabricacao;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.UtilizacaoProducao;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.UtilizacaoTransformacao;
 using System;

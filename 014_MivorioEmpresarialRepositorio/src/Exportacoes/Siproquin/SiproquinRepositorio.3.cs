@@ -1,5 +1,6 @@
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin;
+using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.DemonstrativoGeral;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.UtilizacaoTransformacao;
 using System.Collections.Generic;
 using System.Linq;
