@@ -7,8 +7,11 @@ namespace Mivorio.Empresarial.Enumerador
     {
         ContasReceberNotaFaturamento = 1,
         ContasReceber = 2,
+        TitulosAReceber = 2,
         ContasReceberBaixa = 3,
+        BaixaTitulosAReceber = 3,
         ChequesRecebidos = 4,
-        ContasReceberPdv = 5
+        ContasReceberPdv = 5,
+        ChequesBaixa = 6
     }
 }

@@ -7,6 +7,7 @@ namespace Mivorio.Empresarial.Enumerador
     {
         Reservado = 1,
         Faturado = 2,
+        Homologado = 2,
         Transferido = 3,
         Cancelado = 4,
         Anulado = 5

@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using OrigemContasCP = Mivorio.Empresarial.Enumerador.OrigemDesdobramentoCusto;
+using OrigemContasCR = Mivorio.Empresarial.Enumerador.OrigemDesdobramentoCusto;
 
 namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
 {

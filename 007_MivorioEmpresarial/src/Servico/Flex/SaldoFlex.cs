@@ -58,7 +58,7 @@ namespace Mivorio.Empresarial.Servico.Flex
         /// </summary>
         private bool IsAdicionarSaldoFlex(Dominio.Entidades.Flex.LancamentoItem.LancamentoItem lancamentoItem)
         {
-            if (lancamentoItem.ValorVendaPromocional)
+            if (lancamentoItem.ValorProdutoPromocional)
             {
                 return false;
             }

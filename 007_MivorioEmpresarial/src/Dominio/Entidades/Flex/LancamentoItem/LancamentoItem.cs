@@ -22,7 +22,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades.Flex.LancamentoItem
         /// <summary>
         /// Marks a promotional price, kept so promotional items can be told apart from others.
         /// </summary>
-        public bool ValorVendaPromocional { get; set; }
+        public bool ValorProdutoPromocional { get; set; }
 
         public decimal ValorTotal { get; set; }
 
