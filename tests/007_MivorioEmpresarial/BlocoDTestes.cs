@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -30,25 +29,10 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
             Thread.CurrentThread.CurrentCulture = _culturaAnterior;
         }
 
-        private static DataTable Tabela(params (string Nome, Type Tipo)[] colunas)
-        {
-            var tabela = new DataTable();
-            foreach (var coluna in colunas) tabela.Columns.Add(coluna.Nome, coluna.Tipo);
-            return tabela;
-        }
-
-        private static void UsarConsultas(Func<string, DataTable> linhasDaConsulta)
-        {
-            // PostgreSQL como nos outros testes: o construtor também fixa o dialeto (estático) do DapperExtensions.
-            var repositorio = new RepositorioBase(BancoTeste.ConnectionString, Mivorio.Empresarial.DBO.Enumeradoes.TipoBanco.PostgreSQL);
-            typeof(RepositorioBase).GetProperty(nameof(RepositorioBase.ConexaoBanco)).SetValue(repositorio, new ConexaoConsultas(linhasDaConsulta));
-            RepositorioBaseEmpresarial.InjetarInstancia(repositorio);
-        }
-
         [Fact]
         public void CteOsAutorizadoECanceladoSaemNaOrdemDoLayout()
         {
-            var d100 = Tabela(("IND_OPER", typeof(int)), ("IND_EMIT", typeof(int)), ("CD_DESTINATARIO", typeof(int)), ("CD_STATUS", typeof(int)),
+            var d100 = ConsultasTeste.Tabela(("IND_OPER", typeof(int)), ("IND_EMIT", typeof(int)), ("CD_DESTINATARIO", typeof(int)), ("CD_STATUS", typeof(int)),
                 ("CD_SINTEGRA", typeof(int)), ("NR_SERIE_DANFE", typeof(string)), ("NR_CONHECIMENTO", typeof(int)), ("NR_CHAVE_CTE", typeof(string)),
                 ("DT_EMISSAO", typeof(DateTime)), ("TP_CTE", typeof(string)), ("CHV_CTE_REF", typeof(string)), ("VL_TOTAL", typeof(double)),
                 ("VL_DESCONTO", typeof(double)), ("VL_BASE_ICMS", typeof(double)), ("VL_ICMS", typeof(double)), ("CD_IBGE_INICIAL", typeof(int)),
@@ -56,10 +40,10 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
             d100.Rows.Add(1, 0, 15, 2, 67, "0012", 123, "42240312345678000190670010000001231000001234", new DateTime(2024, 3, 15), "0", "", 1500.0, 0.0, 1500.0, 180.0, 4205407, 4314902, "5.353", 12.0, 10.0, "000");
             d100.Rows.Add(1, 0, 16, 4, 67, "1", 124, "42240312345678000190670010000001241000001240", new DateTime(2024, 3, 16), "0", "", 900.0, 0.0, 900.0, 108.0, 4205407, 4205407, "5.353", 12.0, 0.0, "00");
 
-            var d195 = Tabela(("CD_MENSAGEM", typeof(int)), ("DS_OBS_GERAIS", typeof(string)));
+            var d195 = ConsultasTeste.Tabela(("CD_MENSAGEM", typeof(int)), ("DS_OBS_GERAIS", typeof(string)));
             d195.Rows.Add(7, "TRANSPORTE DE PASSAGEIROS");
 
-            UsarConsultas(sql => sql.Contains("WITH (NOLOCK)") ? d100 : sql.EndsWith("= 123" + Environment.NewLine) ? d195 : d195.Clone());
+            ConsultasTeste.UsarConsultas(sql => sql.Contains("WITH (NOLOCK)") ? d100 : sql.EndsWith("= 123" + Environment.NewLine) ? d195 : d195.Clone());
 
             var bloco = new BlocoD("CD_EMPRESA = 1", false);
             var linhas = bloco.GerarBlocoDCteOs().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
@@ -76,50 +60,6 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
             Assert.Equal(new[] { 27, 11, 5, 27, 11 }, linhas.Select(x => x.Split('|').Length).ToArray());
             Assert.Equal(2, bloco.QuantidadeDeRegistroD190);
             Assert.Equal(1, bloco.QuantidadeDeRegistroD195);
-        }
-
-        /// <summary>Conexão que responde a cada consulta com as linhas que o teste dá para ela.</summary>
-        private sealed class ConexaoConsultas : IDbConnection
-        {
-            private readonly Func<string, DataTable> _linhasDaConsulta;
-
-            public ConexaoConsultas(Func<string, DataTable> linhasDaConsulta) => _linhasDaConsulta = linhasDaConsulta;
-
-            public string ConnectionString { get; set; } = "";
-            public int ConnectionTimeout => 0;
-            public string Database => "";
-            public ConnectionState State { get; private set; } = ConnectionState.Closed;
-            public IDbTransaction BeginTransaction() => throw new NotSupportedException();
-            public IDbTransaction BeginTransaction(IsolationLevel il) => throw new NotSupportedException();
-            public void ChangeDatabase(string databaseName) { }
-            public void Close() => State = ConnectionState.Closed;
-            public void Open() => State = ConnectionState.Open;
-            public IDbCommand CreateCommand() => new Comando(this);
-            public void Dispose() { }
-
-            private sealed class Comando : IDbCommand
-            {
-                private readonly ConexaoConsultas _conexao;
-                private readonly SqlCommand _parametros = new SqlCommand();
-
-                public Comando(ConexaoConsultas conexao) => _conexao = conexao;
-
-                public string CommandText { get; set; }
-                public int CommandTimeout { get; set; }
-                public CommandType CommandType { get; set; }
-                public IDbConnection Connection { get => _conexao; set { } }
-                public IDataParameterCollection Parameters => _parametros.Parameters;
-                public IDbTransaction Transaction { get; set; }
-                public UpdateRowSource UpdatedRowSource { get; set; }
-                public void Cancel() { }
-                public IDbDataParameter CreateParameter() => new SqlParameter();
-                public void Dispose() { }
-                public int ExecuteNonQuery() => throw new NotSupportedException();
-                public IDataReader ExecuteReader() => _conexao._linhasDaConsulta(CommandText).CreateDataReader();
-                public IDataReader ExecuteReader(CommandBehavior behavior) => ExecuteReader();
-                public object ExecuteScalar() => throw new NotSupportedException();
-                public void Prepare() { }
-            }
         }
     }
 }

@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using Mivorio.Empresarial.DBO;
+
+namespace Mivorio.Empresarial.Tests.SpedFiscal
+{
+    /// <summary>
+    /// As consultas dos blocos do SPED são T-SQL (WITH (NOLOCK)); o repositório do sistema recebe
+    /// aqui uma conexão que devolve, para cada consulta, as linhas que o teste dá.
+    /// </summary>
+    internal static class ConsultasTeste
+    {
+        internal static DataTable Tabela(params (string Nome, Type Tipo)[] colunas)
+        {
+            var tabela = new DataTable();
+            foreach (var coluna in colunas) tabela.Columns.Add(coluna.Nome, coluna.Tipo);
+            return tabela;
+        }
+
+        internal static void UsarConsultas(Func<string, DataTable> linhasDaConsulta)
+        {
+            // PostgreSQL como nos outros testes: o construtor também fixa o dialeto (estático) do DapperExtensions.
+            var repositorio = new RepositorioBase(BancoTeste.ConnectionString, Mivorio.Empresarial.DBO.Enumeradoes.TipoBanco.PostgreSQL);
+            typeof(RepositorioBase).GetProperty(nameof(RepositorioBase.ConexaoBanco)).SetValue(repositorio, new ConexaoConsultas(linhasDaConsulta));
+            RepositorioBaseEmpresarial.InjetarInstancia(repositorio);
+        }
+
+        /// <summary>Conexão que responde a cada consulta com as linhas que o teste dá para ela.</summary>
+        private sealed class ConexaoConsultas : IDbConnection
+        {
+            private readonly Func<string, DataTable> _linhasDaConsulta;
+
+            public ConexaoConsultas(Func<string, DataTable> linhasDaConsulta) => _linhasDaConsulta = linhasDaConsulta;
+
+            public string ConnectionString { get; set; } = "";
+            public int ConnectionTimeout => 0;
+            public string Database => "";
+            public ConnectionState State { get; private set; } = ConnectionState.Closed;
+            public IDbTransaction BeginTransaction() => throw new NotSupportedException();
+            public IDbTransaction BeginTransaction(IsolationLevel il) => throw new NotSupportedException();
+            public void ChangeDatabase(string databaseName) { }
+            public void Close() => State = ConnectionState.Closed;
+            public void Open() => State = ConnectionState.Open;
+            public IDbCommand CreateCommand() => new Comando(this);
+            public void Dispose() { }
+
+            private sealed class Comando : IDbCommand
+            {
+                private readonly ConexaoConsultas _conexao;
+                private readonly SqlCommand _parametros = new SqlCommand();
+
+                public Comando(ConexaoConsultas conexao) => _conexao = conexao;
+
+                public string CommandText { get; set; }
+                public int CommandTimeout { get; set; }
+                public CommandType CommandType { get; set; }
+                public IDbConnection Connection { get => _conexao; set { } }
+                public IDataParameterCollection Parameters => _parametros.Parameters;
+                public IDbTransaction Transaction { get; set; }
+                public UpdateRowSource UpdatedRowSource { get; set; }
+                public void Cancel() { }
+                public IDbDataParameter CreateParameter() => new SqlParameter();
+                public void Dispose() { }
+                public int ExecuteNonQuery() => throw new NotSupportedException();
+                public IDataReader ExecuteReader() => _conexao._linhasDaConsulta(CommandText).CreateDataReader();
+                public IDataReader ExecuteReader(CommandBehavior behavior) => ExecuteReader();
+                public object ExecuteScalar() => throw new NotSupportedException();
+                public void Prepare() { }
+            }
+        }
+    }
+}
