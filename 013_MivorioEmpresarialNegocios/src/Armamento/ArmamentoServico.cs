@@ -65,7 +65,7 @@ namespace Mivorio.Empresarial.Negocios.Armamento
             List<string> listaErros = new List<string>();
 
             List<Material> lstItensNota = new List<Material>();
-            if (tipoLancamento == Enum.TipoLancamentoEnum.NotaFiscal )
+            if (tipoLancamento == Enum.TipoLancamentoEnum.NotaVenda )
                 lstItensNota = _faturamentoServicoBusca.BuscarItensNotaValidacaoGuiaTrafego(codigoLancamento);
             else
                 lstItensNota = _buscarOutrasNotasServico.BuscarItensOutrasNotasValidacaoGuiaTrafego(codigoLancamento);

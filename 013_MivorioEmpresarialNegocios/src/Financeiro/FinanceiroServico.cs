@@ -6,7 +6,6 @@ using Mivorio.Empresarial.Entities.Entidades;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
 using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
@@ -18,6 +17,7 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using nMivorio.Utils;
 using NotaFiscal = Mivorio.Empresarial.Entities.Faturamento.NotaFiscal.NotaFiscal;
+using ConfiguracoesFinanceiro = Mivorio.Empresarial.BD.Tabelas.Finaceiro.ConfiguracoesFinanceiro;
 using TituloReceber = Mivorio.Empresarial.BD.Tabelas.TituloReceber;
 using TituloReceberParcela = Mivorio.Empresarial.BD.Tabelas.TituloReceberParcela;
 
@@ -162,7 +162,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
             }
 
             //Não prossegue, foi solicitado pela loja, por não ter opção de escolher se salva ou não o PDF no banco
-            if (dadosBoleto.TipoCodigoBuscaParcela is TipoCodigoBuscaParcela.None)
+            if (dadosBoleto.TipoCodigoBuscaParcela is TipoCodigoBuscaParcela.Ignorar)
             {
                 return;
             }
@@ -286,16 +286,16 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
 
         /// <summary>
         /// Searches by invoice code or other-notes code depending on the origin, then falls back to
-        /// treating the code as the receivable's own code. With origin None only the fallback runs.
+        /// treating the code as the receivable's own code. With origin Ignorar only the fallback runs.
         /// </summary>
         private TituloReceber ObterContaAReceberConformeOrigemPagamento(int codigo, TipoCodigoBuscaParcela origem)
         {
             TituloReceber titulo = null;
 
-            if(origem == TipoCodigoBuscaParcela.CodigoLancamento)
+            if(origem == TipoCodigoBuscaParcela.NotaFaturamento)
                 titulo = _contexto.BuscarTodosRegistros<TituloReceber>(x => x.CodigoNotaFaturamento == codigo).FirstOrDefault();
 
-            if(origem == TipoCodigoBuscaParcela.CodigoOutrasNotas)
+            if(origem == TipoCodigoBuscaParcela.OutrasNotas)
                 titulo = _contexto.BuscarTodosRegistros<TituloReceber>(x => x.CodigoOutrasNotas == codigo).FirstOrDefault();
 
             //Ultima tentativa se não encontrou o titulo, basta buscar direto o codigo informado

@@ -11,7 +11,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Pedidos
     /// Column attribute carries the database name.
     /// </summary>
     [Table(Name = "TBL_PEDIDOS_ITENS")]
-    public class PedidoItem: IItemEstoqueLancamento, IItemLancamento
+    public class PedidoItem: IItemEstoqueLancamento, IItemLancamento, IItemNota
     {
         /// <summary>
         /// CD_ID is the only primary key, so LINQ to SQL tracks identity, updates and deletes by

@@ -50,7 +50,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
                 HoraEntrada = DateTime.Now,
                 AliqiotaFunrural = _contrato.AliquotaFunrural,
                 AliquotaSenar = _contrato.AliquotaSenar,
-                CodigoOperacao = _contrato.CodigoOperacaoCompra,
+                CodigoOperacao = _contrato.CodigoOperacaoCompra.GetValueOrDefault(),
                 NumeroPesoLiquido = Convert.ToInt32(_contrato.Quantidade),
                 NumeroPesoEntrada = Convert.ToInt32(_contrato.Quantidade),
                 CodigoEntidade = _contrato.CodigoEntidade,

@@ -47,7 +47,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
                 HoraEntrada = DateTime.Now,
                 AliqiotaFunrural = _contrato.AliquotaFunrural,
                 AliquotaSenar = _contrato.AliquotaSenar,
-                CodigoOperacao = _contrato.CodigoOperacaoDevolucao,
+                CodigoOperacao = _contrato.CodigoOperacaoDevolucao.GetValueOrDefault(),
                 NumeroPesoLiquido = Convert.ToInt32(_contrato.Quantidade),
                 NumeroPesoSaida = Convert.ToInt32(_contrato.Quantidade),
                 CodigoEntidade = _contrato.CodigoEntidade,
