@@ -2,6 +2,7 @@ using AutoMapper;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
 using Mivorio.Empresarial.Entities.Contabilidade;
 using Mivorio.Empresarial.Negocios.Contabilidade.Dtos;
+using Cme = Mivorio.Empresarial.BD.Tabelas.Contabilidade.Cme;
 
 namespace Mivorio.Empresarial.Negocios.Contabilidade.Mappers
 {

@@ -109,7 +109,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
             }
 
             return (await _repositorio.BuscarProjecaoAsync<Filial, int>(
-               projecao: f => f.Codigo).ConfigureAwait(false)).ToList();
+               predicate: null, selector: f => f.Codigo).ConfigureAwait(false)).ToList();
         }
 
         private async Task DeletarKardexDaFilialAsync(

@@ -9,6 +9,7 @@ using Mivorio.Empresarial.Entities.Estoque.RecalculoEstoque;
 using Mivorio.Empresarial.Entities.Estoque.RecalculoEstoque.Enumeradores;
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Empresarial.Repositorio.Estoque;
+using Lote = Mivorio.Empresarial.BD.Tabelas.Materiais.Lote;
 
 namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
 {
@@ -28,6 +29,14 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
             _codigoEmpresa = codigoEmpresa;
             _codigoFilial = codigoFilial;
             _dadosRecalculo = dadosRecalculo;
+        }
+
+        /// <summary>
+        /// Rewrites the PAF integrity hash of the rows of the table that the filter picks.
+        /// </summary>
+        void GravarMD5(string filtroPesquisa, string nomeTabela, string sqlPesquisa)
+        {
+            new CriptografiaRegistrosPaf(nomeTabela, filtroPesquisa, ref _conexaoBanco, sqlPesquisa).CriptografarDados();
         }
 
         void FechaServidorAplicacao()
@@ -254,7 +263,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
         {
             switch (origem)
             {
-                case OrigemRecalculo.Contagem:
+                case OrigemRecalculo.EstoqueContagem:
                     return _estoqueRepositorio.BuscarDadosRecalculaEstoqueContagem(FiltroEstoque);
                 case OrigemRecalculo.FracionamentoEntrada:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueFracionamentoEntrada(FiltroEstoque);
@@ -262,11 +271,11 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueFracionamentoSaida(FiltroEstoque);
                 case OrigemRecalculo.NotasEmitidasSaida:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueNotasEmitidasSaidas(FiltroEstoque);
-                case OrigemRecalculo.NotasFaturamentoServicos:
+                case OrigemRecalculo.FaturamentoServicos:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueNotasFaturamentoServicos(FiltroEstoque);
                 case OrigemRecalculo.NotasFaturamentoSaida:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueNotasFaturamentoSaidas(FiltroEstoque);
-                case OrigemRecalculo.RequisicaoEntrada:
+                case OrigemRecalculo.RequisicoesEntrada:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueRequisicoesEntradas(FiltroEstoque);
                 case OrigemRecalculo.TransferenciaAlmoxarifadoEntrada:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueTransferenciaAlmoxarifado(FiltroEstoque);
@@ -276,11 +285,11 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueOrdemProducaoEntradas(FiltroEstoque);
                 case OrigemRecalculo.OrdemProducaoSaida:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueOrdemProducaoSaidas(FiltroEstoque);
-                case OrigemRecalculo.PontoDeVendaSaida:
+                case OrigemRecalculo.PdvSaida:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoquePdvSaidas(FiltroEstoque);
                 case OrigemRecalculo.OrdemServicoSaida:
                     return _estoqueRepositorio.BuscarDadosRecalculoOrdemServicoSaidas(FiltroEstoque);
-                case OrigemRecalculo.RequisicaoSaida:
+                case OrigemRecalculo.RequisicoesSaida:
                     return _estoqueRepositorio.BuscarDadosRecalculoEstoqueRequisicoesSaidas(FiltroEstoque);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(origem));

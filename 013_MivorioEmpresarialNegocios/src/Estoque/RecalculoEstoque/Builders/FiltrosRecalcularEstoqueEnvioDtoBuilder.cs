@@ -93,7 +93,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque.Builders
 
         public FiltrosRecalcularEstoqueEnvioDtoBuilder SetTipoRecalculo(bool tipoRecalculo)
         {
-            _dto.TipoRecalculo = tipoRecalculo ? ETipoRecalculo.Geral : ETipoRecalculo.Parcial;
+            _dto.TipoRecalculo = tipoRecalculo ? ETipoRecalculo.Geral : ETipoRecalculo.Filtros;
             return this;
         }
 
