@@ -1,0 +1,97 @@
+using System;
+using System.Data;
+using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.Entities.Financeiro.Enumeradores;
+using Mivorio.Empresarial.Negocios.Exportacoes.Retorno;
+using Mivorio.Empresarial.Tests.SpedFiscal;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Negocios
+{
+    /// <summary>
+    /// Bank return files read through the services that settle the bills: the convênio and the
+    /// receivable come from the repository (the test's query answers), the rest from the file.
+    /// </summary>
+    public class RetornoBancosTestes
+    {
+        private static string Registro(int tamanho, params (int Posicao, string Texto)[] campos)
+        {
+            var linha = new string(' ', tamanho).ToCharArray();
+            foreach (var (posicao, texto) in campos) texto.CopyTo(0, linha, posicao - 1, texto.Length);
+            return new string(linha);
+        }
+
+        private static IRepositorioBase Repositorio(TipoDataBaixaTituloRetorno tipoData, string nossoNumero)
+        {
+            ConsultasTeste.UsarConsultas(sql =>
+            {
+                if (sql.Contains("TBL_FINANCEIRO_BOLETOS_CONVENIOS"))
+                {
+                    var convenio = ConsultasTeste.Tabela(("Codigo", typeof(int)), ("TipoDataBaixaTituloRetorno", typeof(int)));
+                    convenio.Rows.Add(3, (int)tipoData);
+                    return convenio;
+                }
+                var titulo = ConsultasTeste.Tabela(("CodigoLancamento", typeof(int)), ("NossoNumero", typeof(string)), ("ValorSaldo", typeof(decimal)),
+                    ("NumeroParcela", typeof(int)), ("NumeroDocumento", typeof(string)));
+                if (sql.Contains("NR_NOSSO_NUMERO ="))
+                    titulo.Rows.Add(55, nossoNumero, 150m, 1, "123");
+                return titulo;
+            });
+            return RepositorioBaseEmpresarial.ObterInstancia;
+        }
+
+        [Fact]
+        public void BancoDoBrasil400_LiquidacaoDescontada_LevaValoresDataCreditoEOcorrenciaDoRegistro7()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "7"), (64, "12345670000000123"), (81, "4"), (87, "01"), (109, "06"), (111, "150326"),
+                    (117, "000123-1"), (147, "100326"), (153, "0000000015000"), (176, "160326"), (182, "0000250"),
+                    (241, "0000000000500"), (254, "0000000014900"), (267, "0000000000300"), (280, "0000000000100")),
+                Registro(400, (1, "9")));
+
+            var servico = new RetornoBB400Servico(Repositorio(TipoDataBaixaTituloRetorno.Credito, "12345670000000123"), 1, null, 1, 1, 3, 1, arquivo);
+
+            var titulo = Assert.Single(servico.RetornarTitulos());
+            Assert.True(titulo.Localizado);
+            Assert.True(titulo.Descontado);
+            Assert.Equal("000123", titulo.NumeroDocumento);
+            Assert.Equal(new DateTime(2026, 3, 10), titulo.DataVencimento);
+            Assert.Equal(new DateTime(2026, 3, 16), titulo.DataCredito);
+            Assert.Equal(150m, titulo.ValorPago);
+            Assert.Equal(4m, titulo.ValorJuros);
+            Assert.Equal(5m, titulo.ValorDesconto);
+            Assert.Equal(2.5m, titulo.ValorDespesas);
+            Assert.Equal(1, titulo.CodigoRetorno);
+            Assert.Equal("06-Liquidacao Normal", titulo.DescricaoIdentificacaoOcorrencia);
+        }
+
+        [Fact]
+        public void Unicred240_SegmentoTPareadoComU_LevaValoresPagosDoSegmentoU()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(240, (1, "13600000")),
+                Registro(240, (1, "13600013"), (9, "00001"), (14, "T"), (16, "06"), (38, "00000012345"), (59, "000123001"),
+                    (74, "10032026"), (82, "000000000015000"), (199, "000000000000250"), (214, "00")),
+                Registro(240, (1, "13600013"), (9, "00002"), (14, "U"), (16, "06"), (18, "000000000000400"), (33, "000000000000500"),
+                    (78, "000000000014900"), (138, "15032026"), (146, "16032026")),
+                Registro(240, (1, "13699999")));
+
+            var servico = new RetornoUnicred240Servico(Repositorio(TipoDataBaixaTituloRetorno.DataLiquidacao, "12345"), 1, null, 1, 1, 3, 1, arquivo);
+
+            var titulo = Assert.Single(servico.RetornarTitulos());
+            Assert.True(titulo.Localizado);
+            Assert.False(titulo.Baixado);
+            Assert.Equal(1, titulo.NumeroParcela);
+            Assert.Equal("12345", titulo.NossoNumero);
+            Assert.Equal(6, titulo.CodigoRetorno);
+            Assert.Equal(150m, titulo.ValorTitulo);
+            Assert.Equal(149m, titulo.ValorPago);
+            Assert.Equal(4m, titulo.ValorJuros);
+            Assert.Equal(5m, titulo.ValorDesconto);
+            Assert.Equal(2.5m, titulo.ValorDespesas);
+            Assert.Equal(new DateTime(2026, 3, 15), titulo.DataCredito);
+            Assert.Equal("06 - Liquidado", titulo.DescricaoIdentificacaoOcorrencia);
+        }
+    }
+}
