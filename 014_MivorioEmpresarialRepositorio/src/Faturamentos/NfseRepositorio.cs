@@ -8,6 +8,11 @@ using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Impostos;
 using Mivorio.Empresarial.Entities.Padroes;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
+using Mivorio.Empresarial.IntegracaoNfse.Entidades;
+using Mivorio.Empresarial.IntegracaoNfse.Entidades.Cancelamento;
+using Mivorio.Empresarial.IntegracaoNfse.Entidades.Emissao;
+using Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.Empresa;
+using Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.NotaFiscal;
 using Mivorio.Mapper;
 
 namespace Mivorio.Empresarial.Repositorio.Faturamentos
@@ -995,7 +1000,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             // When emission failed, the request XML goes into IM_XML_NFSE so the rejected payload
             // can be inspected. In every other case the response XML is stored there, and
             // IM_XML_RETORNO_NFSE also gets the response.
-            AtualizarXml(codigoLancamento, nota.StatusNfse == StatusNfse.FalhaEmitirNota ? nota.XmlRequisicao : nota.XmlResposta, "IM_XML_NFSE");
+            AtualizarXml(codigoLancamento, nota.StatusNfse == StatusNfse.Erro ? nota.XmlRequisicao : nota.XmlResposta, "IM_XML_NFSE");
             AtualizarXml(codigoLancamento, nota.XmlResposta, "IM_XML_RETORNO_NFSE");
             AtualizarXml(codigoLancamento, nota.XmlRepostaCancelamento, "IM_XML_NFSE_CANCELAMENTO");
         }

@@ -1,0 +1,14 @@
+namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades
+{
+    /// <summary>
+    /// Address of the issuing company sent to the NFS-e service.
+    /// </summary>
+    public class Endereco
+    {
+        public string Logradouro { get; set; }
+        public string Bairro { get; set; }
+        public string Numero { get; set; }
+        public string Complemento { get; set; }
+        public string Cep { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.NotaFiscal
+{
+    /// <summary>
+    /// Answer of the NFS-e service about an issued note.
+    /// </summary>
+    public class NotaFiscalEmissaoRetorno
+    {
+        public string Mensagem { get; set; }
+        public NotaFiscalDadosRetorno DadosRetorno { get; set; }
+    }
+}
