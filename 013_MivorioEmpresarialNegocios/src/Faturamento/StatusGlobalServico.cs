@@ -5,6 +5,7 @@ using Ninject;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento;
 using Mivorio.Empresarial.Negocios.Faturamento.Enums;
+using Mivorio.Empresarial.Negocios.Faturamento.Enumeradores;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento {
     public partial class StatusGlobalServico {
