@@ -1,6 +1,5 @@
 using Ninject;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.Bibliotecas.Constantes.Excecao;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Dominio;
@@ -9,10 +8,8 @@ using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Entidades;
 using Mivorio.Empresarial.Entities.Excecoes;
 using Mivorio.Empresarial.Entities.Faturamento;
-using Mivorio.Empresarial.Entities.Faturamento.Carnes;
 using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Faturamento.OrdemServico;
-using Mivorio.Empresarial.Entities.Faturamento.OrdemServico.ConfiguracoesParcelamento;
 using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
 using Mivorio.Empresarial.Entities.Faturamento.Pedidos;
 using Mivorio.Empresarial.Entities.Financeiro;
@@ -20,11 +17,12 @@ using Mivorio.Empresarial.Entities.Impostos;
 using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Servico;
-using Mivorio.Tools.extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
+using FormaPagamento = Mivorio.Empresarial.Entities.FormaPagamento;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento
 {
@@ -283,7 +281,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             if (_lancamento == null || (!(_lancamento is NotaFiscal) && !(_lancamento is OutrasNotas)))
                 return decimal.Zero;
 
-            return new FinanceiroLancamentoFiscalServico(_repositorioBase, _origemPagamento, _lancamento.Codigo).CalcularValorDescontosImpostos(pagamento.Valor, formaPagamento);
+            return new FinanceiroLancamentoFiscal(_repositorioBase, _origemPagamento, _lancamento.Codigo).CalcularValorDescontosImpostos(pagamento.Valor, formaPagamento);
         }
 
         private decimal RetornarFreteLancamento() =>

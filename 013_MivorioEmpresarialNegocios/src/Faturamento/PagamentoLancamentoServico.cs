@@ -176,10 +176,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                     _repositorioFinanceiro.ObterFormaPagamento(Lancamento.CodigoFormaPagamento).VerificarParcelas)
                 {
                     var recalculoPagamentosLancamentoServico =
-                        new RecalculoPagamentosLancamentoServico(
+                        new RecalculoPagamentosLancamento(
                             _pagamentos.Select(x => x.RetornarPagamento()).ToList(),
-                            Lancamento.Valor,
-                            _repositorioBase);
+                            Lancamento.Valor);
 
                     recalculoPagamentosLancamentoServico.Recalcular().ForEach(x => AlterarPagamento(x));
                 }

@@ -16,6 +16,7 @@ using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Servico;
+using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento
 {

@@ -12,11 +12,11 @@ namespace Mivorio.Empresarial.Entities.Importacoes.NFCom
         /// </summary>
         public EUnidadeMedidaNFCom UnidadeMedida { get; set; }
         public string CFOP { get; set; }
-        public decimal QuantidadeFaturada { get; set; }
-        public decimal ValorUnitario { get; set; }
-        public decimal ValorDesconto { get; set; }
-        public decimal ValorOutro { get; set; }
-        public decimal ValorTotal { get; set; }
+        public decimal? QuantidadeFaturada { get; set; }
+        public decimal? ValorUnitario { get; set; }
+        public decimal? ValorDesconto { get; set; }
+        public decimal? ValorOutro { get; set; }
+        public decimal? ValorTotal { get; set; }
         /// <summary>
         /// Created with the item, so its tax fields read as zero until they are filled.
         /// </summary>
