@@ -324,11 +324,11 @@ namespace Mivorio.Empresarial.Repositorio.Materiais
             string campoWhere;
             switch (origemLancamento)
             {
-                case OrigemLancamento.Faturamento_de_Notas:
+                case OrigemLancamento.NotasDeFaturamento:
                     tabelaNota = "FATURAMENTO";
                     campoWhere = "CD_LANCAMENTO";
                     break;
-                case OrigemLancamento.Emissao_de_Nota:
+                case OrigemLancamento.NotasEmitidasSaidas:
                     tabelaNota = "EMITIDAS";
                     campoWhere = "CD_NOTA";
                     break;

@@ -1,0 +1,39 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Mivorio.Empresarial.Entities.Materiais
+{
+    /// <summary>
+    /// Default lot of a material subgroup at a company branch.
+    /// </summary>
+    [Table(Name = "TBL_LOTES_PADRAO_FILIAL_SUBGRUPO")]
+    public class LotePadraoFilialSubgrupoMaterial
+    {
+        [Column(Name = "CD_CODIGO", IsPrimaryKey = true)]
+        public int Codigo { get; set; }
+
+        [Column(Name = "CD_SUBGRUPO")]
+        public int CodigoSubgrupo { get; set; }
+
+        [Column(Name = "CD_FILIAL")]
+        public int CodigoFilial { get; set; }
+
+        [Column(Name = "CD_EMPRESA")]
+        public int CodigoEmpresa { get; set; }
+
+        [Column(Name = "CD_LOTE")]
+        public int CodigoLote { get; set; }
+
+        [Column(Name = "CD_USUARIO")]
+        public int CodigoUsuario { get; set; }
+
+        [Column(Name = "CD_USUARIO_AT")]
+        public int CodigoUsuarioAtualizou { get; set; }
+
+        [Column(Name = "DT_CADASTRO")]
+        public DateTime DataCadastro { get; set; }
+
+        [Column(Name = "DT_ATUALIZACAO")]
+        public DateTime DataAtualizacao { get; set; }
+    }
+}
