@@ -70,7 +70,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
             join baixado in _contexto.PedidosBaixadosMercos on pedido.Codigo equals baixado.CodigoPedidoEmpresarial
             where baixado.CodigoEmpresa == codigoEmpresa &&
                   baixado.CodigoFilial == codigoFilial &&
-                  baixado.NumeroPlataformaIntegracao != (int) Enumeradores.ETipoPlataformaIntegracao.Nenhum &&
+                  baixado.NumeroPlataformaIntegracao != Enumeradores.ETipoPlataformaIntegracao.Nenhum &&
                   baixado.CodigoStatusEmpresarial != pedido.CodigoStatus
             select new { pedido, baixado });
 
@@ -144,7 +144,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
 
         public List<PedidoBaixadoMercos> BuscarTodosPedidoBaixadoMercos(int codigoEmpresa, int codigoFilial)
 		{
-            return _contexto.PedidosBaixadosMercos.Where(pedidoBaixadoMercos => pedidoBaixadoMercos.CodigoEmpresa == codigoEmpresa && pedidoBaixadoMercos.CodigoFilial == codigoFilial && pedidoBaixadoMercos.NumeroPlataformaIntegracao != (int)Enumeradores.ETipoPlataformaIntegracao.Nenhum).ToList();
+            return _contexto.PedidosBaixadosMercos.Where(pedidoBaixadoMercos => pedidoBaixadoMercos.CodigoEmpresa == codigoEmpresa && pedidoBaixadoMercos.CodigoFilial == codigoFilial && pedidoBaixadoMercos.NumeroPlataformaIntegracao != Enumeradores.ETipoPlataformaIntegracao.Nenhum).ToList();
         }
 
         public PedidoServicoFaturamento BuscarPedidoServicoFaturamento(int codigoPedido)
@@ -266,7 +266,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
             join baixado in _contexto.PedidosBaixadosMercos on pedido.Codigo equals baixado.CodigoPedidoEmpresarial
             where baixado.CodigoEmpresa == codigoEmpresa &&
                     baixado.CodigoFilial == codigoFilial &&
-                    baixado.NumeroPlataformaIntegracao != (int)Enumeradores.ETipoPlataformaIntegracao.Nenhum &&
+                    baixado.NumeroPlataformaIntegracao != Enumeradores.ETipoPlataformaIntegracao.Nenhum &&
                     baixado.CodigoStatusEmpresarial != pedido.CodigoStatus
             select new PedidoBaixadoMercos()
             {

@@ -1037,6 +1037,18 @@ namespace Mivorio.Empresarial.BD
         {
             get { return ObterTabela<PedidoItem>(); }
         }
+        public ITable<PedidoServicoItem> PedidosItensServico
+        {
+            get { return ObterTabela<PedidoServicoItem>(); }
+        }
+        public ITable<PedidoItemIntegradoApi> PedidosItensIntegracaoApi
+        {
+            get { return ObterTabela<PedidoItemIntegradoApi>(); }
+        }
+        public ITable<PedidoServicoItemIntegradoApi> PedidosItensIntegracaoApiServicos
+        {
+            get { return ObterTabela<PedidoServicoItemIntegradoApi>(); }
+        }
         public  ITable<PedidoServicoFaturamento> PedidosServicoFaturamento
         {
             get { return ObterTabela<PedidoServicoFaturamento>(); }

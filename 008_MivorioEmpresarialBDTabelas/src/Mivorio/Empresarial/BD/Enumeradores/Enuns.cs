@@ -108,12 +108,13 @@ public enum TipoTributacaoPrestadorEnum
         TributavelDentroDoMunicipioPeloTomador = 8
     }
 /// <summary>
-/// Ecommerce is set to 3, so no member has the value 2.
+/// Ecommerce is set to 3. Nenhum (no platform) has no stored number anywhere: it takes the free 2.
 /// </summary>
 public enum ETipoPlataformaIntegracao
 {
     Mercos,
     PluggTo,
+    Nenhum = 2,
     Ecommerce = 3
 }
 /// <summary>
