@@ -2,8 +2,8 @@ using Ninject;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
-using Mivorio.Empresarial.Bibliotecas.ControleAcesso;
 using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.Utilitarios.Enums.Cadastros;
 using Mivorio.Empresarial.Entities.Contabilidade;
 using Mivorio.Empresarial.Entities.Cte;
 using Mivorio.Empresarial.Entities.Faturamento;
@@ -21,7 +21,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using Mivorio.Empresarial.Repositorio.Faturamento;
 using Mivorio.Empresarial.Negocios.Estoque.Dtos;
 using Mivorio.Empresarial.Entities.PDV;
 
@@ -232,7 +231,7 @@ namespace Mivorio.Empresarial.Negocios.ReformaTributaria
 
                     decimal reducao = (empresa.AliquotaReducaoGovernamental / 100);
 
-                    if (empresa.TipoEnteGovernamental == (int)TipoEnteGovernamental.Federal)
+                    if (empresa.TipoEnteGovernamental == (int)ETipoEnteGovernamental.Uniao)
                     {
                         script.AppendLine($"UPDATE {tabela}");
                         script.AppendLine("SET");
@@ -253,8 +252,8 @@ namespace Mivorio.Empresarial.Negocios.ReformaTributaria
                         _repositorio.Query(script.ToString());
                     }
 
-                    if (empresa.TipoEnteGovernamental == (int)TipoEnteGovernamental.Estadual ||
-                        empresa.TipoEnteGovernamental == (int)TipoEnteGovernamental.Autarquias)
+                    if (empresa.TipoEnteGovernamental == (int)ETipoEnteGovernamental.Estado ||
+                        empresa.TipoEnteGovernamental == (int)ETipoEnteGovernamental.DistritoFederal)
                     {
                         script.AppendLine($"UPDATE {tabela}");
                         script.AppendLine("SET");
@@ -276,7 +275,7 @@ namespace Mivorio.Empresarial.Negocios.ReformaTributaria
                         _repositorio.Query(script.ToString());
                     }
 
-                    if (empresa.TipoEnteGovernamental == (int)TipoEnteGovernamental.Municipal)
+                    if (empresa.TipoEnteGovernamental == (int)ETipoEnteGovernamental.Municipio)
                     {
                         script.AppendLine($"UPDATE {tabela}");
                         script.AppendLine("SET");

@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Cereais;
 using Mivorio.Empresarial.Entities.Cereais.Contratos;
 using Mivorio.Empresarial.Entities.Excecoes;
 using Mivorio.Empresarial.Entities.Faturamento;
@@ -56,8 +55,8 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
         {
             // Each ticket's operation is loaded from the contract's purchase and return codes and
             // later passed to its own note.
-            _operacaoEntrada = _contratosRepositorio.ObterOperacaoCereal(_contrato.CodigoOperacaoCompra.GetValueOrDefault());
-            _operacaoSaida = _contratosRepositorio.ObterOperacaoCereal(_contrato.CodigoOperacaoDevolucao.GetValueOrDefault());
+            _operacaoEntrada = _contratosRepositorio.ObterOperacaoCereal(_contrato.CodigoOperacaoCompra);
+            _operacaoSaida = _contratosRepositorio.ObterOperacaoCereal(_contrato.CodigoOperacaoDevolucao);
         }
 
         private void FaturarContrato()

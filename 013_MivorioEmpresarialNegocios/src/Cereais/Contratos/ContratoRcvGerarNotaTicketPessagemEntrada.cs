@@ -10,7 +10,6 @@ using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Empresarial.Negocios.Contabilidade;
 using Mivorio.Empresarial.Negocios.Faturamento;
-using Mivorio.Empresarial.Negocios.Materiais;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas;
 using Mivorio.Empresarial.Repositorio.Materiais;
