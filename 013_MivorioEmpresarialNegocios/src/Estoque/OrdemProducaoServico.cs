@@ -11,6 +11,8 @@ using Mivorio.Empresarial.Repositorio.Materiais;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Industria;
 using Mivorio.Empresarial.Negocios.Estoque.Industria;
+using LinqToDB;
+using LancamentoContabil = Mivorio.Empresarial.BD.Tabelas.Estoque.Industria.LancamentoContabil;
 
 namespace Mivorio.Empresarial.Negocios.Estoque
 {
@@ -129,7 +131,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque
         {
             // Only child orders still in production status are returned, and only their codes.
             return _contexto.OrdemProducao.Where(ordem => ordem.CodigoOrdemPrincipal == codigoOrdemPrincipal &&
-            ordem.Status == (int)StatusOrdemProducao.Producao).Select(ordem => ordem.Codigo).ToList();
+            ordem.Status == (int)EOrdemProducaoStatus.Producao).Select(ordem => ordem.Codigo).ToList();
         }
         /// <summary>
         /// This returns the first technical sheet row found for the material, with no ordering
@@ -343,14 +345,14 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                 _contexto.Atualizar(produto);
 
                 //Atualizar novamente o estoque, já que afeta diretamente o valor da entrada do estoque
-                _contexto.ExecuteProcedure("PROCEDURE_CALCULA_ESTOQUE",
+                _contexto.ExecuteProcedure("PROCEDURE_CALCULA_ESTOQUE", new[] {
                     new LinqToDB.Data.DataParameter("@CD_EMPRESA", ordemProducao.CodigoEmpresa),
-                    new LinqToDB.Data.DataParameter("@CD_ORIGEM", (int)Origem.PRODUTO_PRODUZIDO),
+                    new LinqToDB.Data.DataParameter("@CD_ORIGEM", (int)Entities.Estoque.RecalculoEstoque.Enumeradores.OrigemRecalculo.OrdemProducaoEntrada),
                     new LinqToDB.Data.DataParameter("@CD_LANCAMENTO", codigoOrdemProducao),
                     new LinqToDB.Data.DataParameter("@CD_ID", produto.Codigo),
                     new LinqToDB.Data.DataParameter("@DT_KARDEX", _buscaOrdemProducaoServico.BuscarConfiguracaoOrdemProducao(_codigoEmpresa, _codigoFilial).CalculaEstoqueDataFinalizacao ? ordemProducao.DataFinalizacao : ordemProducao.DataEntrada),
                     new LinqToDB.Data.DataParameter("@CD_FILIAL", ordemProducao.CodigoFilial),
-                    new LinqToDB.Data.DataParameter("@CD_MATERIAL", produto.CodigoMaterial));
+                    new LinqToDB.Data.DataParameter("@CD_MATERIAL", produto.CodigoMaterial) });
             }
         }
 
@@ -373,7 +375,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                 CodigoEntidade = ordemProducao.CodigoEmpresa.GetValueOrDefault(),
                 CodigoFilial = ordemProducao.CodigoFilial,
                 CodigoLancamento = codigoOrdemProducao,
-                CodigoOrigem = (int)Origem.ORDEM_DE_PRODUCAO,
+                CodigoOrigem = (int)Entities.Financeiro.Enumeradores.OrigemContabilizacao.OrdemProducao,
                 CodigoItemParcela = ordemProducao.CodigoPedido,
                 CodigoUsuario = ordemProducao.CodigoUsuario,
                 CodigoUsuarioAtualizou = ordemProducao.CodigoUsuarioAtualizou,
