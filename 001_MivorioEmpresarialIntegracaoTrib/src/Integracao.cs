@@ -63,7 +63,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             return valor.ToString().Replace(".", "").Replace(",", ".");
         }
 
-        public static string FormatarDataFirebird(DateTime data, bool suprimirHora = false)
+        public static string FormatarDataFirebird(this DateTime data, bool suprimirHora = false)
         {
             if (suprimirHora)
             {

@@ -147,7 +147,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
                     break;
                 case TipoIntegracao.DuplicatasPagarBaixas:
                 case TipoIntegracao.DuplicatasReceberBaixas:
-                    contextoIntegracao = new IntegracaoDuplicatasBaixa(integracao.Empresa.Codigo, integracao.Empresa.CodigoFilial, _codigoUsuario, _tokenSessao, (OrigemDuplicata)(integracao.TipoIntegracao == TipoIntegracao.DuplicatasPagarBaixas ? (int)OrigemDuplicata.IntegracaoPadraoPagarBaixas : (int)OrigemDuplicata.IntegracaoPadraoReceberBaixas), null);
+                    contextoIntegracao = new IntegracaoDuplicatasBaixa(integracao.Empresa.Codigo, integracao.Empresa.CodigoFilial, _codigoUsuario, _tokenSessao, (OrigemDuplicata)(integracao.TipoIntegracao == TipoIntegracao.DuplicatasPagarBaixas ? (int)OrigemDuplicata.Pagar : (int)OrigemDuplicata.Receber), null);
                     break;
                 case TipoIntegracao.DuplicatasAgrupadasContasAReceber:
                     contextoIntegracao = new IntegracaoDuplicatasAgrupadas(integracao.Empresa.Codigo, integracao.Empresa.CodigoFilial, _codigoUsuario, _tokenSessao, TipoIntegracao.DuplicatasAgrupadasContasAReceber, null);

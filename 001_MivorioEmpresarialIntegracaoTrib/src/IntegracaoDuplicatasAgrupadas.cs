@@ -1,8 +1,6 @@
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Entities.Concrete;
 using Mivorio.Empresarial.IntegracaoTributario.Entidades;
-using Mivorio.Empresarial.IntegracaoTributario.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
 using Dapper;
 using Mivorio.Empresarial.Repositorio;
 
@@ -93,6 +95,64 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             _repositorioEmpresarial.ConexaoBanco.Execute(
                 "UPDATE TBL_EMPRESAS_INTEGRACAO_FILA_AUTOMATIZADA SET X_FINALIZADA = 1, DT_FINALIZACAO = @Agora, DT_ATUALIZACAO = @Agora " +
                 "WHERE CD_EMPRESA = @CodigoEmpresa AND CD_FILIAL = @CodigoFilial AND NR_TIPO_INTEGRACAO = @Tipo", ParametrosFila());
+        }
+
+        /// <summary>
+        /// Cadastra no sistema empresarial um título a pagar (ou a receber) com as parcelas e
+        /// devolve o código do lançamento criado. A chave do registro de origem no tributário vai em
+        /// CD_REGISTRO_INTEGRACAO e a origem em NR_ORIGEM_INTEGRACAO.
+        /// </summary>
+        protected int CadastrarTitulo(bool pagar, Titulo titulo, DateTime dataEmissao, DateTime dataLancamento, string chaveNfe, IList<TituloParcela> parcelas, int origem)
+        {
+            var tabela = pagar ? "TBL_FINANCEIRO_TITULOS_APAGAR" : "TBL_FINANCEIRO_TITULOS_ARECEBER";
+            var agora = DateTime.Now;
+            var sql = $"INSERT INTO {tabela}(CD_EMPRESA, CD_FILIAL, {(pagar ? "CD_FORNECEDOR" : "CD_CLIENTE")}, CD_FORMA_PAGAMENTO, CD_CARTEIRA, " +
+                      "DS_ESPECIE, DS_REFERENTE, DS_OBS, NR_DOCUMENTO, NR_CHAVE_NFE, NR_PARCELAS, VL_TITULO, DT_EMISSAO, DT_LANCAMENTO, CD_USUARIO, CD_USUARIOAT, " +
+                      "DT_CADASTRO, DT_ATUALIZACAO, CD_REGISTRO_INTEGRACAO, NR_ORIGEM_INTEGRACAO) " +
+                      "VALUES(@CodigoEmpresa, @CodigoFilial, @CodigoEntidade, @CodigoFormaPagamento, @CodigoCarteira, @Especie, @Referente, @Observacao, @Documento, " +
+                      "@ChaveNfe, @Parcelas, @ValorTitulo, @DataEmissao, @DataLancamento, @Usuario, @Usuario, @Agora, @Agora, @CodigoLancamento, @Origem)";
+            sql += _repositorioEmpresarial.ConexaoBanco is SqlConnection ? "; SELECT CAST(SCOPE_IDENTITY() AS INT)" : " RETURNING CD_LANCAMENTO";
+
+            var codigoLancamento = _repositorioEmpresarial.ConexaoBanco.ExecuteScalar<int>(sql, new
+            {
+                CodigoEmpresa = _codigoEmpresa,
+                CodigoFilial = _codigoFilial,
+                titulo.CodigoEntidade,
+                titulo.CodigoFormaPagamento,
+                titulo.CodigoCarteira,
+                titulo.Especie,
+                titulo.Referente,
+                titulo.Observacao,
+                Documento = titulo.CodigoDocumentoFiscal,
+                ChaveNfe = chaveNfe,
+                Parcelas = parcelas.Count,
+                titulo.ValorTitulo,
+                DataEmissao = dataEmissao,
+                DataLancamento = dataLancamento,
+                Usuario = _codigoUsuario,
+                Agora = agora,
+                titulo.CodigoLancamento,
+                Origem = origem
+            });
+
+            foreach (var parcela in parcelas)
+                _repositorioEmpresarial.ConexaoBanco.Execute(
+                    $"INSERT INTO {tabela}_PARCELAS(CD_LANCAMENTO, NR_PARCELA, DS_NUMERO_PARCELA_TRIBUTARIO, DT_VENCIMENTO, VL_PARCELA, VL_SALDO, " +
+                    $"{(pagar ? "" : "CD_CARTEIRA, ")}CD_USUARIO, CD_USUARIOAT, DT_CADASTRO, DT_ATUALIZACAO) " +
+                    $"VALUES(@CodigoLancamento, @Numero, @NumeroParcela, @DataVencimento, @Valor, @Valor, {(pagar ? "" : "@CodigoCarteira, ")}@Usuario, @Usuario, @Agora, @Agora)",
+                    new
+                    {
+                        CodigoLancamento = codigoLancamento,
+                        Numero = int.Parse(parcela.NumeroParcela),
+                        parcela.NumeroParcela,
+                        parcela.DataVencimento,
+                        parcela.Valor,
+                        CodigoCarteira = parcela.CodigoCarteira == 0 ? titulo.CodigoCarteira : parcela.CodigoCarteira,
+                        Usuario = _codigoUsuario,
+                        Agora = agora
+                    });
+
+            return codigoLancamento;
         }
 
         /// <summary>
