@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using Mivorio.Empresarial.Bibliotecas.Criptografias;
 using Mivorio.Empresarial.IntegracaoTributario;
@@ -24,6 +25,9 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         {
             public bool Exportar(string sessao) =>
                 new IntegracaoExportacaoDuplicataSaida(Empresa, Filial, 5, sessao, TipoIntegracao.ExportacaoDuplicataSaida).ExecutarIntegracaoCompleta().SucessoTotal;
+
+            public int IntegrarAgrupadasReceber() =>
+                new IntegracaoDuplicatasAgrupadas(Empresa, Filial, 5, "sessao-a", TipoIntegracao.DuplicatasAgrupadasContasAReceber).ExecutarIntegracaoCompleta().TotalSucesso;
         }
 
         public IntegracaoFilaTestes()
@@ -108,6 +112,45 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
             var linha = LinhaFila();
             Assert.Equal(1L, linha[0]);
             Assert.Equal("sessao-2", linha[1]);
+        }
+
+        [Fact]
+        public void Vendas_no_cartao_de_credito_do_dia_viram_um_titulo_a_receber_agrupado()
+        {
+            Executar(
+                "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO " + string.Join(", ", new[] { "CARTAO_CREDITO", "CARTAO_DEBITO", "VALE_ALIMENTACAO",
+                    "VALE_REFEICAO", "VALE_PRESENTE", "VALE_COMBUSTIVEL" }.Select(x => $"ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_DUPLICATA_{x} int")) +
+                    ", ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_LANCAMENTO_SEM_DUPLICATA int, ADD COLUMN IF NOT EXISTS X_AGRUPAR_DUPLICATAS_CARTAO boolean" +
+                    ", ADD COLUMN IF NOT EXISTS X_IMPORTAR_LANCAMENTO_SEM_DUPLICATA boolean",
+                "DROP TABLE IF EXISTS TBL_FINANCEIRO_FORMAS_PAGAMENTO, LCTOFISSAI, DUPLICATASAI, DUPLICATASAIPARCELA, TBL_FINANCEIRO_TITULOS_ARECEBER, TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS",
+                "CREATE TABLE TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO int, CD_ENTIDADE_TEF int, CD_CARTEIRA_PDV int)",
+                "CREATE TABLE LCTOFISSAI(CHAVELCTOFISSAI int, CODIGOEMPRESA int, DATALCTOFIS timestamp, VALORCONTABIL numeric(15,2), INDPAGTO int, MEIOPAGAMENTO int)",
+                "CREATE TABLE DUPLICATASAI(CHAVEDUPLICATASAI int, CHAVELCTOFISSAI int, CODIGOEMPRESA int)",
+                "CREATE TABLE DUPLICATASAIPARCELA(CHAVEDUPLICATASAI int, CODIGOEMPRESA int, DATAVENCIMENTO timestamp, VALORPARCELA numeric(15,2))",
+                "CREATE TABLE TBL_FINANCEIRO_TITULOS_ARECEBER(CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, CD_CLIENTE int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
+                    "DS_ESPECIE varchar(10), DS_REFERENTE varchar(200), DS_OBS varchar(200), NR_DOCUMENTO int, NR_CHAVE_NFE varchar(44), NR_PARCELAS int, VL_TITULO numeric(15,2), " +
+                    "DT_EMISSAO timestamp, DT_LANCAMENTO timestamp, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_REGISTRO_INTEGRACAO int, NR_ORIGEM_INTEGRACAO int)",
+                "CREATE TABLE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS(CD_ID serial, CD_LANCAMENTO int, NR_PARCELA int, DS_NUMERO_PARCELA_TRIBUTARIO varchar(10), DT_VENCIMENTO timestamp, " +
+                    "VL_PARCELA numeric(15,2), VL_SALDO numeric(15,2), CD_CARTEIRA int, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp)",
+                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_CARTAO_CREDITO = 30, X_AGRUPAR_DUPLICATAS_CARTAO = true, X_IMPORTAR_LANCAMENTO_SEM_DUPLICATA = false WHERE CD_EMPRESA = {Empresa}",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO VALUES(30, 700, 8)",
+                // two credit card sales and one debit card sale (debit not configured) on the same day of the tax company 77
+                "INSERT INTO LCTOFISSAI VALUES(1, 77, '2024-03-05 10:00', 100.50, 1, 3), (2, 77, '2024-03-05 16:00', 49.50, 1, 3), (3, 77, '2024-03-05 11:00', 80, 1, 4)");
+
+            Assert.Equal(1, ((Executor)_dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).IntegrarAgrupadasReceber());
+
+            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+            using (var sql = new NpgsqlCommand("SELECT T.CD_CLIENTE, T.CD_FORMA_PAGAMENTO, T.VL_TITULO, T.NR_ORIGEM_INTEGRACAO, T.DT_EMISSAO, P.DS_NUMERO_PARCELA_TRIBUTARIO, P.VL_SALDO, P.CD_CARTEIRA, COUNT(*) OVER () " +
+                "FROM TBL_FINANCEIRO_TITULOS_ARECEBER T INNER JOIN TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS P ON P.CD_LANCAMENTO = T.CD_LANCAMENTO", conexao))
+            {
+                conexao.Open();
+                using (var leitor = sql.ExecuteReader())
+                {
+                    Assert.True(leitor.Read());
+                    Assert.Equal(new object[] { 700, 30, 150.00m, 14, new DateTime(2024, 3, 5), "001", 150.00m, 8, 1L },
+                        Enumerable.Range(0, 9).Select(leitor.GetValue).ToArray());
+                }
+            }
         }
 
         public void Dispose()
