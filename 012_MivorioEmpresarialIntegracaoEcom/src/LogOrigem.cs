@@ -6,6 +6,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce
     /// </summary>
     public enum LogOrigem
     {
-        Sistema = 0
+        Sistema = 0,
+        Repositorio = 1
     }
 }

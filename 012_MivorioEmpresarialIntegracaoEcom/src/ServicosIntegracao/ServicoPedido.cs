@@ -249,7 +249,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             var contexto = IoC.Kernel.Get<BancoContexto>();
             // The branch tax grid takes priority: when it gives an outgoing nature for the
             // material, the state comparison below is never reached.
-            var natureza = new BuscaGradeTributariaServico(contexto, OrigemPagamento.GradeTributariaFilial, codigoPedido, null).Buscar(Convert.ToInt32(codigoMaterial));
+            var natureza = new BuscaGradeTributariaServico(contexto, OrigemPagamento.Pedido, codigoPedido, null).Buscar(Convert.ToInt32(codigoMaterial));
 
             if (natureza != null && natureza.CodigoCmeSaida != null)
                 return ObterDadosNatureza(Convert.ToInt32(natureza.CodigoCmeSaida));
@@ -302,7 +302,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 Erro = erro.Erro,
                 Retorno = erro.Message,
                 TipoServico = _servicoAtual,
-                Origem = OrigemServico.Repositorio
+                Origem = (int)LogOrigem.Repositorio
             };
         }
 
