@@ -95,7 +95,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             sql.AppendLine("       TBL_FINANCEIRO_FORMAS_PAGAMENTO.CD_CARTEIRA_PDV as CodigoCarteira");
             sql.AppendLine("FROM TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO");
             sql.AppendLine($"INNER JOIN TBL_FINANCEIRO_FORMAS_PAGAMENTO ON TBL_FINANCEIRO_FORMAS_PAGAMENTO.CD_FORMA_PAGAMENTO = {coluna}");
-            sql.AppendLine("WHERE CD_EMPRESA = @CodigoEmpresa AND CD_FILIAL = @CodigoFilial");
+            sql.AppendLine("WHERE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO.CD_EMPRESA = @CodigoEmpresa AND TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO.CD_FILIAL = @CodigoFilial");
             return sql.ToString();
         }
 

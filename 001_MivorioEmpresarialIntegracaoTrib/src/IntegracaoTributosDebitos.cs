@@ -34,7 +34,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
                         continue;
 
                     var titulos = _repositorioFirebird.BuscarTodosPorQuery<TituloDebitoTributo>(RetornarSqlPesquisaDebitos(origem, dataInicial, dataFinal),
-                        new { CodigoEmpresa = _codigoEmpresaTributario, CodigoFilial = _codigoFilialTributario, DataInicial = dataInicial?.Date, DataFinal = dataFinal?.Date, DataPadrao = _dataInicialPadrao?.AddMinutes(-10) }).ToList();
+                        new { CodigoEmpresa = _codigoEmpresaTributario, CodigoFilial = _codigoFilialTributario, DataInicial = dataInicial?.Date, DataFinal = dataFinal?.Date, DataPadrao = _dataInicialPadrao?.Date }).ToList();
                     retorno.TotalAIntegrar += titulos.Count;
 
                     foreach (var titulo in titulos)
@@ -113,8 +113,9 @@ namespace Mivorio.Empresarial.IntegracaoTributario
         }
 
         /// <summary>
-        /// Débitos da origem no período (as duas datas) ou, sem período, os lançados desde a última
-        /// integração; nas tabelas divididas por várias origens vale o filtro da origem.
+        /// Débitos da origem no período (as duas datas) ou, sem período, os lançados desde o dia da
+        /// última integração (DATALCTOCTR não tem hora); nas tabelas divididas por várias origens
+        /// vale o filtro da origem.
         /// </summary>
         private string RetornarSqlPesquisaDebitos(OrigemTributos origem, DateTime? dataInicial, DateTime? dataFinal)
         {

@@ -28,6 +28,12 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
 
             public int IntegrarAgrupadasReceber() =>
                 new IntegracaoDuplicatasAgrupadas(Empresa, Filial, 5, "sessao-a", TipoIntegracao.DuplicatasAgrupadasContasAReceber).ExecutarIntegracaoCompleta().TotalSucesso;
+
+            public int IntegrarDuplicatasPagar() =>
+                new IntegracaoDuplicatas(Empresa, Filial, 5, "sessao-d", TipoIntegracao.DuplicatasPagar).ExecutarIntegracaoCompleta().TotalSucesso;
+
+            public int IntegrarDebitos() =>
+                new IntegracaoTributosDebitos(Empresa, Filial, 5, "sessao-t").ExecutarIntegracaoCompleta().TotalSucesso;
         }
 
         public IntegracaoFilaTestes()
@@ -137,7 +143,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                 // two credit card sales and one debit card sale (debit not configured) on the same day of the tax company 77
                 "INSERT INTO LCTOFISSAI VALUES(1, 77, '2024-03-05 10:00', 100.50, 1, 3), (2, 77, '2024-03-05 16:00', 49.50, 1, 3), (3, 77, '2024-03-05 11:00', 80, 1, 4)");
 
-            Assert.Equal(1, ((Executor)_dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).IntegrarAgrupadasReceber());
+            Assert.Equal(1, NovoExecutor().IntegrarAgrupadasReceber());
 
             using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
             using (var sql = new NpgsqlCommand("SELECT T.CD_CLIENTE, T.CD_FORMA_PAGAMENTO, T.VL_TITULO, T.NR_ORIGEM_INTEGRACAO, T.DT_EMISSAO, P.DS_NUMERO_PARCELA_TRIBUTARIO, P.VL_SALDO, P.CD_CARTEIRA, COUNT(*) OVER () " +
@@ -151,6 +157,86 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                         Enumerable.Range(0, 9).Select(leitor.GetValue).ToArray());
                 }
             }
+        }
+
+        private Executor NovoExecutor() =>
+            (Executor)_dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
+
+        private static void CriarTitulosAPagar() => Executar(
+            "DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR, TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+            "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR(CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, CD_FORNECEDOR int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
+                "DS_ESPECIE varchar(10), DS_REFERENTE varchar(200), DS_OBS varchar(200), NR_DOCUMENTO int, NR_CHAVE_NFE varchar(44), NR_PARCELAS int, VL_TITULO numeric(15,2), " +
+                "DT_EMISSAO timestamp, DT_LANCAMENTO timestamp, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_REGISTRO_INTEGRACAO int, NR_ORIGEM_INTEGRACAO int)",
+            "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS(CD_ID serial, CD_LANCAMENTO int, NR_PARCELA int, DS_NUMERO_PARCELA_TRIBUTARIO varchar(10), DT_VENCIMENTO timestamp, " +
+                "VL_PARCELA numeric(15,2), VL_SALDO numeric(15,2), CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp)");
+
+        private static string Linhas(string sql)
+        {
+            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+            using (var comando = new NpgsqlCommand(sql, conexao))
+            {
+                conexao.Open();
+                using (var leitor = comando.ExecuteReader())
+                {
+                    var linhas = new System.Collections.Generic.List<string>();
+                    while (leitor.Read())
+                        linhas.Add(string.Join(";", Enumerable.Range(0, leitor.FieldCount).Select(leitor.GetValue)));
+                    return string.Join(" | ", linhas);
+                }
+            }
+        }
+
+        [Fact]
+        public void Duplicata_de_entrada_vira_titulo_a_pagar_do_fornecedor_e_nova_execucao_so_atualiza_o_valor()
+        {
+            CriarTitulosAPagar();
+            Executar(
+                "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR int",
+                "DROP TABLE IF EXISTS TBL_FINANCEIRO_FORMAS_PAGAMENTO, DUPLICATAENT, DUPLICATAENTPARCELA, PESSOA, TBL_ENTIDADES",
+                "CREATE TABLE TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO int, CD_ENTIDADE_TEF int, CD_CARTEIRA_PDV int)",
+                "CREATE TABLE DUPLICATAENT(CHAVEDUPLICATAENT int, NUMERODUPLICATAENT varchar(20), CODIGOEMPRESA int, CODIGOESTAB int, DATALCTOFIS date, DATAHORALCTOFIS timestamp, OBSERVDUPLICATA varchar(100), CODIGOPESSOA int)",
+                "CREATE TABLE DUPLICATAENTPARCELA(CODIGOEMPRESA int, CHAVEDUPLICATAENT int, NUMEROPARCELA varchar(3), DATAVENCIMENTO date, VALORPARCELA numeric(15,2))",
+                "CREATE TABLE PESSOA(CODIGOPESSOA int, INSCRFEDERAL varchar(20))",
+                "CREATE TABLE TBL_ENTIDADES(CD_ENTIDADE int, NR_CPFCNPJ varchar(20))",
+                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR = 40 WHERE CD_EMPRESA = {Empresa}",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO VALUES(40, null, 6)",
+                "INSERT INTO PESSOA VALUES(15, '11.222.333/0001-44')",
+                "INSERT INTO TBL_ENTIDADES VALUES(321, '11.222.333/0001-44')",
+                "INSERT INTO DUPLICATAENT VALUES(500, '1234', 77, 3, '2024-03-05', now(), 'nota 1234', 15)",
+                "INSERT INTO DUPLICATAENTPARCELA VALUES(77, 500, '001', '2024-04-05', 60), (77, 500, '002', '2024-05-05', 40)");
+
+            Assert.Equal(1, NovoExecutor().IntegrarDuplicatasPagar());
+            Executar("UPDATE DUPLICATAENTPARCELA SET VALORPARCELA = 50 WHERE NUMEROPARCELA = '002'");
+            Assert.Equal(1, NovoExecutor().IntegrarDuplicatasPagar());
+
+            Assert.Equal("321;40;6;1234;2;110.00;500;12",
+                Linhas("SELECT CD_FORNECEDOR, CD_FORMA_PAGAMENTO, CD_CARTEIRA, NR_DOCUMENTO, NR_PARCELAS, VL_TITULO, CD_REGISTRO_INTEGRACAO, NR_ORIGEM_INTEGRACAO FROM TBL_FINANCEIRO_TITULOS_APAGAR"));
+            Assert.Equal("1;001;60.00;60.00 | 2;002;50.00;50.00",
+                Linhas("SELECT NR_PARCELA, DS_NUMERO_PARCELA_TRIBUTARIO, VL_PARCELA, VL_SALDO FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY NR_PARCELA"));
+        }
+
+        [Fact]
+        public void Debitos_de_tributos_configurados_viram_titulos_a_pagar_uma_vez_com_a_origem_do_tributo()
+        {
+            CriarTitulosAPagar();
+            var grupos = new[] { "FEDERAL", "ESTADUAL", "MUNICIPAL", "SINDICAL", "GPS", "FGTS", "FOLHA" };
+            Executar(
+                "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO " + string.Join(", ", grupos.SelectMany(g => new[] { "ENTIDADE", "FORMA_PAGAMENTO", "CARTEIRA" }
+                    .Select(c => $"ADD COLUMN IF NOT EXISTS CD_{c}_TRIBUTO_{g} int"))),
+                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_ENTIDADE_TRIBUTO_FEDERAL = 901, CD_FORMA_PAGAMENTO_TRIBUTO_FEDERAL = 41, CD_CARTEIRA_TRIBUTO_FEDERAL = 2, " +
+                    $"CD_ENTIDADE_TRIBUTO_SINDICAL = 902, CD_FORMA_PAGAMENTO_TRIBUTO_SINDICAL = 42, CD_CARTEIRA_TRIBUTO_SINDICAL = 3 WHERE CD_EMPRESA = {Empresa}",
+                "DROP TABLE IF EXISTS DEBITOFEDERAL, DEBITOSINDICAL",
+                "CREATE TABLE DEBITOFEDERAL(CHAVEDEBITOFED int, CODIGOEMPRESA int, CODIGOESTAB int, VALORDEBITO numeric(15,2), DATAVENCIMENTO date, DATALCTOCTR date)",
+                "CREATE TABLE DEBITOSINDICAL(CHAVEDEBITOSIND int, CODIGOEMPRESA int, CODIGOESTAB int, VALORDEBITO numeric(15,2), DATAVENCIMENTO date, DATALCTOCTR date, TIPODEBITO int)",
+                "INSERT INTO DEBITOFEDERAL VALUES(10, 77, 3, 250.30, '2024-04-20', current_date), (11, 88, 3, 99, '2024-04-20', current_date)",
+                "INSERT INTO DEBITOSINDICAL VALUES(20, 77, 3, 35, '2024-04-10', current_date, 2)");
+
+            Assert.Equal(2, NovoExecutor().IntegrarDebitos());
+            Assert.Equal(2, NovoExecutor().IntegrarDebitos());
+
+            Assert.Equal("10;1;901;41;2;250.30;2024-04-20 | 20;5;902;42;3;35.00;2024-04-10",
+                Linhas("SELECT T.CD_REGISTRO_INTEGRACAO, T.NR_ORIGEM_INTEGRACAO, T.CD_FORNECEDOR, T.CD_FORMA_PAGAMENTO, T.CD_CARTEIRA, T.VL_TITULO, to_char(P.DT_VENCIMENTO, 'YYYY-MM-DD') " +
+                    "FROM TBL_FINANCEIRO_TITULOS_APAGAR T INNER JOIN TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS P ON P.CD_LANCAMENTO = T.CD_LANCAMENTO ORDER BY 1"));
         }
 
         public void Dispose()
