@@ -120,6 +120,29 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
             Assert.Equal("sessao-2", linha[1]);
         }
 
+        /// <summary>
+        /// Business tables other test classes may also use: made when missing, given the columns
+        /// these tests write, and cleared of this company's rows only.
+        /// </summary>
+        private static string[] TabelaComum(string tabela, string colunas, string limpeza) => new[]
+        {
+            $"CREATE TABLE IF NOT EXISTS {tabela}()",
+            $"ALTER TABLE {tabela} " + string.Join(", ", System.Text.RegularExpressions.Regex.Split(colunas, @",(?![^(]*\))").Select(c => "ADD COLUMN IF NOT EXISTS " + c.Trim())),
+            $"DELETE FROM {tabela} WHERE {limpeza}"
+        };
+
+        private static string[] TitulosComuns(string tabela, string entidade) =>
+            TabelaComum($"{tabela}_PARCELAS", "CD_ID serial, CD_LANCAMENTO int, NR_PARCELA int, DS_NUMERO_PARCELA_TRIBUTARIO varchar(10), DT_VENCIMENTO timestamp, " +
+                    "VL_PARCELA numeric(15,2), VL_SALDO numeric(15,2), CD_CARTEIRA int, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp",
+                    $"CD_LANCAMENTO IN (SELECT CD_LANCAMENTO FROM {tabela} WHERE CD_EMPRESA = {Empresa})")
+            .Concat(TabelaComum(tabela, $"CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, {entidade} int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
+                    "DS_ESPECIE varchar(10), DS_REFERENTE varchar(200), DS_OBS varchar(200), NR_DOCUMENTO int, NR_CHAVE_NFE varchar(44), NR_PARCELAS int, VL_TITULO numeric(15,2), " +
+                    "DT_EMISSAO timestamp, DT_LANCAMENTO timestamp, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_REGISTRO_INTEGRACAO int, NR_ORIGEM_INTEGRACAO int",
+                    $"CD_EMPRESA = {Empresa}")).ToArray();
+
+        private static string[] FormasPagamentoComuns(int codigo) =>
+            TabelaComum("TBL_FINANCEIRO_FORMAS_PAGAMENTO", "CD_FORMA_PAGAMENTO int, CD_ENTIDADE_TEF int, CD_CARTEIRA_PDV int", $"CD_FORMA_PAGAMENTO = {codigo}");
+
         [Fact]
         public void Vendas_no_cartao_de_credito_do_dia_viram_um_titulo_a_receber_agrupado()
         {
@@ -128,18 +151,14 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                     "VALE_REFEICAO", "VALE_PRESENTE", "VALE_COMBUSTIVEL" }.Select(x => $"ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_DUPLICATA_{x} int")) +
                     ", ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_LANCAMENTO_SEM_DUPLICATA int, ADD COLUMN IF NOT EXISTS X_AGRUPAR_DUPLICATAS_CARTAO boolean" +
                     ", ADD COLUMN IF NOT EXISTS X_IMPORTAR_LANCAMENTO_SEM_DUPLICATA boolean",
-                "DROP TABLE IF EXISTS TBL_FINANCEIRO_FORMAS_PAGAMENTO, LCTOFISSAI, DUPLICATASAI, DUPLICATASAIPARCELA, TBL_FINANCEIRO_TITULOS_ARECEBER, TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS",
-                "CREATE TABLE TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO int, CD_ENTIDADE_TEF int, CD_CARTEIRA_PDV int)",
+                "DROP TABLE IF EXISTS LCTOFISSAI, DUPLICATASAI, DUPLICATASAIPARCELA",
                 "CREATE TABLE LCTOFISSAI(CHAVELCTOFISSAI int, CODIGOEMPRESA int, DATALCTOFIS timestamp, VALORCONTABIL numeric(15,2), INDPAGTO int, MEIOPAGAMENTO int)",
                 "CREATE TABLE DUPLICATASAI(CHAVEDUPLICATASAI int, CHAVELCTOFISSAI int, CODIGOEMPRESA int)",
-                "CREATE TABLE DUPLICATASAIPARCELA(CHAVEDUPLICATASAI int, CODIGOEMPRESA int, DATAVENCIMENTO timestamp, VALORPARCELA numeric(15,2))",
-                "CREATE TABLE TBL_FINANCEIRO_TITULOS_ARECEBER(CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, CD_CLIENTE int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
-                    "DS_ESPECIE varchar(10), DS_REFERENTE varchar(200), DS_OBS varchar(200), NR_DOCUMENTO int, NR_CHAVE_NFE varchar(44), NR_PARCELAS int, VL_TITULO numeric(15,2), " +
-                    "DT_EMISSAO timestamp, DT_LANCAMENTO timestamp, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_REGISTRO_INTEGRACAO int, NR_ORIGEM_INTEGRACAO int)",
-                "CREATE TABLE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS(CD_ID serial, CD_LANCAMENTO int, NR_PARCELA int, DS_NUMERO_PARCELA_TRIBUTARIO varchar(10), DT_VENCIMENTO timestamp, " +
-                    "VL_PARCELA numeric(15,2), VL_SALDO numeric(15,2), CD_CARTEIRA int, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp)",
-                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_CARTAO_CREDITO = 30, X_AGRUPAR_DUPLICATAS_CARTAO = true, X_IMPORTAR_LANCAMENTO_SEM_DUPLICATA = false WHERE CD_EMPRESA = {Empresa}",
-                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO VALUES(30, 700, 8)",
+                "CREATE TABLE DUPLICATASAIPARCELA(CHAVEDUPLICATASAI int, CODIGOEMPRESA int, DATAVENCIMENTO timestamp, VALORPARCELA numeric(15,2))");
+            Executar(FormasPagamentoComuns(9130).Concat(TitulosComuns("TBL_FINANCEIRO_TITULOS_ARECEBER", "CD_CLIENTE")).ToArray());
+            Executar(
+                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_CARTAO_CREDITO = 9130, X_AGRUPAR_DUPLICATAS_CARTAO = true, X_IMPORTAR_LANCAMENTO_SEM_DUPLICATA = false WHERE CD_EMPRESA = {Empresa}",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO, CD_ENTIDADE_TEF, CD_CARTEIRA_PDV) VALUES(9130, 700, 8)",
                 // two credit card sales and one debit card sale (debit not configured) on the same day of the tax company 77
                 "INSERT INTO LCTOFISSAI VALUES(1, 77, '2024-03-05 10:00', 100.50, 1, 3), (2, 77, '2024-03-05 16:00', 49.50, 1, 3), (3, 77, '2024-03-05 11:00', 80, 1, 4)");
 
@@ -147,13 +166,13 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
 
             using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
             using (var sql = new NpgsqlCommand("SELECT T.CD_CLIENTE, T.CD_FORMA_PAGAMENTO, T.VL_TITULO, T.NR_ORIGEM_INTEGRACAO, T.DT_EMISSAO, P.DS_NUMERO_PARCELA_TRIBUTARIO, P.VL_SALDO, P.CD_CARTEIRA, COUNT(*) OVER () " +
-                "FROM TBL_FINANCEIRO_TITULOS_ARECEBER T INNER JOIN TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS P ON P.CD_LANCAMENTO = T.CD_LANCAMENTO", conexao))
+                $"FROM TBL_FINANCEIRO_TITULOS_ARECEBER T INNER JOIN TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS P ON P.CD_LANCAMENTO = T.CD_LANCAMENTO WHERE T.CD_EMPRESA = {Empresa}", conexao))
             {
                 conexao.Open();
                 using (var leitor = sql.ExecuteReader())
                 {
                     Assert.True(leitor.Read());
-                    Assert.Equal(new object[] { 700, 30, 150.00m, 14, new DateTime(2024, 3, 5), "001", 150.00m, 8, 1L },
+                    Assert.Equal(new object[] { 700, 9130, 150.00m, 14, new DateTime(2024, 3, 5), "001", 150.00m, 8, 1L },
                         Enumerable.Range(0, 9).Select(leitor.GetValue).ToArray());
                 }
             }
@@ -162,13 +181,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         private Executor NovoExecutor() =>
             (Executor)_dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
 
-        private static void CriarTitulosAPagar() => Executar(
-            "DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR, TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
-            "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR(CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, CD_FORNECEDOR int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
-                "DS_ESPECIE varchar(10), DS_REFERENTE varchar(200), DS_OBS varchar(200), NR_DOCUMENTO int, NR_CHAVE_NFE varchar(44), NR_PARCELAS int, VL_TITULO numeric(15,2), " +
-                "DT_EMISSAO timestamp, DT_LANCAMENTO timestamp, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_REGISTRO_INTEGRACAO int, NR_ORIGEM_INTEGRACAO int)",
-            "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS(CD_ID serial, CD_LANCAMENTO int, NR_PARCELA int, DS_NUMERO_PARCELA_TRIBUTARIO varchar(10), DT_VENCIMENTO timestamp, " +
-                "VL_PARCELA numeric(15,2), VL_SALDO numeric(15,2), CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp)");
+        private static void CriarTitulosAPagar() => Executar(TitulosComuns("TBL_FINANCEIRO_TITULOS_APAGAR", "CD_FORNECEDOR"));
 
         private static string Linhas(string sql)
         {
@@ -192,16 +205,16 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
             CriarTitulosAPagar();
             Executar(
                 "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR int",
-                "DROP TABLE IF EXISTS TBL_FINANCEIRO_FORMAS_PAGAMENTO, DUPLICATAENT, DUPLICATAENTPARCELA, PESSOA, TBL_ENTIDADES",
-                "CREATE TABLE TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO int, CD_ENTIDADE_TEF int, CD_CARTEIRA_PDV int)",
+                "DROP TABLE IF EXISTS DUPLICATAENT, DUPLICATAENTPARCELA, PESSOA",
                 "CREATE TABLE DUPLICATAENT(CHAVEDUPLICATAENT int, NUMERODUPLICATAENT varchar(20), CODIGOEMPRESA int, CODIGOESTAB int, DATALCTOFIS date, DATAHORALCTOFIS timestamp, OBSERVDUPLICATA varchar(100), CODIGOPESSOA int)",
                 "CREATE TABLE DUPLICATAENTPARCELA(CODIGOEMPRESA int, CHAVEDUPLICATAENT int, NUMEROPARCELA varchar(3), DATAVENCIMENTO date, VALORPARCELA numeric(15,2))",
                 "CREATE TABLE PESSOA(CODIGOPESSOA int, INSCRFEDERAL varchar(20))",
-                "CREATE TABLE TBL_ENTIDADES(CD_ENTIDADE int, NR_CPFCNPJ varchar(20))",
-                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR = 40 WHERE CD_EMPRESA = {Empresa}",
-                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO VALUES(40, null, 6)",
+                $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR = 9140 WHERE CD_EMPRESA = {Empresa}");
+            Executar(FormasPagamentoComuns(9140).Concat(TabelaComum("TBL_ENTIDADES", "CD_ENTIDADE int, NR_CPFCNPJ varchar(20)", "NR_CPFCNPJ = '11.222.333/0001-44'")).ToArray());
+            Executar(
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO, CD_CARTEIRA_PDV) VALUES(9140, 6)",
                 "INSERT INTO PESSOA VALUES(15, '11.222.333/0001-44')",
-                "INSERT INTO TBL_ENTIDADES VALUES(321, '11.222.333/0001-44')",
+                "INSERT INTO TBL_ENTIDADES(CD_ENTIDADE, NR_CPFCNPJ) VALUES(9321, '11.222.333/0001-44')",
                 "INSERT INTO DUPLICATAENT VALUES(500, '1234', 77, 3, '2024-03-05', now(), 'nota 1234', 15)",
                 "INSERT INTO DUPLICATAENTPARCELA VALUES(77, 500, '001', '2024-04-05', 60), (77, 500, '002', '2024-05-05', 40)");
 
@@ -209,10 +222,11 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
             Executar("UPDATE DUPLICATAENTPARCELA SET VALORPARCELA = 50 WHERE NUMEROPARCELA = '002'");
             Assert.Equal(1, NovoExecutor().IntegrarDuplicatasPagar());
 
-            Assert.Equal("321;40;6;1234;2;110.00;500;12",
-                Linhas("SELECT CD_FORNECEDOR, CD_FORMA_PAGAMENTO, CD_CARTEIRA, NR_DOCUMENTO, NR_PARCELAS, VL_TITULO, CD_REGISTRO_INTEGRACAO, NR_ORIGEM_INTEGRACAO FROM TBL_FINANCEIRO_TITULOS_APAGAR"));
+            Assert.Equal("9321;9140;6;1234;2;110.00;500;12",
+                Linhas("SELECT CD_FORNECEDOR, CD_FORMA_PAGAMENTO, CD_CARTEIRA, NR_DOCUMENTO, NR_PARCELAS, VL_TITULO, CD_REGISTRO_INTEGRACAO, NR_ORIGEM_INTEGRACAO FROM TBL_FINANCEIRO_TITULOS_APAGAR WHERE CD_EMPRESA = " + Empresa));
             Assert.Equal("1;001;60.00;60.00 | 2;002;50.00;50.00",
-                Linhas("SELECT NR_PARCELA, DS_NUMERO_PARCELA_TRIBUTARIO, VL_PARCELA, VL_SALDO FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY NR_PARCELA"));
+                Linhas("SELECT NR_PARCELA, DS_NUMERO_PARCELA_TRIBUTARIO, VL_PARCELA, VL_SALDO FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS " +
+                    $"WHERE CD_LANCAMENTO IN (SELECT CD_LANCAMENTO FROM TBL_FINANCEIRO_TITULOS_APAGAR WHERE CD_EMPRESA = {Empresa}) ORDER BY NR_PARCELA"));
         }
 
         [Fact]
@@ -236,7 +250,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
 
             Assert.Equal("10;1;901;41;2;250.30;2024-04-20 | 20;5;902;42;3;35.00;2024-04-10",
                 Linhas("SELECT T.CD_REGISTRO_INTEGRACAO, T.NR_ORIGEM_INTEGRACAO, T.CD_FORNECEDOR, T.CD_FORMA_PAGAMENTO, T.CD_CARTEIRA, T.VL_TITULO, to_char(P.DT_VENCIMENTO, 'YYYY-MM-DD') " +
-                    "FROM TBL_FINANCEIRO_TITULOS_APAGAR T INNER JOIN TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS P ON P.CD_LANCAMENTO = T.CD_LANCAMENTO ORDER BY 1"));
+                    $"FROM TBL_FINANCEIRO_TITULOS_APAGAR T INNER JOIN TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS P ON P.CD_LANCAMENTO = T.CD_LANCAMENTO WHERE T.CD_EMPRESA = {Empresa} ORDER BY 1"));
         }
 
         public void Dispose()
