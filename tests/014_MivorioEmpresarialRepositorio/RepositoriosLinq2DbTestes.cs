@@ -14,6 +14,7 @@ namespace Mivorio.Empresarial.Tests.Repositorio
     /// Repositories of part 014 over BancoContexto (linq2db) on the PostgreSQL stand-in; each table
     /// is created from its linq2db mapping.
     /// </summary>
+    [Collection("Tabelas linq2db da parte 014")]
     public class RepositoriosLinq2DbTestes : IDisposable
     {
         private readonly BancoContexto _contexto;
