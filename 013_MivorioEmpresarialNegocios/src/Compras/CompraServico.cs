@@ -2,7 +2,6 @@ using nMivorio.Utils;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Compras;
-using Mivorio.Empresarial.Bibliotecas.Extensions;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Contabilidade.Complementares;
 using Mivorio.Empresarial.Entities.Empresa;
@@ -11,20 +10,9 @@ using Mivorio.Empresarial.Entities.Empresa.Enumeradores;
 using Mivorio.Empresarial.Entities.Estoque;
 using Mivorio.Empresarial.Entities.Faturamento.NotaCompra;
 using Mivorio.Empresarial.Entities.Financeiro;
-using Mivorio.Empresarial.Entities.Fiscal;
 using Mivorio.Empresarial.Entities.Materiais;
-using Mivorio.Empresarial.Entities.Vendas.Orcamentos;
 using Mivorio.Empresarial.Negocios.Contabilidade;
 using Mivorio.Empresarial.Negocios.Empresas;
-using Mivorio.Empresarial.Negocios.Estoque.Cadastros;
-using Mivorio.Empresarial.Negocios.Estoque.Movimentacoes;
-using Mivorio.Empresarial.Negocios.Faturamentos.NotaCompra;
-using Mivorio.Empresarial.Negocios.Impressos;
-using Mivorio.Empresarial.Negocios.Materiais;
-using Mivorio.Empresarial.Negocios.Negocios.Faturamentos.Cst;
-using Mivorio.Empresarial.Negocios.Negocios.Faturamentos.Impressos;
-using Mivorio.Empresarial.Negocios.Negocios.Faturamentos.Ncm;
-using Mivorio.Empresarial.Negocios.Negocios.Vendas.Orcamentos;
 using Mivorio.Empresarial.Repositorio.Empresa;
 using Mivorio.Empresarial.Repositorio.Estoque.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
@@ -38,6 +26,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using NotaCompra = Mivorio.Empresarial.BD.Tabelas.NotaCompra;
+using MaterialRepositorio = Mivorio.Empresarial.Repositorio.Materiais.MaterialRepositorio;
+using Material = Mivorio.Empresarial.BD.Tabelas.Material;
+using MaterialUnidade = Mivorio.Empresarial.BD.Tabelas.MaterialUnidade;
 
 namespace Mivorio.Empresarial.Negocios.Compras
 {
@@ -109,16 +100,16 @@ namespace Mivorio.Empresarial.Negocios.Compras
             decimal valorCusto;
             switch (_configuracoesMarkup.FormaCalculo)
             {
-                case FormaCalculoMarkup.ValorCustoOperacao:
+                case FormaCalculoMarkup.CustoOperacao:
                     valorCusto = buscarItemNotaCompra.ValorCustoOperacao;
                     break;
 
-                case FormaCalculoMarkup.ValorCustoKardex:
+                case FormaCalculoMarkup.CustoMedio:
                     // A material with no kardex cost row gives a cost of 0 rather than an error.
                     valorCusto = buscarMaterial?.ValorCustoMedio ?? 0.0M;
                     break;
 
-                case FormaCalculoMarkup.ValorCustoNfEntrada:
+                case FormaCalculoMarkup.ValorUnitaio:
                     valorCusto = buscarItemNotaCompra.ValorUnitario;
                     break;
 
@@ -186,15 +177,15 @@ namespace Mivorio.Empresarial.Negocios.Compras
             decimal valorCusto;
             switch (_configuracoesMarkup.FormaCalculo)
             {
-                case FormaCalculoMarkup.ValorCustoOperacao:
+                case FormaCalculoMarkup.CustoOperacao:
                     valorCusto = buscarItemNotaCompra.ValorCustoOperacao;
                     break;
 
-                case FormaCalculoMarkup.ValorCustoKardex:
+                case FormaCalculoMarkup.CustoMedio:
                     valorCusto = buscarMaterial?.ValorCustoMedio ?? 0.0M;
                     break;
 
-                case FormaCalculoMarkup.ValorCustoNfEntrada:
+                case FormaCalculoMarkup.ValorUnitaio:
                     valorCusto = buscarItemNotaCompra.ValorUnitario;
                     break;
 
@@ -566,7 +557,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
                     entidade.ValorBaseCalculoIssQn = valorBaseCalculoIssfRetido;
                     entidade.AliquotaIssQn = impostoRetidoDados?.AliquotaIssQn > 0 ? impostoRetidoDados.AliquotaIssQn : impostoRetido.AliquotaIssRetido;
                     entidade.ValorIssQn = ObterValorOuCalcular(impostoRetidoDados?.ValorIssQn, valorBaseCalculoIssfRetido, entidade.AliquotaIssQn);
-                    entidade.DataPagamentoIssqn = GerarNovoVencimento(codigoLancamentoEntrada, dataEntrada, ETipoImposto.IssQN);
+                    entidade.DataPagamentoIssqn = GerarNovoVencimento(codigoLancamentoEntrada, dataEntrada, ETipoImposto.ISSQN);
                     entidade.ValorBaseCalculoIrrf = valorBaseCalculoIrrfRetido;
                     entidade.AliquotaIrrf = impostoRetidoDados?.AliquotaIrrf > 0 ? impostoRetidoDados.AliquotaIrrf : impostoRetido.AliquotaIrrfRetido;
                     entidade.ValorIrrf = ObterValorOuCalcular(impostoRetidoDados?.ValorIrrf, valorBaseCalculoIrrfRetido, entidade.AliquotaIrrf);
@@ -761,19 +752,19 @@ namespace Mivorio.Empresarial.Negocios.Compras
         {
             switch (comando)
             {
-                case ComandoArredondamentoValor.TresCasas:
+                case ComandoArredondamentoValor.ValorTerceiraCasaDecimal:
                     valor = Math.Round(valor, 3);
                     break;
 
-                case ComandoArredondamentoValor.DuasCasas:
+                case ComandoArredondamentoValor.ValorSegundaCasaDecimal:
                     valor = Math.Round(valor, 2);
                     break;
 
-                case ComandoArredondamentoValor.UmaCasa:
+                case ComandoArredondamentoValor.ValorPrimeiraCasaDecimal:
                     valor = Math.Round(valor, 1);
                     break;
 
-                case ComandoArredondamentoValor.CasasNenhum:
+                case ComandoArredondamentoValor.ValorReal:
                     valor = Math.Round(valor, 0);
                     break;
             }
