@@ -18,8 +18,9 @@ namespace nMivorio.Utils
         public static int GetInteger(this string valor) => int.Parse(valor, NumberStyles.Integer, CulturaBrasil);
 
         /// <summary>
-        /// Mantém só letras e dígitos, por exemplo "123.456.789-09" vira "12345678909".
+        /// Mantém só letras sem acento, dígitos e espaços, por exemplo "123.456.789-09" vira "12345678909"
+        /// e "NÚMERO DE INSCRIÇÃO" vira "NUMERO DE INSCRICAO".
         /// </summary>
-        public static string RemoverCaracteresEspeciais(this string valor) => new string(valor.Where(char.IsLetterOrDigit).ToArray());
+        public static string RemoverCaracteresEspeciais(this string valor) => new string(valor.Normalize(System.Text.NormalizationForm.FormD).Where(c => char.IsLetterOrDigit(c) || c == ' ').ToArray());
     }
 }
