@@ -1,6 +1,5 @@
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.BD.Tabelas.Faturamentos;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.BD.Tabelas.Temporarias;
 using Mivorio.Empresarial.Bibliotecas;
@@ -11,10 +10,8 @@ using Mivorio.Empresarial.Entities.Importacoes.NFe;
 using Mivorio.Empresarial.Entities.Importacoes.NFSe;
 using Mivorio.Empresarial.Enumerador;
 using Mivorio.Empresarial.Negocios.Cadastros;
-using Mivorio.Empresarial.Negocios.Estoque.Cadastros;
 using Mivorio.Empresarial.Negocios.Importacoes.NFe;
 using Mivorio.Empresarial.Negocios.Importacoes.NFSe;
-using Mivorio.Empresarial.Negocios.Suporte;
 using Mivorio.Empresarial.Repositorio.Danfe;
 using Mivorio.Empresarial.Repositorio.Estoque.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
@@ -24,6 +21,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
+using Empresa = Mivorio.Empresarial.Dominio.Entidades.Empresa;
 
 namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
 {
@@ -77,7 +75,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 PopularDanfeComDadosDoXml(NFSe, codigolancamento, codigoUsuarioLogado);
 
             }
-            if (this.tipoNota == TipoNota.OutraNota)
+            if (this.tipoNota == TipoNota.OutrasNotas)
             {
                 ImportarNFe NFe = new ImportarNFe();
                 NFe.LerXml(xml);
@@ -231,7 +229,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
             var valorIpi = "0";
             var codigoEmpresa = 0;
             
-            if (this.tipoNota == TipoNota.OutraNota)
+            if (this.tipoNota == TipoNota.OutrasNotas)
             {
                 codigoEmpresa = _repositorioOutrasNotas.ObterNotas(codigolancamento).CodigoEmpresa;
             }
@@ -753,7 +751,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
             var listaDuplicatas = new List<NfeDanfeParcelas>();
             var listaParcelasNota = new List<IPagamentoParcela>();
 
-            if (tipoNota == TipoNota.OutraNota)
+            if (tipoNota == TipoNota.OutrasNotas)
             {
                 listaParcelasNota = _repositorioOutrasNotas.RetornarParcelasNotaFiscal(codigolancamento).Cast<IPagamentoParcela>().ToList();
             }
