@@ -108,7 +108,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             {
                 var retornoIndice = new RetornoValoresIndice();
 
-                if (formaPagamento.MetodoIndiceVenda == Entities.Financeiro.Enumeradores.MetodoIndiceVenda.Multiplicativo)
+                if (formaPagamento.MetodoIndiceVenda == Entities.Financeiro.Enumeradores.MetodoIndiceVenda.CalcularValorUnitario)
                 {
                     retornoIndice.ValorVenda = CalcularValorVenda(valorVenda, formaPagamento);
                     retornoIndice.ValorDesconto = valorDesconto;
@@ -213,7 +213,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         public Boolean ValidaProdutoArmamentoNumeroSerie(Int32 codigoLancamento)
         {
             // The material is looked up once per item while the filter is enumerated.
-            var itensNotaCompra = _repositorioFaturamento.ObterComprasItens(codigoLancamento).Where(x => _repositorioMaterial.BuscarMaterial(x.CodigoMaterial).ControleArmamento == TipoControleArmamento.UtilizaControleArmamento);
+            var itensNotaCompra = _repositorioFaturamento.ObterComprasItens(codigoLancamento).Where(x => _repositorioMaterial.BuscarMaterial(x.CodigoMaterial).ControleArmamento == TipoControleArmamento.Arma);
 
             foreach (NotaCompraItem itemNotaCompra in itensNotaCompra)
             {

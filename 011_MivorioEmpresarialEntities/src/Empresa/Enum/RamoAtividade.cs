@@ -27,5 +27,6 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Transportadora = 17,
         Agropecuaria = 18,
         MicroempresaMunicipal = 19,
+        AutoPecasAcessorios = 20,
     }
 }

@@ -29,9 +29,12 @@ using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 using Mivorio.Empresarial.Utilitarios.Extensions;
 using Newtonsoft.Json;
 using Tabelas = Mivorio.Empresarial.BD.Tabelas;
+using MaterialRepositorio = Mivorio.Empresarial.Repositorio.Materiais.MaterialRepositorio;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
 {
+    using Orcamento = Mivorio.Empresarial.BD.Tabelas.Orcamento;
+
     public class OutrasNotasServico
     {
         private readonly BancoContextoBase _contexto;
@@ -187,7 +190,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
                 CodigoSintegra = serie.CodigoSintegra,
 
                 NumeroFinalidadeNfe = EOutrasNotasFinalidadeNfe.Normal,
-                NumeroTipoNfe = EOutrasNotasTipoNfe.Padrao,
+                NumeroTipoNfe = EOutrasNotasTipoNfe.Normal,
                 CodigoCarteira = tipoDocumento.CodigoCarteira ?? orcamento.CodigoCarteira,
                 CodigoFormaPagamento = tipoDocumento.CodigoFormaPagamento ?? orcamento.CodigoFormaPagamento,
 
@@ -197,9 +200,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
 
                 HoraSaida = DateTime.Now,
                 NumeroIndicadorPresenca = EOutrasNotasIndicadorPresenca
-                    .NaOperacaoPresencial,
+                    .OperacaoPresencial,
                 NumeroDestinoOperacao = EOutrasNotasDestinoOperacao.OperacaoInterna,
-                NumeroFinalidadeConsumo = EOutrasNotasFinalidadeConsumo.NaoConsumidor,
+                NumeroFinalidadeConsumo = EOutrasNotasFinalidadeConsumo.Nenhum,
                 Especie = configuracaoFaturamento.DescricaoEspecie,
                 Marca = configuracaoFaturamento.DescricaoMarca,
                 CodigoTransportador = orcamento.CodigoTransportador,
@@ -681,7 +684,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
                 {
                     var codigoItemAjustar = _outrasNotasRepositorio.ObterCodigoItemMaximoDescontoRateado(codigoLancamento);
                     var valorAjuste = (totalDescontoRateadoNf - totalDescontoRateadoPdv) * decimal.MinusOne;
-                    var operador = (totalDescontoRateadoNf > totalDescontoRateadoPdv) ? OperadoresEnum.Diminuindo : OperadoresEnum.Somando;
+                    var operador = (totalDescontoRateadoNf > totalDescontoRateadoPdv) ? OperadoresEnum.Subtracao : OperadoresEnum.Adicao;
 
                     _outrasNotasRepositorio.AtualizarValorDescontoRateado(codigoItemAjustar, valorAjuste, operador);
                 }
@@ -700,7 +703,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
 
             if (tipoEntregaFutura.NumeroTipoEntregaFutura == 1)
             {
-                var itensArmamento = _outrasNotasRepositorio.ObterNotasItem(codigoLancamento).Where(x => _materialRepositorio.BuscarMaterial(x.CodigoMaterial).ControleArmamento == TipoControleArmamento.Armamento);
+                var itensArmamento = _outrasNotasRepositorio.ObterNotasItem(codigoLancamento).Where(x => _materialRepositorio.BuscarMaterial(x.CodigoMaterial).ControleArmamento == TipoControleArmamento.Arma);
                 foreach (var item in itensArmamento)
                 {
                     var codigoCliente = _outrasNotasRepositorio.ObterNotas(item.CodigoLancamento).CodigoEntidade;

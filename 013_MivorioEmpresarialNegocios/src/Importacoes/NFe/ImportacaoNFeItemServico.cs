@@ -4,7 +4,6 @@ using Mivorio.Empresarial.Entities.Compras;
 using Mivorio.Empresarial.Entities.Contabilidade;
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Empresarial.Negocios.Importacoes.Enumeradores;
-using Mivorio.Empresarial.Negocios.Materiais;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
 using Mivorio.Empresarial.Repositorio.Materiais;
@@ -157,7 +156,7 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe
 
         private Cme BuscaNatureza(int codigoNatureza)
         {
-            return _repositorioBase.BuscarPorQueryGerador<Cme>($"CD_CME = {codigoNatureza}");
+            return bcd.BuscarPorQueryGerador<Cme>($"CD_CME = {codigoNatureza}");
         }
 
         private void AtualizarCstProduto(int codigoLancamento, int codigoItem, int codigoProduto, string codigoSituacaoTributaria)
@@ -165,7 +164,7 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe
             // A null CST is written as an empty string. Single quotes are doubled so the value can
             // sit inside the SQL string literal.
             var situacaoTributaria = (codigoSituacaoTributaria ?? "").Replace("'", "''");
-            _repositorioBase.ExecutarComando($"UPDATE TBL_COMPRAS_NOTAFISCAL_ENTRADA_ITENS SET CD_SITTRIBUTARIA = '{situacaoTributaria}' WHERE CD_ENTRADA = {codigoLancamento} AND CD_ITEM = {codigoItem} AND CD_MATERIAL = {codigoProduto}");
+            bcd.ExecutarComando($"UPDATE TBL_COMPRAS_NOTAFISCAL_ENTRADA_ITENS SET CD_SITTRIBUTARIA = '{situacaoTributaria}' WHERE CD_ENTRADA = {codigoLancamento} AND CD_ITEM = {codigoItem} AND CD_MATERIAL = {codigoProduto}");
         }
 
         public void Inserir(List<Material> materiais)
