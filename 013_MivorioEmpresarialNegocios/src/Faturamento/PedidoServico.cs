@@ -114,7 +114,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         public List<PagamentoParcela> ObterPedidoParcelasPorCodigoPedido(int codigo)
         {
             // Only installments still open are returned.
-            return _faturamentoRepositorio.RetornarParcelas(OrigemPagamento.Pedido, codigo, somenteAbertas: true);
+            return _faturamentoRepositorio.RetornarParcelas(OrigemPagamento.Pedido, codigo, parcelaPaga: false);
         }
 
         /// <summary>
