@@ -62,6 +62,12 @@ namespace Mivorio.Empresarial.Entities.Faturamento
         ContasAPagarBaixa = 14,
         ContasAReceberBaixa = 15,
         ContasAReceber = 16,
+        Carne = 17,
+        Apontamento = 18,
+        AprovacaoApontamento = 19,
+        Financeiro = 20,
+        Preview = 21,
+        PreviewOrcamento = 22,
         // Other names the callers use for the same origins.
         Contrato = ContratoCereal,
         NotaCompra = Entrada,
@@ -76,6 +82,8 @@ namespace Mivorio.Empresarial.Entities.Faturamento
         LancamentoFiscal = OutrasNotas,
         OutrasNotasEmitidas = OutrasNotas,
         Pedidos = Pedido,
-        Orcamentos = Orcamento
+        Orcamentos = Orcamento,
+        Nota = NotaFiscal,
+        OrcamentoVenda = Orcamento
     }
 }

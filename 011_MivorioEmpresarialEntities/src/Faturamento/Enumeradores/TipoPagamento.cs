@@ -13,6 +13,9 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Enumeradores
         Prazo = APrazo,
         CartaoCreditoEDebito = Cartao,
         CartaoCreditoDebito = Cartao,
-        Convenios = 5
+        Convenios = 5,
+        // Names of the payment services: cash and bank-slip instalments.
+        Avista = AVista,
+        BoletoBancario = APrazo
     }
 }

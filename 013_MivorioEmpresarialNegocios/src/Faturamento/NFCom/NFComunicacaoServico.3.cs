@@ -1,11 +1,7 @@
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.Bibliotecas;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Entities.NFCom;
-using Mivorio.Empresarial.Negocios.Faturamento.NFe;
 using Mivorio.Empresarial.Repositorio;
-using Repositorio.Global.BibliotecaGlobal.Configuracoes;
-using Repositorio.Global.Sistema;
 using System;
 using System.Xml.Linq;
 using System.Xml.Serialization;

@@ -2,7 +2,6 @@ using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.Bibliotecas;
 using Mivorio.Empresarial.Entities;
-using Mivorio.Empresarial.Entities.Utils;
 using System;
 using System.CodeDom.Compiler;
 using System.Web.Services.Protocols;

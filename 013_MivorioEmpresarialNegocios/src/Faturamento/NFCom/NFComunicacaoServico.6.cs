@@ -1,16 +1,13 @@
 #pragma warning disable CS0168
-using Mivorio.Empresarial.BD.Funcoes;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Faturamento.Outras_Notas;
 using Mivorio.Empresarial.Negocios.Cadastros;
-using Mivorio.Empresarial.Negocios.Faturamento.NFE;
 using Mivorio.Empresarial.Repositorio.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.Empresarial.Utilitarios.Enums;
 using Mivorio.Empresarial.Utilitarios.Enums.NFe;
-using Mivorio.Empresarial.Utilitarios.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -1,21 +1,8 @@
 using System;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.Entities.Retornos.XML;
 using Unimake.Business.DFe.Servicos;
-using Mivorio.Empresarial.Bibliotecas.NFCom;
 using System.Xml.Linq;
-using Mivorio.Empresarial.Entities.Faturamento.NFCom;
-using TEnderEleLocEntrega = Mivorio.Empresarial.BD.Tabelas.TEnderEleLocEntrega;
-using static Mivorio.Empresarial.Negocios.Bibliotecas.ValidacoesBibliotecas;
-using Faturamento;
-using Validators;
-using Mivorio.Empresarial.IntegradorTerceiroDocFiscal.Entities;
-using Mivorio.Empresarial.MivorioDocFiscais.Entities.Response;
-using Mivorio.Empresarial.MivorioDocFiscais.Entities.Request;
-using Mivorio.Empresarial.MivorioDocFiscais.Services;
-using Mivorio.Extensions;
 
-using AdicionaisNFComBibliotecas = Mivorio.Empresarial.Bibliotecas.NFCom.AdicionaisNFComBibliotecas;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 {

@@ -9,7 +9,6 @@ using Mivorio.Empresarial.Repositorio.Contabilidade;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Materiais;
 using Mivorio.Empresarial.Repositorio.Padroes;
-using Mivorio.Empresarial.Repositorio.Utilidades;
 using System.Xml.Linq;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom

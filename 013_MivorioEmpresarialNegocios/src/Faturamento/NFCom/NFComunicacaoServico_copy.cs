@@ -2,15 +2,9 @@ using System;
 using System.Security.Cryptography;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.Negocios.Faturamento.NFCom.Servicos.InterfacesServico;
-using Mivorio.Empresarial.Negocios.Interfaces.INegocios;
-using Mivorio.Empresarial.Negocios.NegociosFS.NotasFiscalService.Imposto;
-using Mivorio.Empresarial.Negocios.MivorioDocFiscais;
 using Mivorio.Empresarial.Repositorio.Interfaces;
 using Mivorio.Empresarial.Utilitarios;
 using System.Xml.Linq;
-using Mivorio.Empresarial.Utilitarios.Tabelas.Genericas.Enumeradores;
-using Mivorio.Empresarial.BD.DBO;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 {
