@@ -2,7 +2,6 @@ using Ninject;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Cadastro;
-using Mivorio.Empresarial.BD.Tabelas.Materiais.Cadastro.Complementos;
 using Mivorio.Empresarial.BD.Tabelas.Temporarias;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Dominio.Entidades;
@@ -44,6 +43,12 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using NotaFiscal = Mivorio.Empresarial.Entities.Faturamento.NotaFiscal.NotaFiscal;
+using Material = Mivorio.Empresarial.Entities.Materiais.Material;
+using MaterialRepositorio = Mivorio.Empresarial.Repositorio.Materiais.MaterialRepositorio;
+using NotaFiscalServico = Mivorio.Empresarial.BD.Tabelas.NotaFiscalServico;
+using Entidade = Mivorio.Empresarial.BD.Tabelas.Entidade;
+using Empresa = Mivorio.Empresarial.Dominio.Entidades.Empresa;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento
 {
@@ -97,7 +102,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             _danfeRepositorio = new DanfeRepositorio(repositorioBase);
             _buscaEstoqueServico = new BuscaMaterialServico(_contexto);
             _fustFunttelServico = new FustFunttelServico(repositorioBase);
-            _reimpressaoDanfeServico = new ReimpressaoDanfeServico(_repositorioBase, _contexto, TipoNota.NotaFiscalDeServico);
+            _reimpressaoDanfeServico = new ReimpressaoDanfeServico(_repositorioBase, _contexto, TipoNota.Servico);
             _reformaTributariaServico = new ReformaTributariaServico(_repositorioBase, _contexto);
         }
 
@@ -276,7 +281,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         {
             var contexto = IoC.Kernel.Get<BancoContexto>();
             // The grade search is scoped to the cereal origin and this note's code.
-            var pesagemServico = new BuscaGradeTributariaServico(contexto, OrigemPagamento.Cereal, codigoNota);
+            var pesagemServico = new BuscaGradeTributariaServico(contexto, OrigemPagamento.ContratoCereal, codigoNota);
             var tributacaoCereal = pesagemServico.Buscar(ticketPesagem.CodigoProduto);
 
             return new NotaFiscalItem()
@@ -1093,11 +1098,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             if (nfe.NFe != null)
             {
                 PopularDanfeComDadosDoXml(nfe, codigolancamento, codigoUsuarioLogado);
-                return TipoNota.NotaFiscalDeVenda;
+                return TipoNota.Faturamento;
             }
 
             _reimpressaoDanfeServico.GeraDadosDanfeAtravesXml(xml, codigolancamento, codigoUsuarioLogado);
-            return TipoNota.NotaFiscalDeServico;
+            return TipoNota.Servico;
         }
     }
 }
