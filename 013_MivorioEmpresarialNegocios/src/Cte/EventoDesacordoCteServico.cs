@@ -201,7 +201,7 @@ namespace Mivorio.Empresarial.Negocios.Cte
         {
             if (nodoConfiguracao.Any[0].Attributes[0].OwnerElement.GetElementsByTagName("cStat")[0].LastChild.InnerText != "135")
                 throw new RejeicaoWebServiceExcecao(nodoConfiguracao.Any[0].Attributes[0].OwnerElement.GetElementsByTagName("xMotivo")[0].LastChild.InnerText);
-            _cteRepositorio.AtualizarProtocoloStatus(StatusCte.Enviado, nodoConfiguracao.Any[0].Attributes[0].OwnerElement.GetElementsByTagName("nProt")[0].LastChild.InnerText, _codigoEvento);
+            _cteRepositorio.AtualizarProtocoloStatus(StatusCte.Emitido, nodoConfiguracao.Any[0].Attributes[0].OwnerElement.GetElementsByTagName("nProt")[0].LastChild.InnerText, _codigoEvento);
             return true;
         }
 
