@@ -13,12 +13,13 @@ namespace IntegradorTerceiroDocFiscal.Enums
 namespace IntegradorTerceiroDocFiscal.DTos
 {
     /// <summary>
-    /// A provider reply: Sucesso when the call answered 2xx; Dados is the reply's JSON text, which
+    /// A provider reply: Sucesso when the call answered 2xx, StatusRetorno its HTTP status; Dados is the reply's JSON text, which
     /// the callers deserialize with Dados.ToString().
     /// </summary>
     public class RetornoDTo
     {
         public bool Sucesso { get; set; }
+        public Entidades.Enums.StatusRetornoEnum StatusRetorno { get; set; }
         public object Dados { get; set; }
     }
 }

@@ -14,5 +14,10 @@ namespace IntegradorTerceiroDocFiscal
         {
             return new RequisicoesServico(new ClienteTecnoSpeed(ambiente, token));
         }
+
+        public IMetodosTomador CriarTecnoSpeedTomadorRequisicoes(AmbienteEnum ambiente, string token)
+        {
+            return new RequisicoesTomador(new ClienteTecnoSpeed(ambiente, token));
+        }
     }
 }

@@ -39,6 +39,7 @@ namespace IntegradorTerceiroDocFiscal.TecnoSpeed
                     return new RetornoDTo
                     {
                         Sucesso = resposta.IsSuccessStatusCode,
+                        StatusRetorno = (Entidades.Enums.StatusRetornoEnum)(int)resposta.StatusCode,
                         Dados = resposta.Content.ReadAsStringAsync().Result
                     };
                 }
