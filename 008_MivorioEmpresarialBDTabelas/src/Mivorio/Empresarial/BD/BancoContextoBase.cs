@@ -63,6 +63,8 @@ using MaterialAlmoxarifado = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialAlmo
 using MaterialEcommerceImagem = Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros.MaterialEcommerceImagem;
 using MaterialKardexEstoqueAlmoxarifado = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialKardexEstoqueAlmoxarifado;
 using MaterialKardexEstoqueLote = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialKardexEstoqueLote;
+using Lote = Mivorio.Empresarial.BD.Tabelas.Materiais.Lote;
+using LotePadraoFilialMaterial = Mivorio.Empresarial.BD.Tabelas.Materiais.LotePadraoFilialMaterial;
 using MaterialPromocao = Mivorio.Empresarial.BD.Tabelas.Estoque.MaterialPromocao;
 using MaterialUnidade = Mivorio.Empresarial.BD.Tabelas.MaterialUnidade;
 using MaterialClassificacaoItem = Mivorio.Empresarial.BD.Tabelas.MaterialClassificacaoItem;
@@ -1034,6 +1036,18 @@ namespace Mivorio.Empresarial.BD
         public ITable<PedidoItem> PedidosItens
         {
             get { return ObterTabela<PedidoItem>(); }
+        }
+        public ITable<PedidoServicoItem> PedidosItensServico
+        {
+            get { return ObterTabela<PedidoServicoItem>(); }
+        }
+        public ITable<PedidoItemIntegradoApi> PedidosItensIntegracaoApi
+        {
+            get { return ObterTabela<PedidoItemIntegradoApi>(); }
+        }
+        public ITable<PedidoServicoItemIntegradoApi> PedidosItensIntegracaoApiServicos
+        {
+            get { return ObterTabela<PedidoServicoItemIntegradoApi>(); }
         }
         public  ITable<PedidoServicoFaturamento> PedidosServicoFaturamento
         {
