@@ -15,6 +15,11 @@ namespace IntegradorTerceiroDocFiscal
             return new RequisicoesServico(new ClienteTecnoSpeed(ambiente, token));
         }
 
+        public IMetodosEmpresa CriarTecnoSpeedEmpresaRequisicao(AmbienteEnum ambiente, string token)
+        {
+            return new RequisicoesEmpresa(new ClienteTecnoSpeed(ambiente, token));
+        }
+
         public IMetodosTomador CriarTecnoSpeedTomadorRequisicoes(AmbienteEnum ambiente, string token)
         {
             return new RequisicoesTomador(new ClienteTecnoSpeed(ambiente, token));

@@ -82,15 +82,6 @@ namespace IntegradorTerceiroDocFiscal.Entidades.DTos.Tomador
         [JsonProperty("cep")]
         public string Cep { get; set; }
     }
-
-    public class TelefoneDTo
-    {
-        [JsonProperty("ddd")]
-        public string Ddd { get; set; }
-
-        [JsonProperty("numero")]
-        public string Numero { get; set; }
-    }
 }
 
 namespace IntegradorTerceiroDocFiscal.Entidades.Interfaces
@@ -172,5 +163,14 @@ namespace IntegradorTerceiroDocFiscal.DTos.Nfse
 
         [JsonProperty("telefone")]
         public TelefoneDTo Telefone { get; set; }
+    }
+
+    public class TelefoneDTo
+    {
+        [JsonProperty("ddd")]
+        public string Ddd { get; set; }
+
+        [JsonProperty("numero")]
+        public string Numero { get; set; }
     }
 }
