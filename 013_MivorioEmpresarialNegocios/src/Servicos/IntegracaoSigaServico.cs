@@ -34,8 +34,8 @@ namespace Mivorio.Empresarial.Negocios.Servicos
 {
     public partial class IntegracaoSigaServico : AbstractServico, IIntegracaoSigaServico, IAutoInjecao
     {
-        private const string _urlBaseTokenHomologacao = "https://www.soe.rs.gov.br/soeauth-hml/connect";
-        private const string _urlBaseApiHomologacao = "https://sda-agrotoxicossh-api.hml.rs.gov.br";
+        private static readonly string _urlBaseTokenHomologacao = System.Configuration.ConfigurationManager.AppSettings["UrlApiSigaTokenHomologacao"] ?? "https://www.soe.rs.gov.br/soeauth-hml/connect";
+        private static readonly string _urlBaseApiHomologacao = System.Configuration.ConfigurationManager.AppSettings["UrlApiSigaHomologacao"] ?? "https://sda-agrotoxicossh-api.hml.rs.gov.br";
 
         private const string _contentTypeFormUrlEncoded = "application/x-www-form-urlencoded";
         private const string _acceptFile = "application/json";

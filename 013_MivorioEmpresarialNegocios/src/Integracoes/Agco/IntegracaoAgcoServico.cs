@@ -25,8 +25,8 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Agco
         private readonly IRepositorioBase _repositorioBase;
         private int _codigoEmpresa;
         private int _codigoFilial;
-        private readonly string _urlHomologacao = "https://apps-new-qa.agcoonline.com.br/dfs/save";
-        private readonly string _urlProducao = "https://app.agcoonline.com.br/dfs/save";
+        private readonly string _urlHomologacao = System.Configuration.ConfigurationManager.AppSettings["UrlApiAgcoHomologacao"] ?? "https://apps-new-qa.agcoonline.com.br/dfs/save";
+        private readonly string _urlProducao = System.Configuration.ConfigurationManager.AppSettings["UrlApiAgcoProducao"] ?? "https://app.agcoonline.com.br/dfs/save";
         public ILeitorArquivo LeitorArquivo { get; set; } = new LeitorArquivoTexto();
         private string _caminhoArquivo = @"C:\IntegracaoAgco.txt";
 

@@ -13,7 +13,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.MicrosoftGraph
     /// </summary>
     public class ApiMicrosoftGraph
     {
-        private const string Url = "https://graph.microsoft.com/v1.0/";
+        private static readonly string Url = System.Configuration.ConfigurationManager.AppSettings["UrlApiMicrosoftGraph"] ?? "https://graph.microsoft.com/v1.0/";
         private IMivorioRestClientAsync _clienteRest;
 
         public ApiMicrosoftGraph(string token) => ConfigurarClienteRest(token);
