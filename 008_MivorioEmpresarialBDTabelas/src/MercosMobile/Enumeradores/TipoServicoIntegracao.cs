@@ -25,6 +25,12 @@ namespace Mivorio.Empresarial.BD.Tabelas.MercosMobile.Enumeradores
         Pedido = 15,
         PedidoItem = 16,
         MotivoBloqueio = 17,
-        NotaFiscal = 18
+        NotaFiscal = 18,
+        PluggTo = 19,
+        PluggToProduto = 20,
+        PluggToPedido = 21,
+        EnvioPluggto = 22,
+        IntegracoesPluggTo = 23,
+        PedidoMercosCadastrado = 24
     }
 }

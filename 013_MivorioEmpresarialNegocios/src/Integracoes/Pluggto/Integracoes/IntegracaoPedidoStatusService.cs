@@ -1,5 +1,5 @@
 using IntegradorPluggTo.Enums;
-using Mivorio.Empresarial.BD.Logs;
+using Mivorio.Empresarial.BD.Tabelas.Logs;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.BD.Tabelas.Pluggto;
 using System;

@@ -1,5 +1,5 @@
 using IntegradorPluggTo.Contracts.NotificatrionHandle;
-using Mivorio.Empresarial.BD.Logs;
+using Mivorio.Empresarial.BD.Tabelas.Logs;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile.Enumeradores;

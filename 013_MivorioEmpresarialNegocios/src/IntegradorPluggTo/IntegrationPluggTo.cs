@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using IntegradorPluggTo.Contracts;
+using IntegradorPluggTo.Contracts.NotificatrionHandle;
+using IntegradorPluggTo.Entities.Config;
+using IntegradorPluggTo.Entities.NotificationHandle;
+using IntegradorPluggTo.Entities.Place;
+using IntegradorPluggTo.Enums;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace IntegradorPluggTo
+{
+    /// <summary>
+    /// Client of the PluggTo hub's REST API. The address comes from the setting "UrlApiPluggTo"; each
+    /// call signs in first (OAuth password grant with the application and user credentials) and
+    /// answers with a notification handle instead of throwing.
+    /// </summary>
+    public class IntegrationPluggTo
+    {
+        private readonly DataAccess _dadosAcesso;
+        private readonly string _urlBase = ConfigurationManager.AppSettings["UrlApiPluggTo"];
+
+        public IntegrationPluggTo(DataAccess dadosAcesso)
+        {
+            _dadosAcesso = dadosAcesso;
+        }
+
+        /// <summary>
+        /// Sets the order's status (the status's description is the hub's name for it).
+        /// </summary>
+        public INotificationHandle UpdateOrderStatus(EStatusOrder status, string orderId)
+            => Enviar(HttpMethod.Put, "orders/" + Uri.EscapeDataString(orderId ?? string.Empty),
+                new StringContent(JsonConvert.SerializeObject(new { status = Descricao(status) }), Encoding.UTF8, "application/json"));
+
+        /// <summary>
+        /// Sends an invoice's XML file to the order's shipment.
+        /// </summary>
+        public INotificationHandle XmlIntegrator(byte[] xml, string fileName, string orderId, string shipmentId)
+        {
+            var conteudo = new MultipartFormDataContent();
+            conteudo.Add(new ByteArrayContent(xml ?? new byte[0]), "file", fileName + ".xml");
+            return Enviar(HttpMethod.Post, "orders/" + Uri.EscapeDataString(orderId ?? string.Empty) + "/shipments/" + Uri.EscapeDataString(shipmentId ?? string.Empty) + "/xml", conteudo);
+        }
+
+        /// <summary>
+        /// Sets the product's price and stock at one branch (stock point).
+        /// </summary>
+        public INotificationHandle StockIntegrator(StockPoint stockPoint, string sku, string branchCode)
+            => Enviar(HttpMethod.Put, "skus/" + Uri.EscapeDataString(sku ?? string.Empty) + "/places/" + Uri.EscapeDataString(branchCode ?? string.Empty),
+                new StringContent(JsonConvert.SerializeObject(stockPoint), Encoding.UTF8, "application/json"));
+
+        private static string Descricao(Enum valor)
+        {
+            var atributo = (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(valor.GetType().GetField(valor.ToString()), typeof(System.ComponentModel.DescriptionAttribute));
+            return atributo?.Description ?? valor.ToString();
+        }
+
+        private string ObterToken(HttpClient cliente)
+        {
+            var formulario = new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["grant_type"] = "password",
+                ["client_id"] = _dadosAcesso.Client.ClientId,
+                ["client_secret"] = _dadosAcesso.Client.ClientSecret,
+                ["username"] = _dadosAcesso.User.UserName,
+                ["password"] = _dadosAcesso.User.Password
+            });
+            using (var resposta = cliente.PostAsync(_urlBase.TrimEnd('/') + "/oauth/token", formulario).Result)
+            {
+                var texto = resposta.Content.ReadAsStringAsync().Result;
+                if (!resposta.IsSuccessStatusCode)
+                    throw new HttpRequestException($"PluggTo (HTTP {(int)resposta.StatusCode}): {texto}");
+                return (string)JObject.Parse(texto)["access_token"];
+            }
+        }
+
+        private INotificationHandle Enviar(HttpMethod metodo, string recurso, HttpContent conteudo)
+        {
+            var retorno = new NotificationHandle();
+            try
+            {
+                using (var cliente = new HttpClient())
+                {
+                    var token = ObterToken(cliente);
+                    using (var requisicao = new HttpRequestMessage(metodo, _urlBase.TrimEnd('/') + "/" + recurso) { Content = conteudo })
+                    {
+                        requisicao.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                        using (var resposta = cliente.SendAsync(requisicao).Result)
+                        {
+                            var texto = resposta.Content.ReadAsStringAsync().Result;
+                            if (resposta.IsSuccessStatusCode)
+                                retorno.Value = string.IsNullOrWhiteSpace(texto) ? null : JToken.Parse(texto);
+                            else
+                                retorno.AddNotification(((int)resposta.StatusCode).ToString(), texto);
+                        }
+                    }
+                }
+            }
+            catch (Exception erro)
+            {
+                retorno.AddNotification(erro.GetType().Name, erro.GetBaseException().Message);
+            }
+            return retorno;
+        }
+    }
+}
+
+namespace IntegradorPluggTo.Contracts.NotificatrionHandle
+{
+    /// <summary>
+    /// The outcome of a hub call: its value, or the notifications of what failed.
+    /// </summary>
+    public interface INotificationHandle
+    {
+        bool ExistingFailure { get; }
+
+        bool ExistingValue { get; }
+
+        IReadOnlyList<NotificationMessage> Notifications { get; }
+
+        object Value { get; }
+    }
+}
+
+namespace IntegradorPluggTo.Contracts
+{
+    using IntegradorPluggTo.Contracts.NotificatrionHandle;
+
+    public class NotificationHandle : INotificationHandle
+    {
+        private readonly List<NotificationMessage> _notifications = new List<NotificationMessage>();
+
+        public bool ExistingFailure => _notifications.Count > 0;
+
+        public bool ExistingValue => Value != null;
+
+        public IReadOnlyList<NotificationMessage> Notifications => _notifications;
+
+        public object Value { get; set; }
+
+        public void AddNotification(string key, string value) => _notifications.Add(new NotificationMessage(key, value));
+    }
+}
+
+namespace IntegradorPluggTo.Enums
+{
+    using System.ComponentModel;
+
+    /// <summary>
+    /// Order statuses; the description is the hub's name.
+    /// </summary>
+    public enum EStatusOrder
+    {
+        [Description("invoiced")]
+        BILLED = 1
+    }
+}
+
+namespace IntegradorPluggTo.Entities.Product
+{
+    /// <summary>
+    /// A product as the hub returns it (the product under "Product"); External is the ERP's code.
+    /// </summary>
+    public class ProductResponse
+    {
+        [JsonProperty("Product")]
+        public ReturnProduct Product { get; set; }
+    }
+
+    public class ReturnProduct
+    {
+        [JsonProperty("sku")]
+        public string Sku { get; set; }
+
+        [JsonProperty("external")]
+        public string External { get; set; }
+    }
+}
+
+namespace IntegradorPluggTo.Entities.Place
+{
+    /// <summary>
+    /// Price and stock of a product at one branch.
+    /// </summary>
+    public class StockPoint
+    {
+        [JsonProperty("code")]
+        public string BranchCode { get; set; }
+
+        [JsonProperty("sku")]
+        public string Sku { get; set; }
+
+        [JsonProperty("price")]
+        public double Price { get; set; }
+
+        [JsonProperty("special_price")]
+        public double SpecialPrice { get; set; }
+
+        [JsonProperty("quantity")]
+        public int Quantity { get; set; }
+
+        [JsonProperty("handling_time")]
+        public int HandlingTime { get; set; }
+    }
+}
