@@ -1,7 +1,7 @@
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento.Outras_Notas;
-using Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas;
+using Mivorio.Empresarial.Repositorio.Faturamentos;
 using System;
 
 
@@ -9,12 +9,12 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 {
     public class NotaFiscalReferenciadaServico
     {
-        private readonly OutrasNotasRepositorio _outrasNotasRepositorio;
+        private readonly FaturamentoRepositorio _outrasNotasRepositorio;
 
 
         public NotaFiscalReferenciadaServico(IRepositorioBase repositorio)
         {
-            _outrasNotasRepositorio = new OutrasNotasRepositorio(repositorio);
+            _outrasNotasRepositorio = new FaturamentoRepositorio(repositorio);
         }
 
         /// <summary>
@@ -23,8 +23,12 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         /// </summary>
         public int Gravar(INotaFiscalReferenciada notaFiscalReferenciada)
         {
+            // The referenced note has no generated key: the insert returns nothing, so 0 is returned.
             if (notaFiscalReferenciada is NotaFiscalReferenciada)
-                return _outrasNotasRepositorio.GravarNotaFiscalReferenciada(notaFiscalReferenciada as NotaFiscalReferenciada);
+            {
+                _outrasNotasRepositorio.GravarNotaFiscalReferenciada(notaFiscalReferenciada as NotaFiscalReferenciada);
+                return 0;
+            }
 
             if (notaFiscalReferenciada is NotaFiscalProdutorReferenciado)
                 return _outrasNotasRepositorio.GravarNotaFiscalProdutorReferenciado(notaFiscalReferenciada as NotaFiscalProdutorReferenciado);

@@ -155,6 +155,21 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             return (from contratoValoresVariaveis in _contexto.ContratoValoresVariaveis join contrato in _contexto.ContratosGestoes on contratoValoresVariaveis.CodigoContrato equals contrato.Codigo where contratoValoresVariaveis.CodigoContrato == codigoContrato && contratoValoresVariaveis.DataFim >= DateTime.Now.Date && contratoValoresVariaveis.DataFim <= contrato.DataFim select contratoValoresVariaveis.Valor * contratoValoresVariaveis.Quantidade).Sum();
         }
 
+        /// <summary>
+        /// Saldo do serviço no contrato: o total contratado menos o total das notas de serviço
+        /// já faturadas para o contrato (cada nota uma vez).
+        /// </summary>
+        public decimal BuscarSaldoTotalContratoNota(int codigoContrato, int codigoServico)
+        {
+            var totalFaturado = (from servico in _contexto.NotasSaidaServico
+                                 where servico.CodigoServico == codigoServico &&
+                                       _contexto.ContratoServicoNotasFaturadas.Any(faturada => faturada.CodigoContrato == codigoContrato &&
+                                                                                              faturada.CodigoLancamento == servico.CodigoLancamento)
+                                 select (decimal?)servico.ValorTotal).Sum() ?? 0;
+
+            return BuscarTotalServicosContratados(codigoContrato, codigoServico) - totalFaturado;
+        }
+
         public void AtualizarContratoCabecalho(ContratoGestao contrato)
         {
             // The header is written as given, so every mapped column is overwritten with the

@@ -312,6 +312,16 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             return _contexto.ContasCorrente.Where(conta => conta.Codigo == codigoContaCorrente).FirstOrDefault();
         }
 
+        public List<BD.Tabelas.Faturamento.NotaFiscal.PagamentoNotaFiscal> ObterFormaPagamentoNota(int codigoLancamento)
+        {
+            return _contexto.PagamentoNotaFiscais.Where(pagamento => pagamento.CodigoLancamento == codigoLancamento).ToList();
+        }
+
+        public List<NotaEmitidaFormaPagamento> ObterFormaPagamentoOutrasNotas(int codigoLancamento)
+        {
+            return _contexto.PagamentoOutrasNotas.Where(pagamento => pagamento.CodigoLancamento == codigoLancamento).ToList();
+        }
+
         public List<PagamentoParcelaOutrasNotas> ObterParcelasOutrasNotas(int codigoLancamento)
         {
             return

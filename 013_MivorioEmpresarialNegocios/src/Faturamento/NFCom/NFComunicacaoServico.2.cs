@@ -65,7 +65,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
             // The installments are read here but not used below; linked payments come from
             // GerarPagamentoVinculado instead.
-            List<NotaFiscalParcela> parcelas = _buscaFaturamentoServico.ObterParcelasNotaFiscal(notaFiscal.Codigo);
+            var parcelas = _buscaFaturamentoServico.ObterParcelasNotaFiscal(notaFiscal.Codigo);
             var dataEmissao = Convert.ToDateTime(notaFiscal.DataEmissao);
             // The date comes from the invoice and the time from the server string, joined with
             // "T". For example, an issue date of 2024-03-05 and a time of "10:15:00-03:00" give

@@ -65,7 +65,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 		{
 			return new XElement(nameSpace + "gCBS",
 							   new XElement(nameSpace + "pCBS", item.AliquotaCbs?.ToString("N2").Replace(".", "").Replace(",", ".")),
-							   PreencheDadosGRedCbs(item, dadosCbs),
+							   PreencheDadosGRedCbs(item, item),
 							   new XElement(nameSpace + "vCBS", item.ValorCbs?.ToString("N2").Replace(".", "").Replace(",", ".")));
 
 		}
@@ -125,7 +125,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                 new XElement(nameSpace + "nContrato", dados.NumeroContrato),
                 new XElement(nameSpace + "dContratoIni", dados.DataInicioContrato.ToString("yyyy-MM-dd")),
                 new XElement(nameSpace + "dContratoFim", dados.DataFimContrato.ToString("yyyy-MM-dd")),
-                new XElement(nameSpace + "NroTermPrinc", dados.NumeroTerminal.IsNullOrEmpty() ? dados.NumeroContrato.PadLeft(8, '0') : dados.NumeroTerminal.PadLeft(8, '0')),
+                new XElement(nameSpace + "NroTermPrinc", string.IsNullOrEmpty(dados.NumeroTerminal) ? dados.NumeroContrato.PadLeft(8, '0') : dados.NumeroTerminal.PadLeft(8, '0')),
                 Enum.TryParse(dados.Estado, out uf) ? new XElement(nameSpace + "cUFPrinc", (int)uf) : null);
 
             return assinante;
