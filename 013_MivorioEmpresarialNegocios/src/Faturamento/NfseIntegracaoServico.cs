@@ -90,14 +90,14 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
                 if (retornoApi.Rps.FirstOrDefault().XmlRequisicao != null)
                 {
-                    GravarXml(Encoding.UTF8.GetString(retornoApi.Rps.FirstOrDefault().XmlRequisicao), nota.Prestador.Cpfcnpj, nota.NumeroLote);
+                    GravarXml(Encoding.UTF8.GetString(retornoApi.Rps.FirstOrDefault().XmlRequisicao), nota.Prestador.CpfCnpj, nota.NumeroLote);
                 }
 
-                return retornoApi.Rps.FirstOrDefault().StatusNfse == StatusNfseApi.EmProcessamento;
+                return retornoApi.Rps.FirstOrDefault().StatusNfse == StatusNfseApi.Processando;
             }
             catch (ApiRetornoExcecao retorno)
             {
-                GravarXml(retorno.RetornoErro, nota.Prestador.Cpfcnpj, nota.NumeroLote);
+                GravarXml(retorno.RetornoErro, nota.Prestador.CpfCnpj, nota.NumeroLote);
                 throw;
             }
         }
@@ -125,11 +125,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 AtualizarNota(retornoApi, codigoLancamento);
 
                 // A missing response becomes an empty string, which GravarXml skips.
-                GravarXml(Encoding.UTF8.GetString(retornoApi.Rps.FirstOrDefault().XmlResposta ?? new Byte[0]), consulta.Prestador.Cpfcnpj, consulta.NumeroLote.ToString());
+                GravarXml(Encoding.UTF8.GetString(retornoApi.Rps.FirstOrDefault().XmlResposta ?? new Byte[0]), consulta.Prestador.CpfCnpj, consulta.NumeroLote.ToString());
             }
             catch (ApiRetornoExcecao retorno)
             {
-                GravarXml(retorno.RetornoErro, consulta.Prestador.Cpfcnpj, consulta.NumeroLote.ToString());
+                GravarXml(retorno.RetornoErro, consulta.Prestador.CpfCnpj, consulta.NumeroLote.ToString());
                 throw;
             }
         }
@@ -170,10 +170,10 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         private StatusNfse MapearStatusRpsParaNota(StatusNfseApi status, Boolean cancelado)
         {
             if (cancelado)
-                return StatusNfse.Cancelada;
+                return StatusNfse.Cancelado;
 
             if (status.ToString() == "4")
-                return StatusNfse.Emitida;
+                return StatusNfse.Processado;
 
             return (StatusNfse)Enum.Parse(typeof(StatusNfse), Enum.GetNames(typeof(StatusNfse)).FirstOrDefault(x => x == status.ToString()));
         }

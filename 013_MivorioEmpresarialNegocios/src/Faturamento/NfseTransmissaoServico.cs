@@ -1,5 +1,4 @@
 using Mivorio.Empresarial.Bibliotecas.Criptografias;
-using Mivorio.Empresarial.Bibliotecas.Extencoes.String;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Configuracoes;
 using Mivorio.Empresarial.Entities.Configuracoes.Enum;
