@@ -156,18 +156,12 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
         }
 
         /// <summary>
-        /// Saldo do serviço no contrato: o total contratado menos o total das notas de serviço
-        /// já faturadas para o contrato (cada nota uma vez).
+        /// Soma dos saldos (VL_SALDO) das linhas do serviço no contrato.
         /// </summary>
         public decimal BuscarSaldoTotalContratoNota(int codigoContrato, int codigoServico)
         {
-            var totalFaturado = (from servico in _contexto.NotasSaidaServico
-                                 where servico.CodigoServico == codigoServico &&
-                                       _contexto.ContratoServicoNotasFaturadas.Any(faturada => faturada.CodigoContrato == codigoContrato &&
-                                                                                              faturada.CodigoLancamento == servico.CodigoLancamento)
-                                 select (decimal?)servico.ValorTotal).Sum() ?? 0;
-
-            return BuscarTotalServicosContratados(codigoContrato, codigoServico) - totalFaturado;
+            return
+                (from contratos in _contexto.ServicosContratados where contratos.CodigoContrato == codigoContrato && contratos.CodigoServico == codigoServico select (decimal?)contratos.ValorSaldo).Sum() ?? 0;
         }
 
         public void AtualizarContratoCabecalho(ContratoGestao contrato)
