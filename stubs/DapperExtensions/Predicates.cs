@@ -11,18 +11,12 @@ namespace DapperExtensions
 {
     public enum Operator
     {
-        Eq,
-        Gt,
-        Ge,
-        Lt,
-        Le,
-        Like
+        Eq
     }
 
     public enum GroupOperator
     {
-        And,
-        Or
+        And
     }
 
     public interface IPredicate
@@ -41,32 +35,18 @@ namespace DapperExtensions
         public string PropertyName { get; set; }
         public Operator Operator { get; set; }
         public object Value { get; set; }
-        public bool Not { get; set; }
 
         public string GetSql(SqlGenerator sqlGenerator, IDictionary<string, object> parameters)
         {
             string coluna = sqlGenerator.GetColumnName(DapperExtensions.GetMap(typeof(T)), PropertyName);
 
             if (Value == null)
-                return string.Format("({0} IS {1}NULL)", coluna, Not ? "NOT " : string.Empty);
+                return string.Format("({0} IS NULL)", coluna);
 
             string parametro = sqlGenerator.Dialect.ParameterPrefix + PropertyName + "_" + parameters.Count;
             parameters.Add(parametro, Value);
 
-            return string.Format("({0} {1} {2})", coluna, ObterOperador(), parametro);
-        }
-
-        private string ObterOperador()
-        {
-            switch (Operator)
-            {
-                case Operator.Gt: return Not ? "<=" : ">";
-                case Operator.Ge: return Not ? "<" : ">=";
-                case Operator.Lt: return Not ? ">=" : "<";
-                case Operator.Le: return Not ? ">" : "<=";
-                case Operator.Like: return Not ? "NOT LIKE" : "LIKE";
-                default: return Not ? "<>" : "=";
-            }
+            return string.Format("({0} = {1})", coluna, parametro);
         }
     }
 
@@ -79,24 +59,23 @@ namespace DapperExtensions
         {
             var partes = Predicates.Select(p => p.GetSql(sqlGenerator, parameters)).ToList();
 
-            // An empty group matches every row, as 1=1 (And) or 1=0 (Or) would.
+            // An empty group matches every row.
             if (partes.Count == 0)
-                return Operator == GroupOperator.And ? "(1=1)" : "(1=0)";
+                return "(1=1)";
 
-            return "(" + string.Join(Operator == GroupOperator.And ? " AND " : " OR ", partes) + ")";
+            return "(" + string.Join(" AND ", partes) + ")";
         }
     }
 
     public static class Predicates
     {
-        public static FieldPredicate<T> Field<T>(Expression<Func<T, object>> expression, Operator op, object value, bool not = false) where T : class
+        public static FieldPredicate<T> Field<T>(Expression<Func<T, object>> expression, Operator op, object value) where T : class
         {
             return new FieldPredicate<T>
             {
                 PropertyName = ClassMapper<T>.ObterPropriedade(expression).Name,
                 Operator = op,
-                Value = value,
-                Not = not
+                Value = value
             };
         }
     }

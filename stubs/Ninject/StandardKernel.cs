@@ -1,5 +1,5 @@
 // Stands in for Ninject's IKernel/StandardKernel (not served): a small working container. Bind<T>()
-// followed by To<TImpl>(), ToSelf(), ToConstant(value) or ToMethod(factory) registers how T is made;
+// followed by To<TImpl>(), ToSelf() or ToMethod(factory) registers how T is made;
 // Get<T>() builds it, filling the constructor with the most parameters the container can resolve.
 // An unbound concrete class is built the same way, as Ninject does for self-bindable types.
 using System;
@@ -13,10 +13,6 @@ namespace Ninject
     {
         IBindingToSyntax<T> Bind<T>();
 
-        IBindingToSyntax<object> Bind(Type servico);
-
-        object Get(Type servico);
-
         T Get<T>();
     }
 
@@ -24,36 +20,27 @@ namespace Ninject
     {
         void To<TImplementation>() where TImplementation : T;
 
-        void To(Type implementacao);
-
         void ToSelf();
-
-        void ToConstant(T valor);
 
         void ToMethod(Func<IContext, T> metodo);
     }
 
     /// <summary>
-    /// What a ToMethod factory receives: the kernel that is resolving.
+    /// What a ToMethod factory receives (the code's factories read nothing from it).
     /// </summary>
     public interface IContext
     {
-        IKernel Kernel { get; }
     }
 
     public class StandardKernel : IKernel, IContext
     {
         private readonly Dictionary<Type, Func<object>> _ligacoes = new Dictionary<Type, Func<object>>();
 
-        public IKernel Kernel => this;
-
         public IBindingToSyntax<T> Bind<T>() => new Ligacao<T>(this, typeof(T));
-
-        public IBindingToSyntax<object> Bind(Type servico) => new Ligacao<object>(this, servico);
 
         public T Get<T>() => (T)Get(typeof(T));
 
-        public object Get(Type servico)
+        private object Get(Type servico)
         {
             Func<object> fabrica;
             lock (_ligacoes)
@@ -107,11 +94,9 @@ namespace Ninject
 
             public void To<TImplementation>() where TImplementation : T => To(typeof(TImplementation));
 
-            public void To(Type implementacao) => _kernel.Registrar(_servico, () => _kernel.Construir(implementacao));
+            private void To(Type implementacao) => _kernel.Registrar(_servico, () => _kernel.Construir(implementacao));
 
             public void ToSelf() => To(_servico);
-
-            public void ToConstant(T valor) => _kernel.Registrar(_servico, () => valor);
 
             public void ToMethod(Func<IContext, T> metodo) => _kernel.Registrar(_servico, () => metodo(_kernel));
         }

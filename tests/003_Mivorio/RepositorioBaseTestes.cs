@@ -109,9 +109,6 @@ namespace Mivorio.Empresarial.Tests.DBO
                 };
 
                 Assert.Equal(2, repositorio.Count<TBL_SCRIPTS_ATUALIZACAO>(executadosDaVersao));
-
-                executadosDaVersao.Operator = GroupOperator.Or;
-                Assert.Equal(4, repositorio.Count<TBL_SCRIPTS_ATUALIZACAO>(executadosDaVersao));
             }
         }
     }

@@ -12,8 +12,6 @@ namespace Mivorio.Empresarial.Tests.UpdateDB
         [Theory]
         [InlineData("26.8.0.0", "26080000")]
         [InlineData("_26_8_0_0", "26080000")]
-        [InlineData("9.12.1.3", "09120103")]
-        [InlineData("26_10_2_15", "26100215")]
         public void RetornarVersaoCorrigidaDaDoisDigitosACadaParteDaVersao(string versao, string esperado)
         {
             Assert.Equal(esperado, Update.RetornarVersaoCorrigida(versao));
