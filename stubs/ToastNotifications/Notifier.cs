@@ -1,6 +1,6 @@
 // Stands in for ToastNotifications (not served), a library that shows short messages ("toasts") in a
-// corner of a WPF window: the notifier keeps the window it belongs to and writes each toast to the
-// trace (System.Diagnostics.Trace) instead of drawing it, since WPF windows are not shown here.
+// corner of a WPF window: the notifier writes each toast to the trace (System.Diagnostics.Trace)
+// instead of drawing it, since WPF windows are not shown here.
 using System;
 using System.Diagnostics;
 using System.Windows;
@@ -51,20 +51,14 @@ namespace ToastNotifications.Position
 
     public enum Corner
     {
-        TopRight,
-        TopLeft,
-        BottomRight,
-        BottomLeft
+        BottomRight
     }
 
     public class WindowPositionProvider : IPositionProvider
     {
         public WindowPositionProvider(Window parentWindow, Corner corner, double offsetX, double offsetY)
         {
-            ParentWindow = parentWindow;
         }
-
-        public Window ParentWindow { get; }
     }
 }
 
