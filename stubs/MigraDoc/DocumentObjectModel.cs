@@ -39,7 +39,7 @@ namespace MigraDoc.DocumentObjectModel
         public string Text { get; internal set; } = string.Empty;
     }
 
-    public enum ParagraphAlignment { Left, Center, Right, Justify }
+    public enum ParagraphAlignment { Left }
 
     public class Font
     {

@@ -69,9 +69,7 @@ namespace MigraDoc.Rendering
                     var fonte = new XFont("Arial", 9, celula.Format.Font.Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular);
                     var texto = string.Join(" ", celula.Paragraphs.Select(p => p.Text));
                     caixa.Inflate(-2, 0);
-                    pagina.Graficos.DrawString(texto, fonte, XBrushes.Black, caixa,
-                        tabela.Columns[i].Format.Alignment == ParagraphAlignment.Right ? XStringFormats.CenterRight
-                        : tabela.Columns[i].Format.Alignment == ParagraphAlignment.Center ? XStringFormats.Center : XStringFormats.CenterLeft);
+                    pagina.Graficos.DrawString(texto, fonte, XBrushes.Black, caixa, XStringFormats.CenterLeft);
                     x += largura;
                 }
 

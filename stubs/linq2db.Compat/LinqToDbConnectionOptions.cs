@@ -1,5 +1,6 @@
-// Stands in for linq2db 3.x's LinqToDbConnectionOptions, LinqToDbConnectionOptionsBuilder and
-// Configuration.Linq.AllowMultipleQuery, which linq2db 6.x dropped: the options are 6.x's DataOptions.
+// Stands in for linq2db 3.x's LinqToDbConnectionOptions, LinqToDbConnectionOptionsBuilder,
+// Configuration.Linq.AllowMultipleQuery and the association's Relationship, which linq2db 6.x dropped:
+// the options are 6.x's DataOptions.
 using System;
 using System.Collections;
 using System.Data.Common;
@@ -71,7 +72,7 @@ namespace LinqToDB.Configuration
 namespace LinqToDB.Mapping
 {
     // linq2db 3.x's association kind; 6.x reads the kind from the property type.
-    public enum Relationship { OneToOne, OneToMany, ManyToOne }
+    public enum Relationship { OneToOne, OneToMany }
 }
 
 namespace LinqToDB.Compat
