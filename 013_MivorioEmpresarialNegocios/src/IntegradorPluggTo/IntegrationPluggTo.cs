@@ -8,6 +8,7 @@ using IntegradorPluggTo.Contracts;
 using IntegradorPluggTo.Contracts.NotificatrionHandle;
 using IntegradorPluggTo.Entities.Config;
 using IntegradorPluggTo.Entities.NotificationHandle;
+using IntegradorPluggTo.Entities.Order;
 using IntegradorPluggTo.Entities.Place;
 using IntegradorPluggTo.Enums;
 using Newtonsoft.Json;
@@ -36,6 +37,13 @@ namespace IntegradorPluggTo
         public INotificationHandle UpdateOrderStatus(EStatusOrder status, string orderId)
             => Enviar(HttpMethod.Put, "orders/" + Uri.EscapeDataString(orderId ?? string.Empty),
                 new StringContent(JsonConvert.SerializeObject(new { status = Descricao(status) }), Encoding.UTF8, "application/json"));
+
+        /// <summary>
+        /// Sets the order's invoice: its status and the shipment with the invoice and tracking data.
+        /// </summary>
+        public INotificationHandle UpdateOrderInvoice(Invoice invoice, string orderId)
+            => Enviar(HttpMethod.Put, "orders/" + Uri.EscapeDataString(orderId ?? string.Empty),
+                new StringContent(JsonConvert.SerializeObject(invoice, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }), Encoding.UTF8, "application/json"));
 
         /// <summary>
         /// Sends an invoice's XML file to the order's shipment.
@@ -157,7 +165,11 @@ namespace IntegradorPluggTo.Enums
     public enum EStatusOrder
     {
         [Description("invoiced")]
-        BILLED = 1
+        BILLED = 1,
+        [Description("invoiced")]
+        NotaEmitida = 2,
+        [Description("waiting_invoice")]
+        NotaFaturarComPrecoFinal = 3
     }
 }
 
@@ -206,5 +218,86 @@ namespace IntegradorPluggTo.Entities.Place
 
         [JsonProperty("handling_time")]
         public int HandlingTime { get; set; }
+    }
+}
+
+namespace IntegradorPluggTo.Entities.Order
+{
+    using System;
+    using System.Collections.Generic;
+    using IntegradorPluggTo.Enums;
+    using Newtonsoft.Json.Converters;
+
+    /// <summary>
+    /// The invoice of an order: the status it moves to and the shipments that carry the invoice.
+    /// </summary>
+    public class Invoice
+    {
+        [JsonProperty("status")]
+        [JsonConverter(typeof(DescricaoConverter))]
+        public EStatusOrder Status { get; set; }
+
+        [JsonProperty("shipments")]
+        public List<ShipmentInvoice> Shipments { get; set; }
+    }
+
+    public class ShipmentInvoice
+    {
+        [JsonProperty("id")]
+        public string Id { get; set; }
+
+        [JsonProperty("shipping_company")]
+        public string ShippingCompany { get; set; }
+
+        [JsonProperty("shipping_method")]
+        public string ShippingMethod { get; set; }
+
+        [JsonProperty("track_code")]
+        public string TrackCode { get; set; }
+
+        [JsonProperty("track_url")]
+        public string TrackUrl { get; set; }
+
+        [JsonProperty("estimate_delivery_date")]
+        public DateTime? EstimateDeliveryDate { get; set; }
+
+        [JsonProperty("date_shipped")]
+        public DateTime DateShipped { get; set; }
+
+        [JsonProperty("nfe_key")]
+        public string NfeKey { get; set; }
+
+        [JsonProperty("nfe_link")]
+        public string NfeLink { get; set; }
+
+        [JsonProperty("nfe_number")]
+        public string NfeNumber { get; set; }
+
+        [JsonProperty("nfe_serie")]
+        public string NfeSerie { get; set; }
+
+        [JsonProperty("nfe_date")]
+        public DateTime NfeDate { get; set; }
+
+        [JsonProperty("cfops")]
+        public string Cfops { get; set; }
+    }
+
+    /// <summary>
+    /// Writes a status by its description, the hub's name for it.
+    /// </summary>
+    internal class DescricaoConverter : JsonConverter
+    {
+        public override bool CanConvert(Type objectType) => objectType.IsEnum;
+
+        public override bool CanRead => false;
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) => throw new NotSupportedException();
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            var atributo = (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(value.GetType().GetField(value.ToString()), typeof(System.ComponentModel.DescriptionAttribute));
+            writer.WriteValue(atributo?.Description ?? value.ToString());
+        }
     }
 }

@@ -1,6 +1,5 @@
 using IntegradorPluggTo;
 using IntegradorPluggTo.Entities.Order;
-using IntegradorPluggTo.Entities.VariationProduct;
 using IntegradorPluggTo.Enums;
 using LinqToDB;
 using Mivorio.Empresarial.BD;
