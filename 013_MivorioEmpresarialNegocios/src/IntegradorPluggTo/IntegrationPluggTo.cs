@@ -229,6 +229,33 @@ namespace IntegradorPluggTo.Entities.Order
     using Newtonsoft.Json.Converters;
 
     /// <summary>
+    /// An order of the hub with its items.
+    /// </summary>
+    public class Order
+    {
+        [JsonProperty("items")]
+        public List<Item> Items { get; set; } = new List<Item>();
+    }
+
+    /// <summary>
+    /// An order item: the product's SKU, the quantity and the unit price and discount.
+    /// </summary>
+    public class Item
+    {
+        [JsonProperty("sku")]
+        public string Sku { get; set; }
+
+        [JsonProperty("quantity")]
+        public int Quantity { get; set; }
+
+        [JsonProperty("price")]
+        public decimal Price { get; set; }
+
+        [JsonProperty("discount")]
+        public decimal Discount { get; set; }
+    }
+
+    /// <summary>
     /// The invoice of an order: the status it moves to and the shipments that carry the invoice.
     /// </summary>
     public class Invoice
