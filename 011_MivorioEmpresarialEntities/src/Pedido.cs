@@ -12,7 +12,7 @@ namespace Mivorio.Empresarial.Entities
     /// marks members that the Mivorio mapper skips.
     /// </summary>
     [Table(Name = "TBL_PEDIDOS")]
-    public class Pedido : IEntidadeBase, ILancamentoImpostosCompleto
+    public class Pedido : IEntidadeBase, ILancamentoImpostosCompleto, ILancamentoEntrega
     {
         [Column(Name = "CD_PEDIDO", IsPrimaryKey = true)]
         public int Codigo { get; set; }

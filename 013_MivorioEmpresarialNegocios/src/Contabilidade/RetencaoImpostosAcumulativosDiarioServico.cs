@@ -29,13 +29,13 @@ namespace Mivorio.Empresarial.Negocios.Contabilidade
 
         private void BuscarDados(int codigoLancamento, IRepositorioBase repositorioBase, string cpfCnpj)
         {
-            var pagamentoLancamentoServico = new PagamentoLancamentoServico(repositorioBase, OrigemPagamento.ContasReceber, Entities.Faturamento.Enumeradores.TipoPagamento.Receber, codigoLancamento);
+            var pagamentoLancamentoServico = new PagamentoLancamentoServico(repositorioBase, OrigemPagamento.NotaFiscal, Entities.Faturamento.Enumeradores.TipoPagamento.Outros, codigoLancamento);
 
             if (pagamentoLancamentoServico.RetornarTodosPagamentos().Any())
             {
                 var datas = new List<DateTime>();
 
-                pagamentoLancamentoServico.RetornarTodosPagamentos().Where(x => x.TipoPagamento == Entities.Faturamento.Enumeradores.TipoPagamento.Baixa).ToList()
+                pagamentoLancamentoServico.RetornarTodosPagamentos().Where(x => x.TipoPagamento == Entities.Faturamento.Enumeradores.TipoPagamento.APrazo).ToList()
                     .ForEach(x => datas.AddRange(x.Parcelas.Select(y => y.DataVencimento)));
 
 

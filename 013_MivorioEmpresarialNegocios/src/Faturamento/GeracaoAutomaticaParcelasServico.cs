@@ -23,6 +23,9 @@ using System.Linq;
 using System.Text;
 using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
 using FormaPagamento = Mivorio.Empresarial.Entities.FormaPagamento;
+using NotaFiscal = Mivorio.Empresarial.Entities.Faturamento.NotaFiscal.NotaFiscal;
+using OrdemServico = Mivorio.Empresarial.Entities.Faturamento.OrdemServico.OrdemServico;
+using Pedido = Mivorio.Empresarial.Entities.Pedido;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento
 {
@@ -389,7 +392,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
         private decimal DescontarValorIRRFParcela(decimal totalDescontadoIRRF, int nParcela)
         {
-            if (_cliente.EntidadePublica.Equals(TipoEntidadePublica.FederalEstadualMunicipal) && _formaPagamento.DescontarRetencaoPrimeiraParcela)
+            if (_cliente.EntidadePublica.Equals(TipoEntidadePublica.EntidadePublica) && _formaPagamento.DescontarRetencaoPrimeiraParcela)
             {
                 // For federal, state or municipal customers with first-instalment retention, the
                 // net amount is grossed up by the IRRF rate. Each instalment gets an equal gross

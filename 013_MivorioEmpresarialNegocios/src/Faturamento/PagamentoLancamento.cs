@@ -302,7 +302,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             // Every instalment is copied into a plain PagamentoParcela whatever its stored type. A
             // null list leaves the payment with no instalments.
             _repositorioFaturamento.ObterParcelasPagamento<TPagamentoParcela >(_pagamento.Codigo, origem)?
-                .ForEach(x => _pagamento.AdicionarParcela(Mapeador.Mapear<object, object>(x, new PagamentoParcela())));
+                .ForEach(x => _pagamento.AdicionarParcela(Mapeador.Mapear<PagamentoParcela, object>(x, new PagamentoParcela())));
         }
 
         private void CriarNovoPagamento<TPagamento>(Pagamento pagamento) where TPagamento : IPagamento, new()
@@ -434,7 +434,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             // Mapping copies the incoming code over the current one. The loaded code is restored
             // so the same record is updated.
             var codigoPagamentoAux = _pagamento.Codigo;
-            _pagamento = Mapeador.Mapear<object, object>(pagamento, _pagamento);
+            _pagamento = (IPagamento)Mapeador.Mapear<object, object>(pagamento, _pagamento);
             _pagamento.Codigo = codigoPagamentoAux;
             VerificarPagamentoSalvo();
             _repositorioFaturamento.AlterarPagamento(_pagamento);
@@ -460,7 +460,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
             if (parcelaOriginal != null)
             {
-                _repositorioFaturamento.AlterarParcela(Mapeador.Mapear<object, IPagamentoParcela>(parcela, parcelaOriginal));
+                _repositorioFaturamento.AlterarParcela((IPagamentoParcela)Mapeador.Mapear<object, IPagamentoParcela>(parcela, parcelaOriginal));
                 // Projections are refreshed for the instalment's own document code.
                 AtualizarParcelaProjecao(parcela.CodigoLancamento);
             }

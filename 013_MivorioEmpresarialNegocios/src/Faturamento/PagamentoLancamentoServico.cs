@@ -134,7 +134,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             var parcelas = RetornarTodasParcelas();
             return GerarPagamento() && parcelas.Count == RetornarTodasParcelas().Count &&
                    _pagamentos.First()
-                       .AtualizarDataParcelaExistente(parcelas, atualizarValor: false);
+                       .AtualizarDataParcelaExistente(parcelas, multiplasParcelas: false);
         }
 
         private List<IPagamentoParcela> RetornarTodasParcelas()

@@ -17,6 +17,7 @@ using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Servico;
 using Entidade = Mivorio.Empresarial.Entities.Entidades.Entidade;
+using OrdemServico = Mivorio.Empresarial.Entities.Faturamento.OrdemServico.OrdemServico;
 
 namespace Mivorio.Empresarial.Negocios.Faturamento
 {
@@ -104,7 +105,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             };
             // The base due date is passed as text, so a null base date becomes an empty string
             // here.
-            return (new CalculoDataVencimento(calculoDataVencimentoOpcoes, _repositorioBase).CalcularProcimaDataVencimento(diasIntervalo));
+            return (new CalculoDataVencimento(calculoDataVencimentoOpcoes, _repositorioBase).CalcularProximaDataVencimento(diasIntervalo));
         }
 
         private void ObterConfiguracoes()
@@ -235,8 +236,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                     CodigoLancamento = (_lancamento as IMovimentacao).Codigo,
                     NumeroParcela = intervalo.Item,
                     CodigoPagamento = _pagamento.Codigo,
-                    CodigoUsuarioAtualizo = _pagamento.CodigoUsuarioAtualizo,
-                    CodigoUsuarioCadastrou = _pagamento.CodigoUsuarioAtualizo,
+                    CodigoUsuarioAtualizou = _pagamento.CodigoUsuarioAtualizou,
+                    CodigoUsuario = _pagamento.CodigoUsuarioAtualizou,
                     DataCadastro = DateTime.Now,
                     DataAtualizacao = DateTime.Now,
                     Valor = Math.Round(CalcularValorParcela(formaPagamento, valorPagamento / intervalos.Count), 2),

@@ -164,7 +164,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
         {
             // The payment covers the full ticket value; a missing payment method becomes 0, while
             // the wallet stays nullable.
-            var _pagamentoNota = new PagamentoLancamento(OrigemPagamento.ContratoCereal, _repositorioBase, GerarNovoPagamento());
+            var _pagamentoNota = new PagamentoLancamento(OrigemPagamento.OutrasNotas, _repositorioBase, GerarNovoPagamento());
             _pagamentoNota.GravarPagamento();
             Pagamento = _pagamentoNota.RetornarPagamento();
         }
@@ -173,7 +173,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
         {
             return new Pagamento()
             {
-                TipoPagamento = Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamento.Normal,
+                TipoPagamento = Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamento.AVista,
                 DataAtualizacao = DateTime.Now,
                 DataCadastro = DateTime.Now,
                 CodigoUsuarioAtualizou = _ticketPesagem.CodigoUsuarioAtualizou,

@@ -145,7 +145,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
 
                     return _repositorioBase.BuscarPorQuery<decimal>(sb.ToString());
 
-                case OrigemPagamento.Venda:
+                case OrigemPagamento.OutrasNotas:
 
                     sb.AppendLine("SELECT");
                     sb.AppendLine("	ISNULL(SUM(ISNULL(ITEM_TOTAL.VL_TOTAL, 0) + ISNULL(SERVICO_TOTAL.VL_TOTAL, 0)), 0) AS VL_TOTAL");

@@ -26,7 +26,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
 		{
 			return _pagamento.Parcelas.Select(x =>
 				{
-					var parcela = Mapeador.Mapear<PagamentoParcela, IPagamentoParcela>(x);
+					IPagamentoParcela parcela = Mapeador.Mapear<PagamentoParcela, IPagamentoParcela>(x);
 
 					// Installment numbers are 1-based, so number 3 takes the third generated date;
 					// a number of zero or above the generated count throws.

@@ -80,8 +80,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
         {
             var lancamentoDiario = new LancamentoDiario
                                        {
-                                           CodigoUsuarioAtualizo = _lancamentoFiscal.CodigoUsuarioAtualizo,
-                                           CodigoUsuarioCadastrou = _lancamentoFiscal.CodigoUsuarioAtualizo,
+                                           CodigoUsuarioAtualizou = _lancamentoFiscal.CodigoUsuarioAtualizou,
+                                           CodigoUsuario = _lancamentoFiscal.CodigoUsuarioAtualizou,
                                            DataAtualizacao = DateTime.Now,
                                            DataCadastro = DateTime.Now,
                                            DataContabil = DateTime.Now,
@@ -115,16 +115,16 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
         {
             var custoDesdobrado = new CustoDesdobrado
                                       {
-                                          CodigoUsuarioAtualizo = _lancamentoFiscal.CodigoUsuarioAtualizo,
-                                          CodigoUsuarioCadastrou = _lancamentoFiscal.CodigoUsuarioAtualizo,
+                                          CodigoUsuarioAtualizou = _lancamentoFiscal.CodigoUsuarioAtualizou,
+                                          CodigoUsuario = _lancamentoFiscal.CodigoUsuarioAtualizou,
                                           CodigoOrigem =
                                               _origemPagamento == OrigemPagamento.NotaFiscal
-                                                  ? OrigemCustoDesdobrado.NotaFiscalEntrada
-                                                  : OrigemCustoDesdobrado.OutrasNotasEntrada,
+                                                  ? OrigemCustoDesdobrado.NotaFiscal
+                                                  : OrigemCustoDesdobrado.OutrasNotas,
                                           CodigoEmpresa = _lancamentoFiscal.CodigoEmpresa,
                                           CodigoLancamento = lancamentoDiario.Codigo,
                                           DataLancamento = DateTime.Now,
-                                          DataCompetencia = DateTime.Now,
+                                          DataCompetencia = DateTime.Now.ToString("MM/yyyy"),
                                           CodigoCentroCusto = (int)dadosDesdobramento.CodigoCentroCusto,
                                           NomeFormulario = "frm_Financeiro_Lancamentos_Diarios",
                                           ValorCusto = dadosDesdobramento.ValorItem,
@@ -220,7 +220,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
             if (_configuracoesPadraoSistema.Contabilizar)
             {
                 _repositorioFinanceiro.ExecutarContabilizacao(codigoLancamentoDiario,
-                    OrigemContabilizacao.LancamentoDiario,
+                    OrigemContabilizacao.LancamentoDiarioEntrada,
                     _lancamentoFiscal.CodigoFilial, 1,1);
             }
         }
@@ -273,7 +273,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                     {
                                         CodigoEmpresa = _lancamentoFiscal.CodigoEmpresa,
                                         CodigoFilial = _lancamentoFiscal.CodigoFilial,
-                                        CodigoCliente = formaPagamento.GerarContasReceberEntidadeTefNotaFiscal ? (int)formaPagamento.CodigoEntidadeTEF : _lancamentoFiscal.CodigoEntidade,
+                                        CodigoEntidade = formaPagamento.GerarContasReceberEntidadeTefNotaFiscal ? (int)formaPagamento.CodigoEntidadeTEF : _lancamentoFiscal.CodigoEntidade,
                                         CodigoHistorico = _configuracoesFinanceiro.CodigoHistorioContasReceber,
                                         CodigoConvenio = convenio,
                                         CodigoFuncionario = (convenio > 0 && _cliente.CodigoConvenioEmpresa > 0) ? (int?)_cliente.Codigo : null,
@@ -282,8 +282,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                         CodigoFormaPagamento = formaPagamento.Codigo,
                                         OrigemDados = _origemPagamento == OrigemPagamento.NotaFiscal ? OrigemDados.NotaFiscal : OrigemDados.OutrasNotas,
                                         CodigoPagamento = pagamento.Codigo,
-                                        CodigoUsuarioAtualizo = _lancamentoFiscal.CodigoUsuarioAtualizo,
-                                        CodigoUsuarioCadastrou = _lancamentoFiscal.CodigoUsuarioCadastrou,
+                                        CodigoUsuarioAtualizou = _lancamentoFiscal.CodigoUsuarioAtualizou,
+                                        CodigoUsuario = _lancamentoFiscal.CodigoUsuario,
                                         CodigoMoeda = _lancamentoFiscal is NotaFiscal ? (_lancamentoFiscal as NotaFiscal).CodigoMoeda : null,
                                         ValorCotacao = _lancamentoFiscal is NotaFiscal ? (_lancamentoFiscal as NotaFiscal).ValorCotacao : 0,
                                         DataEmissao = (DateTime)_lancamentoFiscal.DataEmissao,
@@ -292,7 +292,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                         Observacao = _lancamentoFiscal.Observacao,
                                         NumeroDocumento = _lancamentoFiscal.NumeroDocumento,
                                         Valor = valor,
-                                        NumeroNFSe = _origemPagamento != OrigemPagamento.NotaFiscal ? null : ((NotaFiscal)_lancamentoFiscal).NumeroNFSe,
+                                        NumeroNFSe = _origemPagamento != OrigemPagamento.NotaFiscal ? null : ((NotaFiscal)_lancamentoFiscal).NumeroNFSe?.ToString(),
                                         DescricaoEspecie = _serie?.Especie,
                                         MovimentaLimiteCredito = movimentarLimiteCredito,
                                         DataCompetencia = _origemPagamento != OrigemPagamento.NotaFiscal ? null : (_lancamentoFiscal as NotaFiscal).DataCompetencia,
@@ -308,8 +308,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
         {
             var lancamentoDiario = new LancamentoDiario
                                        {
-                                           CodigoUsuarioAtualizo = _lancamentoFiscal.CodigoUsuarioAtualizo,
-                                           CodigoUsuarioCadastrou = _lancamentoFiscal.CodigoUsuarioAtualizo,
+                                           CodigoUsuarioAtualizou = _lancamentoFiscal.CodigoUsuarioAtualizou,
+                                           CodigoUsuario = _lancamentoFiscal.CodigoUsuarioAtualizou,
                                            DataAtualizacao = DateTime.Now,
                                            DataCadastro = DateTime.Now,
                                            DataContabil = DateTime.Now,
@@ -336,8 +336,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                             CodigoTituloReceber = codigoTitulo,
                                             CodigoCarteira = _configuracoesFaturamento.UtilizarCarteiraFormaPagamento && formaPagamento.CodigoCarteira != null ? formaPagamento.CodigoCarteira.Value: _lancamentoFiscal.CodigoCarteira,
                                             NumeroParcela = parcela.NumeroParcela,
-                                            CodigoUsuarioAtualizo = parcela.CodigoUsuarioAtualizo,
-                                            CodigoUsuarioCadastrou = parcela.CodigoUsuarioCadastrou,
+                                            CodigoUsuarioAtualizou = parcela.CodigoUsuarioAtualizou,
+                                            CodigoUsuario = parcela.CodigoUsuario,
                                             DataVencimento = parcela.DataVencimento,
                                             Valor = parcela.Valor - (formaPagamento.GerarContasReceberEntidadeTefNotaFiscal ? parcela.Valor * formaPagamento.PercentualAdministradoraCartao / 100 : 0),
                                             DataAtualizacao = DateTime.Now,
@@ -355,16 +355,16 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
         {
             var custoDesdobrado = new CustoDesdobrado
             {
-                CodigoUsuarioAtualizo = _lancamentoFiscal.CodigoUsuarioAtualizo,
-                CodigoUsuarioCadastrou = _lancamentoFiscal.CodigoUsuarioAtualizo,
+                CodigoUsuarioAtualizou = _lancamentoFiscal.CodigoUsuarioAtualizou,
+                CodigoUsuario = _lancamentoFiscal.CodigoUsuarioAtualizou,
                 CodigoOrigem =
                     _origemPagamento == OrigemPagamento.NotaFiscal
-                        ? OrigemCustoDesdobrado.NotaFiscalEntrada
-                        : OrigemCustoDesdobrado.OutrasNotasEntrada,
+                        ? OrigemCustoDesdobrado.NotaFiscal
+                        : OrigemCustoDesdobrado.OutrasNotas,
                 CodigoEmpresa = _lancamentoFiscal.CodigoEmpresa,
                 CodigoLancamento = lancamentoDiario.Codigo,
                 DataLancamento = DateTime.Now,
-                DataCompetencia = DateTime.Now,
+                DataCompetencia = DateTime.Now.ToString("MM/yyyy"),
                 CodigoCentroCusto = _empresa.CodigoCentroCustoTarifaTef,
                 NomeFormulario = "frm_Financeiro_Lancamentos_Diarios",
                 ValorCusto = lancamentoDiario.ValorSaida,
@@ -400,7 +400,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
             if (_configuracoesPadraoSistema.Contabilizar)
             {
                 _repositorioFinanceiro.ExecutarContabilizacao(codigoLancamentoDiario,
-                    OrigemContabilizacao.CustoDesdobrado,
+                    OrigemContabilizacao.LancamentoDiarioSaida,
                     _lancamentoFiscal.CodigoFilial, 1,1);
             }
         }
@@ -545,7 +545,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
         {
             var repositorioFilial = new FilialRepositorio(repositorio);
 
-            _filial = repositorioFilial.ObterConfiguracoesFilial(_lancamentoFiscal.CodigoFilial, _lancamentoFiscal.CodigoEmpresa);
+            _filial = repositorioFilial.ObterFilial(_lancamentoFiscal.CodigoFilial, _lancamentoFiscal.CodigoEmpresa);
 
             // A note without a series leaves _serie null, and the title's species is then null as
             // well.
@@ -565,7 +565,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                                                                  _lancamentoFiscal.Codigo) <= 0)
             {
                 List<Pagamento> pagamentos = _repositorioFaturamento.BuscarPagamentos(_origemPagamento,
-                                                                                      TipoPagamento.Diferenciado,
+                                                                                      TipoPagamento.Outros,
                                                                                       _lancamentoFiscal.Codigo);
 
                 // Attaches each payment's stored instalments, which non-card titles use for
@@ -575,7 +575,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
 
                 List<FormaPagamento> formasPagamento =
                     _repositorioFaturamento.ObterListaFormaPagamento(
-                        (pagamentos.Select(x => x.CodigoFormaPagamento)).ToList(), TipoPagamento.Diferenciado);
+                        (pagamentos.Select(x => x.CodigoFormaPagamento)).ToList(), TipoPagamento.Outros);
 
                 foreach (Pagamento pagamento in pagamentos)
                 {
@@ -614,8 +614,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                                                               _lancamentoFiscal.Codigo);
                 _repositorioFinanceiro.ExcluirDesdobramentoCustos(
                     _origemPagamento == OrigemPagamento.NotaFiscal
-                        ? OrigemCustoDesdobrado.NotaFiscalEntrada
-                        : OrigemCustoDesdobrado.OutrasNotasEntrada, _lancamentoFiscal.Codigo);
+                        ? OrigemCustoDesdobrado.NotaFiscal
+                        : OrigemCustoDesdobrado.OutrasNotas, _lancamentoFiscal.Codigo);
 
                 return true;
             }
