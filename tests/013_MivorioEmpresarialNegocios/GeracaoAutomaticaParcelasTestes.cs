@@ -1,0 +1,54 @@
+using System;
+using System.Data;
+using System.Linq;
+using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.Entities;
+using Mivorio.Empresarial.Entities.Faturamento;
+using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
+using Mivorio.Empresarial.Negocios.Faturamento;
+using Mivorio.Empresarial.Tests.SpedFiscal;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Negocios
+{
+    /// <summary>
+    /// Instalments of an order payment: the value split over the intervals and each due date moved
+    /// to the customer's best day, past it to the next month, and off the weekend as the payment
+    /// method says. Settings, customer and payment method come from the repository (the test's
+    /// query answers).
+    /// </summary>
+    public class GeracaoAutomaticaParcelasTestes
+    {
+        private static DataTable Linha(params (string Nome, object Valor)[] campos)
+        {
+            var tabela = ConsultasTeste.Tabela(campos.Select(x => (x.Nome, x.Valor.GetType())).ToArray());
+            tabela.Rows.Add(campos.Select(x => x.Valor).ToArray());
+            return tabela;
+        }
+
+        [Fact]
+        public void GerarParcelas_PedidoEmDuasParcelas_VencemNoMelhorDiaDoClienteForaDoFimDeSemana()
+        {
+            ConsultasTeste.UsarConsultas(sql =>
+                sql.Contains("TBL_ENTIDADES") ? Linha(("Codigo", 20), ("NumeroMelhorDiaVencimento", 14), ("NumeroMelhorDiaVirada", 0))
+                : sql.Contains("TBL_CONFIGURACOES_PEDIDOS") ? Linha(("ValidarMelhorDiaFormaPagamento", true), ("GerarParcelasDataEntrega", false))
+                : sql.Contains("TBL_NOTAS_FATURAMENTO_CONFIGURACOES") ? Linha(("UtilizarCarteiraFormaPagamento", false))
+                // 2 = POSTERGAR_VENCIMENTO: a Saturday due date goes to Monday.
+                : sql.Contains("TBL_FINANCEIRO_FORMAS_PAGAMENTO") ? Linha(("Codigo", 4), ("MetodoTituloVencidoFimSemana", 2))
+                : sql.Contains("TBL_IMPOSTOS") ? Linha(("PercentualIRRFNotaFiscal", 0m))
+                : new DataTable());
+
+            var pedido = new Pedido { Codigo = 7, CodigoEmpresa = 1, CodigoFilial = 1, CodigoEntidade = 20, CodigoCarteira = 3, Valor = 100m, DataEmissao = new DateTime(2026, 1, 5) };
+            var pagamento = new Pagamento { Codigo = 9, CodigoLancamento = 7, CodigoFormaPagamento = 4, TipoPagamento = TipoPagamento.APrazo, Valor = 100m };
+
+            var parcelas = new GeracaoAutomaticaParcelasServico(OrigemPagamento.Pedido, pagamento, RepositorioBaseEmpresarial.ObterInstancia, pedido).GerarParcelas("30/45");
+
+            // 05/01 + 30 = 04/02, before the 14th: Saturday 14/02 -> Monday 16/02.
+            // 05/01 + 45 = 19/02, past the 14th: Saturday 14/03 -> Monday 16/03.
+            Assert.Equal(new[] { new DateTime(2026, 2, 16), new DateTime(2026, 3, 16) }, parcelas.Select(x => x.DataVencimento));
+            Assert.Equal(new[] { 50m, 50m }, parcelas.Select(x => x.Valor));
+            Assert.Equal(new[] { 1, 2 }, parcelas.Select(x => x.NumeroParcela));
+            Assert.All(parcelas, x => Assert.Equal(3, x.CodigoCarteira));
+        }
+    }
+}
