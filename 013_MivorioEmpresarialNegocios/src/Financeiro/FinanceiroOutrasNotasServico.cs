@@ -100,7 +100,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
             //Caso nao exista contas a pagar vinculado ao lancamento, entao sera possivel gerar
             if(quantidadeContasPagar <= 0)
             {
-                var pagamentos = _repositorioFaturamento.BuscarPagamentos(OrigemPagamento.OutrasNotas, TipoPagamento.APrazo, _lancamentoFiscal.Codigo);
+                var pagamentos = _repositorioFaturamento.BuscarPagamentos(OrigemPagamento.OutrasNotas, TipoPagamento.Outros, _lancamentoFiscal.Codigo);
                 // Installments are loaded into each payment first, because the title creation
                 // reads them from the payment.
                 pagamentos.ForEach(x => _repositorioFaturamento.ObterParcelasPagamento<PagamentoParcelaOutrasNotas>(x.Codigo).ToList().ForEach(y => x.AdicionarParcela(y)));

@@ -12,12 +12,12 @@ using Xunit;
 namespace Mivorio.Empresarial.Tests.Negocios
 {
     /// <summary>
-    /// Instalments of an order payment: the value split over the intervals and each due date moved
+    /// Payments of a document. Instalments of an order payment: the value split over the intervals and each due date moved
     /// to the customer's best day, past it to the next month, and off the weekend as the payment
     /// method says. Settings, customer and payment method come from the repository (the test's
     /// query answers).
     /// </summary>
-    public class GeracaoAutomaticaParcelasTestes
+    public class PagamentosLancamentoTestes
     {
         private static DataTable Linha(params (string Nome, object Valor)[] campos)
         {
@@ -49,6 +49,19 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(new[] { 50m, 50m }, parcelas.Select(x => x.Valor));
             Assert.Equal(new[] { 1, 2 }, parcelas.Select(x => x.NumeroParcela));
             Assert.All(parcelas, x => Assert.Equal(3, x.CodigoCarteira));
+        }
+
+        [Fact]
+        public void ObterValorTotalProdutoLancamento_OutrasNotas_SomaItensEServicosDaNotaEmitida()
+        {
+            ConsultasTeste.UsarConsultas(sql =>
+                sql.Contains("FROM TBL_NOTAS_EMITIDAS AS LANCAMENTO") ? Linha(("VL_TOTAL", 250m))
+                : sql.Contains("FORMAS_PAGAMENTO") ? ConsultasTeste.Tabela(("Codigo", typeof(int)))
+                : Linha(("Codigo", 5), ("CodigoEmpresa", 1), ("CodigoFilial", 1), ("CodigoEntidade", 20)));
+
+            var servico = new PagamentoLancamentoServico(RepositorioBaseEmpresarial.ObterInstancia, OrigemPagamento.OutrasNotas, TipoPagamento.Outros, 5);
+
+            Assert.Equal(250m, servico.ObterValorTotalProdutoLancamento());
         }
     }
 }
