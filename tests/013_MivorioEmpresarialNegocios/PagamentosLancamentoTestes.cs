@@ -12,10 +12,10 @@ using Xunit;
 namespace Mivorio.Empresarial.Tests.Negocios
 {
     /// <summary>
-    /// Payments of a document. Instalments of an order payment: the value split over the intervals and each due date moved
-    /// to the customer's best day, past it to the next month, and off the weekend as the payment
-    /// method says. Settings, customer and payment method come from the repository (the test's
-    /// query answers).
+    /// Payments of a document: an order payment's instalments split the value over the intervals,
+    /// each due date moved to the customer's best day (past it, to the next month) and off the
+    /// weekend as the payment method says; the product total of an other-notes document. Settings,
+    /// customer and payment method come from the repository (the test's query answers).
     /// </summary>
     public class PagamentosLancamentoTestes
     {
