@@ -139,21 +139,17 @@ namespace Mivorio.Empresarial.Negocios.CIOT.Validators
 
         private static bool ExigeDadosBancarios(CiotPagamentosDto dto)
         {
-            // TransferenciaAgencia is left out here but included in ExigeCodigoPagamento. An
-            // agency transfer needs a payment code but no bank, agency or account.
-            return dto.NumeroTipoPagamento == ETipoPagamento.TransferenciaConta ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.DepositoConta ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.TED ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.DOC;
+            // IPCartaoPrePago is left out here but included in ExigeCodigoPagamento. A prepaid
+            // card payment needs a payment code but no bank, agency or account.
+            return dto.NumeroTipoPagamento == ETipoPagamento.ContaCorrente ||
+                   dto.NumeroTipoPagamento == ETipoPagamento.ContaPoupanca ||
+                   dto.NumeroTipoPagamento == ETipoPagamento.ContaPagamento;
         }
 
         private static bool ExigeCodigoPagamento(CiotPagamentosDto dto)
         {
-            return dto.NumeroTipoPagamento == ETipoPagamento.TransferenciaConta ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.TransferenciaAgencia ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.DepositoConta ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.TED ||
-                   dto.NumeroTipoPagamento == ETipoPagamento.DOC;
+            return ExigeDadosBancarios(dto) ||
+                   dto.NumeroTipoPagamento == ETipoPagamento.IPCartaoPrePago;
         }
 
         private static bool EhTipoPagamentoPix(CiotPagamentosDto dto)
@@ -177,7 +173,7 @@ namespace Mivorio.Empresarial.Negocios.CIOT.Validators
                 return false;
             }
 
-            var documento = Helpers.removeCaracteresEspeciais(valor);
+            var documento = UtilitarioTexto.RemoverNaoNumericos(valor);
 
             // Only a result of exactly 14 characters is checked as a CNPJ. Every other length,
             // such as an 11-digit CPF or a truncated CNPJ, goes to the CPF check. For example,
