@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using IntegradorPluggTo;
+using IntegradorPluggTo.Entities.Product;
+using LinqToDB;
+using LinqToDB.Configuration;
+using LinqToDB.Data;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.BD.Tabelas.Estoque;
+using Mivorio.Empresarial.BD.Tabelas.Pluggto;
+using Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Negocios
+{
+    /// <summary>
+    /// A product's price and stock at one branch sent to the PluggTo hub: read from the database
+    /// (PostgreSQL stand-in, tables made from their mappings) and sent to a small HTTP server on
+    /// 127.0.0.1, which the setting UrlApiPluggTo points at, in an application domain of its own.
+    /// </summary>
+    [Collection(nameof(TomadorTecnoSpeedTestes))]
+    public class PluggToEstoqueFilialTestes
+    {
+        public class Executor : MarshalByRefObject
+        {
+            public void Integrar()
+            {
+                DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+                using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+                {
+                    var configuracao = new DadosConfiguracoesPluggto(contexto, 1, 2, 3, 0, "", DateTime.Today, DateTime.Today,
+                        "app", "segredo", "usuario", "senha", mensagem => { });
+                    new IntegracaoProdutoPlaceService(configuracao, new IntegrationPluggTo(configuracao))
+                        .IntegrarProdutoPlace(new ProductResponse { Product = new ReturnProduct { Sku = "SKU1", External = "10" } });
+                }
+            }
+        }
+
+        [Fact]
+        public void PrecoEstoqueEPromocaoVigenteDaFilialVaoParaOHub()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            TomadorTecnoSpeedTestes.RecriarTabela(new Material { Codigo = 10, ValorVenda = 25.5m });
+            TomadorTecnoSpeedTestes.RecriarTabela(
+                new MaterialEstoque { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, NumeroEstoqueDisponivel = 3.5m },
+                new MaterialEstoque { CodigoMaterial = 10, CodigoFilial = 9, CodigoEmpresa = 1, NumeroEstoqueDisponivel = 80m });
+            TomadorTecnoSpeedTestes.RecriarTabela(
+                new MaterialPromocao { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, ValorPromocional = 19.9m, DataInicio = DateTime.Today.AddDays(-10), DataFim = DateTime.Today.AddDays(-1) },
+                new MaterialPromocao { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, ValorPromocional = 22m, DataInicio = DateTime.Today.AddDays(-1), DataFim = DateTime.Today.AddDays(1) });
+
+            var livre = new TcpListener(IPAddress.Loopback, 0);
+            livre.Start();
+            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+            livre.Stop();
+            var arquivo = Path.GetTempFileName();
+            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiPluggTo\" value=\"http://127.0.0.1:{porta}/\" /></appSettings></configuration>");
+            var dominio = AppDomain.CreateDomain("PluggTo", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
+            var pedidos = new List<Tuple<string, string>>();
+            try
+            {
+                using (var servidor = new HttpListener())
+                {
+                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
+                    servidor.Start();
+                    Task.Run(() =>
+                    {
+                        while (servidor.IsListening)
+                        {
+                            HttpListenerContext contexto;
+                            try { contexto = servidor.GetContext(); } catch { return; }
+                            string corpo;
+                            using (var leitor = new StreamReader(contexto.Request.InputStream))
+                                corpo = leitor.ReadToEnd();
+                            pedidos.Add(Tuple.Create(contexto.Request.HttpMethod + " " + contexto.Request.Url.AbsolutePath + " " + contexto.Request.Headers["Authorization"], corpo));
+                            var resposta = Encoding.UTF8.GetBytes(contexto.Request.Url.AbsolutePath == "/oauth/token" ? "{\"access_token\":\"TK\"}" : "{}");
+                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
+                            contexto.Response.Close();
+                        }
+                    });
+                    ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Integrar();
+                }
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(arquivo);
+            }
+
+            Assert.Equal(2, pedidos.Count);
+            Assert.Equal("POST /oauth/token ", pedidos[0].Item1);
+            Assert.Contains("grant_type=password", pedidos[0].Item2);
+            Assert.Contains("client_id=app", pedidos[0].Item2);
+            Assert.Equal("PUT /skus/SKU1/places/2 Bearer TK", pedidos[1].Item1);
+            var ponto = JObject.Parse(pedidos[1].Item2);
+            Assert.Equal("2", (string)ponto["code"]);
+            Assert.Equal(25.5, (double)ponto["price"]);
+            Assert.Equal(22.0, (double)ponto["special_price"]);
+            Assert.Equal(4, (int)ponto["quantity"]);
+        }
+    }
+}
