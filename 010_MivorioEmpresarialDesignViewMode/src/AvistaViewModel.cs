@@ -9,7 +9,6 @@ using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Negocios.Faturamento.Pagamentos.ValidacoesPagamentos;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Repositorio.Financeiro;
-using Mivorio.Empresarial.Repositorio.Mapeamento;
 
 namespace Mivorio.Empresarial.Design.ViewModels
 {

@@ -1,10 +1,8 @@
 using System;
 using Caliburn.Micro;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.Entities.Estoques.Saldos;
 using Mivorio.Empresarial.Entities.LGPD.Eventos;
 using Mivorio.Empresarial.Entities.LGPD.Interfaces;
-using Mivorio.Empresarial.Entities.Movimentos;
 
 namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
 {

@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Mivorio.Empresarial.Entities.Interfaces;
 using Mivorio.Empresarial.DBO;
 using System;
 using System.Collections.Generic;
@@ -12,6 +11,7 @@ using Mivorio.Empresarial.Design.ViewModels.Padrao.TelaPesquisaGenerica;
 using ToastNotifications.Messages;
 using Mivorio.Empresarial.Design.Tecnologia.Entidades;
 using Mivorio.Empresarial.Negocios.LGPD;
+using Entidade = Mivorio.Empresarial.BD.Tabelas.Entidade;
 namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
 {
     public class TerceirosLgpdViewModel

@@ -24,6 +24,7 @@ using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
 using Mivorio.Empresarial.Entities.Faturamento.Nota_Fiscal;
 using Mivorio.Empresarial.Design.Tecnologia.Entidades;
 using ToastNotifications.Messages;
+using MaterialClassificacao = Mivorio.Empresarial.BD.Tabelas.MaterialClassificacao;
 
 namespace Mivorio.Empresarial.Design.ViewModels.Estoque.TabelaPreco
 {

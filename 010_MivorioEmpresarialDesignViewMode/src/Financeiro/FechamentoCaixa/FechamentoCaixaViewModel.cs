@@ -1,5 +1,4 @@
 using Caliburn.Micro;
-using Mivorio.Empresarial.Bibliotecas.PDV;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Design.Tecnologia;
 using Mivorio.Empresarial.Design.Tecnologia.Enums;
@@ -16,7 +15,6 @@ using Mivorio.Empresarial.Negocios.Relatorio;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Repositorio.Empresa;
 using Mivorio.Empresarial.Repositorio.Financeiro;
-using Mivorio.Empresarial.Repositorio.Notas;
 using Mivorio.Empresarial.Repositorio.Usuarios;
 using System;
 using System.Collections.Generic;
