@@ -1,6 +1,6 @@
 // Stands in for the Crystal Reports engine (CrystalDecisions.CrystalReports.Engine, not served), a
 // report renderer these machines lack: the document keeps the layout file, and the formula texts it is
-// given; logon and Refresh do nothing, as nothing is rendered.
+// given, and its parameter values; logon, Refresh and printing do nothing, as nothing is rendered.
 using System.Collections.Generic;
 
 namespace CrystalDecisions.CrystalReports.Engine
@@ -21,6 +21,17 @@ namespace CrystalDecisions.CrystalReports.Engine
         }
 
         public void SetDatabaseLogon(string user, string password, string server, string database)
+        {
+        }
+
+        private readonly Dictionary<string, object> _parametros = new Dictionary<string, object>();
+
+        public void SetParameterValue(string name, object val)
+        {
+            _parametros[name] = val;
+        }
+
+        public void PrintToPrinter(int nCopies, bool collated, int startPageN, int endPageN)
         {
         }
     }

@@ -121,6 +121,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Login
             // From here on the program's repository and every BancoContexto taken from the IoC
             // kernel use the connection chosen here.
             RepositorioBaseEmpresarial.InjetarInstancia(repositorio);
+            ConexaoAtualSingleton.InjetarInstancia(ConexaoSelecionada);
 
             LoginEfetuadoSucesso?.Invoke(new DadosLogin
             {

@@ -118,7 +118,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
         private void BuscarCarteiras()
         {
-            _repositorioFinanceiro.ObterCarteiras()
+            _repositorioFinanceiro.ObterCarteiras("")
                 .Where(x => x.SomenteVenda && x.ExibirAberturaFechamentoCaixa)
                 .ToList().ToList()
                 .ForEach(x=>
@@ -134,7 +134,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
         private void BuscarMoedas()
         {
-            _repositorioFinanceiro.ObterMoedas()
+            _repositorioFinanceiro.ObterMoedas("")
                 .ToList()
                 .ForEach(x =>
                 {

@@ -26,5 +26,7 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Pessoal = 16,
         Transportadora = 17,
         Agropecuaria = 18,
+        Conveniencia = 20,
+        CorretorCambio = 21,
     }
 }
