@@ -99,7 +99,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
             if (!Itens.Any(x => x.Pagamento.RetornarPagamento().Codigo == 0))
             {
                 // New items take _modoEdicao as it stands at this moment.
-                var novoItem = new AVistaItemViewModel(pagamento ?? CriarNovoPagamentoLancamento(), _modoEdicao, _validacoesFormaPagamento, _repositorio, _spedNfeRepositorio, _codigoFilial);
+                var novoItem = new AVistaItemViewModel(pagamento ?? CriarNovoPagamentoLancamento(), _modoEdicao, _validacoesFormaPagamento, _repositorio, _codigoEmpresa, _codigoFilial);
                 novoItem.EventoExcluir += ExcluirPagamento;
 
                 novoItem.EventoGravar += ChamarEventoAtualizou;

@@ -61,7 +61,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
             }
         }
         public Visibility VisibilidadeMovimentacoes => _configuracoesFinanceiro.ModoConferenciaCaixa == ModoConferenciaCaixa.Cega ? Visibility.Hidden : Visibility.Visible;
-        public bool VisibilidadeMoeda => _empresaRepositorio.ObterEmpresa(_codigoEmpresa).RamoAtividade == Entities.Empresa.Enum.RamoAtividade.Conveniencia;
+        public bool VisibilidadeMoeda => _empresaRepositorio.ObterEmpresa(_codigoEmpresa).RamoAtividade == Entities.Empresa.Enum.RamoAtividade.SupermercadoConveniencia;
         public bool VisibilidadeCampoExcluir => _configuracoesFinanceiro.ModoConferenciaCaixa == ModoConferenciaCaixa.Cega;
 
         public BindableCollection<ConferenciaCaixa> ConferenciasCaixa

@@ -26,7 +26,7 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Pessoal = 16,
         Transportadora = 17,
         Agropecuaria = 18,
-        Conveniencia = 20,
+        SupermercadoConveniencia = 20,
         CorretorCambio = 21,
     }
 }
