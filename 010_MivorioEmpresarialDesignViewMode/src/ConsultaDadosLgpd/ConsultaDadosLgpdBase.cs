@@ -370,7 +370,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
             {
                 _buscarEntidadeServico.AtualizarEntidadeParaInativo(dadosGridEntidade.CodigoEntidade);
             }
-            _buscarDadosLgpdServico.InserirHistorico(PopularHistorico(dadosGridEntidade.CodigoEntidade, $"O dado {dadosGridEntidade.Dado} foi anonimizado.", UtilitarioEnumerador.BuscarDescricaoEnumerador(Eventos.Anonimização)));
+            _buscarDadosLgpdServico.InserirHistorico(PopularHistorico(dadosGridEntidade.CodigoEntidade, $"O dado {dadosGridEntidade.Dado} foi anonimizado.", UtilitarioEnumerador.BuscarDescricaoEnumerador(Eventos.Anonimizar)));
         }
 
         protected void ExclucaoDados(DadosGridEntidade dadosGridEntidade)
@@ -385,7 +385,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
             {
                 _buscarDadosLgpdServico.ExcluirDadoLgpd(dadosGridEntidade);
                 _buscarDadosLgpdServico.InserirHistorico(PopularHistorico(dadosGridEntidade.CodigoEntidade,
-                    $"O dado {dadosGridEntidade.Dado} foi excluido.",UtilitarioEnumerador.BuscarDescricaoEnumerador( Eventos.Exclusão)));
+                    $"O dado {dadosGridEntidade.Dado} foi excluido.",UtilitarioEnumerador.BuscarDescricaoEnumerador( Eventos.Excluir)));
             }
         }
 
@@ -397,7 +397,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
             {
                 _buscarEntidadeServico.AtualizarEntidadeParaInativo(dadosGridEntidade.CodigoEntidade);
                 _buscarDadosLgpdServico.InserirHistorico(PopularHistorico(dadosGridEntidade.CodigoEntidade,
-                    $"O dado {dadosGridEntidade.Dado} foi excluido.", UtilitarioEnumerador.BuscarDescricaoEnumerador( Eventos.Exclusão)));
+                    $"O dado {dadosGridEntidade.Dado} foi excluido.", UtilitarioEnumerador.BuscarDescricaoEnumerador( Eventos.Excluir)));
             }
         }
 
