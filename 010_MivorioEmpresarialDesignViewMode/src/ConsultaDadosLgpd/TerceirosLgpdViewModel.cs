@@ -72,6 +72,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
             _campo = campo;
             _lgpdTerceiros = new LgpdTerceiros();
             _entidadeConsultada = new Entidade();
+            _repositorioEntidade = new EntidadeRepositorio(repositorio);
         }
 
         /// <summary>
