@@ -26,6 +26,7 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Pessoal = 16,
         Transportadora = 17,
         Agropecuaria = 18,
+        MicroempresaMunicipal = 19,
         SupermercadoConveniencia = 20,
         CorretorCambio = 21,
     }
