@@ -33,6 +33,11 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
                     select tabelasPrecoItens).ToList();
         }
 
+        public List<TabelaPreco> BuscarTabelasPreco(int codigoEmpresa, int codigoFilial)
+        {
+            return _contexto.TabelasPrecos.Where(tabelasPreco => tabelasPreco.CodigoEmpresa == codigoEmpresa && tabelasPreco.CodigoFilial == codigoFilial).ToList();
+        }
+
         public List<TabelaPrecoItem> BuscarTabelasPrecoItens(int codigoTabelaPreco)
         {
             return _contexto.TabelasPrecosItens.Where(tabelasPrecoItens => tabelasPrecoItens.CodigoTabelaPreco == codigoTabelaPreco).ToList();
