@@ -27,7 +27,8 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Transportadora = 17,
         Agropecuaria = 18,
         MicroempresaMunicipal = 19,
-        SupermercadoConveniencia = 20,
-        CorretorCambio = 21,
+        AutoPecasAcessorios = 20,
+        SupermercadoConveniencia = 21,
+        CorretorCambio = 22,
     }
 }
