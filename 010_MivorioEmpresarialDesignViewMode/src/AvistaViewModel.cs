@@ -6,7 +6,6 @@ using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Negocios.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
-using Mivorio.Empresarial.Negocios.Faturamento.Pagamentos.ValidacoesPagamentos;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Repositorio.Financeiro;
 

@@ -53,7 +53,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.Pagamentos
             _repositorio = repositorio;
             _servico = new PagamentoLancamentoServico(_repositorio, origem, tipoPagamento, codigoLancamento);
             // Needs _servico already built, since validations use the entry it loaded.
-            _validacoesFormaPagamento = new LancamentoFormaPagamentoValidacoesServico(repositorio: repositorio, _origem, _servico.Lancamento);
+            _validacoesFormaPagamento = new LancamentoFormaPagamentoValidacoesServico(repositorioBase: repositorio, _origem, _servico.Lancamento);
             // Rows are added before the payment method is looked up, so AdicionarItem in a derived
             // class must not rely on _formaPagamento.
             _servico.RetornarTodosPagamentosLancamento().ForEach(x => AdicionarItem(x));

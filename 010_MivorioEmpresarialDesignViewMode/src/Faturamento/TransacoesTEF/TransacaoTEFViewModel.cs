@@ -51,7 +51,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
 
         private readonly string _descricaoParcelas;
 
-        public string CorFundo => _status != StatusTransacaoTef.Aprovada ? "#d70000" : "#87c384";
+        public string CorFundo => _status != StatusTransacaoTef.Processado ? "#d70000" : "#87c384";
 
         public TransacaoTEFViewModel(PagamentoLancamento pagamento, IRepositorioBase repositorio, int codigoUsuario, Boolean modoEdicao, int codigoEmpresa, int codigoFilial,
             TipoTef tipoTef)
@@ -60,7 +60,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
             // The status comes only from whether the card payment already has a cancellation date.
             // It is not read again after construction, so it changes only through
             // CancelarTransacao.
-            _status = pagamento.RetornarPagamentoCartao().DataCancelamento.HasValue ? StatusTransacaoTef.Cancelada : StatusTransacaoTef.Aprovada;
+            _status = pagamento.RetornarPagamentoCartao().DataCancelamento.HasValue ? StatusTransacaoTef.Cancelado : StatusTransacaoTef.Processado;
             _pagamentoLancamento = pagamento;
             _formaPagamento = pagamento.BuscarFormaPagamento();
             _repositorio = repositorio;
@@ -107,11 +107,11 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
         /// While the payment is approved, the icon shown is the cancel icon, since it is the action
         /// available. Any other status shows the other icon.
         /// </summary>
-        public string ImagemStatus => _status != StatusTransacaoTef.Aprovada
+        public string ImagemStatus => _status != StatusTransacaoTef.Processado
             ? "/Mivorio.Empresarial.Design;component/Icones/pf.png"
             : "/Mivorio.Empresarial.Design;component/Icones/Cancelar.png";
 
-        public string ImagemImpressora => _status != StatusTransacaoTef.Aprovada
+        public string ImagemImpressora => _status != StatusTransacaoTef.Processado
             ? "/Mivorio.Empresarial.Design;component/Icones/impressoraVermelha.png"
             : "/Mivorio.Empresarial.Design;component/Icones/Imprimir.png";
 
@@ -139,7 +139,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
 
         public IPagamento Pagamento => _pagamentoLancamento.RetornarPagamento();
 
-        public Visibility VisibilidadeBotoes => _status != StatusTransacaoTef.Aprovada
+        public Visibility VisibilidadeBotoes => _status != StatusTransacaoTef.Processado
                     ? Visibility.Hidden
                     : Visibility.Visible;
 
@@ -154,7 +154,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
         /// </summary>
         public void CancelarTransacao(InformacoesTransacao informacoesTrasacao = null)
         {
-            if (_status == StatusTransacaoTef.Aprovada)
+            if (_status == StatusTransacaoTef.Processado)
             {
                 var pagamentoCartao = _pagamentoLancamento.RetornarPagamentoCartao();
                 pagamentoCartao.DataCancelamento = DateTime.Now;
@@ -167,7 +167,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
                 // The record is saved before the local status changes. If the update throws, the
                 // view keeps showing the payment as approved.
                 new FinanceiroRepositorio(_repositorio).AtualizarEntidade(pagamentoCartao, "");
-                _status = StatusTransacaoTef.Cancelada;
+                _status = StatusTransacaoTef.Cancelado;
                 AtualizarInformacoes();
 
                 // The receipt is printed only when the processor returned a cancellation receipt.

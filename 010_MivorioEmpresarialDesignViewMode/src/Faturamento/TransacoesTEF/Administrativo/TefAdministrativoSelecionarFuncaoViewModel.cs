@@ -297,7 +297,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF.Admini
             if (titulo.Equals("Data da transacao"))
                 tipoBind = typeof(DateTime);
 
-            InformarDadosDTefViewModel dados = new InformarDadosDTefViewModel(titulo, listaOpcoes, informarDados, tamanhoMaximo, tipo: tipoBind);
+            InformarDadosDTefViewModel dados = new InformarDadosDTefViewModel(titulo, listaOpcoes, informarDados, tamanhoMaximo, tipoCampo: tipoBind);
             WindowManager caixaMensagem = new WindowManager();
             caixaMensagem.ShowDialog(dados);
             dadosDigitados = dados.DadoInformado;
