@@ -155,6 +155,15 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             return (from contratoValoresVariaveis in _contexto.ContratoValoresVariaveis join contrato in _contexto.ContratosGestoes on contratoValoresVariaveis.CodigoContrato equals contrato.Codigo where contratoValoresVariaveis.CodigoContrato == codigoContrato && contratoValoresVariaveis.DataFim >= DateTime.Now.Date && contratoValoresVariaveis.DataFim <= contrato.DataFim select contratoValoresVariaveis.Valor * contratoValoresVariaveis.Quantidade).Sum();
         }
 
+        /// <summary>
+        /// Soma dos saldos (VL_SALDO) das linhas do serviço no contrato.
+        /// </summary>
+        public decimal BuscarSaldoTotalContratoNota(int codigoContrato, int codigoServico)
+        {
+            return
+                (from contratos in _contexto.ServicosContratados where contratos.CodigoContrato == codigoContrato && contratos.CodigoServico == codigoServico select (decimal?)contratos.ValorSaldo).Sum() ?? 0;
+        }
+
         public void AtualizarContratoCabecalho(ContratoGestao contrato)
         {
             // The header is written as given, so every mapped column is overwritten with the
