@@ -6,10 +6,8 @@ using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Negocios.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento.OutrasNotas;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
-using Mivorio.Empresarial.Negocios.Faturamento.Pagamentos.ValidacoesPagamentos;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Repositorio.Financeiro;
-using Mivorio.Empresarial.Repositorio.Mapeamento;
 
 namespace Mivorio.Empresarial.Design.ViewModels
 {
@@ -100,7 +98,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
             if (!Itens.Any(x => x.Pagamento.RetornarPagamento().Codigo == 0))
             {
                 // New items take _modoEdicao as it stands at this moment.
-                var novoItem = new AVistaItemViewModel(pagamento ?? CriarNovoPagamentoLancamento(), _modoEdicao, _validacoesFormaPagamento, _repositorio, _spedNfeRepositorio, _codigoFilial);
+                var novoItem = new AVistaItemViewModel(pagamento ?? CriarNovoPagamentoLancamento(), _modoEdicao, _validacoesFormaPagamento, _repositorio, _codigoEmpresa, _codigoFilial);
                 novoItem.EventoExcluir += ExcluirPagamento;
 
                 novoItem.EventoGravar += ChamarEventoAtualizou;

@@ -61,7 +61,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
             }
         }
         public Visibility VisibilidadeMovimentacoes => _configuracoesFinanceiro.ModoConferenciaCaixa == ModoConferenciaCaixa.Cega ? Visibility.Hidden : Visibility.Visible;
-        public bool VisibilidadeMoeda => _empresaRepositorio.ObterEmpresa(_codigoEmpresa).RamoAtividade == Entities.Empresa.Enum.RamoAtividade.Conveniencia;
+        public bool VisibilidadeMoeda => _empresaRepositorio.ObterEmpresa(_codigoEmpresa).RamoAtividade == Entities.Empresa.Enum.RamoAtividade.SupermercadoConveniencia;
         public bool VisibilidadeCampoExcluir => _configuracoesFinanceiro.ModoConferenciaCaixa == ModoConferenciaCaixa.Cega;
 
         public BindableCollection<ConferenciaCaixa> ConferenciasCaixa
@@ -118,7 +118,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
         private void BuscarCarteiras()
         {
-            _repositorioFinanceiro.ObterCarteiras()
+            _repositorioFinanceiro.ObterCarteiras("")
                 .Where(x => x.SomenteVenda && x.ExibirAberturaFechamentoCaixa)
                 .ToList().ToList()
                 .ForEach(x=>
@@ -134,7 +134,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
         private void BuscarMoedas()
         {
-            _repositorioFinanceiro.ObterMoedas()
+            _repositorioFinanceiro.ObterMoedas("")
                 .ToList()
                 .ForEach(x =>
                 {

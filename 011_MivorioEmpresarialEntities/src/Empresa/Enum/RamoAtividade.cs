@@ -28,5 +28,7 @@ namespace Mivorio.Empresarial.Entities.Empresa.Enum
         Agropecuaria = 18,
         MicroempresaMunicipal = 19,
         AutoPecasAcessorios = 20,
+        SupermercadoConveniencia = 21,
+        CorretorCambio = 22,
     }
 }
