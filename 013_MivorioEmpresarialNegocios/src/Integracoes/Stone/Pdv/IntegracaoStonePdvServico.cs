@@ -1,12 +1,10 @@
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.DTO;
 using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.PDV;
 using Mivorio.Empresarial.IntegracaoStone.Api;
 using Mivorio.Empresarial.IntegracaoStone.Entidades.Conta;
 using Mivorio.Empresarial.IntegracaoStone.Entidades.Pedido;
-using Mivorio.Empresarial.Negocios.PDV.CRUD;
 using Mivorio.TEF.Entidades.Base;
 using System;
 
