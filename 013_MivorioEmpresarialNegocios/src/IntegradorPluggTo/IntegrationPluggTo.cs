@@ -21,7 +21,7 @@ namespace IntegradorPluggTo
     /// call signs in first (OAuth password grant with the application and user credentials) and
     /// answers with a notification handle instead of throwing.
     /// </summary>
-    public class IntegrationPluggTo
+    public partial class IntegrationPluggTo
     {
         private readonly DataAccess _dadosAcesso;
         private readonly string _urlBase = ConfigurationManager.AppSettings["UrlApiPluggTo"];

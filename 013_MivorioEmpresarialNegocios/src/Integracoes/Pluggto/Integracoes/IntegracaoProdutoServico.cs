@@ -11,6 +11,7 @@ using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
+using Mivorio.Empresarial.BD.Tabelas.MercosMobile.Enumeradores;
 using Mivorio.Empresarial.BD.Tabelas.Pluggto;
 using System;
 using System.Collections.Generic;
@@ -53,7 +54,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 
                     if (resposta.Notifications.Any())
                     {
-                        _configuracao.InserirLogErro($"Integrar I: {resposta.Notifications}");
+                        _configuracao.InserirLogErro($"Integrar I: {resposta.Notifications}", TipoServicoIntegracao.PluggToProduto);
 
                         // Only this exact notification text stops the whole run, since every later
                         // product would fail with the same credentials; any other notification is
@@ -70,7 +71,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
                 }
                 catch (Exception excecao)
                 {
-                    _configuracao.InserirLogErro($"Integrar II: {excecao.Message}");
+                    _configuracao.InserirLogErro($"Integrar II: {excecao.Message}", TipoServicoIntegracao.PluggToProduto);
 
                     _configuracao.GerarArquivoLog("Erro na integração, mensagem de erro: " + excecao.Message);
                 }
@@ -255,7 +256,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
             // WarrantyTime; without it the full description is returned for WarrantyMessage. Both
             // are null when the material has no warranty type.
             if (listaGarantiaProduto != null && tempoDaGarantia)
-                return SomenteNumeros(listaGarantiaProduto.DescricaoTipoGarantia).ToString();
+                return listaGarantiaProduto.DescricaoTipoGarantia.SomenteNumeros().ToString();
 
             return listaGarantiaProduto != null && !tempoDaGarantia ? listaGarantiaProduto.DescricaoTipoGarantia : null;
         }
