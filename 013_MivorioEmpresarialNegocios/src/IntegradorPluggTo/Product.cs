@@ -11,12 +11,13 @@ namespace IntegradorPluggTo
     public partial class IntegrationPluggTo
     {
         /// <summary>
-        /// Creates or updates the hub's product of the SKU; the value is the product the hub
-        /// returns (ProductResponse).
+        /// Updates the hub's product of the SKU, or creates the product when no SKU is given; the
+        /// value is the product the hub returns (ProductResponse).
         /// </summary>
         public INotificationHandle ProductIntegrator(Product product, string sku)
         {
-            var retorno = (NotificationHandle)Enviar(System.Net.Http.HttpMethod.Put, "skus/" + Uri.EscapeDataString(sku ?? string.Empty),
+            var retorno = (NotificationHandle)Enviar(string.IsNullOrEmpty(sku) ? System.Net.Http.HttpMethod.Post : System.Net.Http.HttpMethod.Put,
+                string.IsNullOrEmpty(sku) ? "products" : "skus/" + Uri.EscapeDataString(sku),
                 new System.Net.Http.StringContent(JsonConvert.SerializeObject(product), System.Text.Encoding.UTF8, "application/json"));
             if (retorno.Value is JToken produto)
                 retorno.Value = produto.ToObject<ProductResponse>();
