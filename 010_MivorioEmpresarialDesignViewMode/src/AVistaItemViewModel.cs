@@ -102,7 +102,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
 
         private int? RetornaCodigoMoedaConformeOrigemPagamento()
         {
-            if (Pagamento.RetornarOrigemPagamento() == OrigemPagamento.Lancamento)
+            if (Pagamento.RetornarOrigemPagamento() == OrigemPagamento.Nota)
             {
                 // For a posted entry, the currency is taken from the line, then from the payment
                 // method's default, then from the invoice.
@@ -180,7 +180,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
                     _valorMoeda = value;
                     // Converts the foreign amount into the payment value at two decimals. Example:
                     // 10.00 at a rate of 5.2 gives 52.00.
-                    ValorPagamento = Math.Round(_conversaoValorMoedaServico.ConverterValorMoeda(_valorMoeda, _moedaAtual.Codigo) ?? ii, 2);
+                    ValorPagamento = Math.Round(_conversaoValorMoedaServico.ConverterValorMoeda(_valorMoeda, _moedaAtual.Codigo) ?? _valorOriginal, 2);
                     NotifyOfPropertyChange(() => ValorMoeda);
                     NotifyOfPropertyChange(() => ValorPagamento);
                 }
@@ -232,12 +232,12 @@ namespace Mivorio.Empresarial.Design.ViewModels
                     return;
                 }
 
-                if (value != ii)
+                if (value != _valorOriginal)
                 {
-                    ii = value;
+                    _valorOriginal = value;
                     // Keeps the foreign amount in step. If the service cannot convert, the
                     // previous foreign amount is kept.
-                    ValorMoeda = _conversaoValorMoedaServico.ConverterValorReal(ii, _moedaAtual.Codigo) ?? _valorMoeda;
+                    ValorMoeda = _conversaoValorMoedaServico.ConverterValorReal(_valorOriginal, _moedaAtual.Codigo) ?? _valorMoeda;
                 }
 
                 // This runs even when the value is unchanged, so retyping the same amount still
@@ -481,7 +481,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
         {
             List<IPagamento> pagamentosFiltrados = new List<IPagamento>();
             var pagamentoExc = Pagamento.RetornarPagamento();
-            var listaPagamentos = Pagamento.BuscarPagamentos(TipoPagamento.Geral, ((IMovimentacao)Pagamento.RetornarLancamento()).Codigo);
+            var listaPagamentos = Pagamento.BuscarPagamentos(TipoPagamento.Outros, ((IMovimentacao)Pagamento.RetornarLancamento()).Codigo);
 
             listaPagamentos.Where(x => x.Codigo != Pagamento.RetornarPagamento().Codigo).ToList().ForEach(x => pagamentosFiltrados.Add(x));
 
