@@ -1,4 +1,5 @@
 using Caliburn.Micro;
+using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Design.Tecnologia;
 using Mivorio.Empresarial.Design.Tecnologia.Entidades;
 using Mivorio.Empresarial.Design.Tecnologia.Enums;
@@ -287,7 +288,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
             {
                 // The foreign-currency value is computed only for Movimento, since BuscarCotacao
                 // casts the entry to NotaFiscal. Other origins show 0.
-                var valor = _origem == OrigemPagamento.Movimento ? _lancamento.Valor / BuscarCotacao() : decimal.Zero;
+                var valor = _origem == OrigemPagamento.NotaFiscal ? _lancamento.Valor / BuscarCotacao() : decimal.Zero;
 
                 return (valor).ToString("N2");
             }
@@ -429,10 +430,10 @@ namespace Mivorio.Empresarial.Design.ViewModels
 
         private void ValidarPagamentoCartaoPOS(int codigoLancamento)
         {
-            var pagamentos = _faturamentoRepositorio.BuscarPagamentos(OrigemPagamento.Movimento, TipoPagamento.Cartao, codigoLancamento);
+            var pagamentos = _faturamentoRepositorio.BuscarPagamentos(OrigemPagamento.NotaFiscal, TipoPagamento.Cartao, codigoLancamento);
 
             if (pagamentos.Count > 0)
-                _pagamentoCartao = _faturamentoRepositorio.BuscarPagamentoCartao(OrigemPagamento.Movimento, pagamentos.LastOrDefault().Codigo);
+                _pagamentoCartao = _faturamentoRepositorio.BuscarPagamentoCartao(OrigemPagamento.NotaFiscal, pagamentos.LastOrDefault().Codigo);
 
         }
 
@@ -537,7 +538,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
                    _prazo.Itens.Sum(x => x.Pagamento.RetornarPagamento().Valor) +
                    codigosPagamentos.Sum(x => x.Codigo == codigo ? valor : x.Valor);
             }
-            else if (tipoPagamento == TipoPagamento.Tef)
+            else if (tipoPagamento == TipoPagamento.Cartao)
             {
                 var codigosPagamentos = _cartao.Itens
                     .Where(x => x.PagamentoLancamento.RetornarPagamentoCartao().DataCancelamento == null)
@@ -582,7 +583,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
                 // A finalised entry can still be edited when its form of payment is PIX or Sicoob.
                 // Any other status is editable unless alterarLancamento is false.
                 _modoEdicao = (_lancamento.Status != EStatusLancamento.Finalizado ||
-               formaPagamento.FormaPagamentoNfe == ETipoPagamentoTefNfe.PIX ||
+               formaPagamento.FormaPagamentoNfe == ETipoPagamentoTefNfe.Pix ||
                formaPagamento.FormaPagamentoNfe == ETipoPagamentoTefNfe.Sicoob);
             }
             else
@@ -661,7 +662,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
         {
             // TEF and the card tab exist only for Movimento and Orcamento. For other origins
             // _cartao stays null, so card code here uses ?. or a null check.
-            if (origem == OrigemPagamento.Movimento || origem == OrigemPagamento.Orcamento)
+            if (origem == OrigemPagamento.NotaFiscal || origem == OrigemPagamento.Orcamento)
             {
                 // The TEF settings file is read from the application folder. Without settings,
                 // InicializarTef leaves _tef unset, but the card screen is still created.
@@ -671,7 +672,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
 
                 // For a Movimento that is not editable, card editing is enabled only when an
                 // imported invoice exists. Other origins use _modoEdicao as is.
-                _cartao = new TransacoesTEFViewModel(false, origem, codigoLancamento, codigoUsuario, _repositorio, origem == OrigemPagamento.Movimento && !_modoEdicao ? ValidarModoEdicaoTef(codigoLancamento) : _modoEdicao, _codigoEmpresa, _codigoFilial);
+                _cartao = new TransacoesTEFViewModel(false, origem, codigoLancamento, codigoUsuario, _repositorio, origem == OrigemPagamento.NotaFiscal && !_modoEdicao ? ValidarModoEdicaoTef(codigoLancamento) : _modoEdicao, _codigoEmpresa, _codigoFilial);
                 _cartao.EventoVerificarAlteracao += AtualizarValores;
                 VisibilidadeAbaCartao = Visibility.Visible;
             }

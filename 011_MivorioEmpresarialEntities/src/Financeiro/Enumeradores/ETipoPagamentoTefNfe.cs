@@ -34,6 +34,10 @@ namespace Mivorio.Empresarial.Entities.Financeiro.Enumeradores
 
         ProgramaFidelidade = 19,
 
+        // Sicoob payment, which the payments screen keeps editable after finalising (no stored
+        // number known; the next free value).
+        Sicoob = 20,
+
         SemPagamento = 90,
 
         Outros = 99,
