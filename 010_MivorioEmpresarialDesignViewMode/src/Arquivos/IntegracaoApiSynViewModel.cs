@@ -679,7 +679,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _contexto,
                 _dadosErp,
                 _filtros.CodigoFilial,
-                TipoIntegracaoSynPlanoConta.PessoaContaContabilCliente,
+                TipoIntegracaoSynPlanoConta.Pessoa,
                 identificadorTabela);
             var logIntegracao = planoContaServico.Integrar(_filtros, txtIntegrarCTBPessoaContaContabilCliente);
             _logsIntegracao.Add(logIntegracao);
@@ -693,7 +693,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _contexto,
                 _dadosErp,
                 _filtros.CodigoFilial,
-                TipoIntegracaoSynPlanoConta.PessoaContaContabilFornecedor,
+                TipoIntegracaoSynPlanoConta.Fornecedor,
                 identificadorTabela);
             var logIntegracao = planoContaServico.Integrar(_filtros, txtIntegrarCTBPessoaContaContabilFornecedor);
             _logsIntegracao.Add(logIntegracao);
@@ -711,7 +711,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Nota_Fiscal_Venda
+                    OrigemContabilizacao.NotaFiscal
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBNotaFiscalSaida);
             _logsIntegracao.Add(logIntegracao);
@@ -725,7 +725,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Nota_Fiscal_Entrada
+                    OrigemContabilizacao.NotaEntrada
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBNotaFiscalEntrada);
             _logsIntegracao.Add(logIntegracao);
@@ -742,8 +742,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Outras_Entradas,
-					OrigemContabilizacao.Outras_Saidas
+                    OrigemContabilizacao.OutrasNotasEntrada,
+					OrigemContabilizacao.OutrasNotasSaida
 				});
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBOutrasNotas);
             _logsIntegracao.Add(logIntegracao);
@@ -757,7 +757,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Contas_a_Receber
+                    OrigemContabilizacao.ContasReceber
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBContasAreceber);
             _logsIntegracao.Add(logIntegracao);
@@ -775,7 +775,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Baixa_Contas_A_Receber
+                    OrigemContabilizacao.ContasReceberBaixa
                 });
 
             var lancamentoContabilServicoAcertoCambial = new LancamentoContabilServico(
@@ -784,7 +784,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Acerto_Cambial_Contas_A_Receber
+                    OrigemContabilizacao.AcertoCambialContasReceber
                 });
             // Settlements are sent before exchange adjustments. If the first call throws, the
             // second does not run.
@@ -803,7 +803,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Contas_a_Pagar
+                    OrigemContabilizacao.ContasPagar
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBContasApagar);
             _logsIntegracao.Add(logIntegracao);
@@ -817,7 +817,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Baixa_Contas_A_Pagar
+                    OrigemContabilizacao.ContasPagarBaixa
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBContasApagarBaixas);
             _logsIntegracao.Add(logIntegracao);
@@ -834,9 +834,9 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Lancamentos_Diarios,
-					OrigemContabilizacao.Tabela_de_Restos,
-					OrigemContabilizacao.Lancamentos_Diarios_Outra_Empresa
+                    OrigemContabilizacao.LancamentoDiarioSaida,
+					OrigemContabilizacao.TabelaRestos,
+					OrigemContabilizacao.LancamentoDiarioOutraEmpresa
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBLancamentosDiarios);
             _logsIntegracao.Add(logIntegracao);
@@ -850,7 +850,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Transferencia_entre_contas
+                    OrigemContabilizacao.TransferenciarContaCorrente
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBTransferenciaEntreContasCorrentes);
             _logsIntegracao.Add(logIntegracao);
@@ -864,7 +864,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Autorizacoes_Pagamentos
+                    OrigemContabilizacao.Requisicao
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBRequisicaoContabilizacao);
             _logsIntegracao.Add(logIntegracao);
@@ -878,7 +878,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Conhecimento_de_Transporte
+                    OrigemContabilizacao.ConhecimentoTransporte
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBConhecimentoTransporte);
             _logsIntegracao.Add(logIntegracao);
@@ -892,7 +892,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Arquivos
                 _filtros.CodigoFilial,
                 new List<OrigemContabilizacao>
                 {
-                    OrigemContabilizacao.Ordem_Producao
+                    OrigemContabilizacao.OrdemProducao
                 });
             var logIntegracao = lancamentoContabilServico.Integrar(_filtros, txtIntegrarCTBOrdemProducao);
             _logsIntegracao.Add(logIntegracao);

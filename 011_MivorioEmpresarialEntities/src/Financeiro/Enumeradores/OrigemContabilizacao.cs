@@ -15,6 +15,11 @@ namespace Mivorio.Empresarial.Entities.Financeiro.Enumeradores
         ContasReceber = 7,
         ContasPagar = 8,
         BaixaContasReceberNotaFaturamento = 9,
+        // Origins the Syn integration screen sends that no stored number names (next free values
+        // after 10, which the other copy of this enum gives to ConciliacaoFinanceira).
+        AcertoCambialContasReceber = 11,
+        TabelaRestos = 12,
+        LancamentoDiarioOutraEmpresa = 13,
         Requisicao = 51,
         NotaEntrada = 30,
         OutrasNotasEntrada = 31,

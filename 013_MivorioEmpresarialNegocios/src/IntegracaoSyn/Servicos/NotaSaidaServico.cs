@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Linq;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.IntegracaoSyn.Entidades;
+using Mivorio.IntegracaoSyn.Entidades;
+
+namespace Mivorio.Empresarial.IntegracaoSyn.Servicos
+{
+    /// <summary>
+    /// Sends the sales invoices (TBL_NOTAS_FATURAMENTO) issued in the window.
+    /// </summary>
+    public class NotaSaidaServico : IntegracaoSynServicoBase
+    {
+        public NotaSaidaServico(BancoContexto contexto, DadosErp dadosErp, int codigoFilial, (string identificador, string tabela) identificadorTabela)
+            : base(contexto, dadosErp, codigoFilial, identificadorTabela.tabela)
+        {
+        }
+
+        protected override string Recurso => "notas-saida";
+
+        protected override IEnumerable<RegistroSyn> BuscarRegistros(FiltrosIntegracao filtros)
+        {
+            return _contexto.NotasSaida
+                .Where(x => x.CodigoEmpresa == filtros.CodigoEmpresa && x.CodigoFilial == filtros.CodigoFilial
+                            && x.DataEmissao >= filtros.DataEmissaoInicial && x.DataEmissao < filtros.DataEmissaoFinal)
+                .ToList()
+                .Select(x => new RegistroSyn { Codigo = x.Codigo, NumeroDocumento = x.NumeroDocumento, Serie = x.CodigoSerieNota, Dados = x });
+        }
+    }
+}
