@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using LinqToDB;
+using LinqToDB.Configuration;
+using LinqToDB.Data;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.BD.Tabelas.Arquivos;
+using Mivorio.Empresarial.IntegracaoSyn.Entidades;
+using Mivorio.Empresarial.IntegracaoSyn.Servicos;
+using Mivorio.IntegracaoSyn.Entidades;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Negocios
+{
+    /// <summary>
+    /// The Syn integration screen's sales-invoice service on the PostgreSQL stand-in: the day's
+    /// invoices in the number range are posted to the Syn API (setting UrlApiSyn, a listener on
+    /// 127.0.0.1, in an application domain of its own) and logged, so a second run sends nothing.
+    /// </summary>
+    public class IntegracaoSynServicoTestes
+    {
+        public class Executor : MarshalByRefObject
+        {
+            public string Integrar(int vezes)
+            {
+                DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+                var builder = new LinqToDbConnectionOptionsBuilder();
+                builder.UseSqlServer(BancoTeste.ConnectionString);
+                using (var contexto = new BancoContexto(builder.Build()))
+                {
+                    var filtros = new FiltrosIntegracao
+                    {
+                        CodigoEmpresa = 1, CodigoFilial = 2, NumeroDocumentoFinal = 11,
+                        DataEmissaoInicial = new DateTime(2026, 3, 5), DataEmissaoFinal = new DateTime(2026, 3, 6)
+                    };
+                    var dados = new DadosErp { CnpjCliente = "11", CnpjEscritorio = "22", Token = "TK" };
+                    var logs = Enumerable.Range(0, vezes)
+                        .Select(_ => new NotaSaidaServico(contexto, dados, 2, ("Vendas", "TBL_NOTAS_FATURAMENTO")).Integrar(filtros, "Vendas"))
+                        .Select(l => $"{l.QuantidadeIntegrada}/{l.QuantidadeErros}");
+                    return string.Join(" ", logs) + " | " + string.Join(",", contexto.LogsIntegracoesSyn
+                        .OrderBy(x => x.CodigoLancamento).ToList().Select(x => $"{x.CodigoLancamento}:{x.NumeroDocumento}:{x.IdIntegracaoSyn}:{x.DescricaoOrigemTabela}"));
+                }
+            }
+        }
+
+        private static LinqToDbConnectionOptions Opcoes()
+        {
+            var builder = new LinqToDbConnectionOptionsBuilder();
+            builder.UseSqlServer(BancoTeste.ConnectionString);
+            return builder.Build();
+        }
+
+        private static void Recriar<T>(DataConnection db) where T : class
+        {
+            var descritor = db.MappingSchema.GetEntityDescriptor(typeof(T));
+            var colunas = descritor.Columns.GroupBy(c => c.ColumnName).Select(g => g.First())
+                .Select(c => $"\"{c.ColumnName}\" {Tipo(Nullable.GetUnderlyingType(c.MemberType) ?? c.MemberType)}");
+            db.Execute($"DROP TABLE IF EXISTS \"{descritor.Name.Name}\"");
+            db.Execute($"CREATE TABLE \"{descritor.Name.Name}\" ({string.Join(", ", colunas)})");
+        }
+
+        private static string Tipo(Type tipo) =>
+            tipo == typeof(string) ? "text" : tipo == typeof(bool) ? "boolean" : tipo == typeof(DateTime) ? "timestamp" :
+            tipo == typeof(decimal) || tipo == typeof(double) ? "numeric" : tipo == typeof(byte[]) ? "bytea" :
+            tipo == typeof(long) ? "bigint" : tipo == typeof(TimeSpan) ? "interval" : "integer";
+
+        [Fact]
+        public void NotasDoDiaNaFaixaSaoEnviadasUmaVez()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            using (var db = new DataConnection(Opcoes()))
+            {
+                Recriar<NotaFiscal>(db); Recriar<LogIntegracaoSyn>(db);
+                var dia = new DateTime(2026, 3, 5, 10, 0, 0);
+                db.Insert(new NotaFiscal { Codigo = 1, CodigoEmpresa = 1, CodigoFilial = 2, NumeroDocumento = "10", DataEmissao = dia });
+                db.Insert(new NotaFiscal { Codigo = 2, CodigoEmpresa = 1, CodigoFilial = 2, NumeroDocumento = "12", DataEmissao = dia });
+                db.Insert(new NotaFiscal { Codigo = 3, CodigoEmpresa = 1, CodigoFilial = 2, NumeroDocumento = "11", DataEmissao = dia.AddDays(1) });
+                db.Insert(new NotaFiscal { Codigo = 4, CodigoEmpresa = 1, CodigoFilial = 3, NumeroDocumento = "11", DataEmissao = dia });
+            }
+
+            var livre = new TcpListener(IPAddress.Loopback, 0);
+            livre.Start();
+            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+            livre.Stop();
+            var arquivo = Path.GetTempFileName();
+            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiSyn\" value=\"http://127.0.0.1:{porta}/syn\" /></appSettings></configuration>");
+            var dominio = AppDomain.CreateDomain("Syn", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
+            var pedidos = new List<string>();
+            try
+            {
+                using (var servidor = new HttpListener())
+                {
+                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
+                    servidor.Start();
+                    Task.Run(() =>
+                    {
+                        while (servidor.IsListening)
+                        {
+                            HttpListenerContext contexto;
+                            try { contexto = servidor.GetContext(); } catch { return; }
+                            using (var leitor = new StreamReader(contexto.Request.InputStream))
+                                pedidos.Add(contexto.Request.Url.AbsolutePath + " " + contexto.Request.Headers["Authorization"] + " " + leitor.ReadToEnd());
+                            var resposta = Encoding.UTF8.GetBytes("{\"id\":" + (500 + pedidos.Count) + "}");
+                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
+                            contexto.Response.Close();
+                        }
+                    });
+                    var executor = (Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
+
+                    var resultado = executor.Integrar(2);
+
+                    Assert.Equal("1/0 0/0 | 1:10:501:TBL_NOTAS_FATURAMENTO", resultado);
+                    Assert.Single(pedidos);
+                    Assert.StartsWith("/syn/notas-saida Bearer TK {\"CnpjCliente\":\"11\",\"CnpjEscritorio\":\"22\"", pedidos[0]);
+                }
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(arquivo);
+                if (Directory.Exists(IntegracaoSynServicoBase.PastaLogs))
+                    Directory.Delete(IntegracaoSynServicoBase.PastaLogs, true);
+            }
+        }
+    }
+}
