@@ -1199,6 +1199,18 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
         }
 
         /// <summary>
+        /// Writes the certificate code to the Nota Fácil column, the TecnoSpeed column, or both, as
+        /// the two flags say.
+        /// </summary>
+        public void AtualizarCertificadoInstaladoConfiguracaoEmpresa(int codigoConfiguracao, bool notaFacil, string codigoCertificado, bool tecnoSpeed)
+        {
+            if (notaFacil)
+                AtualizarCertificadoInstaladoConfiguracaoEmpresa(codigoConfiguracao, codigoCertificado, false);
+            if (tecnoSpeed)
+                AtualizarCertificadoInstaladoConfiguracaoEmpresa(codigoConfiguracao, codigoCertificado, true);
+        }
+
+        /// <summary>
         /// An empty external entry code is stored as NULL, so "no code" is always NULL in the
         /// database, never an empty string. The WHERE clause also requires matching company and
         /// branch, so a wrong pair updates no rows.
