@@ -155,6 +155,32 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             _repositorioBase.ExecutarComando("ALTER TABLE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS ENABLE TRIGGER TRG_TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS_REGATUALIZAR");
         }
 
+        /// <summary>
+        /// The receivable installment that an invoice's installment became: its title, number,
+        /// amount and "nosso número"; null when the invoice has no such installment.
+        /// </summary>
+        public DadosContasAReceberFaturamento ObterDadosContasAReceberFaturamento(int codigoLancamento, int numeroParcela)
+        {
+            return ObterDadosContasAReceber("JOIN TBL_FINANCEIRO_TITULOS_ARECEBER TITULO ON TITULO.CD_LANCAMENTO = PARCELA.CD_LANCAMENTO WHERE TITULO.CD_NOTA_FATURAMENTO = @codigo", codigoLancamento, numeroParcela);
+        }
+
+        /// <summary>
+        /// The same data for an installment of a receivable title.
+        /// </summary>
+        public DadosContasAReceberFaturamento ObterDadosContasAReceber(int codigoTituloReceber, int numeroParcela)
+        {
+            return ObterDadosContasAReceber("WHERE PARCELA.CD_LANCAMENTO = @codigo", codigoTituloReceber, numeroParcela);
+        }
+
+        private DadosContasAReceberFaturamento ObterDadosContasAReceber(string filtro, int codigo, int numeroParcela)
+        {
+            return _repositorioBase.BuscarTodosPorQuery<DadosContasAReceberFaturamento>(
+                "SELECT CAST(PARCELA.NR_NOSSO_NUMERO AS BIGINT) AS NossoNumero, PARCELA.CD_LANCAMENTO AS CodigoContasAReceber, " +
+                "PARCELA.NR_PARCELA AS NumeroParcela, PARCELA.VL_PARCELA AS ValorParcela " +
+                "FROM TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS PARCELA " + filtro + " AND PARCELA.NR_PARCELA = @numeroParcela",
+                new { codigo, numeroParcela }).FirstOrDefault();
+        }
+
         public T ObterLancamento<T>(int codigoLancamento) where T : ILancamentoBase
         {
             return _repositorioBase.BuscarPorQueryGerador<T>(codigoLancamento);

@@ -268,6 +268,14 @@ namespace Mivorio.Empresarial.Repositorio.Financeiro
             return bcd.BuscarTodosPorQueryGerador<TituloReceberParcela>($"CD_ID_PEDIDO_MUNDIPAGG IN({string.Join(",", ids.Select(x => $"{x}"))}) AND VL_SALDO > 0");
         }
 
+        /// <summary>
+        /// The open installments whose gateway slip id is one of the given ids (the ids are text).
+        /// </summary>
+        public List<TituloReceberParcela> ObterTitulosAReceberParcelaIds(List<string> ids)
+        {
+            return bcd.BuscarTodosPorQuery<TituloReceberParcela>(new GeradorSql().GerarSqlSelecaoControles<TituloReceberParcela>("CD_ID_PEDIDO_MUNDIPAGG IN @ids AND VL_SALDO > 0"), new { ids }).ToList();
+        }
+
         public List<TituloPagarBaixa> ObterTitulosAPagarBaixa(int codigoHistoricoCaixa)
         {
             return bcd.BuscarTodosPorQueryGerador<TituloPagarBaixa>($"CD_CAIXA = {codigoHistoricoCaixa}").ToList();
@@ -312,7 +320,7 @@ namespace Mivorio.Empresarial.Repositorio.Financeiro
             return bcd.BuscarPorQueryGerador<TituloReceber>(codigo);
         }
 
-        public IEnumerable<TituloReceber> ObterTitulosAReceber(List<int> codigos)
+        public List<TituloReceber> ObterTitulosAReceber(List<int> codigos)
         {
             return bcd.BuscarTodosPorQueryGerador<TituloReceber>($"CD_LANCAMENTO IN (" + string.Join(",", codigos.ToArray()) + ")").ToList();
         }

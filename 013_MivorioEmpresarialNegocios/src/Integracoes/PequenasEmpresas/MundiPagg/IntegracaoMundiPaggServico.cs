@@ -102,7 +102,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
             var cidade = _financeiroRepositorio.ObterEntidade<Entities.Entidades.Cidade>(cliente.CodigoCidade);
             var numeroBanco = _financeiroRepositorio.ObterNumeroBanco(codigoConvenio);
 
-            foreach (var tituloReceberParcela in _financeiroRepositorio.ObterTitulosAReceber(codigoLancamento))
+            foreach (var tituloReceberParcela in _financeiroRepositorio.ObterParcelasTituloReceber(codigoLancamento))
             {
                 // There is no null check here, unlike the invoice path. An installment with no
                 // receivable data fails on NossoNumero.
@@ -147,7 +147,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
                     parcela,
                     _faturamentoRepositorio.ObterNotaFiscal(titulosReceber.Find(x => x.Codigo == parcela.Codigo).CodigoNotaFaturamento.GetValueOrDefault()),
                     this._codigoUsuario,
-                    webhooks.Find(x => x.CodigoBoleto == parcela.IdPedidoMundipagg),
+                    webhooks.Find(x => x.CodigoBoleto == parcela.PedidoMundipaggId?.ToString()),
                     _financeiroRepositorio.ObterEntidade<Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal>(string.Format("CD_LANCAMENTO = {0} AND NR_PARCELA = {1}", titulosReceber.Find(x => x.Codigo == parcela.Codigo).CodigoNotaFaturamento.GetValueOrDefault(), parcela.NumeroParcela))));
             });
         }
