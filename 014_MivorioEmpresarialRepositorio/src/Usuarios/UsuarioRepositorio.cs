@@ -52,6 +52,19 @@ namespace Mivorio.Empresarial.Repositorio.Usuarios
             bcd.ExecutarComando(query.ToString());
         }
 
+        /// <summary>
+        /// Stores the user's e-mail together with the helpdesk id it is linked to.
+        /// </summary>
+        public void GravarEmailMovidesk(int codigoUsuario, string email, string codigoMovidesk)
+        {
+            bcd.ExecutarComandoDireto(new Dapper.CommandDefinition("UPDATE TBL_USUARIOS SET DS_EMAIL = @email, DS_CODIGO_MOVIDESK = @codigoMovidesk WHERE CD_CODUSUARIO = @codigoUsuario", new { email, codigoMovidesk, codigoUsuario }));
+        }
+
+        public bool ExisteEmailCadastrado(string email)
+        {
+            return bcd.BuscarTodosPorQuery<int>("SELECT COUNT(*) FROM TBL_USUARIOS WHERE DS_EMAIL = @email", new { email }).FirstOrDefault() > 0;
+        }
+
         public List<int> RetornarCodigosComputadorLogado(string computadorUsuarioAtual, string nomeAplicacao,string usuario)
         {
             var parametroCdUsuario = int.TryParse(usuario, out var cdusuario);
