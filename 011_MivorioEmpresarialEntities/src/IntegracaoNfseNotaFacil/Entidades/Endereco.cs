@@ -5,6 +5,8 @@ namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades
     /// </summary>
     public class Endereco
     {
+        /// <summary>The service's own id of the city (not the IBGE code).</summary>
+        public long Id { get; set; }
         public string Logradouro { get; set; }
         public string Bairro { get; set; }
         public string Numero { get; set; }

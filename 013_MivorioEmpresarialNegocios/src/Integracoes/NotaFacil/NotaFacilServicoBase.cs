@@ -18,7 +18,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
 {
     public class NotaFacilServicoBase
     {
-        private const string _urlBase = "https://api.notafacil.io/v1";
+        private static readonly string _urlBase = System.Configuration.ConfigurationManager.AppSettings["UrlApiNotaFacil"] ?? "https://api.notafacil.io/v1";
         protected readonly ApiNotaFacil _apiNotaFacil;
         protected Entities.Configuracoes.ConfiguracaoNfse _configuracaoNfse;
         protected NfseRepositorio _nfseRepositorio;
@@ -243,10 +243,10 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
                 },
                 NomeRazaoSocial = tomador.RazaoSocial,
                 NomeFantasia = tomador.Fantasia,
-                CpfCnpj = tomador.Cpfcnpj,
+                CpfCnpj = tomador.CpfCnpj,
                 Email = tomador.Contato.Email,
                 InscricaoMunicipal = tomador.InscricaoMunicipal,
-                TipoCliente = tomador.Cpfcnpj.ToString().Replace(".", "").Replace("-", "").Replace("/", "").Length <= 11 ? "PF" : "PJ"
+                TipoCliente = tomador.CpfCnpj.ToString().Replace(".", "").Replace("-", "").Replace("/", "").Length <= 11 ? "PF" : "PJ"
             };
 
             return cliente;
@@ -304,7 +304,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
                 Cliente = MontarCliente(nota.Notas[0].Tomador),
                 NotaFiscalTotal = MontarTotaisNotaFiscal(nota.Notas[0]),
                 ConstrucaoCivil = MontarConstrucaoCivil(nota.Notas[0].CodigoLancamento),
-                NotaFiscalImpostos = RetornarImpostosNotaFiscal(nota.Notas[0], nota.CodigoIbgeCidade),
+                NotaFiscalImpostos = RetornarImpostosNotaFiscal(nota.Notas[0], System.Convert.ToInt32(nota.CodigoIbgeCidade)),
                 NumeracaoRps = System.Convert.ToInt32(nota.Notas[0].NumeroRps),
                 RegimeTributacao = nota.Notas[0].OptanteSimplesNacional,
                 RegimeEspecialTributacao = nota.Notas[0].RegimeEspecialTributacao,
@@ -329,7 +329,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
 
         private string ObterDescricaoServico(List<ServicoNfse> servicos, NotasTransmissao nota)
         {
-            if (nota.CodigoIbgeCidade == 3304557)
+            if (nota.CodigoIbgeCidade == "3304557")
             {
                 return string.Join(", ", servicos.Select(x => x.DescricaoServico + " - " + x.Observacoes));
             }
@@ -342,7 +342,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
             // The grouped path is taken only when ValidarCodigoIbgeConcatenarServicos is true, the
             // same condition that makes RetornarImpostosNotaFiscal sum tax values; otherwise each
             // service becomes its own item.
-            if (ValidarCodigoIbgeConcatenarServicos(nota.CodigoIbgeCidade))
+            if (ValidarCodigoIbgeConcatenarServicos(System.Convert.ToInt32(nota.CodigoIbgeCidade)))
             {
                 nota.Notas[0].Servicos
                     .GroupBy(s => s.ItemListaServico)

@@ -9,6 +9,13 @@ namespace Mivorio.Empresarial.IntegracaoNfse.Entidades.Emissao
     {
         public int CodigoLancamento { get; set; }
         public string NumeroLote { get; set; }
+        public string NumeroRps { get; set; }
+        public string Serie { get; set; }
+        public int NaturezaOperacao { get; set; }
+        public int OptanteSimplesNacional { get; set; }
+        public int RegimeEspecialTributacao { get; set; }
+        public System.DateTime? DataCompetencia { get; set; }
+        public int? CodigoLancamentoNotaFacil { get; set; }
         public string CodigoMunicipioPrestacaoServico { get; set; }
         public string DescricaoMunicipioPrestacaoServico { get; set; }
         public string JsonNfse { get; set; }

@@ -5,7 +5,7 @@ namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.Empresa
     /// </summary>
     public class EmpresaEnvio
     {
-        public int CodigoMunicipio { get; set; }
+        public string CodigoMunicipio { get; set; }
         public string NomeRazaoSocial { get; set; }
         public string NomeFantasia { get; set; }
         public string CnpjCpf { get; set; }
@@ -15,6 +15,7 @@ namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.Empresa
         public string CnaePrimario { get; set; }
         public string Email { get; set; }
         public Endereco Endereco { get; set; }
+        public Telefone Telefone { get; set; }
         public Configuracoes Configuracoes { get; set; }
     }
 }

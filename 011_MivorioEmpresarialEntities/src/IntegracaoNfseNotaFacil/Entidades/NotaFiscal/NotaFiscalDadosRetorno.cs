@@ -16,5 +16,15 @@ namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.NotaFiscal
         public string Protocolo { get; set; }
         public string Numero { get; set; }
         public string Mensagem { get; set; }
+        public System.Collections.Generic.List<StatusNota> StatusNota { get; set; }
+    }
+
+    /// <summary>
+    /// One step of the note's history at the service (Tipo such as "REJEITADO", with its remark).
+    /// </summary>
+    public class StatusNota
+    {
+        public string Tipo { get; set; }
+        public string Observacao { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace Mivorio.Empresarial.IntegracaoNfseNotaFacil.Entidades.NotaFiscal
     /// </summary>
     public class NotaFiscalEmissaoRetorno
     {
+        public bool Sucesso { get; set; }
         public string Mensagem { get; set; }
         public NotaFiscalDadosRetorno DadosRetorno { get; set; }
     }
