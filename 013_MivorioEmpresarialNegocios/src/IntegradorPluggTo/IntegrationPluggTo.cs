@@ -169,7 +169,33 @@ namespace IntegradorPluggTo.Enums
         [Description("invoiced")]
         NotaEmitida = 2,
         [Description("waiting_invoice")]
-        NotaFaturarComPrecoFinal = 3
+        NotaFaturarComPrecoFinal = 3,
+        [Description("received")]
+        Received = 4,
+        [Description("approved")]
+        Approved = 5,
+        [Description("preauthorized")]
+        Preauthorized = 6,
+        [Description("disapproved")]
+        Disapproved = 7,
+        [Description("refunded")]
+        Refunded = 8,
+        [Description("in_protest")]
+        InProtest = 9,
+        [Description("payment_refused")]
+        PaymentRefused = 10,
+        [Description("deposit_refunded")]
+        DepositRefunded = 11,
+        [Description("waiting_refund")]
+        WaitingRefund = 12,
+        [Description("pending")]
+        WaitingForPayment = 13,
+        [Description("canceled")]
+        Canceled = 14,
+        [Description("in_mediation")]
+        InMediation = 15,
+        [Description("chargeback")]
+        Chargeback = 16
     }
 }
 
@@ -231,7 +257,7 @@ namespace IntegradorPluggTo.Entities.Order
     /// <summary>
     /// An order of the hub with its items.
     /// </summary>
-    public class Order
+    public partial class Order
     {
         [JsonProperty("items")]
         public List<Item> Items { get; set; } = new List<Item>();

@@ -16,6 +16,8 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Enumeradores
         Convenios = 5,
         // Names of the payment services: cash and bank-slip instalments.
         Avista = AVista,
-        BoletoBancario = APrazo
+        BoletoBancario = APrazo,
+        // Payments of several methods (the PluggTo order import).
+        MultiplasFormas = 6
     }
 }

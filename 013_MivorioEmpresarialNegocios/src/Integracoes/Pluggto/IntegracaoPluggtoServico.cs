@@ -1,7 +1,6 @@
 using IntegradorPluggTo;
 using IntegradorPluggTo.Entities.NotificationHandle;
 using Mivorio.Empresarial.BD;
-using Mivorio.Empresarial.BD.Enumeradores.Faturamento;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
@@ -65,7 +64,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto
             }
             else
             {
-                _configuracao.Notifications.ToList().ForEach(x => _configuracao.InserirLogErro("IntegracaoProduto: " + x.Value));
+                _configuracao.Notifications.ToList().ForEach(x => _configuracao.InserirLogErro("IntegracaoProduto: " + x.Value, TipoServicoIntegracao.PluggToProduto));
             }
         }
 
@@ -81,7 +80,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto
             }
             else
             {
-                _configuracao.Notifications.ToList().ForEach(x => _configuracao.InserirLogErro("BaixaPedido: " + x.Value));
+                _configuracao.Notifications.ToList().ForEach(x => _configuracao.InserirLogErro("BaixaPedido: " + x.Value, TipoServicoIntegracao.PluggToPedido));
             }
         }
 
@@ -97,7 +96,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto
             }
             else
             {
-                _configuracao.Notifications.ToList().ForEach(x => _configuracao.InserirLogErro("AtualizaçãoPedido: " + x.Value));
+                _configuracao.Notifications.ToList().ForEach(x => _configuracao.InserirLogErro("AtualizaçãoPedido: " + x.Value, TipoServicoIntegracao.PedidoMercosCadastrado));
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Exceptions;
-using Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Extensions;
 using Mivorio.Empresarial.Utilitarios;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Enumeradores;
@@ -20,9 +19,9 @@ using IntegradorPluggTo.Contracts.NotificatrionHandle;
 using IntegradorPluggTo.Entities.NotificationHandle;
 using IntegradorPluggTo.Entities.Order;
 using IntegradorPluggTo.Enums;
-using Mivorio.Empresarial.BD.Extensions;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using LinqToDB;
+using Carteira = Mivorio.Empresarial.BD.Tabelas.Finaceiro.Carteira;
 
 namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 {
@@ -952,7 +951,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 				DataAtualizacao = DateTime.Now,
 				CodigoUsuario = _configuracao.CodigoUsuario,
 				CodigoUsuarioAtualizou = _configuracao.CodigoUsuario,
-				TipoPagamento = ValidarTipoPagamento(pagamento.PaymentType),
+				TipoPagamento = (Entities.Faturamento.Enumeradores.TipoPagamento)ValidarTipoPagamento(pagamento.PaymentType),
 			};
 		}
 

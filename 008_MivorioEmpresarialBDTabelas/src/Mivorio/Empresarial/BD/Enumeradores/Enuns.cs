@@ -136,7 +136,15 @@ public enum EStatusEcommerce
     PedidoEntregue,
     PedidoEmSeparacao,
     PagamentoEmChargeback,
-    EmProducao
+    EmProducao,
+    // Names of the PluggTo order import joined to these codes; AguardandoReembolso is new.
+    Aprovado = PedidoPago,
+    Cancelado = PedidoCancelado,
+    CanceladoReembolso = PagamentoDevolvido,
+    CompraPendente = PedidoEfetuado,
+    Arbitragem = PagamentoEmDisputa,
+    Finalizado = PedidoEntregue,
+    AguardandoReembolso = 18
 }
 /// <summary>
 /// Starts at 1. The Outros description marks that value as one that needs a justification.
@@ -327,7 +335,10 @@ public enum TipoPagamento
             APrazo,
             Outros,
             Cartao,
-            Todos
+            Todos,
+            // The PluggTo order import's card kinds: both are card methods.
+            Credito = Cartao,
+            Debito = Cartao
         }
 /// <summary>
 /// Several names share a value, for example 201 for NotaSaida, OutrasNotaSaida, LancamentosCTE and
