@@ -132,15 +132,16 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         };
 
         private static string[] TitulosComuns(string tabela, string entidade) =>
-            // The title table comes first, since clearing the instalments reads it; its rows go last.
-            TabelaComum(tabela, $"CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, {entidade} int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
+            // Made anew (another class makes the same tables with other keys); the title table
+            // comes first, since clearing the instalments reads it.
+            new[] { $"DROP TABLE IF EXISTS {tabela}_PARCELAS", $"DROP TABLE IF EXISTS {tabela}" }.Concat(TabelaComum(tabela, $"CD_LANCAMENTO serial, CD_EMPRESA int, CD_FILIAL int, {entidade} int, CD_FORMA_PAGAMENTO int, CD_CARTEIRA int, " +
                     "DS_ESPECIE varchar(10), DS_REFERENTE varchar(200), DS_OBS varchar(200), NR_DOCUMENTO int, NR_CHAVE_NFE varchar(44), NR_PARCELAS int, VL_TITULO numeric(15,2), " +
                     "DT_EMISSAO timestamp, DT_LANCAMENTO timestamp, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_REGISTRO_INTEGRACAO int, NR_ORIGEM_INTEGRACAO int",
-                    "FALSE")
+                    "FALSE"))
             .Concat(TabelaComum($"{tabela}_PARCELAS", "CD_ID serial, CD_LANCAMENTO int, NR_PARCELA int, DS_NUMERO_PARCELA_TRIBUTARIO varchar(10), DT_VENCIMENTO timestamp, " +
                     "VL_PARCELA numeric(15,2), VL_SALDO numeric(15,2), CD_CARTEIRA int, CD_USUARIO int, CD_USUARIOAT int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp",
                     $"CD_LANCAMENTO IN (SELECT CD_LANCAMENTO FROM {tabela} WHERE CD_EMPRESA = {Empresa})"))
-            .Concat(new[] { $"DELETE FROM {tabela} WHERE CD_EMPRESA = {Empresa}" }).ToArray();
+            .ToArray();
 
         private static string[] FormasPagamentoComuns(int codigo) =>
             TabelaComum("TBL_FINANCEIRO_FORMAS_PAGAMENTO", "CD_FORMA_PAGAMENTO int, CD_ENTIDADE_TEF int, CD_CARTEIRA_PDV int", $"CD_FORMA_PAGAMENTO = {codigo}");

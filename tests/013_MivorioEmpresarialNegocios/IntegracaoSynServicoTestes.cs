@@ -125,8 +125,6 @@ namespace Mivorio.Empresarial.Tests.Negocios
             {
                 AppDomain.Unload(dominio);
                 File.Delete(arquivo);
-                if (Directory.Exists(IntegracaoSynServicoBase.PastaLogs))
-                    Directory.Delete(IntegracaoSynServicoBase.PastaLogs, true);
             }
         }
     }
