@@ -20,13 +20,15 @@ namespace Mivorio.Empresarial.Tests.Repositorio
     /// </summary>
     public class RepositoriosDapperTestes
     {
-        private static RepositorioBase NovoRepositorioBase() => new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL);
+        internal static RepositorioBase NovoRepositorioBase() => new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL);
 
-        private static void CriarTabela<T>(string tabela, params string[] inserts)
+        /// <summary>Made anew from the columns the mapper selects for the entity; a column mapped twice is made once.</summary>
+        internal static void CriarTabela<T>(string tabela, params string[] inserts)
         {
             var colunas = Regex.Matches(new GeradorSql().GerarSqlSelecaoControles<T>(""), tabela + @"\.(.+?) AS (\w+)")
                 .Cast<Match>()
-                .Select(m => m.Groups[1].Value.Trim() + " " + TipoColuna(typeof(T).GetProperty(m.Groups[2].Value).PropertyType));
+                .Select(m => m.Groups[1].Value.Trim() + " " + TipoColuna(typeof(T).GetProperty(m.Groups[2].Value).PropertyType))
+                .Distinct();
 
             using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
             {

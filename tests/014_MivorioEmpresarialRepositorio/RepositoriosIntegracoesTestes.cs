@@ -1,14 +1,10 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Mivorio.Empresarial.DBO;
-using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Financeiro;
 using Mivorio.Empresarial.Entities.Usuarios;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Usuarios;
-using Mivorio.Mapper;
-using Npgsql;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.Repositorio
@@ -19,30 +15,9 @@ namespace Mivorio.Empresarial.Tests.Repositorio
     /// </summary>
     public class RepositoriosIntegracoesTestes
     {
-        private static RepositorioBase NovoRepositorioBase() => new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL);
+        private static RepositorioBase NovoRepositorioBase() => RepositoriosDapperTestes.NovoRepositorioBase();
 
-        private static void CriarTabela<T>(string tabela, params string[] inserts)
-        {
-            var colunas = Regex.Matches(new GeradorSql().GerarSqlSelecaoControles<T>(""), tabela + @"\.(.+?) AS (\w+)")
-                .Cast<Match>()
-                .Select(m => m.Groups[1].Value.Trim() + " " + TipoColuna(typeof(T).GetProperty(m.Groups[2].Value).PropertyType))
-                .Distinct();
-
-            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-            {
-                conexao.Open();
-                foreach (var sql in new[] { "DROP TABLE IF EXISTS " + tabela, "CREATE TABLE " + tabela + " (" + string.Join(", ", colunas) + ")" }.Concat(inserts))
-                    using (var comando = new NpgsqlCommand(sql, conexao))
-                        comando.ExecuteNonQuery();
-            }
-        }
-
-        private static string TipoColuna(Type tipo)
-        {
-            tipo = Nullable.GetUnderlyingType(tipo) ?? tipo;
-            return tipo == typeof(int) || tipo.IsEnum ? "integer" : tipo == typeof(long) ? "bigint" : tipo == typeof(bool) ? "boolean"
-                : tipo == typeof(decimal) ? "numeric" : tipo == typeof(DateTime) ? "timestamp" : "text";
-        }
+        private static void CriarTabela<T>(string tabela, params string[] inserts) => RepositoriosDapperTestes.CriarTabela<T>(tabela, inserts);
 
         [Fact]
         public void DadosDaParcelaAReceberSaemPelaNotaOuPeloTitulo()
