@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using Mivorio.Empresarial.Negocios.Integracoes.DeskManager;
 using Xunit;
 
@@ -29,16 +24,6 @@ namespace Mivorio.Empresarial.Tests.Negocios
         [Fact]
         public void RotaDeAtendimentoUsaAsChavesDoBigDataEOTokenDoDeskManager()
         {
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, "<configuration><appSettings>" +
-                $"<add key=\"UrlApiBigData\" value=\"http://127.0.0.1:{porta}/bigdata\" />" +
-                $"<add key=\"UrlApiDeskManager\" value=\"http://127.0.0.1:{porta}/desk\" />" +
-                "</appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("DeskManager", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<string>();
             var respostas = new Dictionary<string, string>
             {
@@ -47,28 +32,16 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 ["/desk/Login/autenticar"] = "\"TOKEN1\"",
                 ["/desk/Usuarios/rota"] = "{\"Url\":\"http://atendimento/ana\"}",
             };
-            try
-            {
-                using (var servidor = new HttpListener())
+            ServidorHttpTeste.Executar(porta =>
+                    ServidorHttpTeste.Configuracao("UrlApiBigData", $"http://127.0.0.1:{porta}/bigdata") +
+                    ServidorHttpTeste.Configuracao("UrlApiDeskManager", $"http://127.0.0.1:{porta}/desk"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            string corpo;
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                corpo = leitor.ReadToEnd();
-                            var caminho = contexto.Request.Url.AbsolutePath;
-                            pedidos.Add(contexto.Request.HttpMethod + " " + caminho + " " + contexto.Request.Headers["Authorization"] + " " + corpo);
-                            var resposta = Encoding.UTF8.GetBytes(respostas[caminho]);
-                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
-                            contexto.Response.Close();
-                        }
-                    });
+                    pedidos.Add(pedido.HttpMethod + " " + pedido.Url.AbsolutePath + " " + pedido.Headers["Authorization"] + " " + corpo);
+                    return Tuple.Create(200, respostas[pedido.Url.AbsolutePath]);
+                },
+                dominio =>
+                {
                     var executor = (Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
 
                     var rota = executor.Rota("ana@exemplo.com");
@@ -85,13 +58,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                     }, pedidos.GetRange(0, quantidadeComEmail));
                     Assert.Equal("|DeskManager - Erro ao Obter a Rota de Antendimento!", semEmail);
                     Assert.Equal(quantidadeComEmail + 2, pedidos.Count);
-                }
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                });
         }
     }
 }

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using Mivorio.Empresarial.Bibliotecas.Criptografias;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
@@ -75,48 +71,20 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void AtivacaoEnviaOStoneCodeEOFluxoDaConfiguracaoComAChaveDecifrada()
         {
             CriarConfiguracao();
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiStone\" value=\"http://127.0.0.1:{porta}/core\" /></appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("Stone", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<string>();
-            try
-            {
-                using (var servidor = new HttpListener())
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiStone", $"http://127.0.0.1:{porta}/core"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                pedidos.Add(contexto.Request.HttpMethod + " " + contexto.Request.Url.AbsolutePath + " " + contexto.Request.Headers["Authorization"] + " " + contexto.Request.Headers["amk"] + " " + leitor.ReadToEnd());
-                            var resposta = Encoding.UTF8.GetBytes("{}");
-                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
-                            contexto.Response.Close();
-                        }
-                    });
+                    pedidos.Add(pedido.HttpMethod + " " + pedido.Url.AbsolutePath + " " + pedido.Headers["Authorization"] + " " + pedido.Headers["amk"] + " " + corpo);
+                    return Tuple.Create(200, "{}");
+                },
+                dominio => ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Ativar());
 
-                    ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Ativar();
-
-                    Assert.Equal(new[]
-                    {
-                        "PATCH /core/accounts/acc_9/stone-settings Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("sk_loja:")) + " amk_5 " +
-                        "{\"stone_settings\":{\"stone_code\":\"123456789\",\"enabled\":true,\"integration_settings\":{\"payment_type\":\"direct_payment\",\"printer_integration_enabled\":false}}}"
-                    }, pedidos);
-                }
-            }
-            finally
+            Assert.Equal(new[]
             {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                "PATCH /core/accounts/acc_9/stone-settings Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("sk_loja:")) + " amk_5 " +
+                "{\"stone_settings\":{\"stone_code\":\"123456789\",\"enabled\":true,\"integration_settings\":{\"payment_type\":\"direct_payment\",\"printer_integration_enabled\":false}}}"
+            }, pedidos);
         }
     }
 }

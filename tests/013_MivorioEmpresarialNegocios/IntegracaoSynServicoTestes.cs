@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using LinqToDB;
 using LinqToDB.Configuration;
 using LinqToDB.Data;
@@ -85,33 +80,15 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 db.Insert(new NotaFiscal { Codigo = 4, CodigoEmpresa = 1, CodigoFilial = 3, NumeroDocumento = "11", DataEmissao = dia });
             }
 
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiSyn\" value=\"http://127.0.0.1:{porta}/syn\" /></appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("Syn", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<string>();
-            try
-            {
-                using (var servidor = new HttpListener())
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiSyn", $"http://127.0.0.1:{porta}/syn"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                pedidos.Add(contexto.Request.Url.AbsolutePath + " " + contexto.Request.Headers["Authorization"] + " " + leitor.ReadToEnd());
-                            var resposta = Encoding.UTF8.GetBytes("{\"id\":" + (500 + pedidos.Count) + "}");
-                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
-                            contexto.Response.Close();
-                        }
-                    });
+                    pedidos.Add(pedido.Url.AbsolutePath + " " + pedido.Headers["Authorization"] + " " + corpo);
+                    return Tuple.Create(200, "{\"id\":" + (500 + pedidos.Count) + "}");
+                },
+                dominio =>
+                {
                     var executor = (Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
 
                     var resultado = executor.Integrar(2);
@@ -119,13 +96,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                     Assert.Equal("1/0 0/0 | 1:10:501:TBL_NOTAS_FATURAMENTO", resultado);
                     Assert.Single(pedidos);
                     Assert.StartsWith("/syn/notas-saida Bearer TK {\"CnpjCliente\":\"11\",\"CnpjEscritorio\":\"22\"", pedidos[0]);
-                }
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                });
         }
     }
 }

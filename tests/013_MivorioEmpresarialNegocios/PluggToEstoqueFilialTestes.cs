@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using IntegradorPluggTo;
 using IntegradorPluggTo.Entities.Product;
 using LinqToDB;
@@ -55,43 +50,14 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 new MaterialPromocao { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, ValorPromocional = 19.9m, DataInicio = DateTime.Today.AddDays(-10), DataFim = DateTime.Today.AddDays(-1) },
                 new MaterialPromocao { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, ValorPromocional = 22m, DataInicio = DateTime.Today.AddDays(-1), DataFim = DateTime.Today.AddDays(1) });
 
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiPluggTo\" value=\"http://127.0.0.1:{porta}/\" /></appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("PluggTo", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<Tuple<string, string>>();
-            try
-            {
-                using (var servidor = new HttpListener())
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiPluggTo", $"http://127.0.0.1:{porta}/"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            string corpo;
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                corpo = leitor.ReadToEnd();
-                            pedidos.Add(Tuple.Create(contexto.Request.HttpMethod + " " + contexto.Request.Url.AbsolutePath + " " + contexto.Request.Headers["Authorization"], corpo));
-                            var resposta = Encoding.UTF8.GetBytes(contexto.Request.Url.AbsolutePath == "/oauth/token" ? "{\"access_token\":\"TK\"}" : "{}");
-                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
-                            contexto.Response.Close();
-                        }
-                    });
-                    ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Integrar();
-                }
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                    pedidos.Add(Tuple.Create(pedido.HttpMethod + " " + pedido.Url.AbsolutePath + " " + pedido.Headers["Authorization"], corpo));
+                    return Tuple.Create(200, pedido.Url.AbsolutePath == "/oauth/token" ? "{\"access_token\":\"TK\"}" : "{}");
+                },
+                dominio => ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Integrar());
 
             Assert.Equal(2, pedidos.Count);
             Assert.Equal("POST /oauth/token ", pedidos[0].Item1);

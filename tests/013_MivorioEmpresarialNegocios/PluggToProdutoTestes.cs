@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using IntegradorPluggTo.Enums;
 using LinqToDB;
 using LinqToDB.Data;
@@ -69,42 +64,15 @@ namespace Mivorio.Empresarial.Tests.Negocios
             TomadorTecnoSpeedTestes.RecriarTabela<TabelaPrecoItem>();
             TomadorTecnoSpeedTestes.RecriarTabela<TabelaPreco>();
 
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiPluggTo\" value=\"http://127.0.0.1:{porta}/\" /></appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("PluggToProduto", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<Tuple<string, string>>();
-            try
-            {
-                using (var servidor = new HttpListener())
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiPluggTo", $"http://127.0.0.1:{porta}/"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                pedidos.Add(Tuple.Create(contexto.Request.HttpMethod + " " + contexto.Request.Url.AbsolutePath, leitor.ReadToEnd()));
-                            var resposta = Encoding.UTF8.GetBytes(contexto.Request.Url.AbsolutePath == "/oauth/token" ? "{\"access_token\":\"TK\"}"
-                                : "{\"Product\":{\"sku\":\"SKU10\",\"external\":\"10\"}}");
-                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
-                            contexto.Response.Close();
-                        }
-                    });
-                    ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Integrar();
-                }
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                    pedidos.Add(Tuple.Create(pedido.HttpMethod + " " + pedido.Url.AbsolutePath, corpo));
+                    return Tuple.Create(200, pedido.Url.AbsolutePath == "/oauth/token" ? "{\"access_token\":\"TK\"}"
+                        : "{\"Product\":{\"sku\":\"SKU10\",\"external\":\"10\"}}");
+                },
+                dominio => ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Integrar());
 
             Assert.Equal(new[] { "POST /oauth/token", "POST /products" }, pedidos.Select(x => x.Item1));
             var produto = JObject.Parse(pedidos[1].Item2);

@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using Mivorio.Empresarial.Negocios.Integracoes.Movidesk;
 using Xunit;
 
@@ -36,45 +31,18 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
         private static List<string> Executar(string respostaUsuario, Func<Executor, string> operacao, out string retorno)
         {
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiMivorioSuporte\" value=\"http://127.0.0.1:{porta}/api\" /></appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("SuporteOnline", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<string>();
-            try
-            {
-                using (var servidor = new HttpListener())
+            string resultado = null;
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiMivorioSuporte", $"http://127.0.0.1:{porta}/api"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            string corpo;
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                corpo = leitor.ReadToEnd();
-                            pedidos.Add(contexto.Request.Url.AbsolutePath + " " + contexto.Request.Headers["Authorization"] + " " + corpo);
-                            var resposta = Encoding.UTF8.GetBytes(contexto.Request.Url.AbsolutePath.EndsWith("/autenticacao")
-                                ? "{\"Success\":true,\"Data\":{\"TokenAcesso\":\"T1\",\"ExpiraEm\":\"2099-01-01T00:00:00\"}}"
-                                : respostaUsuario);
-                            contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
-                            contexto.Response.Close();
-                        }
-                    });
-                    retorno = operacao((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName));
-                }
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                    pedidos.Add(pedido.Url.AbsolutePath + " " + pedido.Headers["Authorization"] + " " + corpo);
+                    return Tuple.Create(200, pedido.Url.AbsolutePath.EndsWith("/autenticacao")
+                        ? "{\"Success\":true,\"Data\":{\"TokenAcesso\":\"T1\",\"ExpiraEm\":\"2099-01-01T00:00:00\"}}"
+                        : respostaUsuario);
+                },
+                dominio => resultado = operacao((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)));
+            retorno = resultado;
             return pedidos;
         }
 

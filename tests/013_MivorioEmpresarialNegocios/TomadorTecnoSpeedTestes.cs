@@ -1,10 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using IntegradorTerceiroDocFiscal.Enums;
 using IntegradorTerceiroDocFiscal.Requisicoes.Tomador;
 using LinqToDB;
@@ -86,46 +81,17 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 Email = "fiscal@exemplo.com", CelularDdd = "48", Celular = "999990000", NumeroIndicadorInscricaoEstadual = 3
             });
 
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            var arquivo = Path.GetTempFileName();
-            File.WriteAllText(arquivo, $"<configuration><appSettings><add key=\"UrlApiTecnoSpeedTeste\" value=\"http://127.0.0.1:{porta}/api\" /></appSettings></configuration>");
-            var dominio = AppDomain.CreateDomain("Tomador", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
             var pedidos = new List<Tuple<string, string>>();
-            try
-            {
-                using (var servidor = new HttpListener())
+            string resultado = null;
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiTecnoSpeedTeste", $"http://127.0.0.1:{porta}/api"),
+                (pedido, corpo) =>
                 {
-                    servidor.Prefixes.Add($"http://127.0.0.1:{porta}/");
-                    servidor.Start();
-                    Task.Run(() =>
-                    {
-                        while (servidor.IsListening)
-                        {
-                            HttpListenerContext contexto;
-                            try { contexto = servidor.GetContext(); } catch { return; }
-                            string corpo;
-                            using (var leitor = new StreamReader(contexto.Request.InputStream))
-                                corpo = leitor.ReadToEnd();
-                            var pedido = contexto.Request.HttpMethod + " " + contexto.Request.Url.AbsolutePath;
-                            pedidos.Add(Tuple.Create(pedido, corpo));
-                            var resposta = responder(pedido);
-                            var bytes = Encoding.UTF8.GetBytes(resposta.Item2);
-                            contexto.Response.StatusCode = resposta.Item1;
-                            contexto.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                            contexto.Response.Close();
-                        }
-                    });
-                    retorno = ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Cadastrar(1);
-                }
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(arquivo);
-            }
+                    var caminho = pedido.HttpMethod + " " + pedido.Url.AbsolutePath;
+                    pedidos.Add(Tuple.Create(caminho, corpo));
+                    return responder(caminho);
+                },
+                dominio => resultado = ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Cadastrar(1));
+            retorno = resultado;
             return pedidos;
         }
 
