@@ -1,5 +1,5 @@
 // Stands in for Ninject's IKernel/StandardKernel (not served): a small working container. Bind<T>()
-// followed by To<TImpl>(), ToSelf() or ToMethod(factory) registers how T is made;
+// or Bind(type) followed by To<TImpl>(), To(type), ToSelf() or ToMethod(factory) registers how T is made;
 // Get<T>() builds it, filling the constructor with the most parameters the container can resolve.
 // An unbound concrete class is built the same way, as Ninject does for self-bindable types.
 using System;
@@ -13,12 +13,16 @@ namespace Ninject
     {
         IBindingToSyntax<T> Bind<T>();
 
+        IBindingToSyntax<object> Bind(Type servico);
+
         T Get<T>();
     }
 
     public interface IBindingToSyntax<T>
     {
         void To<TImplementation>() where TImplementation : T;
+
+        void To(Type implementacao);
 
         void ToSelf();
 
@@ -37,6 +41,8 @@ namespace Ninject
         private readonly Dictionary<Type, Func<object>> _ligacoes = new Dictionary<Type, Func<object>>();
 
         public IBindingToSyntax<T> Bind<T>() => new Ligacao<T>(this, typeof(T));
+
+        public IBindingToSyntax<object> Bind(Type servico) => new Ligacao<object>(this, servico);
 
         public T Get<T>() => (T)Get(typeof(T));
 
@@ -94,7 +100,7 @@ namespace Ninject
 
             public void To<TImplementation>() where TImplementation : T => To(typeof(TImplementation));
 
-            private void To(Type implementacao) => _kernel.Registrar(_servico, () => _kernel.Construir(implementacao));
+            public void To(Type implementacao) => _kernel.Registrar(_servico, () => _kernel.Construir(implementacao));
 
             public void ToSelf() => To(_servico);
 
