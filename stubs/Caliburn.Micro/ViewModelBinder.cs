@@ -1,8 +1,9 @@
 // Stands in for Caliburn.Micro's WPF ViewModelBinder and ActionExecutionContext (not served): the
 // view gets the screen as DataContext and is attached to it (so TryClose finds its window); by
 // Caliburn.Micro's naming convention a named button calls the screen's public method of that name
-// and a named TextBox, TextBlock, Image, ItemsControl or ContentControl shows the property of that
-// name.
+// and a named TextBox, TextBlock, Image, ItemsControl, Label or ContentControl shows the property of
+// that name. A ContentControl without a template shows the view model in it through its own view
+// (View.Model), and so does each item of an ItemsControl whose items are not values or text.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +34,9 @@ namespace Caliburn.Micro
 
             (viewModel as IViewAware)?.AttachView(view, context);
 
-            foreach (var nomeado in ElementosNomeados(view))
+            // Listed before binding, and not inside a nested view (a UserControl): a view shown by
+            // View.Model is bound to its own view model.
+            foreach (var nomeado in ElementosNomeados(view).ToList())
                 AplicarConvencao(viewModel, nomeado);
         }
 
@@ -43,6 +46,8 @@ namespace Caliburn.Micro
             {
                 if (filho is FrameworkElement f && !string.IsNullOrEmpty(f.Name))
                     yield return f;
+                if (filho is UserControl)
+                    continue;
                 foreach (var neto in ElementosNomeados(filho))
                     yield return neto;
             }
@@ -61,7 +66,8 @@ namespace Caliburn.Micro
                 return;
             }
 
-            if (tipo.GetProperty(elemento.Name) == null)
+            var membro = tipo.GetProperty(elemento.Name);
+            if (membro == null)
                 return;
 
             var propriedade =
@@ -69,10 +75,36 @@ namespace Caliburn.Micro
                 elemento is TextBlock ? TextBlock.TextProperty :
                 elemento is Image ? Image.SourceProperty :
                 elemento is ItemsControl ? ItemsControl.ItemsSourceProperty :
-                elemento is ContentControl && !(elemento is ButtonBase) ? ContentControl.ContentProperty : null;
+                elemento is Label ? ContentControl.ContentProperty :
+                elemento is ContentControl conteudo && !(elemento is ButtonBase) ? (conteudo.ContentTemplate == null ? View.ModelProperty : ContentControl.ContentProperty) : null;
 
             if (propriedade != null && BindingOperations.GetBinding(elemento, propriedade) == null)
                 elemento.SetBinding(propriedade, new Binding(elemento.Name) { Mode = elemento is TextBox ? BindingMode.TwoWay : BindingMode.OneWay });
+
+            if (elemento is ItemsControl lista && !(lista is DataGrid) && lista.ItemTemplate == null && lista.ItemTemplateSelector == null
+                && string.IsNullOrEmpty(lista.DisplayMemberPath) && !ItensSaoValores(membro.PropertyType))
+                lista.ItemTemplate = ModeloItem;
+        }
+
+        /// <summary>
+        /// Each item is shown in a ContentControl whose View.Model is the item.
+        /// </summary>
+        private static readonly DataTemplate ModeloItem = CriarModeloItem();
+
+        private static DataTemplate CriarModeloItem()
+        {
+            var recipiente = new FrameworkElementFactory(typeof(ContentControl));
+            recipiente.SetBinding(View.ModelProperty, new Binding());
+            recipiente.SetValue(Control.HorizontalContentAlignmentProperty, HorizontalAlignment.Stretch);
+            recipiente.SetValue(Control.VerticalContentAlignmentProperty, VerticalAlignment.Stretch);
+            recipiente.SetValue(Control.IsTabStopProperty, false);
+            return new DataTemplate { VisualTree = recipiente };
+        }
+
+        private static bool ItensSaoValores(Type tipoColecao)
+        {
+            var tipoItem = tipoColecao.IsGenericType ? tipoColecao.GetGenericArguments()[0] : null;
+            return tipoItem == null || tipoItem.IsValueType || tipoItem == typeof(string);
         }
     }
 }
