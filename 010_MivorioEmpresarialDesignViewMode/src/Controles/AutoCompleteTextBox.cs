@@ -6,8 +6,10 @@ using System.Windows.Controls;
 namespace Mivorio.Empresarial.Controles
 {
     /// <summary>
-    /// Text box that picks, from its ItemsSource, the item whose text matches what was typed; the
-    /// screens read the pick from ItemSelecionado and the typed text from Text.
+    /// Text box that picks, from its ItemsSource, the item whose text (its DisplayMemberPath
+    /// member, else ToString()) matches what was typed, and tells of a new pick through
+    /// ItemSelecionadoAlterado; the screens read the pick from ItemSelecionado and the typed text
+    /// from Text.
     /// </summary>
     public class AutoCompleteTextBox : TextBox
     {
@@ -30,10 +32,25 @@ namespace Mivorio.Empresarial.Controles
             set => SetValue(ItemSelecionadoProperty, value);
         }
 
+        public string DisplayMemberPath { get; set; }
+
+        public event RoutedEventHandler ItemSelecionadoAlterado;
+
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
-            ItemSelecionado = ItemsSource?.Cast<object>().FirstOrDefault(item => string.Equals(item?.ToString(), Text, System.StringComparison.OrdinalIgnoreCase));
+            var item = ItemsSource?.Cast<object>().FirstOrDefault(x => string.Equals(TextoItem(x), Text, System.StringComparison.OrdinalIgnoreCase));
+            if (Equals(item, ItemSelecionado))
+                return;
+
+            ItemSelecionado = item;
+            if (item != null)
+                ItemSelecionadoAlterado?.Invoke(this, new RoutedEventArgs());
+        }
+
+        private string TextoItem(object item)
+        {
+            return string.IsNullOrEmpty(DisplayMemberPath) ? item?.ToString() : item?.GetType().GetProperty(DisplayMemberPath)?.GetValue(item)?.ToString();
         }
     }
 }

@@ -1037,7 +1037,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Estoque.TabelaPreco
         #region Buscar TabelasPreco
         public void SelecionarTabelaPreco(ActionExecutionContext context)
         {
-            var selectedItem = (Entities.Estoque.TabelaPreco.TabelaPreco)((AutoCompleteTextBox)context.Source).ItemSelecionado;
+            var selectedItem = (BD.Tabelas.Estoque.TabelaPreco.TabelaPreco)((AutoCompleteTextBox)context.Source).ItemSelecionado;
             _filtros.CodigosTabelasPrecos.Add(selectedItem.Codigo);
         }
 
