@@ -1,5 +1,5 @@
 // Stand-in for Unimake.DFe: CT-e, CT-e simplificado, CT-e OS and DC-e messages and services. Only the
-// members the code reads; no service is reached.
+// members the code reads; no service is reached: a CT-e send answers with an empty answer of its kind.
 using System.Collections.Generic;
 using Unimake.Business.DFe.Servicos;
 
@@ -65,6 +65,9 @@ namespace Unimake.Business.DFe.Servicos.CTe
     {
         public AutorizacaoSinc(string xml, Configuracao configuracao) : base(xml, configuracao) { }
 
+        /// <summary>The web service is not reachable here: the answer comes back empty (no status, no protocol).</summary>
+        public override void Executar() => Result = new RetCTe();
+
         public List<RetConsSitCTe> RetConsSitCTe { get; } = new List<RetConsSitCTe>();
 
         public Dictionary<string, DocumentoProcessado> CteProcResults { get; } = new Dictionary<string, DocumentoProcessado>();
@@ -73,6 +76,8 @@ namespace Unimake.Business.DFe.Servicos.CTe
     public class AutorizacaoSimp : ServicoBase<RetCTeSimp>
     {
         public AutorizacaoSimp(string xml, Configuracao configuracao) : base(xml, configuracao) { }
+
+        public override void Executar() => Result = new RetCTeSimp();
 
         public List<RetConsSitCTe> RetConsSitCTes { get; } = new List<RetConsSitCTe>();
 
@@ -87,6 +92,8 @@ namespace Unimake.Business.DFe.Servicos.CTeOS
     public class Autorizacao : ServicoBase<RetCTeOS>
     {
         public Autorizacao(string xml, Configuracao configuracao) : base(xml, configuracao) { }
+
+        public override void Executar() => Result = new RetCTeOS();
 
         public List<RetConsSitCTe> RetConsSitCTes { get; } = new List<RetConsSitCTe>();
 

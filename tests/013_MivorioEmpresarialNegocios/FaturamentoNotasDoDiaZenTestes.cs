@@ -41,7 +41,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
             return builder.Build();
         }
 
-        private static void Recriar<T>() where T : class
+        internal static void Recriar<T>() where T : class
         {
             using (var db = new DataConnection(Opcoes()))
             {

@@ -685,8 +685,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
         /// <summary>
         /// This user's temporary rows are cleared first, so an earlier print by the same user
-        /// cannot mix in. The header, items and installments follow. The logo update runs last and
-        /// uses the stored note's company.
+        /// cannot mix in. The header, items, installments and message follow. The logo update runs
+        /// last and uses the stored note's company.
         /// </summary>
         private void PopularDanfeComDadosDoXml(ImportarNFe nfe, int LcodigoLancamento, int codigoUsuarioLogado)
         {
@@ -696,7 +696,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             PopularNfeDanfeItensTemporaria(nfe, LcodigoLancamento, codigoUsuarioLogado).ForEach(item => _contexto.Inserir(item));
             PopularNfeDanfeDuplicatas(nfe, LcodigoLancamento, codigoUsuarioLogado).ForEach(item => _contexto.Inserir(item));
 
-            PopularNfeDanfeMensagens(nfe, LcodigoLancamento, codigoUsuarioLogado);
+            _contexto.Inserir(PopularNfeDanfeMensagens(nfe, LcodigoLancamento, codigoUsuarioLogado));
 
             _danfeRepositorio.AtualizarLogoDadosDanfe(_faturamentoRepositorio.ObterNotaFiscal(LcodigoLancamento).CodigoEmpresa, codigoUsuarioLogado);
 

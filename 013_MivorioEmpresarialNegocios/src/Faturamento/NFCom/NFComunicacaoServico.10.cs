@@ -1,3 +1,4 @@
+using LinqToDB;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.NotaFiscal;
@@ -172,8 +173,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             // must already exist from an earlier run or opening it throws.
             if (xmlNFCom != null)
                 xmlNFCom.Save(caminhoNomeArquivo);
-            // Reads the saved file back as bytes from caminhoNomeArquivo.
-            this.ConverteByteAtualizaXmlBanco(caminhoNomeArquivo);
+            // Reads the saved file back as bytes from caminhoNomeArquivo and stores them on the note.
+            this.ConverteByteAtualizaXmlBanco(codigoLancamento, caminhoNomeArquivo, operacao, formChamou);
 
             return caminhoNomeArquivo;
         }
@@ -242,7 +243,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             return nomeArquivo;
         }
 
-        public void ConverteByteAtualizaXmlBanco(string caminhoXml, XmlNode xmlVirtual = null)
+        public void ConverteByteAtualizaXmlBanco(int codigoLancamento, string caminhoXml, string operacao, string formChamou, XmlNode xmlVirtual = null)
         {
             // With an XmlNode supplied, the node is encoded as UTF-8 and the file path is not
             // opened at all.
@@ -250,6 +251,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             {
                 UTF8Encoding encodingUtf = new UTF8Encoding();
                 byte[] arr = encodingUtf.GetBytes(xmlVirtual.OuterXml);
+                AtualizarXmlBanco(codigoLancamento, operacao, formChamou, arr);
                 return;
             }
 
@@ -259,8 +261,24 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                 {
                     // The cast to int limits the read to files under 2 GB.
                     byte[] arr = reader.ReadBytes((int)fs.Length);
+                    AtualizarXmlBanco(codigoLancamento, operacao, formChamou, arr);
                 }
             }
+        }
+
+        /// <summary>
+        /// As the XML is built: an empty formChamou is the invoice (TBL_NOTAS_FATURAMENTO), any other
+        /// the other note (TBL_NOTAS_EMITIDAS). The NFCom goes to IM_XML, its cancellation to
+        /// IM_XML_CANCELAMENTO, so the cancellation does not overwrite the NFCom.
+        /// </summary>
+        private void AtualizarXmlBanco(int codigoLancamento, string operacao, string formChamou, byte[] xml)
+        {
+            var coluna = operacao == "Cancelamento" ? "IM_XML_CANCELAMENTO" : "IM_XML";
+
+            if (string.IsNullOrEmpty(formChamou))
+                _contexto.ObterTabela<NotaFiscal>().Where(x => x.Codigo == codigoLancamento).Set(x => Sql.Property<byte[]>(x, coluna), xml).Update();
+            else
+                _contexto.ObterTabela<OutrasNotasEmitidas>().Where(x => x.Codigo == codigoLancamento).Set(x => Sql.Property<byte[]>(x, coluna), xml).Update();
         }
 
         public bool VerificarPreencherPagamentoVinculado(int codigoLancamento)

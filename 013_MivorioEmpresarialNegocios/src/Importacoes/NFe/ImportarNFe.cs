@@ -109,11 +109,10 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe {
                         NFe.dEmi = result.ToString("dd-MM-yyyy");
                     }
 
-                    // The time is always read from dhEmi, never from dEmi. The hh pattern gives a
-                    // 12-hour clock with no AM/PM marker, so 14:30:00 is stored as 02:30:00. If
+                    // The time is always read from dhEmi, never from dEmi, on a 24-hour clock. If
                     // dhEmi is absent or does not parse, hEmi stays unset.
                     if (DateTime.TryParse(i.Descendants(ns + "dhEmi").FirstOrDefault()?.Value, out var resultHora))
-                        NFe.hEmi = resultHora.ToString("hh:mm:ss");
+                        NFe.hEmi = resultHora.ToString("HH:mm:ss");
 
                     NFe.TpNF = i.Descendants(ns + "tpNF")?.FirstOrDefault()?.Value;
                     // Every record read here starts out flagged as not imported.
@@ -130,12 +129,11 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe {
 
         private void GetProtNFe() {
             try {
-                // The key is taken with the same last-44-characters rule as the invoice key, and a
-                // short Id throws in the same way.
+                // The protocol's Id is its own number, not the key: the key is chNFe.
                 var lt = (from xml_linq in ArquivoXml.Descendants(ns + "infProt") select xml_linq).FirstOrDefault();
 
                 if(lt != null) {
-                    ProtNFe.nChave = lt.Attribute("Id")?.Value?.Substring(lt.Attribute("Id").Value.Length - 44);
+                    ProtNFe.nChave = lt.Element(ns + "chNFe")?.Value;
                 }
 
                 var p = (from xml_linq in ArquivoXml.Descendants(ns + "infProt") select xml_linq).FirstOrDefault();
@@ -143,6 +141,7 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe {
                 // None of these lookups guard against null, so an infProt that lacks any one of
                 // these elements throws, and the whole import fails through the catch below.
                 if(p != null) {
+                    ProtNFe.Informacoes = new nInfProt();
                     ProtNFe.Informacoes.tpAmb = p.Descendants(ns + "tpAmb").FirstOrDefault().Value;
                     ProtNFe.Informacoes.verAplic = p.Descendants(ns + "verAplic").FirstOrDefault().Value;
                     ProtNFe.Informacoes.chNFe = p.Descendants(ns + "chNFe").FirstOrDefault().Value;

@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using LinqToDB;
+using LinqToDB.Data;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.Bibliotecas.Criptografias;
+using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.Negocios;
+using Mivorio.Empresarial.Negocios.Faturamento.NFCom;
+using Mivorio.Empresarial.Tests.Repositorio;
+using Npgsql;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Negocios
+{
+    /// <summary>
+    /// The NFCom's XML stored on its note (PostgreSQL stand-in, tables made from their mappings; the
+    /// cancellation column, which the 008 mappings leave out, is added).
+    /// </summary>
+    [Collection(nameof(TomadorTecnoSpeedTestes))]
+    public class NFComunicacaoServicoTestes
+    {
+        private const string Evento = "<eventoNFCom xmlns=\"http://www.portalfiscal.inf.br/nfcom\" />";
+
+        /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the service's constructor reads.</summary>
+        public class Executor : MarshalByRefObject
+        {
+            public void Guardar(string arquivo)
+            {
+                IoC.IniciarInstanciasPadroes();
+                DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+                RepositorioBaseEmpresarial.InjetarInstancia(RepositoriosDapperTestes.NovoRepositorioBase());
+                var evento = new XmlDocument();
+                evento.LoadXml(Evento);
+
+                var servico = new NFComunicacaoServico(1, 2);
+                servico.ConverteByteAtualizaXmlBanco(7, arquivo, "Envio", "");
+                servico.ConverteByteAtualizaXmlBanco(1, null, "Cancelamento", "OutrasNotas", evento.DocumentElement);
+            }
+        }
+
+        private static AppDomain Dominio(string arquivo)
+        {
+            var banco = new NpgsqlConnectionStringBuilder(BancoTeste.ConnectionString);
+            var configuracao = XDocument.Load(typeof(Executor).Assembly.Location + ".config");
+            configuracao.Root.Add(
+                new XElement("connectionStrings", new XElement("add", new XAttribute("name", "Empresarial"), new XAttribute("providerName", "Npgsql"),
+                    new XAttribute("connectionString", $"Host={banco.Host};Port={banco.Port};Username={banco.Username};Password={new CriptografiaServico().Cifra(banco.Password)};Database={banco.Database}"))),
+                new XElement("system.data", new XElement("DbProviderFactories", new XElement("add", new XAttribute("name", "Npgsql"),
+                    new XAttribute("invariant", "Npgsql"), new XAttribute("description", "Npgsql"), new XAttribute("type", typeof(NpgsqlFactory).AssemblyQualifiedName)))));
+            configuracao.Save(arquivo);
+            return AppDomain.CreateDomain(nameof(NFComunicacaoServicoTestes), null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
+        }
+
+        [Fact]
+        public void GuardaONFComNaNotaEOCancelamentoAParte()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            FaturamentoNotasDoDiaZenTestes.Recriar<ConfiguracoesPadraoSistema>();
+            FaturamentoNotasDoDiaZenTestes.Recriar<NotaFiscal>();
+            FaturamentoNotasDoDiaZenTestes.Recriar<OutrasNotasEmitidas>();
+            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            {
+                db.Insert(new NotaFiscal { Codigo = 7 });
+                db.Insert(new NotaFiscal { Codigo = 8 });
+                db.Insert(new OutrasNotasEmitidas { Xml = Encoding.UTF8.GetBytes("<NFCom/>") });
+                db.Execute("UPDATE \"TBL_NOTAS_EMITIDAS\" SET \"CD_NOTA\" = 1"); // the code is the database's identity
+                db.Execute("ALTER TABLE \"TBL_NOTAS_EMITIDAS\" ADD COLUMN \"IM_XML_CANCELAMENTO\" bytea");
+            }
+
+            var arquivo = Path.GetTempFileName();
+            File.WriteAllText(arquivo, "<NFCom xmlns=\"http://www.portalfiscal.inf.br/nfcom\"/>");
+            var configuracao = Path.GetTempFileName();
+            var dominio = Dominio(configuracao);
+            try
+            {
+                ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Guardar(arquivo);
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(arquivo);
+                File.Delete(configuracao);
+            }
+
+            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            {
+                var notas = db.GetTable<NotaFiscal>().OrderBy(n => n.Codigo).ToList();
+                Assert.Equal("<NFCom xmlns=\"http://www.portalfiscal.inf.br/nfcom\"/>", Encoding.UTF8.GetString(notas[0].Xml));
+                Assert.Null(notas[1].Xml);
+                Assert.Equal("<NFCom/>", Encoding.UTF8.GetString(db.GetTable<OutrasNotasEmitidas>().Single().Xml));
+                Assert.Equal(Evento,
+                    db.Query<string>("SELECT convert_from(\"IM_XML_CANCELAMENTO\", 'UTF8') FROM \"TBL_NOTAS_EMITIDAS\"").Single());
+            }
+        }
+    }
+}
