@@ -331,12 +331,12 @@ namespace Mivorio.Empresarial.Design.ViewModels.Mercos
                 // Products go before orders here as well.
                 if (_integraProduto)
                 {
-                    DefinirProcesso(() => _integracaoPluggTo.ExecutarIntegracao(TipoServicoIntegracao.IntegraProduto), "Integrando Produto...");
+                    DefinirProcesso(() => _integracaoPluggTo.ExecutarIntegracao(TipoServicoIntegracao.IntegracoesPluggTo), "Integrando Produto...");
                 }
 
                 if(_integraPedido)
                 {
-                    DefinirProcesso(() => _integracaoPluggTo.ExecutarIntegracao(TipoServicoIntegracao.IntegraPedido), "Integrando Pedido...");
+                    DefinirProcesso(() => _integracaoPluggTo.ExecutarIntegracao(TipoServicoIntegracao.PedidoMercosCadastrado), "Integrando Pedido...");
                 }
             }
 
