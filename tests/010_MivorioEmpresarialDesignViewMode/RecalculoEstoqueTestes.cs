@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
+using Mivorio.Empresarial.Design.ViewModels.Estoque.RecalculoEstoque;
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Empresarial.Repositorio.Estoque;
 using Mivorio.Mapper;
@@ -13,8 +15,8 @@ namespace Mivorio.Empresarial.Tests.Design
 {
     /// <summary>
     /// The stock recalculation screen (RecalculoEstoqueViewModel) loads its product search list
-    /// through EstoqueRepositorio.ObterEntidades&lt;Material&gt;(""); here on the PostgreSQL stand-in,
-    /// with TBL_MATERIAIS created from the columns the mapper selects for Material.
+    /// through EstoqueRepositorio.ObterEntidades&lt;Material&gt;("") and searches it (BuscarProduto); here on
+    /// the PostgreSQL stand-in, with TBL_MATERIAIS created from the columns the mapper selects for Material.
     /// </summary>
     public class RecalculoEstoqueTestes
     {
@@ -31,7 +33,7 @@ namespace Mivorio.Empresarial.Tests.Design
                 {
                     "DROP TABLE IF EXISTS TBL_MATERIAIS",
                     "CREATE TABLE TBL_MATERIAIS (" + string.Join(", ", colunas) + ")",
-                    "INSERT INTO TBL_MATERIAIS (CD_MATERIAL) VALUES (10), (20)"
+                    "INSERT INTO TBL_MATERIAIS (CD_MATERIAL, DS_MATERIAL) VALUES (10, 'CAFE 500G'), (20, 'ACUCAR 1KG')"
                 })
                     using (var comando = new NpgsqlCommand(sql, conexao))
                         comando.ExecuteNonQuery();
@@ -52,6 +54,24 @@ namespace Mivorio.Empresarial.Tests.Design
                 .ObterEntidades<Material>("").ToList();
 
             Assert.Equal(new[] { 10, 20 }, materiais.Select(m => m.CodigoMaterial).OrderBy(c => c));
+        }
+
+        [Fact]
+        public void BuscaDaTelaListaOsProdutosPeloCodigoOuPelaDescricao()
+        {
+            var tela = new RecalculoEstoqueViewModel(new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL)) { CodigoProduto = "cafe" };
+
+            // The screen loads the products in the background when it opens.
+            for (var tentativa = 0; tentativa < 100 && tela.Items.Count == 0; tentativa++)
+            {
+                Thread.Sleep(50);
+                tela.BuscarProduto();
+            }
+            Assert.Equal(new[] { "10 - CAFE 500G" }, tela.Items);
+
+            tela.CodigoProduto = "20";
+            tela.BuscarProduto();
+            Assert.Equal(new[] { "20 - ACUCAR 1KG" }, tela.Items);
         }
     }
 }

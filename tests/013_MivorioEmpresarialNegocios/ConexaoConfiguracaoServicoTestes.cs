@@ -47,12 +47,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
         }
 
         [Fact]
-        public void GravarDeNovoOMesmoNomeSubstituiEOutroNomeAcrescenta()
+        public void GravarDeNovoOMesmoNomeMesmoComEspacoNoFimSubstituiEOutroNomeAcrescenta()
         {
             var servico = new ConexaoConfiguracaoServico(_arquivo);
             servico.GravarConfiguracao(new ConexaoConfiguracao { Nome = "Matriz", Servidor = "antigo", SenhaBanco = "a" });
             servico.GravarConfiguracao(new ConexaoConfiguracao { Nome = "Filial", Servidor = "filial", SenhaBanco = "b" });
-            servico.GravarConfiguracao(new ConexaoConfiguracao { Nome = "Matriz", Servidor = "novo", SenhaBanco = "c" });
+            servico.GravarConfiguracao(new ConexaoConfiguracao { Nome = "Matriz ", Servidor = "novo", SenhaBanco = "c" });
 
             var conexoes = servico.LerArquivoConfiguracoes();
             Assert.Equal(new[] { "Matriz", "Filial" }, conexoes.Select(x => x.Nome));

@@ -70,11 +70,13 @@ namespace Mivorio.Empresarial.Tests.Negocios
         }
 
         [Fact]
-        public void SenhaErradaOuUsuarioInexistenteNaoEntram()
+        public void SenhaErradaOuNaoDigitadaOuUsuarioInexistenteNaoEntram()
         {
             var senhaErrada = CriarLogin("caixa", "errada");
             Assert.Throws<SenhaInvalidaExcecao>(() => senhaErrada.ValidarUsuario());
             Assert.Null(senhaErrada.RetornarUsuarioLogado());
+
+            Assert.Throws<SenhaInvalidaExcecao>(() => CriarLogin("caixa", null).ValidarUsuario());
 
             Assert.Throws<UsuarioInvalidoExcecao>(() => CriarLogin("ninguem", "segredo").ValidarUsuario());
         }

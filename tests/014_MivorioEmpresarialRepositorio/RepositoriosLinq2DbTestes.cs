@@ -5,7 +5,9 @@ using LinqToDB.Configuration;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
 using Mivorio.Empresarial.Repositorio;
+using Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.Repositorio
@@ -70,6 +72,19 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             var itens = new OutrasNotasEmitidasItensRepositorio(_contexto).ObterItensPorCodigoNota(7);
 
             Assert.Equal(new[] { 1, 2 }, itens.Select(x => x.CodigoItem).OrderBy(x => x).ToArray());
+        }
+
+        [Fact]
+        public void TabelaDePrecoSemItensRecebeOPrimeiro()
+        {
+            RecriarTabela<TabelaPrecoItem>();
+            var servico = new BuscaTabelaPrecoServico(_contexto);
+
+            // Numbered as the price list screen's Gravar numbers each new item: the list's highest item plus one.
+            foreach (var material in new[] { 10, 20 })
+                servico.InserirTabelaPrecoItem(new TabelaPrecoItem { CodigoTabelaPreco = 3, CodigoItem = servico.ObterProximoCodigoItemTabelaPrecoItem(3) + 1, CodigoMaterial = material });
+
+            Assert.Equal(new[] { 1, 2 }, servico.BuscarTabelasPrecoItens(3).OrderBy(x => x.CodigoMaterial).Select(x => x.CodigoItem).ToArray());
         }
     }
 }

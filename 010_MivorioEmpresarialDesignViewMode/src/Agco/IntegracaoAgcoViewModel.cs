@@ -64,7 +64,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Agco
             var logs = new System.Collections.Generic.List<LogAgco>();
             // A new service is built on each run so that it picks up the Ambiente currently
             // selected.
-            _integracaoAgcoServico = new Empresarial.Negocios.Integracoes.Agco.IntegracaoAgcoServico(Negocios.IoC.Kernel.Get<BancoContexto>(), _codigoFilial, _codigoEmpresa, _codigoUsuario, Ambiente);
+            _integracaoAgcoServico = new Empresarial.Negocios.Integracoes.Agco.IntegracaoAgcoServico(Negocios.IoC.Kernel.Get<BancoContexto>(), _codigoEmpresa, _codigoFilial, _codigoUsuario, Ambiente);
             var retorno = _integracaoAgcoServico.Enviar(DataInicio, DataFim, _codigoUsuario);
             // A null Erros list counts as success; an empty but non-null list counts as failure
             // and adds no log lines.

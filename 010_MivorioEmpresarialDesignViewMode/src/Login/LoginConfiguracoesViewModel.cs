@@ -5,6 +5,7 @@ using Mivorio.Empresarial.Negocios.Configuracoes;
 using System;
 using System.IO;
 using System.Windows.Input;
+using System.Xml;
 using ToastNotifications.Messages;
 
 namespace Mivorio.Empresarial.Design.ViewModels.Login
@@ -38,6 +39,13 @@ namespace Mivorio.Empresarial.Design.ViewModels.Login
             if (string.IsNullOrWhiteSpace(Conexao.Nome))
             {
                 Notificador.ObterInstancia.ShowWarning("Informe o nome da conexão.");
+                return;
+            }
+
+            // The name becomes the element name "conection_<nome>" of conexao.xml.
+            if (!XmlReader.IsName("conection_" + Conexao.Nome.TrimEnd()))
+            {
+                Notificador.ObterInstancia.ShowWarning("O nome da conexão aceita só letras, números, '_', '-' e '.', sem espaços.");
                 return;
             }
 

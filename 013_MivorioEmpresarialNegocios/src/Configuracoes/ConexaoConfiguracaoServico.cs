@@ -159,7 +159,7 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
         {
             var novoNodoConfiguracao = CriarNodoNovaConfiguracao(conexao, arquivo.CreateElement("conection_" + conexao.Nome.TrimEnd()));
             var nodoConfiguracaoExistente = arquivo.DocumentElement.ChildNodes.Cast<XmlNode>()
-                .Where(x => (x.Name) == "conection_" + conexao.Nome)
+                .Where(x => (x.Name) == "conection_" + conexao.Nome.TrimEnd())
                 ?.FirstOrDefault();                        
 
             if (nodoConfiguracaoExistente != null)

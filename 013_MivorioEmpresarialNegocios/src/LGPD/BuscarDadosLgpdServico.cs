@@ -35,7 +35,7 @@ namespace Mivorio.Empresarial.Negocios.LGPD
         {
             // The linked third parties are looked up before RemoverLgpdTerceiros is called for the
             // entity, third party and field.
-            if (_buscarDadosLGPD.BuscarTerceirosVinculadosEntidade(codigoEntidade, codigoTerceiro, campo).Count < 0)
+            if (_buscarDadosLGPD.BuscarTerceirosVinculadosEntidade(codigoEntidade, codigoTerceiro, campo).Count == 0)
             {
                 return false;
             }

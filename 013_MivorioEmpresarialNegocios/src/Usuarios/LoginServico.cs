@@ -49,7 +49,7 @@ namespace Mivorio.Empresarial.Negocios.Usuarios
             if (usuario == null)
                 throw new UsuarioInvalidoExcecao();
 
-            if (usuario.Senha != (_criptografia.Cifra(_senha) ?? ""))
+            if (usuario.Senha != _criptografia.Cifra(_senha ?? ""))
                 throw new SenhaInvalidaExcecao();
 
             _usuarioLogado = usuario;

@@ -170,9 +170,16 @@ namespace Mivorio.Empresarial.Design.ViewModels.Estoque.RecalculoEstoque
             _materiais = _estoqueRepositorio.ObterEntidades<Material>("").ToList();
         }
 
+        /// <summary>
+        /// Lists the loaded products whose code or description holds the typed text, ignoring case;
+        /// an empty text lists them all.
+        /// </summary>
         public void BuscarProduto()
         {
+            Items.Clear();
 
+            _materiais.Where(x => string.IsNullOrEmpty(CodigoProduto) || x.CodigoMaterial.ToString().Contains(CodigoProduto) || x.Descricao?.ToLower().Contains(CodigoProduto.ToLower()) == true).ToList()
+                .ForEach(x => Items.Add(x.CodigoMaterial + " - " + x.Descricao));
         }
     }
 }

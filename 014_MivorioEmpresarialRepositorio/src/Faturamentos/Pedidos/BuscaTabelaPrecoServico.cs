@@ -45,10 +45,9 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
 
         public int ObterProximoCodigoItemTabelaPrecoItem(int codigoTabelaPreco)
         {
-            // Max throws on an empty sequence, so a price list with no items fails here rather
-            // than returning zero; despite the name, this returns the current highest item code,
-            // and callers add one themselves.
-            return _contexto.TabelasPrecosItens.Where(tabelasPrecoItens => tabelasPrecoItens.CodigoTabelaPreco == codigoTabelaPreco).Max(x => x.CodigoItem);
+            // A price list with no items gives zero; despite the name, this returns the current
+            // highest item code, and callers add one themselves.
+            return _contexto.TabelasPrecosItens.Where(tabelasPrecoItens => tabelasPrecoItens.CodigoTabelaPreco == codigoTabelaPreco).Max(x => (int?)x.CodigoItem) ?? 0;
         }
 
         public List<EntidadeTabelasPreco> BuscarTabelasPrecoEntidade(int codigoEntidade)

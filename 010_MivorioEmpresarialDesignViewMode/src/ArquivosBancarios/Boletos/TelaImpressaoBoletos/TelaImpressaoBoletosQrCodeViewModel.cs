@@ -1,6 +1,7 @@
 using Caliburn.Micro;
 using Mivorio.Empresarial.Design.Tecnologia.ConversorDeArquivos;
 using Mivorio.Empresarial.IntegracaoApiPE.Entidades.Boletos.Retornos;
+using Mivorio.Empresarial.Utilitarios;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -115,9 +116,14 @@ namespace Mivorio.Empresarial.Design.ViewModels.ArquivosBancarios.Boletos.TelaIm
             // CreateDirectory does nothing if the folder already exists, so reopening the screen
             // is harmless.
             Directory.CreateDirectory(System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("Mivorio.Empresarial.Design.ViewModels.dll", "") + @"\BoletosMundiPagg");
+            var pasta = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("Mivorio.Empresarial.Design.ViewModels.dll", "") + @"\BoletosMundiPagg\";
             var number = 1;
             foreach (var boleto in boletos)
             {
+                // The slip and the image of its pages that the screen shows; the gateway's reply
+                // carries no QR code, so QrCodeParcela{n}.png is not written here.
+                GerarArquivo(boleto.LinkBoleto, "PdfParcela" + number + ".pdf");
+                UtilitarioImagem.ConverterPdfImagem(pasta + "PdfParcela" + number + ".pdf", pasta + "PdfParcela" + number + ".png").Dispose();
                 number++;
             }
         }
@@ -158,6 +164,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ArquivosBancarios.Boletos.TelaIm
                 {
                     using (WebClient webClient = new WebClient())
                     {
+                        webClient.DownloadFile(_boletos[Convert.ToInt32(_paginaAtual) - 1].LinkBoleto, saveFileDialog1.FileName);
                     }
                 }
             }
@@ -179,8 +186,10 @@ namespace Mivorio.Empresarial.Design.ViewModels.ArquivosBancarios.Boletos.TelaIm
                     var count = 1;
                     foreach (var boleto in _boletos)
                     {
+                        // Every slip goes into the chosen file's folder as BoletoParcela{n}.pdf.
                         using (WebClient webClient = new WebClient())
                         {
+                            webClient.DownloadFile(boleto.LinkBoleto, Path.Combine(Path.GetDirectoryName(saveFileDialog1.FileName), "BoletoParcela" + count + ".pdf"));
                         }
                         count++;
                     }
