@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -6,11 +7,22 @@ using Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime;
 using Mivorio.Empresarial.Entities.Exportacoes.Remessas.Inter;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoes.InternacionalProdutosQuimicos;
 using Mivorio.Empresarial.Entities.Exportacoes.Sped.BlocoC;
+using Mivorio.Empresarial.Entities.Exportacoes.Remessas.JPMorgan;
 using Mivorio.Empresarial.Entities.Importacoes.Aidf;
+using Mivorio.GeradorArquivoTexto;
 using Mivorio.LeitorArquivo;
 using Mivorio.LeitorArquivo.Enumeradores;
 using Xunit;
 using HeaderArquivoSafra = Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Arquivo.HeaderArquivo;
+using Ailos = Mivorio.Empresarial.Entities.Exportacoes.Dda.Ailos;
+using BancoDoBrasil = Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos;
+using Banrisul = Mivorio.Empresarial.Entities.Exportacoes.Dda.Banrisul;
+using Itau = Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos;
+using Safra = Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos;
+using Santander = Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos;
+using Sicoob = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob.SegementoJJ52;
+using Sicredi = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi;
+using UniprimeDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime;
 
 namespace Mivorio.Empresarial.Tests.Entities
 {
@@ -133,14 +145,14 @@ namespace Mivorio.Empresarial.Tests.Entities
                 NumeroSequencialRegistro = 2
             };
 
-            var esperadoHeader = "0" + "1" + "REMESSA" + "01" + "COBRANCA".PadLeft(15) + "4321".PadLeft(20, '0') +
-                "MIVORIO LTDA".PadLeft(30) + "084" + "UNIPRIME".PadLeft(15) + "050324" + Brancos(8) + "MX" +
+            var esperadoHeader = "0" + "1" + "REMESSA" + "01" + "COBRANCA".PadRight(15) + "4321".PadLeft(20, '0') +
+                "MIVORIO LTDA".PadRight(30) + "084" + "UNIPRIME".PadRight(15) + "050324" + Brancos(8) + "MX" +
                 "0000012" + Brancos(277) + "000001";
-            var esperadoDetalhe = "1" + Brancos(19) + "00900012345670000" + "CR00001230000001".PadLeft(25) + "084" +
-                "2" + "0200" + "00000012345" + "P" + Brancos(10) + "2" + Brancos(15) + "01" + "4567".PadLeft(10) +
+            var esperadoDetalhe = "1" + Brancos(19) + "00000090001234567" + "CR00001230000001".PadRight(25) + "084" +
+                "2" + "0200" + "00000012345" + "P" + Brancos(10) + "2" + Brancos(15) + "01" + "4567".PadRight(10) +
                 "100424" + "0000000015075" + Brancos(8) + "01" + "N" + "050324" + "0000" + Zeros(13) + "100424" +
-                "0000000123450" + Zeros(13) + Zeros(13) + "02" + "12345678000190" + "CLIENTE TESTE".PadLeft(40) +
-                "RUA A, 100".PadLeft(40) + Brancos(12) + "01310100" + "CENTRO".PadLeft(20) + "SAO PAULO".PadLeft(38) +
+                "0000000123450" + Zeros(13) + Zeros(13) + "02" + "12345678000190" + "CLIENTE TESTE".PadRight(40) +
+                "RUA A, 100".PadRight(40) + Brancos(12) + "01310100" + "CENTRO".PadRight(20) + "SAO PAULO".PadRight(38) +
                 "SP" + "000002";
 
             Assert.Equal(400, esperadoHeader.Length);
@@ -191,12 +203,69 @@ namespace Mivorio.Empresarial.Tests.Entities
                 Municipio = "4205407"
             };
 
-            var esperado = "TRE" + "12345678000190" + "ARMAZEM GERAL".PadLeft(70) + "RODOVIA BR 101".PadLeft(70) +
-                "88000-000".PadLeft(10) + "10".PadLeft(5) + "GALPAO 2".PadLeft(20) + "DISTRITO".PadLeft(30) + "SC" +
+            var esperado = "TRE" + "12345678000190" + "ARMAZEM GERAL".PadRight(70) + "RODOVIA BR 101".PadRight(70) +
+                "88000-000".PadRight(10) + "10".PadRight(5) + "GALPAO 2".PadRight(20) + "DISTRITO".PadRight(30) + "SC" +
                 "4205407";
 
             Assert.Equal(231, esperado.Length);
             CompararColunas(esperado, local.Generate());
+        }
+
+        [Fact]
+        public void SegmentoJ52DdaSantanderComNumerosZeradosAEsquerdaENomesAlinhadosAEsquerda()
+        {
+            var j52 = new Santander.SegmentoJ52
+            {
+                NumeroLote = 1,
+                NumeroSequencialRegistroLote = 2,
+                CodigoMovimentoRemessa = " ",
+                PagadorInscricaoTipo = 2,
+                PagadorInscricaoNumero = "12345678000190",
+                PagadorNome = "MIVORIO LTDA",
+                BeneficiarioInscricaoTipo = 1,
+                BeneficiarioInscricaoNumero = "12345678901",
+                BeneficiarioNome = "FORNECEDOR SA",
+                PagadorrInscricaoTipo = 2,
+                PagadorrInscricaoNumero = "12345678000190",
+                PagadorrNome = "MIVORIO LTDA"
+            };
+
+            // Banco 033, lote 0001, registro 3, sequencial 00002, "J", branco, movimento, 52, pagador,
+            // beneficiário, sacador avalista e os 53 brancos do fim.
+            var esperado = "033" + "0001" + "3" + "00002" + "J" + " " + Brancos(2) + "52" +
+                "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) +
+                "1" + "000012345678901" + "FORNECEDOR SA".PadRight(40) +
+                "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) + Brancos(53);
+
+            Assert.Equal(240, esperado.Length);
+            CompararColunas(esperado, j52.Gerar());
+        }
+
+        public static IEnumerable<object[]> CamposDeCadaFamilia => new[]
+        {
+            new object[] { "Itaú A", new Itau.SegmentoA { NomeFavorecido = "FORNECEDOR SA" }, 44, "FORNECEDOR SA".PadRight(30) },
+            new object[] { "Itaú J", new Itau.SegmentoJ { NomeFavorecido = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
+            new object[] { "Sicoob J", new Sicoob.SegmentoJ { NomeCedente = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
+            new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
+            new object[] { "Banco do Brasil N", new BancoDoBrasil.SegmentoN { NomeEmpresa = "MIVORIO LTDA" }, 58, "MIVORIO LTDA".PadRight(30) },
+            new object[] { "Banrisul lote", new Banrisul.HeaderLoteBancoBanrisul { NomeEmpresa = "MIVORIO LTDA" }, 73, "MIVORIO LTDA".PadRight(30) },
+            new object[] { "Safra J-52", new Safra.SegmentoJ52 { PagadorrInscricaoNumero = "12345678000190", PagadorrNome = "MIVORIO LTDA" }, 133, "012345678000190" + "MIVORIO LTDA".PadRight(40) },
+            new object[] { "Sicredi O", new Sicredi.SegmentoO { CodigoInstrucaoMovimento = 5 }, 16, "05" },
+            new object[] { "Inter 400", new TrailerRemessaInter { QuantidadeBoleto = 3 }, 2, "000003" },
+            new object[] { "JPMorgan 400", new DetalheRemessaJPMorgan { ValorDesconto = "1050" }, 180, "0000000001050" },
+            new object[] { "Siproquim MVI", new MovimentacaoInternacionalProdutosQuimicosMVI { IdPaisAdquirente = 5, RazaoSocial = "IMPORTADORA SA" }, 5, "005" + "IMPORTADORA SA".PadRight(69) },
+            new object[] { "Uniprime B", new UniprimeDda.SegmentoB(), 1, "084" }
+        };
+
+        /// <summary>
+        /// Um campo de cada família de layouts: números com zeros à esquerda, texto com brancos à
+        /// direita (coluna contada de 1).
+        /// </summary>
+        [Theory]
+        [MemberData(nameof(CamposDeCadaFamilia))]
+        public void CadaFamiliaZeraNumerosAEsquerdaEAlinhaTextoAEsquerda(string familia, ConteudoLinha linha, int coluna, string esperado)
+        {
+            Assert.True(esperado == linha.Gerar().Substring(coluna - 1, esperado.Length), familia);
         }
 
         [Fact]

@@ -21,12 +21,12 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         public string Brancos1 { get; }
 
         /// <summary>
-        /// Right padding with '0' fills zeros after the value, not before it.
+        /// Left padding with '0' fills zeros before the value.
         /// </summary>
-        [StringValue(3, 21, 38, PaddingOrientation.Right, '0')]
+        [StringValue(3, 21, 38, PaddingOrientation.Left, '0')]
         public string IdentificacaoEmpresaBeneficiariaBanco { get; set; }
 
-        [StringValue(4, 38, 63, PaddingOrientation.Left, ' ')]
+        [StringValue(4, 38, 63, PaddingOrientation.Right, ' ')]
         public string NumeroControleParticipante { get; set; }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         [NumericValue(13, 109, 111, PaddingOrientation.Left, '0')]
         public int IdentificacaoOcorrencia { get; set; } = 1;
         
-        [StringValue(14, 111, 121, PaddingOrientation.Left, ' ')]
+        [StringValue(14, 111, 121, PaddingOrientation.Right, ' ')]
         public string NumeroDocumento { get; set; }
         
         /// <summary>
@@ -127,22 +127,22 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         [StringValue(27, 221, 235, PaddingOrientation.Left, '0')]
         public string NumeroInscricaoPagador { get; set; }
         
-        [StringValue(28, 235, 275, PaddingOrientation.Left, ' ')]
+        [StringValue(28, 235, 275, PaddingOrientation.Right, ' ')]
         public string NomePagador { get; set; }
 
-        [StringValue(29, 275, 315, PaddingOrientation.Left, ' ')]
+        [StringValue(29, 275, 315, PaddingOrientation.Right, ' ')]
         public string EnderecoPagador { get; set; }
 
         [StringValue(30, 315, 327, PaddingOrientation.Left, ' ')]
         public string Brancos5 { get; }
 
-        [StringValue(31, 327, 335, PaddingOrientation.Left, ' ')]
+        [StringValue(31, 327, 335, PaddingOrientation.Left, '0')]
         public string CepPagador { get; set; }
 
-        [StringValue(32, 335, 355, PaddingOrientation.Left, ' ')]
+        [StringValue(32, 335, 355, PaddingOrientation.Right, ' ')]
         public string BairroPagador { get; set; }
 
-        [StringValue(33, 355, 393, PaddingOrientation.Left, ' ')]
+        [StringValue(33, 355, 393, PaddingOrientation.Right, ' ')]
         public string CidadePagador { get; set; }
 
         [StringValue(34, 393, 395, PaddingOrientation.Left, ' ')]

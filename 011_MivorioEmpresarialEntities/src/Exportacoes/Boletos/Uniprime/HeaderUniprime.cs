@@ -35,7 +35,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
             get { return 1; }
         }
 
-        [StringValue(5, 12, 27, PaddingOrientation.Left, ' ')]
+        [StringValue(5, 12, 27, PaddingOrientation.Right, ' ')]
         public string LiteralServico { get; set; } = "COBRANCA";
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         [NumericValue(6, 27, 47, PaddingOrientation.Left, '0')]
         public int CodigoEmpresa { get; set; }
 
-        [StringValue(7, 47, 77, PaddingOrientation.Left, ' ')]
+        [StringValue(7, 47, 77, PaddingOrientation.Right, ' ')]
         public string NomeEmpresa { get; set; }
 
         [NumericValue(8, 77, 80, PaddingOrientation.Left, '0')]
@@ -54,7 +54,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
             get { return 84; }
         }
 
-        [StringValue(9, 80, 95, PaddingOrientation.Left, ' ')]
+        [StringValue(9, 80, 95, PaddingOrientation.Right, ' ')]
         public string NomeBancoExtenso
         {
             get { return "UNIPRIME"; }

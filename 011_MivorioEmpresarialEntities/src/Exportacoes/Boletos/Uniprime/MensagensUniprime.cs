@@ -18,16 +18,16 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         /// <summary>
         /// Text longer than 80 characters does not fit the 2 to 81 span.
         /// </summary>
-        [StringValue(2, 2, 82, PaddingOrientation.Left, ' ')]
+        [StringValue(2, 2, 82, PaddingOrientation.Right, ' ')]
         public string Mensagem1 { get; set; }
         
-        [StringValue(3, 82, 162, PaddingOrientation.Left, ' ')]
+        [StringValue(3, 82, 162, PaddingOrientation.Right, ' ')]
         public string Menagem2 { get; set; }
         
-        [StringValue(4, 162, 242, PaddingOrientation.Left, ' ')]
+        [StringValue(4, 162, 242, PaddingOrientation.Right, ' ')]
         public string Mensagem3 { get; set; }
         
-        [StringValue(5, 242, 322, PaddingOrientation.Left, ' ')]
+        [StringValue(5, 242, 322, PaddingOrientation.Right, ' ')]
         public string Mensagem4 { get; set; }
 
         [StringValue(6, 322, 395, PaddingOrientation.Left, ' ')]

@@ -33,7 +33,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Ailos
         [ValorTexto(Indice = 5, PosicaoInicial = 20, PosicaoFinal = 20, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string TipoInscricaoFavorecido { get; set; }
 
-        [ValorTexto(Indice = 6, PosicaoInicial = 21, PosicaoFinal = 35, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 6, PosicaoInicial = 21, PosicaoFinal = 35, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CNPJ { get; set; }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Ailos
         [ValorTexto(Indice = 12, PosicaoInicial = 77, PosicaoFinal = 77, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string VerificadorAgencia { get; } = " ";
 
-        [ValorTexto(Indice = 13, PosicaoInicial = 78, PosicaoFinal = 108, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 78, PosicaoFinal = 108, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeEmpresa { get; set; }
 
         [ValorTexto(Indice = 14, PosicaoInicial = 109, PosicaoFinal = 139, LadoPad = LadoPad.Direita, CaracterPad = ' ')]

@@ -43,12 +43,12 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Ailos
 
         /// <summary>
         /// The caller supplies the company's registration type and its tax id, the Cpnj property.
-        /// The tax id is padded on the left with spaces, not zeros.
+        /// The tax id is zero-filled on the left.
         /// </summary>
         [ValorTexto(Indice = 9, PosicaoInicial = 22, PosicaoFinal = 22, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string TipoInscricaoEmpresa { get; set; }
 
-        [ValorTexto(Indice = 10, PosicaoInicial = 23, PosicaoFinal = 37, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 23, PosicaoFinal = 37, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string Cpnj { get; set; }
 
         [ValorTexto(Indice = 11, PosicaoInicial = 38, PosicaoFinal = 58, LadoPad = LadoPad.Direita, CaracterPad = ' ')]

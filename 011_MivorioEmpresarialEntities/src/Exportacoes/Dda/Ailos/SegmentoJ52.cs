@@ -46,10 +46,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Ailos
         public string NumeroIncricaoPagador { get; set; }
 
         /// <summary>
-        /// Unlike NomeBeneficiario, the payer name is padded on the left. A short name ends up
-        /// right-aligned in this field.
+        /// Like NomeBeneficiario, the payer name pads with spaces on the right.
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 40, PosicaoFinal = 80, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 11, PosicaoInicial = 40, PosicaoFinal = 80, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomePagador { get; set; }
 
         [ValorTexto(Indice = 12, PosicaoInicial = 81, PosicaoFinal = 81, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]

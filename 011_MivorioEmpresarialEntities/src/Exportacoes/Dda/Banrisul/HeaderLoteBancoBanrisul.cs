@@ -68,10 +68,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Banrisul
         public string Filler4 { get; } = " ";
 
         /// <summary>
-        /// Here the company name is padded on the left with zeros, unlike the right space padding
-        /// used for the name in the file header.
+        /// The company name pads with spaces on the right, like the name in the file header.
         /// </summary>
-        [ValorTexto(Indice = 17, PosicaoInicial = 73, PosicaoFinal = 103, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
+        [ValorTexto(Indice = 17, PosicaoInicial = 73, PosicaoFinal = 103, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeEmpresa { get; set; }
 
         [ValorTexto(Indice = 18, PosicaoInicial = 103, PosicaoFinal = 143)]

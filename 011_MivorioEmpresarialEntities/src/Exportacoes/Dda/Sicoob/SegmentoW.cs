@@ -11,26 +11,26 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
 		/// Each field starts where the previous one ends, so resizing a field means shifting the
 		/// start of every field after it, up to the line's end at 241.
 		/// </summary>
-		[ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public  int    NumeroBanco { get; } = 756;
 
-		[ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int NumeroLote
 		{
 			get;
 			set;
 		}
 
-		[ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int RegistroLote { get; } = 3;
 
-		[ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int Sequencial { get; } = 1;
 
 		[ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
 		public string Segmento { get; } = "W";
 
-		[ValorNumerico(Indice = 6, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 6, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int NumeroSequencialRegistro { get; } = 1;
 
 		[ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 17, LadoPad = LadoPad.Direita, CaracterPad = ' ')]

@@ -11,20 +11,20 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
 		/// Get-only values such as the bank code 756 and segment letter Z cannot be set, so every Z
 		/// line carries them unchanged.
 		/// </summary>
-		[ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public	int    NumeroBanco { get; }= 756;
 
-		[ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int NumeroLote
 		{
 			get;
 			set;
 		}
 
-		[ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int RegistroLote { get; } = 3;
 
-		[ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+		[ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
 		public int Sequencial { get; } = 1;
 
 		[ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Direita, CaracterPad = ' ')]

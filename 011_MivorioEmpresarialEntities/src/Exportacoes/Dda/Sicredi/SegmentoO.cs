@@ -31,7 +31,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
         [ValorNumerico(Indice = 5, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int TipoMovimento { get; set; }
 
-        [ValorNumerico(Indice = 6, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+        [ValorNumerico(Indice = 6, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int CodigoInstrucaoMovimento { get; set; }
 
         /// <summary>

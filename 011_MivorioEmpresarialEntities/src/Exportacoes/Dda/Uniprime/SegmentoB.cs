@@ -4,9 +4,8 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime
 {
     /// <summary>
     /// Detail segment B, written right after the SegmentoA of the same payment. Unlike the other
-    /// line types, the bank code is an int and is written with zero padding on the left.
-    /// NumeroBanco returns 83, so the line starts with 083, while the other three line types
-    /// hard-code "084". Abatimento, Desconto, Mora and Multa are get-only ints that are never
+    /// line types, the bank code is an int, zero-padded on the left to 084 like the others.
+    /// Abatimento, Desconto, Mora and Multa are get-only ints that are never
     /// assigned, so they are always written as runs of zeros. Numero is an int here, but in
     /// HeaderLote the same address number is a string. A value that is not numeric must be
     /// converted before it is assigned. ValorDocumento, Aviso, CodigoUGCentralizadora and
@@ -19,7 +18,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime
 
         /// <summary>Código do Banco</summary>
         [ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
-        public int NumeroBanco => 83;
+        public int NumeroBanco => 84;
 
         /// <summary>Número Lote</summary>
         [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]

@@ -12,10 +12,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Inter
         public int IdentificacaoRegistro { get; } = 9;
 
         /// <summary>
-        /// Unlike the other numeric fields, this one is padded on the right with spaces. Its width
-        /// is 6 columns (2 to 8).
+        /// Like the other numeric fields, this one is zero-filled on the left. Its width is 6
+        /// columns (2 to 8).
         /// </summary>
-        [ValorNumerico(Indice = 2, PosicaoInicial = 2, PosicaoFinal = 8, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
+        [ValorNumerico(Indice = 2, PosicaoInicial = 2, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int QuantidadeBoleto { get; set; }
 
         [ValorTexto(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 395, LadoPad = LadoPad.Direita, CaracterPad = ' ')]

@@ -133,10 +133,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.JPMorgan
         public string DataLimiteDesconto { get; set; }
 
         /// <summary>
-        /// This amount is left-padded with spaces, not zeros like the other money fields. A caller
-        /// that needs leading zeros must add them.
+        /// This amount is left-padded with zeros like the other money fields.
         /// </summary>
-        [ValorTexto(Indice = 30, PosicaoInicial = 180, PosicaoFinal = 193, CaracterPad = ' ')]
+        [ValorTexto(Indice = 30, PosicaoInicial = 180, PosicaoFinal = 193, CaracterPad = '0')]
         public string ValorDesconto { get; set; }
 
         [ValorNumerico(Indice = 31, PosicaoInicial = 193, PosicaoFinal = 206, CaracterPad = '0')]

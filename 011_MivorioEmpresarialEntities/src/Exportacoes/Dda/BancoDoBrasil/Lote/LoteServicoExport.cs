@@ -109,10 +109,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Lote
             set;
         }
         /// <summary>
-        /// Address text fields here pad with spaces on the left, so short values end up
-        /// right-aligned in their columns.
+        /// Address text fields pad with spaces on the right, so short values stay left-aligned.
         /// </summary>
-        [ValorTexto(Indice = 0019, PosicaoFinal = 0173, PosicaoInicial = 0143, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 0019, PosicaoFinal = 0173, PosicaoInicial = 0143, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Logradouro
         {
             get;
@@ -124,13 +123,13 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Lote
             get;
             set;
         }
-        [ValorTexto(Indice = 0021, PosicaoFinal = 0193, PosicaoInicial = 0178, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 0021, PosicaoFinal = 0193, PosicaoInicial = 0178, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Complemento
         {
             get;
             set;
         }
-        [ValorTexto(Indice = 0022, PosicaoFinal = 0213, PosicaoInicial = 0193, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 0022, PosicaoFinal = 0213, PosicaoInicial = 0193, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Cidade
         {
             get;

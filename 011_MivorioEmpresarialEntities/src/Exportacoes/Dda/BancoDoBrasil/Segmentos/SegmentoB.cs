@@ -57,8 +57,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos
     /// left-padded with zeros to 14 characters, so an 11-digit CPF gains three leading zeros.
     /// Abatimento, Desconto, Mora, Multa, Aviso and CodigoHistoricoCredito are get-only. The four
     /// amounts always write 15 zeros, and the credit history code always writes 0183.
-    /// HorarioEnvioTED is an int under a text attribute with right-side '0' padding and width 4, so
-    /// any value shorter than 4 digits gains zeros on its right.
+    /// HorarioEnvioTED is an int under a text attribute, zero-filled on the left to width 4.
     /// </summary>
     public class SegmentoBComum : SegmentoB
     {
@@ -156,7 +155,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos
         /// Horário de envio da TED.
         /// HHMM Preenchimento: Espaços
         /// </summary>
-        [ValorTexto(Indice = 23, PosicaoInicial = 211, PosicaoFinal = 215, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+        [ValorTexto(Indice = 23, PosicaoInicial = 211, PosicaoFinal = 215, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int HorarioEnvioTED { get; set; } = new Int32();
         /// <summary>
         /// Espaços

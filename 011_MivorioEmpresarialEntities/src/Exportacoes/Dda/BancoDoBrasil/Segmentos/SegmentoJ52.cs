@@ -47,7 +47,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos
         public int AvalistaInscricaoTipo { get; set; }
         [ValorTexto(Indice = 16, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 148, PosicaoInicial = 133)]
         public string AvalistaInscricaoNumero { get; set; }
-        [ValorTexto(Indice = 17, LadoPad = LadoPad.Left, CaracterPad = ' ', PosicaoFinal = 188, PosicaoInicial = 148)]
+        [ValorTexto(Indice = 17, LadoPad = LadoPad.Right, CaracterPad = ' ', PosicaoFinal = 188, PosicaoInicial = 148)]
         public string AvalistaNome { get; set; } = new string(' ', 40);
         /// <summary>
         /// The field is 53 columns (188 to 241). The 30-space default is right-padded with spaces

@@ -36,7 +36,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos
         /// </summary>
         [ValorTexto(Indice = 9, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 58, PosicaoInicial = 38)]
         public string NumeroDocumentoBanco { get; } = new string(' ', 20);
-        [ValorTexto(Indice = 10, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 88, PosicaoInicial = 58)]
+        [ValorTexto(Indice = 10, LadoPad = LadoPad.Right, CaracterPad = ' ', PosicaoFinal = 88, PosicaoInicial = 58)]
         public string NomeEmpresa { get; set; }
         [ValorTexto(Indice = 11, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 96, PosicaoInicial = 88)]
         public string DataPagamento { get; set; }

@@ -23,7 +23,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos
         /// </summary>
         [ValorTexto(Indice = 18, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 156, PosicaoInicial = 141)]
         public string ValorPrevistoPagamentoInss { get; set; }
-        [ValorTexto(Indice = 19, LadoPad = LadoPad.Right, CaracterPad = '0', PosicaoFinal = 171, PosicaoInicial = 156)]
+        [ValorTexto(Indice = 19, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 171, PosicaoInicial = 156)]
         public string ValorOutrasEntidades { get; set; }
         [ValorTexto(Indice = 20, LadoPad = LadoPad.Left, CaracterPad = ' ', PosicaoFinal = 186, PosicaoInicial = 171)]
         public string AtualizacaoMonetaria { get; set; }

@@ -57,10 +57,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Arquivo
         [ValorTexto(Indice = 13, PosicaoInicial = 72, PosicaoFinal = 73, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string Dac { get; set; }
 
-        [ValorTexto(Indice = 14, PosicaoInicial = 73, PosicaoFinal = 103)]
+        [ValorTexto(Indice = 14, PosicaoInicial = 73, PosicaoFinal = 103, LadoPad = LadoPad.Direita)]
         public string NomeEmpresa { get; set; }
 
-        [ValorTexto(Indice = 15,PosicaoInicial = 103, PosicaoFinal = 133)]
+        [ValorTexto(Indice = 15,PosicaoInicial = 103, PosicaoFinal = 133, LadoPad = LadoPad.Direita)]
         public string NomeBanco { get; set; }
 
         [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 143)]

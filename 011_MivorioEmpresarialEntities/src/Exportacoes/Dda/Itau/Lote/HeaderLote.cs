@@ -87,7 +87,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Lote
         [ValorTexto(Indice = 17, PosicaoInicial = 72, PosicaoFinal = 73)]
         public string Dac { get; set; }
                
-        [ValorTexto(Indice = 18, PosicaoInicial = 73, PosicaoFinal = 103)]
+        [ValorTexto(Indice = 18, PosicaoInicial = 73, PosicaoFinal = 103, LadoPad = LadoPad.Direita)]
         public string NomeEmpresa { get; set; }
 
         [ValorTexto(Indice = 19, PosicaoInicial = 103, PosicaoFinal = 133, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
@@ -96,16 +96,16 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Lote
         [ValorTexto(Indice = 20, PosicaoInicial = 133, PosicaoFinal = 143, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string HistoricoCc { get; set; }
 
-        [ValorTexto(Indice = 21, PosicaoInicial = 143, PosicaoFinal = 173)]
+        [ValorTexto(Indice = 21, PosicaoInicial = 143, PosicaoFinal = 173, LadoPad = LadoPad.Direita)]
         public string EnderecoEmpresa { get; set; }
 
         [ValorTexto(Indice = 22, PosicaoInicial = 173, PosicaoFinal = 178, LadoPad = LadoPad.Esquerda, CaracterPad ='0')]
         public string NumeroEndereco { get; set; }
 
-        [ValorTexto(Indice = 23, PosicaoInicial = 178, PosicaoFinal = 193)]
+        [ValorTexto(Indice = 23, PosicaoInicial = 178, PosicaoFinal = 193, LadoPad = LadoPad.Direita)]
         public string ComplementoEndereco { get; set; }
 
-        [ValorTexto(Indice = 24, PosicaoInicial = 193, PosicaoFinal = 213)]
+        [ValorTexto(Indice = 24, PosicaoInicial = 193, PosicaoFinal = 213, LadoPad = LadoPad.Direita)]
         public string Cidade { get; set; }
 
         /// <summary>

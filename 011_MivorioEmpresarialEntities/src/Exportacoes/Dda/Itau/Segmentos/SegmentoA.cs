@@ -61,16 +61,16 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         public string AgenciaConta { get; set; }
 
         /// <summary>
-        /// The payee name is padded with spaces on the left, so short names end up right-aligned in
+        /// The payee name is padded with spaces on the right, so short names stay left-aligned in
         /// the 30 positions.
         /// </summary>
-        [ValorTexto(Indice = 10, PosicaoInicial = 44, PosicaoFinal = 74, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 44, PosicaoFinal = 74, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeFavorecido { get; set; }
 
         /// <summary>
-        /// Padded on the right with zeros, so trailing positions become "0" rather than blanks.
+        /// Zero-filled on the left, like the field of the same name in SegmentoJ, N and O.
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 74, PosicaoFinal = 94, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+        [ValorTexto(Indice = 11, PosicaoInicial = 74, PosicaoFinal = 94, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string SeuNumero { get; set; }
 
         /// <summary>

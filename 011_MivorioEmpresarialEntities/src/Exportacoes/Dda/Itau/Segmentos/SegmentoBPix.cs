@@ -39,7 +39,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         /// <summary>
         /// The payment key spans 100 positions, the same span as Email in SegmentoBComum.
         /// </summary>
-        [ValorTexto(Indice = 12, PosicaoInicial = 128, PosicaoFinal = 228, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 12, PosicaoInicial = 128, PosicaoFinal = 228, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string ChavePix { get; set; }
 
         [ValorTexto(Indice = 13, PosicaoInicial = 228, PosicaoFinal = 231, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]

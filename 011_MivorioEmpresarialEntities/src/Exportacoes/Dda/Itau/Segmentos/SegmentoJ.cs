@@ -58,7 +58,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         [ValorTexto(Indice = 12, PosicaoInicial = 37, PosicaoFinal = 62, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CampoLivre { get; set; }
 
-        [ValorTexto(Indice = 13, PosicaoInicial = 62, PosicaoFinal = 92, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 62, PosicaoFinal = 92, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeFavorecido { get; set; }
 
         [ValorTexto(Indice = 14, PosicaoInicial = 92, PosicaoFinal = 100, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
@@ -90,10 +90,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         public string Zeros { get; } = new string('0', 1);
 
         /// <summary>
-        /// Padded with spaces, whereas the field of the same name in SegmentoA is zero-padded on
-        /// the right.
+        /// Zero-filled on the left, like the field of the same name in SegmentoA, N and O.
         /// </summary>
-        [ValorTexto(Indice = 21, PosicaoInicial = 183, PosicaoFinal = 203, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 21, PosicaoInicial = 183, PosicaoFinal = 203, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string SeuNumero { get; set; }
 
         [ValorTexto(Indice = 22, PosicaoInicial = 203, PosicaoFinal = 216, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]

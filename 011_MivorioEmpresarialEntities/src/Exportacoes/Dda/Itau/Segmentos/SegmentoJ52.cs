@@ -43,9 +43,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         public string NumeroInscricaoSacado { get; set; }
 
         /// <summary>
-        /// Names here take 40 positions, padded with spaces on the left.
+        /// Names here take 40 positions, padded with spaces on the right.
         /// </summary>
-        [ValorTexto(Indice = 10, PosicaoInicial = 36, PosicaoFinal = 76, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 36, PosicaoFinal = 76, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeSacado { get; set; }
 
         [ValorTexto(Indice = 11, PosicaoInicial = 76, PosicaoFinal = 77, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
@@ -54,7 +54,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         [ValorTexto(Indice = 12, PosicaoInicial = 77, PosicaoFinal = 92, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroInscricaoCedente { get; set; }
 
-        [ValorTexto(Indice = 13, PosicaoInicial = 92, PosicaoFinal = 132, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 92, PosicaoFinal = 132, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeCedente { get; set; }
 
         public SegmentoJ52()

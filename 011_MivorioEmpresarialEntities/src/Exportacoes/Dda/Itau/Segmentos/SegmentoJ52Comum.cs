@@ -13,7 +13,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         [ValorTexto(Indice = 15, PosicaoInicial = 133, PosicaoFinal = 148, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroInscricaoSacador { get; set; }
 
-        [ValorTexto(Indice = 16, PosicaoInicial = 148, PosicaoFinal = 188, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 16, PosicaoInicial = 148, PosicaoFinal = 188, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeSacador { get; set; }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
             set;
         }
 
-        [ValorTexto(Indice = 8, PosicaoInicial = 66, PosicaoFinal = 96, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 8, PosicaoInicial = 66, PosicaoFinal = 96, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Nome
         {
             get;

@@ -144,7 +144,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos
               Indice = 16,
               PosicaoInicial = 133,
               PosicaoFinal = 148,
-              LadoPad = LadoPad.Direita,
+              LadoPad = LadoPad.Esquerda,
               CaracterPad = '0')]
         public string PagadorrInscricaoNumero { get; set; }
 
@@ -153,7 +153,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos
               PosicaoInicial = 148,
               PosicaoFinal = 188,
               LadoPad = LadoPad.Direita,
-              CaracterPad = '0')]
+              CaracterPad = ' ')]
         public string PagadorrNome { get; set; }
 
         /// <summary>

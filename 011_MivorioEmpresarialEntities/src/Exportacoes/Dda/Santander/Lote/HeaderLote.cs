@@ -73,10 +73,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Lote
         [ValorTexto(Indice = 18, PosicaoInicial = 103, PosicaoFinal = 143, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Mensagem { get; set; }
         /// <summary>
-        /// The address text is padded on the left with spaces, so it ends up right-aligned. The
-        /// company name and message above are padded on the right instead.
+        /// The address text is padded on the right with spaces, like the company name and message
+        /// above.
         /// </summary>
-        [ValorTexto(Indice = 19, PosicaoInicial = 143, PosicaoFinal = 173, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 19, PosicaoInicial = 143, PosicaoFinal = 173, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Logradouro { get; set; }
         /// <summary>
         /// The street number is padded with zeros on the left to five digits. For example, "12"
@@ -84,9 +84,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Lote
         /// </summary>
         [ValorTexto(Indice = 20, PosicaoInicial = 173, PosicaoFinal = 178, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string Numero { get; set; }
-        [ValorTexto(Indice = 21, PosicaoInicial = 178, PosicaoFinal = 193, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 21, PosicaoInicial = 178, PosicaoFinal = 193, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Complemento { get; set; }
-        [ValorTexto(Indice = 22, PosicaoInicial = 193, PosicaoFinal = 213, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 22, PosicaoInicial = 193, PosicaoFinal = 213, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Cidade { get; set; }
         /// <summary>
         /// The five digits at 213 to 217 and the three characters in ComplementoCep at 218 to 220

@@ -90,9 +90,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         public int Multa { get; }
 
         /// <summary>
-        /// Four characters padded on the right with zeros. For example, 9 becomes "9000".
+        /// Four characters padded on the left with zeros. For example, 9 becomes "0009".
         /// </summary>
-        [ValorTexto(Indice = 23, PosicaoInicial = 211, PosicaoFinal = 215, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+        [ValorTexto(Indice = 23, PosicaoInicial = 211, PosicaoFinal = 215, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int HorarioEnvioTED { get; set; }
 
         [ValorTexto(Indice = 24, PosicaoInicial = 215, PosicaoFinal = 226, LadoPad = LadoPad.Direita, CaracterPad = ' ')]

@@ -10,109 +10,109 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// <summary>
         /// NUMERO DO BANCO NA CAMARA DE COMPENSAÇÃO
         /// </summary>
-        [ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroBanco { get; } = 33;
 
         /// <summary>
         /// NÚMERO DO LOTE DE SERVIÇO
         /// </summary>
-        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroLote { get; set; }
 
         /// <summary>
         /// NÚMERO SEQUÊNCIAL DO TIPO DE REGISTRO
         /// </summary>
-        [ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroRegistro { get; } = 3;
 
         /// <summary>
         /// NÚMERO SEQUÊNCIAL DO REGISTRO NO LOTE
         /// </summary>
-        [ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroSequencialRegistroLote { get; set; }
 
         /// <summary>
         /// CÓDIGO DO SEGMENTO REGISTRO DETALHE
         /// </summary>
-        [ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CodigoSegmentoRegistroDetalhe { get; } = "J";
 
         /// <summary>
         /// CNAB
         /// </summary>
-        [ValorTexto(Indice = 6, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 6, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Cnab { get; } = new string(' ', 1);
 
         /// <summary>
         /// CÓDIGO DE MOVIMENTO REMESSA
         /// </summary>
-        [ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string CodigoMovimentoRemessa { get; set; }
 
         /// <summary>
         /// CÓDIGO DO REGISTRO OPCIONAL / EXTENDIDO
         /// </summary>
-        [ValorNumerico(Indice = 8, PosicaoInicial = 18, PosicaoFinal = 20, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 8, PosicaoInicial = 18, PosicaoFinal = 20, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int CodigoRegistroOpcional { get; } = 52;
 
         /// <summary>
         /// PAGADOR - INSCRIÇÃO - TIPO (1=CPF, 2-CNPJ)
         /// </summary>
-        [ValorNumerico(Indice = 9, PosicaoInicial = 20, PosicaoFinal = 21, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 9, PosicaoInicial = 20, PosicaoFinal = 21, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int PagadorInscricaoTipo { get; set; }
 
         /// <summary>
         /// PAGADOR - INSCRIÇÃO
         /// </summary>
-        [ValorTexto(Indice = 10, PosicaoInicial = 21, PosicaoFinal = 36, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 21, PosicaoFinal = 36, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string PagadorInscricaoNumero { get; set; }
 
         /// <summary>
         /// PAGADOR - NOME
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 36, PosicaoFinal = 76, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 11, PosicaoInicial = 36, PosicaoFinal = 76, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string PagadorNome { get; set; }
 
         /// <summary>
         /// BENEFICIÁRIO - INSCRIÇÃO - TIPO (1=CPF, 2-CNPJ)
         /// </summary>
-        [ValorNumerico(Indice = 12, PosicaoInicial = 76, PosicaoFinal = 77, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 12, PosicaoInicial = 76, PosicaoFinal = 77, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int BeneficiarioInscricaoTipo { get; set; }
 
         /// <summary>
         /// BENEFICIÁRIO - INSCRIÇÃO
         /// </summary>
-        [ValorTexto(Indice = 13, PosicaoInicial = 77, PosicaoFinal = 92, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 77, PosicaoFinal = 92, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string BeneficiarioInscricaoNumero { get; set; }
 
         /// <summary>
         /// BENEFICIÁRIO - NOME
         /// </summary>
-        [ValorTexto(Indice = 14, PosicaoInicial = 92, PosicaoFinal = 132, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 14, PosicaoInicial = 92, PosicaoFinal = 132, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string BeneficiarioNome { get; set; }
 
         /// <summary>
         /// PAGADORR - INSCRIÇÃO - TIPO (1=CPF, 2-CNPJ)
         /// </summary>
-        [ValorNumerico(Indice = 15, PosicaoInicial = 132, PosicaoFinal = 133, LadoPad = LadoPad.Esquerdo, CaracterPad = '0')]
+        [ValorNumerico(Indice = 15, PosicaoInicial = 132, PosicaoFinal = 133, LadoPad = LadoPad.Direita, CaracterPad = '0')]
         public int PagadorrInscricaoTipo { get; set; }
 
         /// <summary>
         /// PAGADORR - INSCRIÇÃO
         /// </summary>
-        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 148, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 148, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string PagadorrInscricaoNumero { get; set; }
 
         /// <summary>
         /// PAGADORR - NOME
         /// </summary>
-        [ValorTexto(Indice = 17, PosicaoInicial = 148, PosicaoFinal = 188, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 17, PosicaoInicial = 148, PosicaoFinal = 188, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string PagadorrNome { get; set; }
 
         /// <summary>
         /// CNAB
         /// </summary>
-        [ValorTexto(Indice = 18, PosicaoInicial = 188, PosicaoFinal = 241, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 18, PosicaoInicial = 188, PosicaoFinal = 241, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CnabFebraban { get; } = new string(' ', 30);
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// (9(04) – NÚMERO DO LOTE DE SERVIÇO)
         /// NÚMERO DO LOTE DE SERVIÇO
         /// </summary>
-        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int LoteServico { get; set; }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// (9(05) – NÚMERO SEQUÊNCIAL DO REGISTRO NO LOTE)
         /// NÚMERO SEQUÊNCIAL DO REGISTRO NO LOTE
         /// </summary>
-        [ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int SequencialRegistroLote { get; set; }
 
         /// <summary>
@@ -178,42 +178,42 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// (9(02) – CÓDIGO DE MOVIMENTO REMESSA)
         /// CÓDIGO DE MOVIMENTO
         /// </summary>
-        [ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoMovimento { get; set; }
 
         /// <summary>
         /// (X(20) – Seu Número – FORMATO: “RD” + CPF/CNPJ + CÓDIGO DA RECEITA (4) + PERÍODO DE APURAÇÃO (8) + SEQUÊNCIA (2) - Criado pelo cliente e retornado no arquivo de retorno)
         /// SEU NÚMERO
         /// </summary>
-        [ValorTexto(Indice = 8, PosicaoInicial = 18, PosicaoFinal = 38, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 8, PosicaoInicial = 18, PosicaoFinal = 38, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string SeuNumero { get; set; }
 
         /// <summary>
         /// (X(020) – Banco deve gerar um código – Sugerimos: Banco + Ano + sequencial (Nosso Número)
         /// NÚMERO DO DOCUMENTO ATRIBUÍDO PELO BANCO
         /// </summary>
-        [ValorTexto(Indice = 9, PosicaoInicial = 38, PosicaoFinal = 58, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 38, PosicaoFinal = 58, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroDocumentoBanco { get; } = new string(' ', 20);
 
         /// <summary>
         /// (X(030) – Obrigatório órgão público federal – Nome do órgão público federal favorecido. – Nome do Beneficiário)
         /// NOME DA EMPRESA
         /// </summary>
-        [ValorTexto(Indice = 10, PosicaoInicial = 58, PosicaoFinal = 88, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 58, PosicaoFinal = 88, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeEmpresa { get; set; }
 
         /// <summary>
         /// (9(08) – Data no Formato DDMMAAAA – Data de Arrecadação / Pagamento)
         /// DATA DE PAGAMENTO
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 88, PosicaoFinal = 96, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 11, PosicaoInicial = 88, PosicaoFinal = 96, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string DataPagamento { get; set; }
 
         /// <summary>
         /// (9(13)v99 – Obrigatório órgão público federal – Valor a ser pago//Valor de Arrecadação)
         /// VALOR DE PAGAMENTO
         /// </summary>
-        [ValorTexto(Indice = 12, PosicaoInicial = 96, PosicaoFinal = 111, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 12, PosicaoInicial = 96, PosicaoFinal = 111, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorPagmaneto { get; set; }
 
         /// <summary>
@@ -239,61 +239,61 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// <summary>
         /// Código para GPS da Referência Tributo
         /// </summary>
-        [ValorTexto(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 117, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 117, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoReceitaTributo { get; set; }
 
         /// <summary>
         /// Código da Tabela 27 - Tipo de Identificação do Contribuinte para GPS
         /// </summary>
-        [ValorNumerico(Indice = 14, PosicaoInicial = 117, PosicaoFinal = 119, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 14, PosicaoInicial = 117, PosicaoFinal = 119, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int TipoIdentificacaoEmpresa { get; set; }
 
         /// <summary>
         /// Número de identificação da empresa (CNPJ).
         /// </summary>
-        [ValorTexto(Indice = 15, PosicaoInicial = 119, PosicaoFinal = 133, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 15, PosicaoInicial = 119, PosicaoFinal = 133, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string IdentificacaoContribuinte { get; set; }
 
         /// <summary>
         /// Código de identificação do tributo de acordo com a Tabela 28
         /// </summary>
-        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 135, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 135, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CodigoIdentificacaoTributo { get; set; }
 
         /// <summary>
         /// Formato: DDMMAAAA
         /// </summary>
-        [ValorTexto(Indice = 17, PosicaoInicial = 135, PosicaoFinal = 141, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 17, PosicaoInicial = 135, PosicaoFinal = 141, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string DataEmissao { get; set; }
 
         /// <summary>
         /// Valor previsto de recolhimento de INSS; podendo ficar zerado.
         /// </summary>
-        [ValorTexto(Indice = 18, PosicaoInicial = 141, PosicaoFinal = 156, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 18, PosicaoInicial = 141, PosicaoFinal = 156, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorPrevistoPagamentoInss { get; set; }
 
         /// <summary>
         /// Valor correspondente a outras entidades.
         /// </summary>
-        [ValorTexto(Indice = 19, PosicaoInicial = 156, PosicaoFinal = 171, LadoPad = LadoPad.Esquerdo, CaracterPad = '0')]
+        [ValorTexto(Indice = 19, PosicaoInicial = 156, PosicaoFinal = 171, LadoPad = LadoPad.Direita, CaracterPad = '0')]
         public string ValorOutrasEntidades { get; set; }
 
         /// <summary>
         /// Valor correspondente a Atualização Monetário.
         /// </summary>
-        [ValorTexto(Indice = 20, PosicaoInicial = 171, PosicaoFinal = 186, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 20, PosicaoInicial = 171, PosicaoFinal = 186, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string AtualizacaoMonetaria { get; set; }
 
         /// <summary>
         /// Reservado para uso exclusivo FEBRABAN
         /// </summary>
-        [ValorTexto(Indice = 21, PosicaoInicial = 186, PosicaoFinal = 231, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 21, PosicaoInicial = 186, PosicaoFinal = 231, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string UsoExclusivoFebraban { get; set; }
 
         /// <summary>
         /// Códigos referentes aos erros apresentados no campo (“Seu Número”, “Período de Apuração,” “Identificação do Contribuinte” e “Código de Receita”)
         /// </summary>
-        [ValorTexto(Indice = 22, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 22, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string CodigoOcorrenciasRetorno { get; set; }
 
         /// <summary>
@@ -317,73 +317,73 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// <summary>
         /// Código para GARE ICMS (0224-06)
         /// </summary>
-        [ValorTexto(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 117, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 117, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoReceitaTributo { get; set; }
 
         /// <summary>
         /// Código da Tabela 27 - Tipo de Identificação do Contribuinte para GARE ICMS
         /// </summary>
-        [ValorNumerico(Indice = 14, PosicaoInicial = 117, PosicaoFinal = 119, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 14, PosicaoInicial = 117, PosicaoFinal = 119, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int TipoIdentificacaoEmpresa { get; set; }
 
         /// <summary>
         /// Número de identificação da empresa (CNPJ)
         /// </summary>
-        [ValorTexto(Indice = 15, PosicaoInicial = 119, PosicaoFinal = 133, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 15, PosicaoInicial = 119, PosicaoFinal = 133, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string IdentificacaoContribuinte { get; set; }
 
         /// <summary>
         /// Código de identificação do tributo (antigo código da receita), conforme Tabela 28
         /// </summary>
-        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 135, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 135, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CodigoIdentificacaoTributo { get; set; }
 
         /// <summary>
         /// Período como em 2º instruções. Formato MMAAAA
         /// </summary>
-        [ValorTexto(Indice = 17, PosicaoInicial = 135, PosicaoFinal = 143, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 17, PosicaoInicial = 135, PosicaoFinal = 143, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string PeriodoApuracao { get; set; }
 
         /// <summary>
         /// Número da parcela ou etiqueta. Preencher conforme instruções da página 55
         /// </summary>
-        [ValorTexto(Indice = 18, PosicaoInicial = 143, PosicaoFinal = 160, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 18, PosicaoInicial = 143, PosicaoFinal = 160, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroReferencia { get; set; }
 
         /// <summary>
         /// Valor principal devido ao ICMS
         /// </summary>
-        [ValorTexto(Indice = 19, PosicaoInicial = 160, PosicaoFinal = 175, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 19, PosicaoInicial = 160, PosicaoFinal = 175, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorPrincipal { get; set; }
 
         /// <summary>
         /// Valor referente a multa, quando devido
         /// </summary>
-        [ValorTexto(Indice = 20, PosicaoInicial = 175, PosicaoFinal = 190, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 20, PosicaoInicial = 175, PosicaoFinal = 190, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorMulta { get; set; }
 
         /// <summary>
         /// Valor referente a juros quando devido
         /// </summary>
-        [ValorTexto(Indice = 21, PosicaoInicial = 190, PosicaoFinal = 205, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 21, PosicaoInicial = 190, PosicaoFinal = 205, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorJuros { get; set; }
 
         /// <summary>
         /// Data no formato DDMMAAAA
         /// </summary>
-        [ValorTexto(Indice = 22, PosicaoInicial = 205, PosicaoFinal = 213, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 22, PosicaoInicial = 205, PosicaoFinal = 213, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string DataVencimento { get; set; }
 
         /// <summary>
         /// Reservado para uso exclusivo FEBRABAN
         /// </summary>
-        [ValorTexto(Indice = 23, PosicaoInicial = 213, PosicaoFinal = 231, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 23, PosicaoInicial = 213, PosicaoFinal = 231, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string UsoExclusivoFebraban { get; set; }
 
         /// <summary>
         /// Códigos referentes aos erros apresentados no campo (“Seu Número”, “Período de Apuração,” “Identificação do Contribuinte” e “Código de Receita”)
         /// </summary>
-        [ValorTexto(Indice = 24, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 24, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string CodigoOcorrenciasRetorno { get; set; }
 
         /// <summary>
@@ -405,73 +405,73 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// <summary>
         /// Código para DARF Simples (8109-00)
         /// </summary>
-        [ValorTexto(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 117, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 117, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoReceitaTributo { get; set; }
 
         /// <summary>
         /// Código da Tabela 27 - Tipo de Identificação do Contribuinte para DARF
         /// </summary>
-        [ValorNumerico(Indice = 14, PosicaoInicial = 117, PosicaoFinal = 119, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 14, PosicaoInicial = 117, PosicaoFinal = 119, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int TipoIdentificacaoEmpresa { get; set; }
 
         /// <summary>
         /// Número de identificação da empresa (CNPJ)
         /// </summary>
-        [ValorTexto(Indice = 15, PosicaoInicial = 119, PosicaoFinal = 133, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 15, PosicaoInicial = 119, PosicaoFinal = 133, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroCpfCnpjEmpresa { get; set; }
 
         /// <summary>
         /// Código de identificação do tributo (antigo código da receita), conforme Tabela 28
         /// </summary>
-        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 135, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 16, PosicaoInicial = 133, PosicaoFinal = 135, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoIdentificacaoDarfSimples { get; set; }
 
         /// <summary>
         /// Período como em 2º instruções. Formato MMAAAA
         /// </summary>
-        [ValorTexto(Indice = 17, PosicaoInicial = 135, PosicaoFinal = 143, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 17, PosicaoInicial = 135, PosicaoFinal = 143, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string PeriodoApuracao { get; set; }
 
         /// <summary>
         /// Valor da Receita bruta acumulada
         /// </summary>
-        [ValorTexto(Indice = 18, PosicaoInicial = 143, PosicaoFinal = 158, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 18, PosicaoInicial = 143, PosicaoFinal = 158, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorReceitaBruta { get; set; }
 
         /// <summary>
         /// Percentual sobre a receita bruta acumulada
         /// </summary>
-        [ValorTexto(Indice = 19, PosicaoInicial = 158, PosicaoFinal = 165, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 19, PosicaoInicial = 158, PosicaoFinal = 165, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string PercentualReceitaBrutaAcumulada { get; set; }
 
         /// <summary>
         /// Valor principal devido do Principal
         /// </summary>
-        [ValorTexto(Indice = 20, PosicaoInicial = 165, PosicaoFinal = 180, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 20, PosicaoInicial = 165, PosicaoFinal = 180, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorParcela { get; set; }
 
         /// <summary>
         /// Valor referente a multa, quando devido
         /// </summary>
-        [ValorTexto(Indice = 21, PosicaoInicial = 180, PosicaoFinal = 195, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 21, PosicaoInicial = 180, PosicaoFinal = 195, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorMulta { get; set; }
 
         /// <summary>
         /// Valor Referente a juros quando devido.
         /// </summary>
-        [ValorTexto(Indice = 22, PosicaoInicial = 195, PosicaoFinal = 210, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 22, PosicaoInicial = 195, PosicaoFinal = 210, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorJuros { get; set; }
 
         /// <summary>
         /// Reservado para uso exclusivo FEBRABAN
         /// </summary>
-        [ValorTexto(Indice = 23, PosicaoInicial = 210, PosicaoFinal = 231, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 23, PosicaoInicial = 210, PosicaoFinal = 231, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string UsoExclusivoFebraban { get; set; }
 
         /// <summary>
         /// Códigos referentes aos erros apresentados no campo (“Seu Número”, “Período de Apuração,” “Identificação do Contribuinte” e “Código de Receita”)
         /// </summary>
-        [ValorTexto(Indice = 24, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 24, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string CodigoOcorrenciasRetorno { get; set; }
 
         /// <summary>
@@ -492,32 +492,32 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// Nº do Banco na Câmara de Compensação
         /// Conteúdo: 033
         /// </summary>
-        [ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroBanco { get; } = 33;
 
         /// <summary>
         /// Nº Lote de Serviço
         /// </summary>
-        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroLote { get; set; }
         
         /// <summary>
         /// Nº Sequencial do Tipo de Registro
         /// Preencher o campo para registro de forma sucessiva.
         /// </summary>
-        [ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int RegistroLote { get; } = 3;
         
         /// <summary>
         /// Nº Sequencial do Registro no Lote
         /// </summary>
-        [ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroSequencial { get; set; }
         
         /// <summary>
         /// Código Segmento Registro Detalhe
         /// </summary>
-        [ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string Segmento { get; } = "O";
 
         /// <summary>
@@ -526,7 +526,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// 5 = Consulta 
         /// 7 = Cancelamento    
         /// </summary>
-        [ValorNumerico(Indice = 6, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 6, PosicaoInicial = 15, PosicaoFinal = 16, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int TipoMovimento { get; set; }
         
         /// <summary>
@@ -534,61 +534,61 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// Preencher somente quando o Tipo de movimento = 7 (Cancelamento)
         /// 00 - Cancelar
         /// </summary>
-        [ValorNumerico(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorNumerico(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int CodigoInstrucaoMovimento { get; set; }
         
         /// <summary>
         /// Código de Barras
         /// </summary>
-        [ValorTexto(Indice = 8, PosicaoInicial = 18, PosicaoFinal = 62, LadoPad = LadoPad.Direito, CaracterPad = ' ')]
+        [ValorTexto(Indice = 8, PosicaoInicial = 18, PosicaoFinal = 62, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string CodigoBarras { get; set; }
         
         /// <summary>
         /// Nome da Concessionária
         /// </summary>
-        [ValorTexto(Indice = 9, PosicaoInicial = 62, PosicaoFinal = 92, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 62, PosicaoFinal = 92, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NomeConcessionaria { get; set; }
         
         /// <summary>
         /// Data de Vencimento
         /// </summary>
-        [ValorTexto(Indice = 10, PosicaoInicial = 92, PosicaoFinal = 100, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 92, PosicaoFinal = 100, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string DataVencimento { get; set; }
         
         /// <summary>
         /// Data de pagamento
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 100, PosicaoFinal = 108, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 11, PosicaoInicial = 100, PosicaoFinal = 108, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string DataPagamento { get; set; }
         
         /// <summary>
         /// Valor de Pagamento
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 108, PosicaoFinal = 123, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 11, PosicaoInicial = 108, PosicaoFinal = 123, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorPagamento { get; set; }
         
         /// <summary>
         /// SeuNumero spans 123 to 143, 20 columns, the same width as SeuNumero in segment N.
         /// </summary>
-        [ValorTexto(Indice = 12, PosicaoInicial = 123, PosicaoFinal = 143, LadoPad = LadoPad.Direito, CaracterPad = '0')]
+        [ValorTexto(Indice = 12, PosicaoInicial = 123, PosicaoFinal = 143, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string SeuNumero { get; set; }
         
         /// <summary>
         /// NossoNumero spans 143 to 163, 20 columns, and is space-padded rather than zero-padded.
         /// </summary>
-        [ValorTexto(Indice = 13, PosicaoInicial = 143, PosicaoFinal = 163, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 143, PosicaoFinal = 163, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NossoNumero { get; set; }
         
         /// <summary>
         /// Uso Exclusivo FEBRABAN
         /// </summary>
-        [ValorTexto(Indice = 14, PosicaoInicial = 163, PosicaoFinal = 231, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 14, PosicaoInicial = 163, PosicaoFinal = 231, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string UsoExclusivoFebraan { get; } = new string(' ', 1);
         
         /// <summary>
         /// Códigos Ocorrências para retorno
         /// </summary>
-        [ValorTexto(Indice = 15, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 15, PosicaoInicial = 231, PosicaoFinal = 241, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Ocorrencias { get; } = new string(' ', 1);
 
         /// <summary>

@@ -22,10 +22,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob.SegementoJJ52
         public string CodigoBarras { get; set; }
 
         /// <summary>
-        /// Payee name is zero-padded on the left here, whereas the name fields in J52 pad with
-        /// spaces on the right.
+        /// Payee name pads with spaces on the right, like the name fields in J52.
         /// </summary>
-        [ValorTexto(Indice = 9, PosicaoInicial = 62, PosicaoFinal = 92, CaracterPad = '0', LadoPad = LadoPad.ESQUERDO)]
+        [ValorTexto(Indice = 9, PosicaoInicial = 62, PosicaoFinal = 92, CaracterPad = ' ', LadoPad = LadoPad.DIREITO)]
         public string NomeCedente { get; set; }
 
         [ValorTexto(Indice = 10, PosicaoInicial = 92, PosicaoFinal = 100, CaracterPad = '0', LadoPad = LadoPad.ESQUERDO)]

@@ -20,10 +20,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.UtilizacaoCo
         private string _ncm;
         private string _concentracao;
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 3, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 3, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "UC";
 
-        [ValorTexto(Indice = 2, PosicaoInicial = 3, PosicaoFinal = 16, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 3, PosicaoFinal = 16, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Ncm
         {
             get
@@ -41,7 +41,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.UtilizacaoCo
             set { _ncm = value; }
         }
 
-        [ValorTexto(Indice = 3, PosicaoInicial = 16, PosicaoFinal = 19, LadoPad = LadoPad.Right, CaracterPad = ' ')]
+        [ValorTexto(Indice = 3, PosicaoInicial = 16, PosicaoFinal = 19, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string Concentracao
         {
             get
@@ -62,22 +62,22 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.UtilizacaoCo
         /// Precisao sets the number of decimal places used when the value is written into the
         /// five-column slot.
         /// </summary>
-        [ValorDecimal(Indice = 4, PosicaoInicial = 19, PosicaoFinal = 24, LadoPad = LadoPad.Right, CaracterPad = '0', Precisao = 2)]
+        [ValorDecimal(Indice = 4, PosicaoInicial = 19, PosicaoFinal = 24, LadoPad = LadoPad.Esquerda, CaracterPad = '0', Precisao = 2)]
         public decimal Densidade { get; set; }
 
-        [ValorDecimal(Indice = 5, PosicaoInicial = 24, PosicaoFinal = 39, LadoPad = LadoPad.Right, CaracterPad = '0', Precisao = 3)]
+        [ValorDecimal(Indice = 5, PosicaoInicial = 24, PosicaoFinal = 39, LadoPad = LadoPad.Esquerda, CaracterPad = '0', Precisao = 3)]
         public decimal Quantidade { get; set; }
 
-        [ValorTexto(Indice = 6, PosicaoInicial = 39, PosicaoFinal = 40, LadoPad = LadoPad.Right, CaracterPad = ' ')]
+        [ValorTexto(Indice = 6, PosicaoInicial = 39, PosicaoFinal = 40, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string UnidadeMedida { get; set; }
 
-        [ValorNumerico(Indice = 7, PosicaoInicial = 40, PosicaoFinal = 41, LadoPad = LadoPad.Right, CaracterPad = ' ')]
+        [ValorNumerico(Indice = 7, PosicaoInicial = 40, PosicaoFinal = 41, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public int CodigoConsumo { get; set; }
 
-        [ValorTexto(Indice = 8, PosicaoInicial = 41, PosicaoFinal = 102, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 8, PosicaoInicial = 41, PosicaoFinal = 102, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string ObservacaoConsumo { get; set; }
 
-        [ValorData(Indice = 9, PosicaoInicial = 102, PosicaoFinal = 112, LadoPad = LadoPad.Right)]
+        [ValorData(Indice = 9, PosicaoInicial = 102, PosicaoFinal = 112, LadoPad = LadoPad.Esquerda)]
         public DateTime DataTransformacao { get; set; }
     }
 }

@@ -106,9 +106,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos.DadosTribu
         public string Filler { get; }
 
         /// <summary>
-        /// Left-padded with spaces to 30 characters.
+        /// Right-padded with spaces to 30 characters.
         /// </summary>
-        [ValorTexto(Indice = 14, PosicaoInicial = 166, PosicaoFinal = 196, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 14, PosicaoInicial = 166, PosicaoFinal = 196, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Contribuinte
         {
             get;

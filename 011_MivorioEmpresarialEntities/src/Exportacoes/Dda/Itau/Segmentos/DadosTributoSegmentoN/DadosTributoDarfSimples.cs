@@ -122,7 +122,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos.DadosTribu
         [ValorTexto(Indice = 15, PosicaoInicial = 136, PosicaoFinal = 166, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
         public string Filler2 { get; } = new string(' ', 1);
 
-        [ValorTexto(Indice = 16, PosicaoInicial = 166, PosicaoFinal = 196)]
+        [ValorTexto(Indice = 16, PosicaoInicial = 166, PosicaoFinal = 196, LadoPad = LadoPad.Direita)]
         public string Contribuinte
         {
             get;

@@ -72,7 +72,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos.DadosTribu
             set;
         }
 
-        [ValorTexto(Indice = 9, PosicaoInicial = 114, PosicaoFinal = 144)]
+        [ValorTexto(Indice = 9, PosicaoInicial = 114, PosicaoFinal = 144, LadoPad = LadoPad.Direita)]
         public string NomeContribuinte
         {
             get;

@@ -100,10 +100,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos.DadosTribu
         }
 
         /// <summary>
-        /// Unlike the other tax blocks, the taxpayer name here is left-padded with zeros rather
-        /// than spaces.
+        /// As in the other tax blocks, the taxpayer name is right-padded with spaces.
         /// </summary>
-        [ValorTexto(Indice = 12, PosicaoInicial = 166, PosicaoFinal = 196, LadoPad = LadoPad.Esquerdo, CaracterPad = '0')]
+        [ValorTexto(Indice = 12, PosicaoInicial = 166, PosicaoFinal = 196, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Contribuinte
         {
             get;

@@ -129,7 +129,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos.DadosTribu
         /// <summary>
         /// 30 characters, no padding declared.
         /// </summary>
-        [ValorTexto(Indice = 16, PosicaoInicial = 166, PosicaoFinal = 196)]
+        [ValorTexto(Indice = 16, PosicaoInicial = 166, PosicaoFinal = 196, LadoPad = LadoPad.Direita)]
         public string Contribuinte
         {
             get;

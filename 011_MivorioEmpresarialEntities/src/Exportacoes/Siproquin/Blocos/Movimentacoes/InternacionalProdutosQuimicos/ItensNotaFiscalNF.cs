@@ -15,7 +15,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
         public int CodigoLancamento { get; set; }
 
         private string ncm;
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 14, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 14, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Ncm
         {
             get
@@ -33,7 +33,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
         }
 
         private string concentracao;
-        [ValorTexto(Indice = 2, PosicaoInicial = 14, PosicaoFinal = 17, LadoPad = LadoPad.Right, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 14, PosicaoFinal = 17, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string Concentracao
         {
             get { return concentracao; }
@@ -48,13 +48,13 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             }
         }
 
-        [ValorDecimal(Indice = 3, PosicaoInicial = 17, PosicaoFinal = 22, LadoPad = LadoPad.Right, CaracterPad = '0')]
+        [ValorDecimal(Indice = 3, PosicaoInicial = 17, PosicaoFinal = 22, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public decimal Densidade { get; set; }
 
-        [ValorDecimal(Indice = 4, PosicaoInicial = 22, PosicaoFinal = 36, LadoPad = LadoPad.Right, CaracterPad = '0', Precisao = 3)]
+        [ValorDecimal(Indice = 4, PosicaoInicial = 22, PosicaoFinal = 36, LadoPad = LadoPad.Esquerda, CaracterPad = '0', Precisao = 3)]
         public decimal Quantidade { get; set; }
 
-        [ValorTexto(Indice = 5, PosicaoInicial = 37, PosicaoFinal = 38, LadoPad = LadoPad.Right, CaracterPad = ' ')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 37, PosicaoFinal = 38, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string UnidadeMedida { get; set; }
     }
 }

@@ -13,13 +13,13 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             : base("", false, false)
         { }
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "TRA";
 
         public int CodigoTransportador { get; set; }
 
         private string _cnpj;
-        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 18, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 18, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CpfCnpj
         {
             get
@@ -33,7 +33,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             }
         }
 
-        [ValorTexto(Indice = 3, PosicaoInicial = 18, PosicaoFinal = 88, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 3, PosicaoInicial = 18, PosicaoFinal = 88, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string RazaoSocial { get; set; }
     }
 }

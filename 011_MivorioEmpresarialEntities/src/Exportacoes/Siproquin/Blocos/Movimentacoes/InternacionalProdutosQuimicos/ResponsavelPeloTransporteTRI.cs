@@ -13,12 +13,12 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             : base("", false, false)
         { }
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "TRI";
 
         public int CodigoTransportador { get; set; }
 
-        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 74, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 74, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string RazaoSocial { get; set; }
     }
 }

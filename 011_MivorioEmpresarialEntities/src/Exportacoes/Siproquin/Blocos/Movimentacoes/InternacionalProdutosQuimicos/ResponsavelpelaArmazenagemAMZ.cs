@@ -12,13 +12,13 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             : base("", false, false)
         { }
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "AMZ";
 
         public int CodigoEnderecoEntrega { get; set; }
 
         private string _cnpj;
-        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 18, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 18, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CpfCnpj
         {
             get
@@ -32,28 +32,28 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             }
         }
 
-        [ValorTexto(Indice = 3, PosicaoInicial = 18, PosicaoFinal = 88, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 3, PosicaoInicial = 18, PosicaoFinal = 88, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string RazaoSocial { get; set; }
 
-        [ValorTexto(Indice = 4, PosicaoInicial = 88, PosicaoFinal = 158, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 4, PosicaoInicial = 88, PosicaoFinal = 158, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Endereco { get; set; }
 
-        [ValorTexto(Indice = 5, PosicaoInicial = 158, PosicaoFinal = 168, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 158, PosicaoFinal = 168, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Cep { get; set; }
 
-        [ValorTexto(Indice = 6, PosicaoInicial = 168, PosicaoFinal = 173, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 6, PosicaoInicial = 168, PosicaoFinal = 173, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Numero { get; set; }
 
-        [ValorTexto(Indice = 7, PosicaoInicial = 173, PosicaoFinal = 193, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 7, PosicaoInicial = 173, PosicaoFinal = 193, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Complemento { get; set; }
 
-        [ValorTexto(Indice = 8, PosicaoInicial = 193, PosicaoFinal = 223, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 8, PosicaoInicial = 193, PosicaoFinal = 223, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Bairro { get; set; }
 
-        [ValorTexto(Indice = 9, PosicaoInicial = 223, PosicaoFinal = 225, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 223, PosicaoFinal = 225, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Uf { get; set; }
 
-        [ValorTexto(Indice = 10, PosicaoInicial = 225, PosicaoFinal = 232, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 225, PosicaoFinal = 232, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Municipio { get; set; }
     }
 }

@@ -12,13 +12,13 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             : base("", false, false)
         { }
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 3, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 3, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "MA";
 
         public int CodigoLancamento { get; set; }
 
         private string _cnpj = "";
-        [ValorTexto(Indice = 2, PosicaoInicial = 3, PosicaoFinal = 17, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 3, PosicaoFinal = 17, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CpfCnpj
         {
             get
@@ -36,28 +36,28 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
         /// <summary>
         /// Text fields default to "" so the line can be written without each one being set.
         /// </summary>
-        [ValorTexto(Indice = 3, PosicaoInicial = 17, PosicaoFinal = 87, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 3, PosicaoInicial = 17, PosicaoFinal = 87, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string RazaoSocial { get; set; } = "";
 
-        [ValorTexto(Indice = 4, PosicaoInicial = 87, PosicaoFinal = 157, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 4, PosicaoInicial = 87, PosicaoFinal = 157, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Endereco { get; set; } = "";
 
-        [ValorTexto(Indice =5, PosicaoInicial = 157, PosicaoFinal = 167, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice =5, PosicaoInicial = 157, PosicaoFinal = 167, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Cep { get; set; } = "";
 
-        [ValorTexto(Indice = 6, PosicaoInicial = 167, PosicaoFinal = 172, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 6, PosicaoInicial = 167, PosicaoFinal = 172, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Numero { get; set; } = "";
 
-        [ValorTexto(Indice = 7, PosicaoInicial = 172, PosicaoFinal = 192, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 7, PosicaoInicial = 172, PosicaoFinal = 192, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Complemento { get; set; } = "";
 
-        [ValorTexto(Indice =8, PosicaoInicial = 192, PosicaoFinal = 222, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice =8, PosicaoInicial = 192, PosicaoFinal = 222, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Bairro { get; set; } = "";
 
-        [ValorTexto(Indice = 9, PosicaoInicial = 222, PosicaoFinal = 224, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 222, PosicaoFinal = 224, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Uf { get; set; } = "";
 
-        [ValorTexto(Indice = 10, PosicaoInicial = 224, PosicaoFinal = 231, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 10, PosicaoInicial = 224, PosicaoFinal = 231, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Municipio { get; set; } = "";
     }
 }

@@ -14,7 +14,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             : base("", false, false)
         { }
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "MVN";
 
         /// <summary>
@@ -25,19 +25,19 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
 
         public int Origem { get; set; }
 
-        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 5, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 5, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string FluxoMovimentacao { get; set; }
 
         public int CodigoTranportador { get; set; }
 
-        [ValorTexto(Indice = 3, PosicaoInicial = 5, PosicaoFinal = 7, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 3, PosicaoInicial = 5, PosicaoFinal = 7, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Operacao { get; set; }
 
         private string _cnpj;
         /// <summary>
         /// _cnpj has no initializer here, so reading CpfCnpj before assigning it yields null.
         /// </summary>
-        [ValorTexto(Indice = 4, PosicaoInicial = 7, PosicaoFinal = 21, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 4, PosicaoInicial = 7, PosicaoFinal = 21, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CpfCnpj { get {
                 return _cnpj;
             }
@@ -47,19 +47,19 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
                 _cnpj = (value.Length == 0) ? value : value.Replace(".", "").Replace("-", "").Replace("/", "");
             } } 
 
-        [ValorTexto(Indice = 5, PosicaoInicial = 21, PosicaoFinal = 90, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 21, PosicaoFinal = 90, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string RazaoSocial { get; set; }
 
-        [ValorTexto(Indice = 6, PosicaoInicial = 90, PosicaoFinal = 100, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 6, PosicaoInicial = 90, PosicaoFinal = 100, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NumeroNf { get; set; }
 
-        [ValorData(Indice = 7, PosicaoInicial = 100, PosicaoFinal = 110, LadoPad = LadoPad.Right)]
+        [ValorData(Indice = 7, PosicaoInicial = 100, PosicaoFinal = 110, LadoPad = LadoPad.Esquerda)]
         public DateTime DataEmissaoNF { get; set; }
 
-        [ValorTexto(Indice = 8, PosicaoInicial = 110, PosicaoFinal = 111, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 8, PosicaoInicial = 110, PosicaoFinal = 111, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Armazenagem { get; set; }
 
-        [ValorTexto(Indice = 9, PosicaoInicial = 111, PosicaoFinal = 112, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 111, PosicaoFinal = 112, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string ResponsavelTransporte { get; set; }
 
         /// <summary>

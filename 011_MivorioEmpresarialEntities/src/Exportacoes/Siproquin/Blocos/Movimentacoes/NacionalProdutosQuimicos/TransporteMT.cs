@@ -12,14 +12,14 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             : base("", false, false)
         { }
 
-        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 3, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 3, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Tipo { get; } = "MT";
 
 
         public int CodigoTranportador { get; set; }
 
         private string _cnpj = "";
-        [ValorTexto(Indice = 2, PosicaoInicial = 3, PosicaoFinal = 17, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 2, PosicaoInicial = 3, PosicaoFinal = 17, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string CpfCnpjTransportadora
         {
             get
@@ -34,7 +34,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
             }
         }
 
-        [ValorTexto(Indice = 3, PosicaoInicial = 17, PosicaoFinal = 87, LadoPad = LadoPad.Esquerdo, CaracterPad = ' ')]
+        [ValorTexto(Indice = 3, PosicaoInicial = 17, PosicaoFinal = 87, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string RazaoSocialTransportadora { get; set; } = "";
     }
 }
