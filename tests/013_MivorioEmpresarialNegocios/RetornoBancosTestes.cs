@@ -66,8 +66,14 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("06-Liquidacao Normal", titulo.DescricaoIdentificacaoOcorrencia);
         }
 
-        [Fact]
-        public void Unicred240_SegmentoTPareadoComU_LevaValoresPagosDoSegmentoU()
+        /// <summary>
+        /// The U segment gives the occurrence date (15/03) and the credit date (16/03); the
+        /// agreement says which one settles the bill.
+        /// </summary>
+        [Theory]
+        [InlineData(TipoDataBaixaTituloRetorno.DataLiquidacao, 15)]
+        [InlineData(TipoDataBaixaTituloRetorno.DataCredito, 16)]
+        public void Unicred240_SegmentoTPareadoComU_LevaValoresPagosDoSegmentoUEADataDoConvenio(TipoDataBaixaTituloRetorno tipoData, int diaCredito)
         {
             var arquivo = string.Join("\r\n",
                 Registro(240, (1, "13600000")),
@@ -77,7 +83,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                     (78, "000000000014900"), (138, "15032026"), (146, "16032026")),
                 Registro(240, (1, "13699999")));
 
-            var servico = new RetornoUnicred240Servico(Repositorio(TipoDataBaixaTituloRetorno.DataLiquidacao, "12345"), 1, null, 1, 1, 3, 1, arquivo);
+            var servico = new RetornoUnicred240Servico(Repositorio(tipoData, "12345"), 1, null, 1, 1, 3, 1, arquivo);
 
             var titulo = Assert.Single(servico.RetornarTitulos());
             Assert.True(titulo.Localizado);
@@ -90,7 +96,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(4m, titulo.ValorJuros);
             Assert.Equal(5m, titulo.ValorDesconto);
             Assert.Equal(2.5m, titulo.ValorDespesas);
-            Assert.Equal(new DateTime(2026, 3, 15), titulo.DataCredito);
+            Assert.Equal(new DateTime(2026, 3, diaCredito), titulo.DataCredito);
             Assert.Equal("06 - Liquidado", titulo.DescricaoIdentificacaoOcorrencia);
         }
     }

@@ -131,18 +131,18 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         {
             TrailerArquivo retorno = new TrailerArquivo();
             retorno.QuantidadeLotes = "1";
-            // File trailer counts every line: one per bill plus file header, batch header and
-            // batch trailer, so 5 bills give 8.
-            retorno.QuantidadeRegistros = (_sequencialSegmentoJ + 3).ToString();
+            // File trailer counts every line: a J and a J-52 per bill plus file header, batch
+            // header, batch trailer and file trailer, so 2 bills give 8.
+            retorno.QuantidadeRegistros = (_sequencialSegmentoJ * 2 + 4).ToString();
             return retorno;
         }
 
         private TrailerLote PopularTrailerLote()
         {
             TrailerLote retorno = new TrailerLote();
-            // Batch trailer counts its own lines: one per bill plus batch header and trailer, so 5
-            // bills give 7.
-            retorno.QuantidadeLotes = (_sequencialSegmentoJ + 2).ToString();
+            // Batch trailer counts its own lines: a J and a J-52 per bill plus batch header and
+            // trailer, so 2 bills give 6.
+            retorno.QuantidadeLotes = (_sequencialSegmentoJ * 2 + 2).ToString();
             // Batch total is the sum of every instalment value in the list, formatted the same way
             // as the individual amounts.
             retorno.SomatorioValores = _dadosRemessa.Sum(x => x.ValorParcela).ToString().Replace(",", "");

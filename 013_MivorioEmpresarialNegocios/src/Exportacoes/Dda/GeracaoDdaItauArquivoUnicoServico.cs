@@ -663,9 +663,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 }
 
                 sb.AppendLine(GerarTrailerLote(remessasDda).Gerar());
-                // The lot's payment count is folded into the file total, which the file trailer
+                // The lot's line count is folded into the file total, which the file trailer
                 // uses.
-                _contadorSegmentosTotal += _contadorSegmentosPorLote;
+                _contadorSegmentosTotal += _registrosPorLote;
             }
 
             sb.AppendLine(GerarTrailerArquivo().Gerar());

@@ -191,8 +191,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             }
             else
             {
-                tituloBaixa.DataCredito = _convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.Ocorrencia ||
-                                         _convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.Processamento
+                tituloBaixa.DataCredito = _convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.Ocorrencia
                                          ? tituloRetornoUArquivo.DataOcorrencia : tituloRetornoUArquivo.DataRepasse;
             }
 

@@ -116,11 +116,6 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Siproquin
                 });
             });
 
-            blocoDemonstrativo.ResiduosControladosRC.ToList().ForEach(x =>
-            {
-                sb.AppendLine(x.Gerar(""));
-            });
-
             // For each national movement the order is: the MVN line, its MM lines, then MT and MA.
             // MT and MA are written only when present; a missing one drops its line without
             // leaving a placeholder.

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using LinqToDB;
+using LinqToDB.Data;
+using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.Entities.Exportacoes.Dda;
+using Mivorio.Empresarial.Entities.Financeiro;
+using Mivorio.Empresarial.Negocios.Exportacoes.Dda;
+using Mivorio.Empresarial.Tests.Repositorio;
+using Xunit;
+using RemessaItau = Mivorio.Empresarial.BD.Tabelas.Exportacoes.DadosFinanceiroDdaRemessa;
+
+namespace Mivorio.Empresarial.Tests.Negocios
+{
+    /// <summary>
+    /// DDA payment files generated from two bills paid by slip (a J and a J-52 line each): header,
+    /// batch header, four detail lines, batch trailer and file trailer make 8 lines, which the
+    /// trailers count (the batch its own 6, the file all 8). The bills come from
+    /// TMP_FINANCEIRO_DDA_REMESSA on the PostgreSQL stand-in, made from the mapping each service reads.
+    /// </summary>
+    [Collection(nameof(TomadorTecnoSpeedTestes))]
+    public class GeracaoDdaTestes
+    {
+        private static string Brancos(int quantidade) => new string(' ', quantidade);
+
+        private static string[] Linhas(string texto) => texto.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+        private static RemessaItau Remessa(int codigo, decimal valor) => new RemessaItau
+        {
+            Codigo = codigo,
+            NomeEmpresa = "MIVORIO LTDA",
+            NumeroCpfCnpjEmpresa = "12.345.678/0001-90",
+            NumeroAgenciaEmpresa = "123",
+            NumeroAgenciaDigitoVerificadorEmpresa = "4",
+            NumeroContaCorrenteEmpresa = "98765",
+            NumeroContaCorrenteDigitoVerificadorEmpresa = "1",
+            EnderecoEmpresa = "RUA A",
+            NumeroEmpresa = "100",
+            ComplementoEmpresa = "SALA 1",
+            CidadeEmpresa = "JOINVILLE",
+            CepEmpresa = "89201-000",
+            UfEmpresa = "SC",
+            NomeFornecedor = "FORNECEDOR SA",
+            NumeroCpfCnpjFornecedor = "98.765.432/0001-10",
+            NumeroBancoFornecedor = "001",
+            CodigoCarteira = 7,
+            DescricaoFormaPagamentoDda = "30",
+            DataVencimento = new DateTime(2026, 3, 10),
+            DataPagamento = new DateTime(2026, 3, 10),
+            ValorParcela = valor,
+            ValorTitulo = valor
+        };
+
+        [Fact]
+        public void Ailos_DoisBoletos_TrailersContamAsLinhasJEJ52()
+        {
+            string Insert(int codigo, string valor) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA, VL_DESCONTO_CALCULADO, VL_MULTA_CALCULADO) " +
+                $"VALUES ({codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'2026-03-10', '2026-03-10', {valor}, 0, 0)";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(11, "150.00"), Insert(12, "200.50"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
+
+            var linhas = Linhas(new GeracaoDdaAilosServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5, 10, 15, 0))
+                .GerarDda().ToString());
+
+            Assert.Equal(8, linhas.Length);
+            Assert.StartsWith("085" + "0001" + "5" + Brancos(9) + "000006", linhas[6]);
+            Assert.StartsWith("085" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
+        }
+
+        [Fact]
+        public void ItauArquivoUnico_DoisBoletos_TrailerDoArquivoContaAsLinhas()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            TomadorTecnoSpeedTestes.RecriarTabela(Remessa(21, 150m), Remessa(22, 200.5m));
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+
+            string[] linhas;
+            using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+                linhas = Linhas(new GeracaoDdaItauArquivoUnicoServico(contexto, RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { 21, 22 }, 1)
+                    .GerarDda().ToString());
+
+            Assert.Equal(8, linhas.Length);
+            Assert.StartsWith("341" + "0001" + "5" + Brancos(9) + "000006", linhas[6]);
+            Assert.StartsWith("341" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
+        }
+    }
+}
