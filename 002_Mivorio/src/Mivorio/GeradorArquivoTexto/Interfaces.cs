@@ -101,9 +101,9 @@ namespace Mivorio.GeradorArquivoTexto
         {
             var arquivo = new StringBuilder();
 
+            // The values of the properties, in their order: single lines and lists of lines.
             var obj = new List<dynamic>();
-            obj.AddRange(GetType().GetProperties().OfType<IConteudo>());
-            obj.AddRange(GetType().GetProperties().OfType<IGerador>());
+            obj.AddRange(GetType().GetProperties().Select(x => x.GetValue(this)).Where(x => x is IConteudo || x is IEnumerable<IConteudo>));
 
             foreach (dynamic x in obj)
             {
@@ -111,12 +111,12 @@ namespace Mivorio.GeradorArquivoTexto
                 {
                     // Content objects get the separator settings but not the line-break flag; the
                     // break is appended after each one.
-                    arquivo.Append(x.Generate(_separador, _usarSeparadorNoInicio, _usarSeparadorNoFim) + (_quebrarLinha ? "\\n" : ""));
+                    arquivo.Append(x.Gerar("", _separador, _usarSeparadorNoInicio, _usarSeparadorNoFim) + (_quebrarLinha ? "\\n" : ""));
                 }
                 else
                 {
-                    // Nested generators receive the line-break flag and handle breaks themselves.
-                    arquivo.Append(x.Generate(_separador, _quebrarLinha, _usarSeparadorNoInicio, _usarSeparadorNoFim));
+                    // Lists of lines receive the line-break flag and handle breaks themselves.
+                    arquivo.Append(x.Gerar("", _separador, _quebrarLinha, _usarSeparadorNoInicio, _usarSeparadorNoFim));
                 }
                 
             }

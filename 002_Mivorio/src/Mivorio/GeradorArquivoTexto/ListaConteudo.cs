@@ -1,23 +1,12 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
 namespace Mivorio.GeradorArquivoTexto
 {
-    public class ListaConteudo<T> : IListaConteudo<T>
+    public class ListaConteudo<T> : List<T>, IListaConteudo<T>
         where T : IConteudo
     {
-        public IEnumerator<T> GetEnumerator()
-        {
-            return Enumerable.Empty<T>().GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
-        }
-
         public string Gerar(
             string marcador = "",
             string separador = null,
