@@ -12,7 +12,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
     public class EnvioEmailServicoTestes
     {
         // A one-message SMTP server on 127.0.0.1 that answers every command and returns what the client sent.
-        private static async Task<string> ReceberUmEmail(TcpListener servidor)
+        internal static async Task<string> ReceberUmEmail(TcpListener servidor)
         {
             using (var conexao = await servidor.AcceptTcpClientAsync())
             using (var fluxo = conexao.GetStream())

@@ -9,7 +9,7 @@ namespace Mivorio.Empresarial.Entities.Administracao.Email
     /// </summary>
     public class CartaCobrancaAutomatica
     {
-        public int NumeroDocumento { get; set; }
+        public string NumeroDocumento { get; set; }
         public int NumeroParcela { get; set; }
         public DateTime DataVencimento { get; set; }
         public decimal ValorSaldo { get; set; }
