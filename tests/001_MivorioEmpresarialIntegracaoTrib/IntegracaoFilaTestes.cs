@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using Mivorio.Empresarial.Bibliotecas.Criptografias;
 using Mivorio.Empresarial.IntegracaoTributario;
 using Mivorio.Empresarial.IntegracaoTributario.ContextoIntegracao;
@@ -54,18 +53,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                 $"INSERT INTO TBL_EMPRESAS_INTEGRACAO_CONEXAO_TRIBUTARIO VALUES({Empresa}, 'PG_TRIBUTARIO', '{banco.Host}', '{banco.Database}', {banco.Port}, '{cripto.Cifra(banco.Password)}', '{banco.Username}')",
                 $"INSERT INTO TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO VALUES({Empresa}, {Filial}, {Empresa})");
 
-            var configuracao = XDocument.Load(typeof(IntegracaoFilaTestes).Assembly.Location + ".config");
-            configuracao.Root.Add(
-                new XElement("connectionStrings", new XElement("add", new XAttribute("name", "Empresarial"),
-                    new XAttribute("providerName", "Npgsql"), new XAttribute("connectionString",
-                    $"Host={banco.Host};Port={banco.Port};Username={banco.Username};Password={cripto.Cifra(banco.Password)};Database={banco.Database}"))),
-                new XElement("system.data", new XElement("DbProviderFactories", new XElement("add", new XAttribute("name", "Npgsql"),
-                    new XAttribute("invariant", "Npgsql"), new XAttribute("description", "Npgsql"),
-                    new XAttribute("type", typeof(NpgsqlFactory).AssemblyQualifiedName)))));
-            _arquivo = Path.GetTempFileName();
-            configuracao.Save(_arquivo);
-            _dominio = AppDomain.CreateDomain("IntegracaoTributario", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = _arquivo });
+            _dominio = BancoTeste.DominioEmpresarial("IntegracaoTributario", out _arquivo);
         }
 
         private static void Executar(params string[] comandos)

@@ -498,7 +498,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
                     // Only the path taken by the last document processed is recorded.
                     _contabilizacaoRealizadaProcedure = false;
                 }
-                else if (lancamento.CodigoTabelaContabil == null || lancamento.CodigoTabelaContabil == 0)
+                else if (_permitirContabilizacaoProcedure && (lancamento.CodigoTabelaContabil == null || lancamento.CodigoTabelaContabil == 0))
                 {
                     ContabilizarProcedure(lancamento);
                     _contabilizacaoRealizadaProcedure = true;
