@@ -53,7 +53,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 {
                     // Each row is dynamic, so CD_MATERIAL_ECOMMERCE and CD_MATERIAL must be
                     // columns returned by the modified-products query.
-                    List<ImagemProduto> imagensProduto = ApiEcommerce.OperacoesProduto.ListarImagens(codigo.CD_MATERIAL_ECOMMERCE);
+                    List<ImagemProduto> imagensProduto = ApiEcommerce.OperacoesProduto.ListarImagens((int)codigo.CD_MATERIAL_ECOMMERCE);
 
                     // An empty list from the store means the product has no pictures there, so the
                     // local main picture is updated instead of rows being inserted or updated.

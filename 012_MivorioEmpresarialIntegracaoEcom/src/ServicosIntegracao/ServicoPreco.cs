@@ -98,8 +98,8 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             {
                 // Find returns the first match, so a category promotion wins over a subgroup one;
                 // with no match the stored value is kept.
-                x.ValorPromocional = precosPromocao.Find(y => y.CodigoProduto == x.CodigoProduto)?.ValorPromocional ?? x.ValorPromocional;
-                x.CodigoPromocao = precosPromocao.Find(y => y.CodigoProduto == x.CodigoProduto)?.CodigoPromocao ?? x.CodigoPromocao;
+                x.ValorPromocional = precosPromocao.Find(y => (y.CodigoMaterial ?? y.CodigoProduto) == x.CodigoProduto)?.ValorPromocional ?? x.ValorPromocional;
+                x.CodigoPromocao = precosPromocao.Find(y => (y.CodigoMaterial ?? y.CodigoProduto) == x.CodigoProduto)?.CodigoPromocao ?? x.CodigoPromocao;
             });
             return precos;
         }
