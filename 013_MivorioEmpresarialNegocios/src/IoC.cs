@@ -24,10 +24,10 @@ namespace Mivorio.Empresarial.Negocios
 
         public static void IniciarInstanciasPadroes()
         {
-            // The services and repositories marked IAutoInjecao, in the program's assemblies (the
-            // loaded ones and the parts this one references), each by every interface it implements.
+            // The services and repositories marked IAutoInjecao, in this part and the parts it
+            // references (the screens' parts above it hold none), each by every interface it implements.
             var assemblies = typeof(IoC).Assembly.GetReferencedAssemblies().Where(x => x.Name.StartsWith("Mivorio")).Select(Assembly.Load)
-                .Concat(AppDomain.CurrentDomain.GetAssemblies()).Where(x => x.GetName().Name.StartsWith("Mivorio")).Distinct();
+                .Concat(new[] { typeof(IoC).Assembly });
 
             foreach (var tipo in assemblies.SelectMany(x => x.GetTypes()).Where(x => x.IsClass && !x.IsAbstract && typeof(IAutoInjecao).IsAssignableFrom(x)))
                 foreach (var interfaceServico in tipo.GetInterfaces().Where(x => x != typeof(IAutoInjecao)))
