@@ -3,17 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using System.Xml.Linq;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
-using Mivorio.Empresarial.Bibliotecas.Criptografias;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Negocios;
 using Mivorio.Empresarial.Negocios.Faturamento.NFCom;
 using Mivorio.Empresarial.Tests.Repositorio;
-using Npgsql;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.Negocios
@@ -44,19 +41,6 @@ namespace Mivorio.Empresarial.Tests.Negocios
             }
         }
 
-        private static AppDomain Dominio(string arquivo)
-        {
-            var banco = new NpgsqlConnectionStringBuilder(BancoTeste.ConnectionString);
-            var configuracao = XDocument.Load(typeof(Executor).Assembly.Location + ".config");
-            configuracao.Root.Add(
-                new XElement("connectionStrings", new XElement("add", new XAttribute("name", "Empresarial"), new XAttribute("providerName", "Npgsql"),
-                    new XAttribute("connectionString", $"Host={banco.Host};Port={banco.Port};Username={banco.Username};Password={new CriptografiaServico().Cifra(banco.Password)};Database={banco.Database}"))),
-                new XElement("system.data", new XElement("DbProviderFactories", new XElement("add", new XAttribute("name", "Npgsql"),
-                    new XAttribute("invariant", "Npgsql"), new XAttribute("description", "Npgsql"), new XAttribute("type", typeof(NpgsqlFactory).AssemblyQualifiedName)))));
-            configuracao.Save(arquivo);
-            return AppDomain.CreateDomain(nameof(NFComunicacaoServicoTestes), null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
-        }
-
         [Fact]
         public void GuardaONFComNaNotaEOCancelamentoAParte()
         {
@@ -75,8 +59,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             var arquivo = Path.GetTempFileName();
             File.WriteAllText(arquivo, "<NFCom xmlns=\"http://www.portalfiscal.inf.br/nfcom\"/>");
-            var configuracao = Path.GetTempFileName();
-            var dominio = Dominio(configuracao);
+            var dominio = BancoTeste.DominioEmpresarial(nameof(NFComunicacaoServicoTestes), out var configuracao);
             try
             {
                 ((Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName)).Guardar(arquivo);

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Caliburn.Micro;
 using Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF;
+using Mivorio.Empresarial.Design.Views.Padrao;
 
 namespace Mivorio.Empresarial.Design.Views.Faturamento.TransacoesTEF
 {
@@ -15,14 +15,12 @@ namespace Mivorio.Empresarial.Design.Views.Faturamento.TransacoesTEF
 
         private InformarDadosPOSViewModel Tela => DataContext as InformarDadosPOSViewModel;
 
-        private ActionExecutionContext Contexto(object sender, System.EventArgs e) => new ActionExecutionContext { Source = (FrameworkElement)sender, EventArgs = e, Target = DataContext };
-
         // The brand box hands the screen a pick and the keys typed in it.
-        private void Bandeira_ItemSelecionadoAlterado(object sender, RoutedEventArgs e) => Tela?.SelecionarItem(Contexto(sender, e));
+        private void Bandeira_ItemSelecionadoAlterado(object sender, RoutedEventArgs e) => Tela?.SelecionarItem(ContextoAcao.De(sender, e));
 
-        private void Bandeira_KeyDown(object sender, KeyEventArgs e) => Tela?.BuscarBandeiraCodigo(Contexto(sender, e));
+        private void Bandeira_KeyDown(object sender, KeyEventArgs e) => Tela?.BuscarBandeiraCodigo(ContextoAcao.De(sender, e));
 
         // Enter in the code box confirms: the screen's ContinuarProcessameno reads the key.
-        private void Nsu_KeyDown(object sender, KeyEventArgs e) => Tela?.ContinuarProcessameno(Contexto(sender, e));
+        private void Nsu_KeyDown(object sender, KeyEventArgs e) => Tela?.ContinuarProcessameno(ContextoAcao.De(sender, e));
     }
 }

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Caliburn.Micro;
 using Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF;
+using Mivorio.Empresarial.Design.Views.Padrao;
 
 namespace Mivorio.Empresarial.Design.Views.Faturamento.TransacoesTEF
 {
@@ -16,7 +16,7 @@ namespace Mivorio.Empresarial.Design.Views.Faturamento.TransacoesTEF
         private void QuantidadeParcela_KeyDown(object sender, KeyEventArgs e)
         {
             // Enter confirms: the screen's Continuar reads the key from the event.
-            (DataContext as InformarQuantidadeParcelamentoViewModel)?.Continuar(new ActionExecutionContext { Source = (FrameworkElement)sender, EventArgs = e, Target = DataContext });
+            (DataContext as InformarQuantidadeParcelamentoViewModel)?.Continuar(ContextoAcao.De(sender, e));
         }
     }
 }

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Caliburn.Micro;
 using Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa;
+using Mivorio.Empresarial.Design.Views.Padrao;
 
 namespace Mivorio.Empresarial.Design.Views.Financeiro.FechamentoCaixa
 {
@@ -17,14 +17,12 @@ namespace Mivorio.Empresarial.Design.Views.Financeiro.FechamentoCaixa
 
         // The operator and account boxes hand the screen's actions the box and its event: a pick
         // (Selecionar...) and the keys typed (Buscar...Codigo, a code on Enter or Tab).
-        private ActionExecutionContext Contexto(object sender, System.EventArgs e) => new ActionExecutionContext { Source = (FrameworkElement)sender, EventArgs = e, Target = DataContext };
+        private void Usuario_ItemSelecionadoAlterado(object sender, RoutedEventArgs e) => Tela?.SelecionarUsuario(ContextoAcao.De(sender, e));
 
-        private void Usuario_ItemSelecionadoAlterado(object sender, RoutedEventArgs e) => Tela?.SelecionarUsuario(Contexto(sender, e));
+        private void Usuario_KeyDown(object sender, KeyEventArgs e) => Tela?.BuscarUsuarioCodigo(ContextoAcao.De(sender, e));
 
-        private void Usuario_KeyDown(object sender, KeyEventArgs e) => Tela?.BuscarUsuarioCodigo(Contexto(sender, e));
+        private void ContaCorrente_ItemSelecionadoAlterado(object sender, RoutedEventArgs e) => Tela?.SelecionarContaCorrente(ContextoAcao.De(sender, e));
 
-        private void ContaCorrente_ItemSelecionadoAlterado(object sender, RoutedEventArgs e) => Tela?.SelecionarContaCorrente(Contexto(sender, e));
-
-        private void ContaCorrente_KeyDown(object sender, KeyEventArgs e) => Tela?.BuscarContaCorrenteCodigo(Contexto(sender, e));
+        private void ContaCorrente_KeyDown(object sender, KeyEventArgs e) => Tela?.BuscarContaCorrenteCodigo(ContextoAcao.De(sender, e));
     }
 }
