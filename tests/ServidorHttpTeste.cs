@@ -17,10 +17,7 @@ namespace Mivorio.Empresarial.Tests
     {
         internal static void Executar(Func<int, string> configuracoes, Func<HttpListenerRequest, string, Tuple<int, string>> responder, Action<AppDomain> executar)
         {
-            var livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
+            var porta = PortaLivre();
             var arquivo = Path.GetTempFileName();
             File.WriteAllText(arquivo, "<configuration><appSettings>" + configuracoes(porta) + "</appSettings></configuration>");
             var dominio = AppDomain.CreateDomain("ServidorHttpTeste", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = arquivo });
@@ -54,6 +51,16 @@ namespace Mivorio.Empresarial.Tests
                 AppDomain.Unload(dominio);
                 File.Delete(arquivo);
             }
+        }
+
+        /// <summary>A port of 127.0.0.1 free at the time of the call.</summary>
+        internal static int PortaLivre()
+        {
+            var livre = new TcpListener(IPAddress.Loopback, 0);
+            livre.Start();
+            var porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+            livre.Stop();
+            return porta;
         }
 
         /// <summary>The setting <c>chave</c> as a line of appSettings.</summary>

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Mivorio.Ecommerce;
@@ -45,10 +44,7 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
 
             public ServidorTeste()
             {
-                var livre = new TcpListener(IPAddress.Loopback, 0);
-                livre.Start();
-                int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-                livre.Stop();
+                int porta = ServidorHttpTeste.PortaLivre();
                 _arquivo = Path.GetTempFileName();
                 File.WriteAllText(_arquivo, $"<configuration><appSettings><add key=\"UrlApiLojaIntegrada\" value=\"http://127.0.0.1:{porta}/v1\" /></appSettings></configuration>");
                 _dominio = AppDomain.CreateDomain("LojaIntegrada", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = _arquivo });

@@ -18,6 +18,15 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
             return tabela;
         }
 
+        /// <summary>As linhas dadas sob as colunas nomeadas, cada coluna do tipo do seu valor na primeira linha.</summary>
+        internal static DataTable Linhas(string[] colunas, params object[][] linhas)
+        {
+            var tabela = new DataTable();
+            for (int i = 0; i < colunas.Length; i++) tabela.Columns.Add(colunas[i], linhas[0][i].GetType());
+            foreach (var linha in linhas) tabela.Rows.Add(linha);
+            return tabela;
+        }
+
         internal static void UsarConsultas(Func<string, DataTable> linhasDaConsulta)
         {
             // PostgreSQL como nos outros testes: o construtor também fixa o dialeto (estático) do DapperExtensions.

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using LinqToDB;
-using LinqToDB.Configuration;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas.Filiais;
@@ -22,22 +21,11 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
         public BancoContextoTestes()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            _contexto = new BancoContexto(Opcoes(BancoTeste.ConnectionString));
-            using (var db = new DataConnection(Opcoes(BancoTeste.ConnectionString)))
-            {
-                db.DropTable<IndicadorOperacao>(tableOptions: TableOptions.DropIfExists);
-                db.CreateTable<IndicadorOperacao>();
-            }
+            _contexto = new BancoContexto(BancoTeste.Opcoes());
+            BancoTeste.RecriarTabela<IndicadorOperacao>();
         }
 
         public void Dispose() => _contexto.Dispose();
-
-        private static LinqToDbConnectionOptions Opcoes(string stringConexao)
-        {
-            var builder = new LinqToDbConnectionOptionsBuilder();
-            builder.UseSqlServer(stringConexao);
-            return builder.Build();
-        }
 
         private static IndicadorOperacao Indicador(string codigo) =>
             new IndicadorOperacao { DescricaoTipoOperacao = "CFOP", DescricaoCodigoOperacao = codigo };
@@ -119,11 +107,11 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
         public void TestarConnectionStringTrocaAFalhaPelaMensagem()
         {
             var erro = Assert.Throws<InvalidOperationException>(() => BancoContexto.TestarConnectionString(
-                Opcoes(BancoTeste.ConnectionString + ";Database=mivorio_nao_existe")));
+                BancoTeste.Opcoes(BancoTeste.ConnectionString + ";Database=mivorio_nao_existe")));
 
             Assert.StartsWith("Erro inesperado ao testar a conexão com o banco de dados: ", erro.Message);
             Assert.Contains("mivorio_nao_existe", erro.Message);
-            BancoContexto.TestarConnectionString(Opcoes(BancoTeste.ConnectionString));
+            BancoContexto.TestarConnectionString(BancoTeste.Opcoes());
         }
     }
 }

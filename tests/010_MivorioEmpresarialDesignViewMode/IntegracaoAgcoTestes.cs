@@ -27,13 +27,13 @@ namespace Mivorio.Empresarial.Tests.Design
             IoC.IniciarInstanciasPadroes();
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
             RepositorioBaseEmpresarial.InjetarInstancia(new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL));
-            TomadorTecnoSpeedTestes.RecriarTabela(new Empresa { Codigo = 1, CnpjCpf = new CriptografiaServico().Cifra("11222333000181") });
-            TomadorTecnoSpeedTestes.RecriarTabela(new Filial { Codigo = 2, CodigoEmpresa = 1, CodigoEntidade = 1 });
+            BancoTeste.RecriarTabela(new Empresa { Codigo = 1, CnpjCpf = new CriptografiaServico().Cifra("11222333000181") });
+            BancoTeste.RecriarTabela(new Filial { Codigo = 2, CodigoEmpresa = 1, CodigoEntidade = 1 });
             // The database numbers the entity 1.
-            TomadorTecnoSpeedTestes.RecriarTabela(new Entidade { NumeroCPFCNPJ = "11.222.333/0002-62" });
-            TomadorTecnoSpeedTestes.RecriarTabela<Cidade>();
-            TomadorTecnoSpeedTestes.RecriarTabela<Estado>();
-            TomadorTecnoSpeedTestes.RecriarTabela<EnderecoPais>();
+            BancoTeste.RecriarTabela(new Entidade { NumeroCPFCNPJ = "11.222.333/0002-62" });
+            BancoTeste.RecriarTabela<Cidade>();
+            BancoTeste.RecriarTabela<Estado>();
+            BancoTeste.RecriarTabela<EnderecoPais>();
 
             var erro = Record.Exception(() => new IntegracaoAgcoViewModel(1, 2, 5).IntegrarAgco());
 

@@ -1,14 +1,11 @@
-using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Design.ViewModels.Estoque.RecalculoEstoque;
 using Mivorio.Empresarial.Entities.Materiais;
 using Mivorio.Empresarial.Repositorio.Estoque;
-using Mivorio.Mapper;
-using Npgsql;
+using Mivorio.Empresarial.Tests.Repositorio;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.Design
@@ -22,29 +19,8 @@ namespace Mivorio.Empresarial.Tests.Design
     {
         public RecalculoEstoqueTestes()
         {
-            var colunas = Regex.Matches(new GeradorSql().GerarSqlSelecaoControles<Material>(""), @"TBL_MATERIAIS\.(.+?) AS (\w+)")
-                .Cast<Match>()
-                .Select(m => m.Groups[1].Value.Trim() + " " + TipoColuna(typeof(Material).GetProperty(m.Groups[2].Value).PropertyType));
-
-            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-            {
-                conexao.Open();
-                foreach (var sql in new[]
-                {
-                    "DROP TABLE IF EXISTS TBL_MATERIAIS",
-                    "CREATE TABLE TBL_MATERIAIS (" + string.Join(", ", colunas) + ")",
-                    "INSERT INTO TBL_MATERIAIS (CD_MATERIAL, DS_MATERIAL) VALUES (10, 'CAFE 500G'), (20, 'ACUCAR 1KG')"
-                })
-                    using (var comando = new NpgsqlCommand(sql, conexao))
-                        comando.ExecuteNonQuery();
-            }
-        }
-
-        private static string TipoColuna(Type tipo)
-        {
-            tipo = Nullable.GetUnderlyingType(tipo) ?? tipo;
-            return tipo == typeof(int) || tipo.IsEnum ? "integer" : tipo == typeof(long) ? "bigint" : tipo == typeof(bool) ? "boolean"
-                : tipo == typeof(decimal) ? "numeric" : tipo == typeof(DateTime) ? "timestamp" : "text";
+            RepositoriosDapperTestes.CriarTabela<Material>("TBL_MATERIAIS",
+                "INSERT INTO TBL_MATERIAIS (CD_MATERIAL, DS_MATERIAL) VALUES (10, 'CAFE 500G'), (20, 'ACUCAR 1KG')");
         }
 
         [Fact]

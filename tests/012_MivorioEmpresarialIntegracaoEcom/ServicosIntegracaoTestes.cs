@@ -25,14 +25,6 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
             CodigoEmpresa = 1, CodigoFilial = 2, ChaveApi = "chave-api", ChaveAplicacao = "chave-app", ChaveApiNota = "chave-nota"
         };
 
-        private static DataTable Linhas(string[] colunas, params object[][] linhas)
-        {
-            var tabela = new DataTable();
-            for (int i = 0; i < colunas.Length; i++) tabela.Columns.Add(colunas[i], linhas[0][i].GetType());
-            foreach (var linha in linhas) tabela.Rows.Add(linha);
-            return tabela;
-        }
-
         public class Executor : MarshalByRefObject
         {
             /// <summary>The error that ended the run, if any, and the commands other than queries that it gave.</summary>
@@ -57,17 +49,17 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
 
             // CD_MATERIAL_ECOMMERCE is a bigint (008's MateriaisEcommerce), read as a long.
             public Tuple<string, string[]> Ciclo() => Executar(sql =>
-                sql.Contains("FROM TBL_CONFIGURACOES_PEDIDOS") ? Linhas(new[] { "CodigoEmpresa", "CodigoFilial", "ChaveApi", "ChaveAplicacao", "ChaveApiNota" }, new object[] { 1, 2, "chave-api", "chave-app", "chave-nota" }) :
-                sql.Contains("SELECT  CD_MATERIAL, CD_MATERIAL_ECOMMERCE FROM TBL_MATERIAIS_ECOMMERCE") ? Linhas(new[] { "CD_MATERIAL", "CD_MATERIAL_ECOMMERCE" }, new object[] { 10, 4321L }) :
-                sql.StartsWith("SELECT TBL_EMPRESAS.CD_EMPRESA AS Codigo,") ? Linhas(new[] { "Codigo", "UsaControleAlmoxarifado" }, new object[] { 1, false }) :
-                sql.Contains("FROM SEL_CONSULTA_ESTOQUE_KARDEX") ? Linhas(new[] { "CodigoExterno", "CodigoExternoProduto", "CodigoProduto", "Gerenciado", "Quantidade", "QuantidadeDisponivel" }, new object[] { 77, 4321, 10, true, 6, 6 }) :
+                sql.Contains("FROM TBL_CONFIGURACOES_PEDIDOS") ? ConsultasTeste.Linhas(new[] { "CodigoEmpresa", "CodigoFilial", "ChaveApi", "ChaveAplicacao", "ChaveApiNota" }, new object[] { 1, 2, "chave-api", "chave-app", "chave-nota" }) :
+                sql.Contains("SELECT  CD_MATERIAL, CD_MATERIAL_ECOMMERCE FROM TBL_MATERIAIS_ECOMMERCE") ? ConsultasTeste.Linhas(new[] { "CD_MATERIAL", "CD_MATERIAL_ECOMMERCE" }, new object[] { 10, 4321L }) :
+                sql.StartsWith("SELECT TBL_EMPRESAS.CD_EMPRESA AS Codigo,") ? ConsultasTeste.Linhas(new[] { "Codigo", "UsaControleAlmoxarifado" }, new object[] { 1, false }) :
+                sql.Contains("FROM SEL_CONSULTA_ESTOQUE_KARDEX") ? ConsultasTeste.Linhas(new[] { "CodigoExterno", "CodigoExternoProduto", "CodigoProduto", "Gerenciado", "Quantidade", "QuantidadeDisponivel" }, new object[] { 77, 4321, 10, true, 6, 6 }) :
                 new DataTable(),
                 () => new IntegracaoAutomatizadaFilial(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9, "sessao").ExcutarIntegracoes());
 
             public Tuple<string, string[]> Precos() => Executar(sql =>
-                sql.Contains(" as ValorCheio,") ? Linhas(new[] { "ValorCheio", "ValorCusto", "CodigoExternoProduto", "CodigoProduto" }, new object[] { 59.9m, 30m, 123, 10 }, new object[] { 25m, 10m, 124, 11 }) :
-                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoMaterial,") ? Linhas(new[] { "CodigoMaterial", "ValorPromocional", "CodigoPromocao" }, new object[] { 10, 49.9m, 7 }) :
-                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoProduto,") ? Linhas(new[] { "CodigoProduto", "ValorPromocional", "CodigoPromocao" }, new object[] { 11, 19.9m, 8 }) :
+                sql.Contains(" as ValorCheio,") ? ConsultasTeste.Linhas(new[] { "ValorCheio", "ValorCusto", "CodigoExternoProduto", "CodigoProduto" }, new object[] { 59.9m, 30m, 123, 10 }, new object[] { 25m, 10m, 124, 11 }) :
+                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoMaterial,") ? ConsultasTeste.Linhas(new[] { "CodigoMaterial", "ValorPromocional", "CodigoPromocao" }, new object[] { 10, 49.9m, 7 }) :
+                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoProduto,") ? ConsultasTeste.Linhas(new[] { "CodigoProduto", "ValorPromocional", "CodigoPromocao" }, new object[] { 11, 19.9m, 8 }) :
                 new DataTable(),
                 () => new ServicoPreco(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog));
         }

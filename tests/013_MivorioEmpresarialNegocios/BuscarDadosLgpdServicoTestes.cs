@@ -21,9 +21,9 @@ namespace Mivorio.Empresarial.Tests.Negocios
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
             RepositorioBaseEmpresarial.InjetarInstancia(new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL));
-            TomadorTecnoSpeedTestes.RecriarTabela(new LgpdTerceiros { Codigo = 1, CodigoEntidade = 5, CodigoTerceiro = 9, Campo = "DS_EMAIL" });
+            BancoTeste.RecriarTabela(new LgpdTerceiros { Codigo = 1, CodigoEntidade = 5, CodigoTerceiro = 9, Campo = "DS_EMAIL" });
 
-            using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
             {
                 var servico = new BuscarDadosLgpdServico(contexto);
 

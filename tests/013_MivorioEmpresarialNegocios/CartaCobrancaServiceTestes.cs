@@ -31,10 +31,10 @@ namespace Mivorio.Empresarial.Tests.Negocios
             try
             {
                 DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-                TomadorTecnoSpeedTestes.RecriarTabela(new Empresa { Codigo = 1, CnpjCpf = "CNPJ-CIFRADO", Nome = "Mercado Exemplo" });
-                TomadorTecnoSpeedTestes.RecriarTabela(new Filial { Codigo = 2, CodigoEmpresa = 1 });
-                TomadorTecnoSpeedTestes.RecriarTabela(new ConfiguracoesFinanceiro { CodigoEmpresa = 1, CodigoFilial = 2, CodigoConfiguracaoEmail = 3, EmailCobrancaAutomatica = true, DiasVencimentoCartaCobranca = 5 });
-                TomadorTecnoSpeedTestes.RecriarTabela(new ConfiguracaoEmail { CodigoConfiguracao = 3, EmailCobranca = "cobranca@exemplo.com.br", SenhaEmailCobranca = "senha",
+                BancoTeste.RecriarTabela(new Empresa { Codigo = 1, CnpjCpf = "CNPJ-CIFRADO", Nome = "Mercado Exemplo" });
+                BancoTeste.RecriarTabela(new Filial { Codigo = 2, CodigoEmpresa = 1 });
+                BancoTeste.RecriarTabela(new ConfiguracoesFinanceiro { CodigoEmpresa = 1, CodigoFilial = 2, CodigoConfiguracaoEmail = 3, EmailCobrancaAutomatica = true, DiasVencimentoCartaCobranca = 5 });
+                BancoTeste.RecriarTabela(new ConfiguracaoEmail { CodigoConfiguracao = 3, EmailCobranca = "cobranca@exemplo.com.br", SenhaEmailCobranca = "senha",
                     SmtpEmailCobranca = "127.0.0.1", PortaEmailCobranca = ((IPEndPoint)servidor.LocalEndpoint).Port, TituloEmailCobranca = "em atraso" });
                 using (var repositorio = RepositoriosDapperTestes.NovoRepositorioBase())
                     foreach (var sql in new[] { "DROP TABLE IF EXISTS TBL_ENTIDADES", "CREATE TABLE TBL_ENTIDADES (CD_ENTIDADE int, DS_EMAIL_COBRANCA text)",
@@ -46,10 +46,10 @@ namespace Mivorio.Empresarial.Tests.Negocios
                     "INSERT INTO TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS (CD_LANCAMENTO, NR_PARCELA, DT_VENCIMENTO, VL_SALDO, NR_ATRASO) VALUES (70, 1, '2026-01-10', 80, 9)");
                 // The letters go out only in the minute the settings name.
                 if (DateTime.Now.Second > 55) Thread.Sleep(5000);
-                TomadorTecnoSpeedTestes.RecriarTabela(new ConfiguracoesPadraoSistema { Codigo = 1, HoraExecutarCartaCobranca = DateTime.Now.TimeOfDay });
+                BancoTeste.RecriarTabela(new ConfiguracoesPadraoSistema { Codigo = 1, HoraExecutarCartaCobranca = DateTime.Now.TimeOfDay });
 
                 var recebendo = EnvioEmailServicoTestes.ReceberUmEmail(servidor);
-                using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+                using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
                     Assert.NotEqual(0, await new CartaCobrancaService(contexto, RepositoriosDapperTestes.NovoRepositorioBase(),
                         "CNPJ-CIFRADO", new EnvioEmailServico(null)).EnvioCartaCobrancaAutomatico());
 

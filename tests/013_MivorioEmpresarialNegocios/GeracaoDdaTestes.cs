@@ -75,12 +75,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void ItauArquivoUnico_DoisBoletos_TrailerDoArquivoContaAsLinhas()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            TomadorTecnoSpeedTestes.RecriarTabela(Remessa(21, 150m), Remessa(22, 200.5m));
+            BancoTeste.RecriarTabela(Remessa(21, 150m), Remessa(22, 200.5m));
             RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
                 "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
 
             string[] linhas;
-            using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
                 linhas = Linhas(new GeracaoDdaItauArquivoUnicoServico(contexto, RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { 21, 22 }, 1)
                     .GerarDda().ToString());
 

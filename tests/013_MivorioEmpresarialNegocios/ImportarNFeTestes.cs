@@ -70,22 +70,22 @@ namespace Mivorio.Empresarial.Tests.Negocios
             IoC.IniciarInstanciasPadroes();
             RepositorioBaseEmpresarial.InjetarInstancia(RepositoriosDapperTestes.NovoRepositorioBase());
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
             {
                 db.Execute("CREATE SCHEMA IF NOT EXISTS dbo");
                 foreach (var tabela in new[] { "TMP_NFE_DANFE", "TMP_NFE_DANFE_PRODUTOS_SERVICOS", "TMP_NFE_DANFE_PARCELAS", "TMP_NFE_DANFE_DEPENDENTES", "TMP_NFE_DANFE_MENSAGENS_PADRAO" })
                     db.Execute($"DROP TABLE IF EXISTS dbo.{tabela}; CREATE TABLE dbo.{tabela} (CD_USUARIO integer)");
             }
-            TomadorTecnoSpeedTestes.RecriarTabela(new Entidade { Nome = "MERCADO EXEMPLO LTDA", NumeroCPFCNPJ = "11.222.333/0001-81" });
-            TomadorTecnoSpeedTestes.RecriarTabela(new Empresa { cdEmpresa = 1, nrCodigoProdutoNfe = 2 });
-            TomadorTecnoSpeedTestes.RecriarTabela<NfeDanfe>();
-            TomadorTecnoSpeedTestes.RecriarTabela<NfeDanfeMensagensPadrao>();
+            BancoTeste.RecriarTabela(new Entidade { Nome = "MERCADO EXEMPLO LTDA", NumeroCPFCNPJ = "11.222.333/0001-81" });
+            BancoTeste.RecriarTabela(new Empresa { cdEmpresa = 1, nrCodigoProdutoNfe = 2 });
+            BancoTeste.RecriarTabela<NfeDanfe>();
+            BancoTeste.RecriarTabela<NfeDanfeMensagensPadrao>();
             RepositoriosDapperTestes.CriarTabela<Imposto>("TBL_IMPOSTOS");
             RepositoriosDapperTestes.CriarTabela<PagamentoParcelaNotaFiscal>("TBL_NOTAS_FATURAMENTO_PARCELAS");
             RepositoriosDapperTestes.CriarTabela<NotaFiscal>("TBL_NOTAS_FATURAMENTO",
                 "INSERT INTO TBL_NOTAS_FATURAMENTO (CD_LANCAMENTO, CD_EMPRESA, NR_CHAVE_NFE) VALUES (7, 1, '" + Chave + "')");
 
-            using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
             {
                 var servico = new NotaFiscalVendaServico(RepositorioBaseEmpresarial.ObterInstancia, contexto);
                 var erro = Record.Exception(() => servico.GeraDadosDanfeAtravesXml(NfeAutorizada(), 7, 3));

@@ -23,17 +23,17 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void CredencialEmBrancoVaiAoLogDeErrosSemChamarOHub()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            TomadorTecnoSpeedTestes.RecriarTabela(new ConfiguracaoPedido
+            BancoTeste.RecriarTabela(new ConfiguracaoPedido
             {
                 CodigoEmpresa = 1, CodigoFilial = 2, CodigoEntidadeIntermediadora = 5,
                 DescricaoChaveApi = "app", DescricaoChaveAplicacao = "segredo", DescricaoUsuarioPluggTo = "", DescricaoSenhaPluggTo = "senha"
             });
-            TomadorTecnoSpeedTestes.RecriarTabela<EmpresaEcommerceLogErro>();
+            BancoTeste.RecriarTabela<EmpresaEcommerceLogErro>();
 
-            using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
                 new IntegracaoPluggtoServico(contexto, 1, 2, DateTime.Today, DateTime.Today, 3).ExecutarIntegracao(TipoServicoIntegracao.IntegracoesPluggTo);
 
-            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
             {
                 var erro = Assert.Single(db.GetTable<EmpresaEcommerceLogErro>().ToList());
                 Assert.Equal(TipoServicoIntegracao.PluggToProduto, erro.TipoServico);

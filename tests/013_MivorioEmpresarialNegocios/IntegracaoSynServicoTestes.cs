@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LinqToDB;
-using LinqToDB.Configuration;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
@@ -26,9 +25,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
             public string Integrar(int vezes)
             {
                 DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-                var builder = new LinqToDbConnectionOptionsBuilder();
-                builder.UseSqlServer(BancoTeste.ConnectionString);
-                using (var contexto = new BancoContexto(builder.Build()))
+                using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
                 {
                     var filtros = new FiltrosIntegracao
                     {
@@ -45,34 +42,13 @@ namespace Mivorio.Empresarial.Tests.Negocios
             }
         }
 
-        private static LinqToDbConnectionOptions Opcoes()
-        {
-            var builder = new LinqToDbConnectionOptionsBuilder();
-            builder.UseSqlServer(BancoTeste.ConnectionString);
-            return builder.Build();
-        }
-
-        private static void Recriar<T>(DataConnection db) where T : class
-        {
-            var descritor = db.MappingSchema.GetEntityDescriptor(typeof(T));
-            var colunas = descritor.Columns.GroupBy(c => c.ColumnName).Select(g => g.First())
-                .Select(c => $"\"{c.ColumnName}\" {Tipo(Nullable.GetUnderlyingType(c.MemberType) ?? c.MemberType)}");
-            db.Execute($"DROP TABLE IF EXISTS \"{descritor.Name.Name}\"");
-            db.Execute($"CREATE TABLE \"{descritor.Name.Name}\" ({string.Join(", ", colunas)})");
-        }
-
-        private static string Tipo(Type tipo) =>
-            tipo == typeof(string) ? "text" : tipo == typeof(bool) ? "boolean" : tipo == typeof(DateTime) ? "timestamp" :
-            tipo == typeof(decimal) || tipo == typeof(double) ? "numeric" : tipo == typeof(byte[]) ? "bytea" :
-            tipo == typeof(long) ? "bigint" : tipo == typeof(TimeSpan) ? "interval" : "integer";
-
         [Fact]
         public void NotasDoDiaNaFaixaSaoEnviadasUmaVez()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            using (var db = new DataConnection(Opcoes()))
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
             {
-                Recriar<NotaFiscal>(db); Recriar<LogIntegracaoSyn>(db);
+                BancoTeste.Recriar(db, typeof(NotaFiscal)); BancoTeste.Recriar(db, typeof(LogIntegracaoSyn));
                 var dia = new DateTime(2026, 3, 5, 10, 0, 0);
                 db.Insert(new NotaFiscal { Codigo = 1, CodigoEmpresa = 1, CodigoFilial = 2, NumeroDocumento = "10", DataEmissao = dia });
                 db.Insert(new NotaFiscal { Codigo = 2, CodigoEmpresa = 1, CodigoFilial = 2, NumeroDocumento = "12", DataEmissao = dia });

@@ -78,9 +78,9 @@ namespace Mivorio.Empresarial.Tests.Negocios
         [Fact]
         public void ServicoDoKernelGravaAClassificacaoIbsCbsDoMaterial()
         {
-            TomadorTecnoSpeedTestes.RecriarTabela(new Material { Codigo = 40, Descricao = "Adubo", CodigoNcm = "31052000" });
-            TomadorTecnoSpeedTestes.RecriarTabela(new ClassificacaoTributariaCstIbCb { CodigoClassificacaoTributaria = "000001", CodigoCstIbsCbs = "000" });
-            TomadorTecnoSpeedTestes.RecriarTabela<MaterialClassificacaoTributariaIbsCbs>();
+            BancoTeste.RecriarTabela(new Material { Codigo = 40, Descricao = "Adubo", CodigoNcm = "31052000" });
+            BancoTeste.RecriarTabela(new ClassificacaoTributariaCstIbCb { CodigoClassificacaoTributaria = "000001", CodigoCstIbsCbs = "000" });
+            BancoTeste.RecriarTabela<MaterialClassificacaoTributariaIbsCbs>();
             var servico = IoC.Kernel.Get<IMaterialClassificacaoTributariaIbsCbsServico>();
 
             var gravado = servico.Gravar(new MaterialClassificacaoTributariaIbsCbsDto { IdMaterial = 40, IdClassificacaoTributariaIbsCbs = 1, IsPadrao = true, IsCalcularCbs = true });

@@ -1,13 +1,11 @@
-using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Mivorio.Empresarial.Bibliotecas.Criptografias;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Excecoes;
 using Mivorio.Empresarial.Entities.Usuarios;
 using Mivorio.Empresarial.Negocios.Usuarios;
-using Mivorio.Mapper;
+using Mivorio.Empresarial.Tests.Repositorio;
 using Npgsql;
 using Xunit;
 
@@ -21,33 +19,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
     {
         public LoginServicoTestes()
         {
-            var colunas = Regex.Matches(new GeradorSql().GerarSqlSelecaoControles<Usuario>(""), @"TBL_USUARIOS\.(.+?) AS (\w+)")
-                .Cast<Match>()
-                .Select(m => m.Groups[1].Value.Trim() + " " + TipoColuna(typeof(Usuario).GetProperty(m.Groups[2].Value).PropertyType));
-
+            RepositoriosDapperTestes.CriarTabela<Usuario>("TBL_USUARIOS");
             using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+            using (var comando = new NpgsqlCommand("INSERT INTO TBL_USUARIOS (CD_CODUSUARIO, DS_LOGIN, DS_SENHA) VALUES (7, 'caixa', @senha)", conexao))
             {
                 conexao.Open();
-                Executar(conexao, "DROP TABLE IF EXISTS TBL_USUARIOS");
-                Executar(conexao, "CREATE TABLE TBL_USUARIOS (" + string.Join(", ", colunas) + ")");
-                Executar(conexao, "INSERT INTO TBL_USUARIOS (CD_CODUSUARIO, DS_LOGIN, DS_SENHA) VALUES (7, 'caixa', @senha)",
-                    new CriptografiaServico().Cifra("segredo"));
-            }
-        }
-
-        private static string TipoColuna(Type tipo)
-        {
-            tipo = Nullable.GetUnderlyingType(tipo) ?? tipo;
-            return tipo == typeof(int) ? "integer" : tipo == typeof(long) ? "bigint" : tipo == typeof(bool) ? "boolean"
-                : tipo == typeof(decimal) ? "numeric" : tipo == typeof(DateTime) ? "timestamp" : "text";
-        }
-
-        private static void Executar(NpgsqlConnection conexao, string sql, string senha = null)
-        {
-            using (var comando = new NpgsqlCommand(sql, conexao))
-            {
-                if (senha != null)
-                    comando.Parameters.AddWithValue("senha", senha);
+                comando.Parameters.AddWithValue("senha", new CriptografiaServico().Cifra("segredo"));
                 comando.ExecuteNonQuery();
             }
         }

@@ -45,10 +45,10 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void GuardaONFComNaNotaEOCancelamentoAParte()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            FaturamentoNotasDoDiaZenTestes.Recriar<ConfiguracoesPadraoSistema>();
-            FaturamentoNotasDoDiaZenTestes.Recriar<NotaFiscal>();
-            FaturamentoNotasDoDiaZenTestes.Recriar<OutrasNotasEmitidas>();
-            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            BancoTeste.Recriar<ConfiguracoesPadraoSistema>();
+            BancoTeste.Recriar<NotaFiscal>();
+            BancoTeste.Recriar<OutrasNotasEmitidas>();
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
             {
                 db.Insert(new NotaFiscal { Codigo = 7 });
                 db.Insert(new NotaFiscal { Codigo = 8 });
@@ -71,7 +71,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 File.Delete(configuracao);
             }
 
-            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
             {
                 var notas = db.GetTable<NotaFiscal>().OrderBy(n => n.Codigo).ToList();
                 Assert.Equal("<NFCom xmlns=\"http://www.portalfiscal.inf.br/nfcom\"/>", Encoding.UTF8.GetString(notas[0].Xml));

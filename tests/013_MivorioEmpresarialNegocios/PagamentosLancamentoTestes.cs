@@ -19,23 +19,16 @@ namespace Mivorio.Empresarial.Tests.Negocios
     /// </summary>
     public class PagamentosLancamentoTestes
     {
-        private static DataTable Linha(params (string Nome, object Valor)[] campos)
-        {
-            var tabela = ConsultasTeste.Tabela(campos.Select(x => (x.Nome, x.Valor.GetType())).ToArray());
-            tabela.Rows.Add(campos.Select(x => x.Valor).ToArray());
-            return tabela;
-        }
-
         [Fact]
         public void GerarParcelas_PedidoEmDuasParcelas_VencemNoMelhorDiaDoClienteForaDoFimDeSemana()
         {
             ConsultasTeste.UsarConsultas(sql =>
-                sql.Contains("TBL_ENTIDADES") ? Linha(("Codigo", 20), ("NumeroMelhorDiaVencimento", 14), ("NumeroMelhorDiaVirada", 0))
-                : sql.Contains("TBL_CONFIGURACOES_PEDIDOS") ? Linha(("ValidarMelhorDiaFormaPagamento", true), ("GerarParcelasDataEntrega", false))
-                : sql.Contains("TBL_NOTAS_FATURAMENTO_CONFIGURACOES") ? Linha(("UtilizarCarteiraFormaPagamento", false))
+                sql.Contains("TBL_ENTIDADES") ? ConsultasTeste.Linhas(new[] { "Codigo", "NumeroMelhorDiaVencimento", "NumeroMelhorDiaVirada" }, new object[] { 20, 14, 0 })
+                : sql.Contains("TBL_CONFIGURACOES_PEDIDOS") ? ConsultasTeste.Linhas(new[] { "ValidarMelhorDiaFormaPagamento", "GerarParcelasDataEntrega" }, new object[] { true, false })
+                : sql.Contains("TBL_NOTAS_FATURAMENTO_CONFIGURACOES") ? ConsultasTeste.Linhas(new[] { "UtilizarCarteiraFormaPagamento" }, new object[] { false })
                 // 2 = POSTERGAR_VENCIMENTO: a Saturday due date goes to Monday.
-                : sql.Contains("TBL_FINANCEIRO_FORMAS_PAGAMENTO") ? Linha(("Codigo", 4), ("MetodoTituloVencidoFimSemana", 2))
-                : sql.Contains("TBL_IMPOSTOS") ? Linha(("PercentualIRRFNotaFiscal", 0m))
+                : sql.Contains("TBL_FINANCEIRO_FORMAS_PAGAMENTO") ? ConsultasTeste.Linhas(new[] { "Codigo", "MetodoTituloVencidoFimSemana" }, new object[] { 4, 2 })
+                : sql.Contains("TBL_IMPOSTOS") ? ConsultasTeste.Linhas(new[] { "PercentualIRRFNotaFiscal" }, new object[] { 0m })
                 : new DataTable());
 
             var pedido = new Pedido { Codigo = 7, CodigoEmpresa = 1, CodigoFilial = 1, CodigoEntidade = 20, CodigoCarteira = 3, Valor = 100m, DataEmissao = new DateTime(2026, 1, 5) };
@@ -55,9 +48,9 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void ObterValorTotalProdutoLancamento_OutrasNotas_SomaItensEServicosDaNotaEmitida()
         {
             ConsultasTeste.UsarConsultas(sql =>
-                sql.Contains("FROM TBL_NOTAS_EMITIDAS AS LANCAMENTO") ? Linha(("VL_TOTAL", 250m))
+                sql.Contains("FROM TBL_NOTAS_EMITIDAS AS LANCAMENTO") ? ConsultasTeste.Linhas(new[] { "VL_TOTAL" }, new object[] { 250m })
                 : sql.Contains("FORMAS_PAGAMENTO") ? ConsultasTeste.Tabela(("Codigo", typeof(int)))
-                : Linha(("Codigo", 5), ("CodigoEmpresa", 1), ("CodigoFilial", 1), ("CodigoEntidade", 20)));
+                : ConsultasTeste.Linhas(new[] { "Codigo", "CodigoEmpresa", "CodigoFilial", "CodigoEntidade" }, new object[] { 5, 1, 1, 20 }));
 
             var servico = new PagamentoLancamentoServico(RepositorioBaseEmpresarial.ObterInstancia, OrigemPagamento.OutrasNotas, TipoPagamento.Outros, 5);
 

@@ -28,7 +28,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
             public void Integrar()
             {
                 DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-                using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+                using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
                 {
                     var configuracao = new DadosConfiguracoesPluggto(contexto, 1, 2, 3, 0, "", DateTime.Today, DateTime.Today,
                         "app", "segredo", "usuario", "senha", mensagem => { });
@@ -42,11 +42,11 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void PrecoEstoqueEPromocaoVigenteDaFilialVaoParaOHub()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            TomadorTecnoSpeedTestes.RecriarTabela(new Material { Codigo = 10, ValorVenda = 25.5m });
-            TomadorTecnoSpeedTestes.RecriarTabela(
+            BancoTeste.RecriarTabela(new Material { Codigo = 10, ValorVenda = 25.5m });
+            BancoTeste.RecriarTabela(
                 new MaterialEstoque { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, NumeroEstoqueDisponivel = 3.5m },
                 new MaterialEstoque { CodigoMaterial = 10, CodigoFilial = 9, CodigoEmpresa = 1, NumeroEstoqueDisponivel = 80m });
-            TomadorTecnoSpeedTestes.RecriarTabela(
+            BancoTeste.RecriarTabela(
                 new MaterialPromocao { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, ValorPromocional = 19.9m, DataInicio = DateTime.Today.AddDays(-10), DataFim = DateTime.Today.AddDays(-1) },
                 new MaterialPromocao { CodigoMaterial = 10, CodigoFilial = 2, CodigoEmpresa = 1, ValorPromocional = 22m, DataInicio = DateTime.Today.AddDays(-1), DataFim = DateTime.Today.AddDays(1) });
 

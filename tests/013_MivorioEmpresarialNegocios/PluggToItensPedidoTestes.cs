@@ -24,12 +24,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
         public void ItensDoPedidoDoHubSubstituemOsDoPedidoPeloSku()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            TomadorTecnoSpeedTestes.RecriarTabela(new Material { Codigo = 10, Descricao = "CAFE 500G", CodigoUnidade = 1 });
-            TomadorTecnoSpeedTestes.RecriarTabela(new MateriaisEcommerce { CodigoMaterial = 10, DescricaoSku = "CAFE-500" });
-            TomadorTecnoSpeedTestes.RecriarTabela(new MaterialUnidade { Codigo = 1, Abreviatura = "UN" });
-            TomadorTecnoSpeedTestes.RecriarTabela(new PedidoItem { CodigoPedido = 70, CodigoItem = 1, CodigoMaterial = 99 });
+            BancoTeste.RecriarTabela(new Material { Codigo = 10, Descricao = "CAFE 500G", CodigoUnidade = 1 });
+            BancoTeste.RecriarTabela(new MateriaisEcommerce { CodigoMaterial = 10, DescricaoSku = "CAFE-500" });
+            BancoTeste.RecriarTabela(new MaterialUnidade { Codigo = 1, Abreviatura = "UN" });
+            BancoTeste.RecriarTabela(new PedidoItem { CodigoPedido = 70, CodigoItem = 1, CodigoMaterial = 99 });
 
-            using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
             {
                 var configuracao = new DadosConfiguracoesPluggto(contexto, 1, 2, 3, 0, "", DateTime.Today, DateTime.Today, "app", "segredo", "usuario", "senha", mensagem => { });
                 var pedido = new Pedido { Codigo = 70, CodigoVendedor = 5 };

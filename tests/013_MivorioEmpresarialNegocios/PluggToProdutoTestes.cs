@@ -32,7 +32,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
             public void Integrar()
             {
                 DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-                using (var contexto = new BancoContexto(TomadorTecnoSpeedTestes.Opcoes()))
+                using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
                     IntegracaoProdutoServico.Integrar(new DadosConfiguracoesPluggto(contexto, 1, 2, 3, 0, "", DateTime.Today, DateTime.Today,
                         "app", "segredo", "usuario", "senha", mensagem => { }));
             }
@@ -43,26 +43,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
             var ontem = DateTime.Today.AddDays(-1);
-            TomadorTecnoSpeedTestes.RecriarTabela(new Filial { Codigo = 2, CodigoEmpresa = 1 });
-            TomadorTecnoSpeedTestes.RecriarTabela(
+            BancoTeste.RecriarTabela(new Filial { Codigo = 2, CodigoEmpresa = 1 });
+            BancoTeste.RecriarTabela(
                 new Material { Codigo = 10, Descricao = "Martelo", ValorVenda = 30m, IntegracaoPedidoWeb = true, DataAtualizacao = DateTime.Now },
                 new Material { Codigo = 11, Descricao = "Serrote", IntegracaoPedidoWeb = true, DataAtualizacao = ontem },
                 new Material { Codigo = 12, Descricao = "Prego", IntegracaoPedidoWeb = false, DataAtualizacao = DateTime.Now });
-            TomadorTecnoSpeedTestes.RecriarTabela(new MaterialIntegracaoApi
+            BancoTeste.RecriarTabela(new MaterialIntegracaoApi
             {
                 CodigoMaterial = 11, CodigoEmpresa = 1, CodigoFilial = 2, Ativo = true, DataIntegracao = DateTime.Today,
                 NumeroPlataformaIntegracao = ETipoPlataformaIntegracao.PluggTo
             });
-            TomadorTecnoSpeedTestes.RecriarTabela(
+            BancoTeste.RecriarTabela(
                 new Categoria { CodigoCategoria = 1, DescricaoCategoria = "Ferramentas" },
                 new Categoria { CodigoCategoria = 2, DescricaoCategoria = "Martelos", CodigoCategoriaPai = 1 });
-            TomadorTecnoSpeedTestes.RecriarTabela(new MaterialCategoria { Codigo = 1, CodigoMaterial = 10, CodigoCategoria = 2 });
-            TomadorTecnoSpeedTestes.RecriarTabela<MaterialPromocao>();
-            TomadorTecnoSpeedTestes.RecriarTabela<DadosMateriaisKardexEstoqueAlmoxarifado>();
-            TomadorTecnoSpeedTestes.RecriarTabela<MaterialKardexEstoque>();
-            TomadorTecnoSpeedTestes.RecriarTabela<MaterialEcommerceImagem>();
-            TomadorTecnoSpeedTestes.RecriarTabela<TabelaPrecoItem>();
-            TomadorTecnoSpeedTestes.RecriarTabela<TabelaPreco>();
+            BancoTeste.RecriarTabela(new MaterialCategoria { Codigo = 1, CodigoMaterial = 10, CodigoCategoria = 2 });
+            BancoTeste.RecriarTabela<MaterialPromocao>();
+            BancoTeste.RecriarTabela<DadosMateriaisKardexEstoqueAlmoxarifado>();
+            BancoTeste.RecriarTabela<MaterialKardexEstoque>();
+            BancoTeste.RecriarTabela<MaterialEcommerceImagem>();
+            BancoTeste.RecriarTabela<TabelaPrecoItem>();
+            BancoTeste.RecriarTabela<TabelaPreco>();
 
             var pedidos = new List<Tuple<string, string>>();
             ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiPluggTo", $"http://127.0.0.1:{porta}/"),
@@ -79,7 +79,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("10", (string)produto["external"]);
             Assert.Equal(30.0, (double)produto["price"]);
             Assert.Equal("Ferramentas > Martelos", (string)produto["categories"][0]["name"]);
-            using (var db = new DataConnection(TomadorTecnoSpeedTestes.Opcoes()))
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
                 Assert.Equal(new[] { 10, 11 }, db.GetTable<MaterialIntegracaoApi>().Where(x => x.NumeroPlataformaIntegracao == ETipoPlataformaIntegracao.PluggTo)
                     .Select(x => x.CodigoMaterial).ToList().OrderBy(x => x));
         }

@@ -25,33 +25,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
     /// </summary>
     public class RecalculoEstoqueSubsequentesServicoTestes
     {
-        private static LinqToDbConnectionOptions Opcoes()
-        {
-            var builder = new LinqToDbConnectionOptionsBuilder();
-            builder.UseSqlServer(BancoTeste.ConnectionString + ";Search Path=recalculo_subsequentes");
-            return builder.Build();
-        }
-
-        private static void Recriar(DataConnection db, Type tipo)
-        {
-            var descritor = db.MappingSchema.GetEntityDescriptor(tipo);
-            var colunas = descritor.Columns.Where(c => !c.SkipOnEntityFetch).GroupBy(c => c.ColumnName).Select(g => g.First()).Select(c => $"\"{c.ColumnName}\" {Tipo(c.MemberType)}");
-            db.Execute($"DROP TABLE IF EXISTS \"{descritor.Name.Name}\"");
-            db.Execute($"CREATE TABLE \"{descritor.Name.Name}\" ({string.Join(", ", colunas)})");
-        }
-
-        private static string Tipo(Type tipo)
-        {
-            tipo = Nullable.GetUnderlyingType(tipo) ?? tipo;
-            if (tipo == typeof(string)) return "text";
-            if (tipo == typeof(bool)) return "boolean";
-            if (tipo == typeof(DateTime)) return "timestamp";
-            if (tipo == typeof(decimal) || tipo == typeof(double) || tipo == typeof(float)) return "numeric";
-            if (tipo == typeof(long)) return "bigint";
-            if (tipo == typeof(byte[])) return "bytea";
-            if (tipo == typeof(TimeSpan)) return "interval";
-            return "integer";
-        }
+        private static LinqToDbConnectionOptions Opcoes() => BancoTeste.Opcoes(BancoTeste.ConnectionString + ";Search Path=recalculo_subsequentes");
 
         [Fact]
         public void SoMovimentosFinalizadosDesdeADataChamamOCalculoComSuaOrigem()
@@ -66,7 +40,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                     typeof(Mivorio.Empresarial.BD.Tabelas.Materiais.MaterialConsumo), typeof(FracionamentoProducao), typeof(FracionamentoProducaoEntrada), typeof(FracionamentoProducaoSaida),
                     typeof(Requisicao), typeof(RequisicaoItem), typeof(TransferenciaMaterialAlmoxarifadoItens), typeof(NotaFiscalItens), typeof(NotaFiscalServico), typeof(LancamentoPdvItens),
                     typeof(OrdemServico), typeof(MateriaisContagemEstoque), typeof(MateriaiContagemEstoqueItem), typeof(Empresa), typeof(ConfiguracoesServerApp) }))
-                    Recriar(db, tipo);
+                    BancoTeste.Recriar(db, tipo);
 
                 db.Execute("DROP TABLE IF EXISTS chamadas_calcula_estoque CASCADE");
                 db.Execute("DROP FUNCTION IF EXISTS procedure_calcula_estoque");

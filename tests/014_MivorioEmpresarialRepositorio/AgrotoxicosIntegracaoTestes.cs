@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LinqToDB;
-using LinqToDB.Configuration;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
@@ -28,29 +27,11 @@ namespace Mivorio.Empresarial.Tests.Repositorio
         public AgrotoxicosIntegracaoTestes()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            _contexto = new BancoContexto(Opcoes());
+            _contexto = new BancoContexto(BancoTeste.Opcoes());
             CriarVendaComReceituario();
         }
 
         public void Dispose() => _contexto.Dispose();
-
-        private static LinqToDbConnectionOptions Opcoes()
-        {
-            var builder = new LinqToDbConnectionOptionsBuilder();
-            builder.UseSqlServer(BancoTeste.ConnectionString);
-            return builder.Build();
-        }
-
-        private static void RecriarTabela<T>() where T : class
-        {
-            using (var db = new DataConnection(Opcoes()))
-            {
-                db.DropTable<T>(tableOptions: TableOptions.DropIfExists);
-                db.CreateTable<T>();
-                if (typeof(TabelaBase).IsAssignableFrom(typeof(T)))
-                    db.Execute($"ALTER TABLE \"{db.MappingSchema.GetEntityDescriptor(typeof(T)).Name.Name}\" DROP COLUMN \"Selecionar\"");
-            }
-        }
 
         /// <summary>
         /// The wide tables (companies, entities, materials, notes) are made with only the columns the
@@ -58,7 +39,7 @@ namespace Mivorio.Empresarial.Tests.Repositorio
         /// </summary>
         private static void CriarTabela(string tabela, string colunas, params string[] linhas)
         {
-            using (var db = new DataConnection(Opcoes()))
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
             {
                 db.Execute($"DROP TABLE IF EXISTS \"{tabela}\"");
                 db.Execute($"CREATE TABLE \"{tabela}\" ({string.Join(", ", colunas.Split(',').Select(c => c.Trim().Split(' ')).Select(c => $"\"{c[0]}\" {c[1]}"))})");
@@ -84,14 +65,14 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             CriarTabela("TBL_NOTAS_EMITIDAS", "CD_NOTA int, CD_EMPRESA int, CD_FILIAL int, CD_STATUS int, CD_ENTIDADE int, CD_SERIE_NF int, NR_DOCUMENTO text, " +
                 "DT_EMISSAO timestamp, DS_OBS text, NR_CHAVE_NFE text, CD_TIPODOCUMENTO int");
             CriarTabela("TBL_TIPO_DOCUMENTOS", "CD_TIPODOCUMENTO int, CD_OPERACAO int, X_NOTA_USO_CONSUMO boolean");
-            RecriarTabela<OutrasNotasItens>();
-            RecriarTabela<MaterialUnidade>();
-            RecriarTabela<MaterialAgrotoxico>();
-            RecriarTabela<SerieNota>();
-            RecriarTabela<ReceituarioGerado>();
-            RecriarTabela<ReceitaCrea>();
-            RecriarTabela<ReceituarioTransmitido>();
-            RecriarTabela<MovimentacaoAgrotoxicoTransmitido>();
+            BancoTeste.RecriarTabela<OutrasNotasItens>();
+            BancoTeste.RecriarTabela<MaterialUnidade>();
+            BancoTeste.RecriarTabela<MaterialAgrotoxico>();
+            BancoTeste.RecriarTabela<SerieNota>();
+            BancoTeste.RecriarTabela<ReceituarioGerado>();
+            BancoTeste.RecriarTabela<ReceitaCrea>();
+            BancoTeste.RecriarTabela<ReceituarioTransmitido>();
+            BancoTeste.RecriarTabela<MovimentacaoAgrotoxicoTransmitido>();
 
             _contexto.Inserir(new MaterialUnidade { Codigo = 2, CodigoUnidadeMedidaAgrotoxico = 3 });
             _contexto.Inserir(new MaterialAgrotoxico { Codigo = 40, CodigoAgrotoxicoCidasc = 77, RegistroMinisterioAgricultura = "MAPA-1" });

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using LinqToDB;
-using LinqToDB.Configuration;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
@@ -24,34 +23,15 @@ namespace Mivorio.Empresarial.Tests.Repositorio
         public RepositoriosLinq2DbTestes()
         {
             DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
-            _contexto = new BancoContexto(Opcoes());
+            _contexto = new BancoContexto(BancoTeste.Opcoes());
         }
 
         public void Dispose() => _contexto.Dispose();
 
-        private static LinqToDbConnectionOptions Opcoes()
-        {
-            var builder = new LinqToDbConnectionOptionsBuilder();
-            builder.UseSqlServer(BancoTeste.ConnectionString);
-            return builder.Build();
-        }
-
-        private static void RecriarTabela<T>() where T : class
-        {
-            using (var db = new DataConnection(Opcoes()))
-            {
-                db.DropTable<T>(tableOptions: TableOptions.DropIfExists);
-                db.CreateTable<T>();
-                // TabelaBase.Selecionar is screen state (skipped on insert and fetch), not a column of the real tables.
-                if (typeof(TabelaBase).IsAssignableFrom(typeof(T)))
-                    db.Execute($"ALTER TABLE \"{db.MappingSchema.GetEntityDescriptor(typeof(T)).Name.Name}\" DROP COLUMN \"Selecionar\"");
-            }
-        }
-
         [Fact]
         public void EstadoRepositorioObtemOEstadoPeloCodigo()
         {
-            RecriarTabela<Estado>();
+            BancoTeste.RecriarTabela<Estado>();
             _contexto.Inserir(new Estado { Codigo = 41, Uf = "PR", CodigoIbge = 41 });
             _contexto.Inserir(new Estado { Codigo = 42, Uf = "SC", CodigoIbge = 42 });
 
@@ -64,7 +44,7 @@ namespace Mivorio.Empresarial.Tests.Repositorio
         [Fact]
         public void OutrasNotasEmitidasItensRepositorioObtemOsItensDaNota()
         {
-            RecriarTabela<OutrasNotasItens>();
+            BancoTeste.RecriarTabela<OutrasNotasItens>();
             _contexto.Inserir(new OutrasNotasItens { CodigoNota = 7, CodigoItem = 1 });
             _contexto.Inserir(new OutrasNotasItens { CodigoNota = 7, CodigoItem = 2 });
             _contexto.Inserir(new OutrasNotasItens { CodigoNota = 8, CodigoItem = 1 });
@@ -77,7 +57,7 @@ namespace Mivorio.Empresarial.Tests.Repositorio
         [Fact]
         public void TabelaDePrecoSemItensRecebeOPrimeiro()
         {
-            RecriarTabela<TabelaPrecoItem>();
+            BancoTeste.RecriarTabela<TabelaPrecoItem>();
             var servico = new BuscaTabelaPrecoServico(_contexto);
 
             // Numbered as the price list screen's Gravar numbers each new item: the list's highest item plus one.
