@@ -47,7 +47,6 @@ namespace Mivorio.Empresarial.Negocios
 
             Kernel.Bind<LeitorXml>().ToSelf();
             Kernel.Bind<ILeitorArquivo>().To<LeitorArquivoTexto>();
-            Kernel.Bind<IMaterialClassificacaoTributariaIbsCbsRepositorio>().To<MaterialClassificacaoTributariaIbsCbsRepositorio>();
             Kernel.Bind<ITratadorErroTributarioServico>().To<TratadorErroTributarioServico>();
         }
     }

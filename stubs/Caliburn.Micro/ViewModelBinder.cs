@@ -25,6 +25,16 @@ namespace Caliburn.Micro
         public MethodInfo Method { get; set; }
     }
 
+    /// <summary>
+    /// The screen's public method that a named button calls: the one of the button's name that takes
+    /// one ActionExecutionContext, or whose parameters all have defaults (the view gives none of them).
+    /// </summary>
+    public static class ConvencaoAcao
+    {
+        public static MethodInfo Metodo(Type tipo, string nome) => tipo.GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == nome
+            && (m.GetParameters().All(p => p.HasDefaultValue) || m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(ActionExecutionContext)));
+    }
+
     public static class ViewModelBinder
     {
         public static void Bind(object viewModel, DependencyObject view, object context)
@@ -56,13 +66,12 @@ namespace Caliburn.Micro
         private static void AplicarConvencao(object viewModel, FrameworkElement elemento)
         {
             var tipo = viewModel.GetType();
-            var metodo = tipo.GetMethods(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(m => m.Name == elemento.Name
-                && (m.GetParameters().Length == 0 || m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(ActionExecutionContext)));
+            var metodo = ConvencaoAcao.Metodo(tipo, elemento.Name);
 
             if (elemento is ButtonBase botao && metodo != null)
             {
-                botao.Click += (s, e) => metodo.Invoke(viewModel, metodo.GetParameters().Length == 0 ? new object[0]
-                    : new object[] { new ActionExecutionContext { Source = botao, EventArgs = e, Target = viewModel, Method = metodo } });
+                botao.Click += (s, e) => metodo.Invoke(viewModel, metodo.GetParameters().Select(p => p.ParameterType == typeof(ActionExecutionContext)
+                    ? new ActionExecutionContext { Source = botao, EventArgs = e, Target = viewModel, Method = metodo } : Type.Missing).ToArray());
                 return;
             }
 

@@ -40,6 +40,7 @@ namespace Mivorio.Empresarial.Tests.Design
             var pasta = Path.GetDirectoryName(typeof(TelaImpressaoBoletosQrCodeViewModel).Assembly.Location) + Path.DirectorySeparatorChar + @"\BoletosMundiPagg\";
             var links = new List<string>();
             var porta = 0;
+            TelaImpressaoBoletosQrCodeViewModel tela = null;
             try
             {
                 ServidorHttpTeste.Executar(p => { porta = p; return ""; }, (requisicao, corpo) =>
@@ -47,7 +48,7 @@ namespace Mivorio.Empresarial.Tests.Design
                     lock (links)
                         links.Add(requisicao.Url.AbsolutePath);
                     return Tuple.Create(200, Pdf());
-                }, dominio => new TelaImpressaoBoletosQrCodeViewModel(new List<RetornoBoleto>
+                }, dominio => tela = new TelaImpressaoBoletosQrCodeViewModel(new List<RetornoBoleto>
                 {
                     new RetornoBoleto { IdBoleto = "a", LinkBoleto = $"http://127.0.0.1:{porta}/boletos/a.pdf" },
                     new RetornoBoleto { IdBoleto = "b", LinkBoleto = $"http://127.0.0.1:{porta}/boletos/b.pdf" }
@@ -59,6 +60,13 @@ namespace Mivorio.Empresarial.Tests.Design
                 using (var imagem = new Bitmap(pasta + "PdfParcela1.png"))
                     Assert.Equal(new Size(992, 1169), imagem.Size);
                 Assert.True(File.Exists(pasta + "PdfParcela2.png"));
+
+                // "Next" turns the view to page 2: the change of the page and of its images is raised.
+                var alteradas = new List<string>();
+                tela.PropertyChanged += (s, e) => alteradas.Add(e.PropertyName);
+                tela.AvancarPagina();
+                Assert.Equal(new[] { "PaginaAtual", "Pdf", "QrCode" }, alteradas);
+                Assert.EndsWith("PdfParcela2.png", tela.Pdf);
             }
             finally
             {

@@ -43,7 +43,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Login
             }
 
             // The name becomes the element name "conection_<nome>" of conexao.xml.
-            if (!XmlReader.IsName("conection_" + Conexao.Nome.TrimEnd()))
+            if (!XmlReader.IsName("conection_" + Conexao.Nome.TrimEnd()) || Conexao.Nome.Contains(":"))
             {
                 Notificador.ObterInstancia.ShowWarning("O nome da conexão aceita só letras, números, '_', '-' e '.', sem espaços.");
                 return;

@@ -134,16 +134,16 @@ namespace Mivorio.Empresarial.Design.ViewModels.ArquivosBancarios.Boletos.TelaIm
 
         public void AvancarPagina()
         {
-            // Writes the field directly, so no change notification is raised, and the page is
+            // Sets PaginaAtual, whose setter raises the change of Pdf and QrCode; the page is
             // clamped at _limitePagina. Convert.ToInt32 throws if the page text is not numeric.
-            _paginaAtual = Convert.ToInt32(_paginaAtual) >= _limitePagina ? _limitePagina.ToString() : (Convert.ToInt32(_paginaAtual) + 1).ToString();
+            PaginaAtual = Convert.ToInt32(_paginaAtual) >= _limitePagina ? _limitePagina.ToString() : (Convert.ToInt32(_paginaAtual) + 1).ToString();
             _pdf = Assembly.GetExecutingAssembly().Location.Replace("Mivorio.Empresarial.Design.ViewModels.dll", "") + @"BoletosMundiPagg\PdfParcela" + _paginaAtual + ".pdf";
             _qrCode = Assembly.GetExecutingAssembly().Location.Replace("Mivorio.Empresarial.Design.ViewModels.dll", "") + @"\BoletosMundiPagg\QrCodeParcela" + _paginaAtual + ".png";
         }
         public void VoltarPagina()
         {
             // Stops at page "1" by comparing the text, so a value like "01" would not match.
-            _paginaAtual = _paginaAtual == "1" ? "1" : (Convert.ToInt32(_paginaAtual) - 1).ToString();
+            PaginaAtual = _paginaAtual == "1" ? "1" : (Convert.ToInt32(_paginaAtual) - 1).ToString();
             _pdf = Assembly.GetExecutingAssembly().Location.Replace("Mivorio.Empresarial.Design.ViewModels.dll", "") + @"BoletosMundiPagg\PdfParcela" + _paginaAtual + ".pdf";
             _qrCode = Assembly.GetExecutingAssembly().Location.Replace("Mivorio.Empresarial.Design.ViewModels.dll", "") + @"\BoletosMundiPagg\QrCodeParcela" + _paginaAtual + ".png";
         }
