@@ -45,6 +45,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
         {
             var arquivo = string.Join("\r\n",
                 Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "7"), (64, "12345670000000122"), (81, "1"), (87, "00"), (109, "02"), (111, "120326"), (147, "100326")),
                 Registro(400, (1, "7"), (64, "12345670000000123"), (81, "4"), (87, "01"), (109, "06"), (111, "150326"),
                     (117, "000123-1"), (147, "100326"), (153, "0000000015000"), (176, "160326"), (182, "0000250"),
                     (241, "0000000000500"), (254, "0000000014900"), (267, "0000000000300"), (280, "0000000000100")),
@@ -52,7 +53,11 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             var servico = new RetornoBB400Servico(Repositorio(TipoDataBaixaTituloRetorno.Credito, "12345670000000123"), 1, null, 1, 1, 3, 1, arquivo);
 
-            var titulo = Assert.Single(servico.RetornarTitulos());
+            // The entry confirmation has no credit date: it takes its settlement date.
+            var titulos = servico.RetornarTitulos();
+            Assert.Equal(2, titulos.Count);
+            Assert.Equal(new DateTime(2026, 3, 12), titulos[0].DataCredito);
+            var titulo = titulos[1];
             Assert.True(titulo.Localizado);
             Assert.True(titulo.Descontado);
             Assert.Equal("000123", titulo.NumeroDocumento);
@@ -68,19 +73,21 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
         /// <summary>
         /// The U segment gives the occurrence date (15/03) and the credit date (16/03); the
-        /// agreement says which one settles the bill.
+        /// agreement says which one settles the bill. Without a credit date the occurrence date
+        /// settles it.
         /// </summary>
         [Theory]
-        [InlineData(TipoDataBaixaTituloRetorno.DataLiquidacao, 15)]
-        [InlineData(TipoDataBaixaTituloRetorno.DataCredito, 16)]
-        public void Unicred240_SegmentoTPareadoComU_LevaValoresPagosDoSegmentoUEADataDoConvenio(TipoDataBaixaTituloRetorno tipoData, int diaCredito)
+        [InlineData(TipoDataBaixaTituloRetorno.DataLiquidacao, "16032026", 15)]
+        [InlineData(TipoDataBaixaTituloRetorno.DataCredito, "16032026", 16)]
+        [InlineData(TipoDataBaixaTituloRetorno.DataCredito, "00000000", 15)]
+        public void Unicred240_SegmentoTPareadoComU_LevaValoresPagosDoSegmentoUEADataDoConvenio(TipoDataBaixaTituloRetorno tipoData, string dataRepasse, int diaCredito)
         {
             var arquivo = string.Join("\r\n",
                 Registro(240, (1, "13600000")),
                 Registro(240, (1, "13600013"), (9, "00001"), (14, "T"), (16, "06"), (38, "00000012345"), (59, "000123001"),
                     (74, "10032026"), (82, "000000000015000"), (199, "000000000000250"), (214, "00")),
                 Registro(240, (1, "13600013"), (9, "00002"), (14, "U"), (16, "06"), (18, "000000000000400"), (33, "000000000000500"),
-                    (78, "000000000014900"), (138, "15032026"), (146, "16032026")),
+                    (78, "000000000014900"), (138, "15032026"), (146, dataRepasse)),
                 Registro(240, (1, "13699999")));
 
             var servico = new RetornoUnicred240Servico(Repositorio(tipoData, "12345"), 1, null, 1, 1, 3, 1, arquivo);

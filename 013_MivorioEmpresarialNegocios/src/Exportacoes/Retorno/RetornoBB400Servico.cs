@@ -69,11 +69,11 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             tituloBaixa.NumeroDocumento = tituloRetorno.NumeroDocumento != "" ? tituloRetorno.NumeroDocumento.Split('-')[0] : "0";
             tituloBaixa.DescricaoIdentificaoTitulo = tituloRetorno.Brancos;
             tituloBaixa.NossoNumero = tituloRetorno.NossoNumero;
-            // Calling .Value throws if the due date is missing. The same applies to DataCredito in
-            // Credito mode.
+            // Calling .Value throws if the due date is missing. In Credito mode a record without a
+            // credit date takes the settlement date.
             tituloBaixa.DataVencimento = tituloRetorno.DadaVencimento.Value;
             tituloBaixa.DataCredito = _convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.Credito ?
-                tituloRetorno.DataCredito.Value : tituloRetorno.DataLiquidacao;
+                tituloRetorno.DataCredito ?? tituloRetorno.DataLiquidacao : tituloRetorno.DataLiquidacao;
             tituloBaixa.ValorDespesas = tituloRetorno.ValorTarifa;
             // The paid amount is taken from ValorTitulo. Interest includes other charges
             // (ValorOutros).

@@ -184,14 +184,15 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             tituloBaixa.DescricaoPrimeiroMotivoOcorrencia = RetornarCodigoComplementoMovimentoT()[tituloRetorno.ComplementeMovimento];
             tituloBaixa.Baixado = tituloReceber != null && tituloReceber.BaixadoRetornoBoleto;
             // For a confirmed entry (code 2), the repasse date is used, falling back to the
-            // occurrence date when it is empty. Other codes follow the agreement's date mode.
+            // occurrence date when it is empty. Other codes follow the agreement's date mode, with
+            // the same fallback.
             if (tituloRetorno.CodigoMovimento == 2)
             {
                 tituloBaixa.DataCredito = tituloRetornoUArquivo.DataRepasse == default(DateTime).Date  ? tituloRetornoUArquivo.DataOcorrencia : tituloRetornoUArquivo.DataRepasse;
             }
             else
             {
-                tituloBaixa.DataCredito = _convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.Ocorrencia
+                tituloBaixa.DataCredito = _convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.Ocorrencia || tituloRetornoUArquivo.DataRepasse == default(DateTime).Date
                                          ? tituloRetornoUArquivo.DataOcorrencia : tituloRetornoUArquivo.DataRepasse;
             }
 

@@ -275,7 +275,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// <summary>
         /// Valor correspondente a outras entidades.
         /// </summary>
-        [ValorTexto(Indice = 19, PosicaoInicial = 156, PosicaoFinal = 171, LadoPad = LadoPad.Direita, CaracterPad = '0')]
+        [ValorTexto(Indice = 19, PosicaoInicial = 156, PosicaoFinal = 171, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorOutrasEntidades { get; set; }
 
         /// <summary>
