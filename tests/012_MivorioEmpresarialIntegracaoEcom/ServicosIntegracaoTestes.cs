@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
+using Mivorio.Ecommerce.Enumeradores;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Faturamento.Pedidos;
 using Mivorio.Empresarial.IntegracaoEcommerce;
@@ -9,6 +11,7 @@ using Mivorio.Empresarial.IntegracaoEcommerce.IntegracaoAutomatizada;
 using Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao;
 using Mivorio.Empresarial.Tests.SpedFiscal;
 using Newtonsoft.Json.Linq;
+using Npgsql;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
@@ -16,7 +19,8 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
     /// <summary>
     /// The e-commerce services against a Loja Integrada server on 127.0.0.1 (the setting
     /// UrlApiLojaIntegrada points at it), in a domain of their own. Their queries are T-SQL: the
-    /// repository answers each with the rows the test gives for it, none unless named.
+    /// repository answers each with the rows the test gives for it, none unless named, or those
+    /// that the PostgreSQL stand-in gives for it.
     /// </summary>
     public class ServicosIntegracaoTestes
     {
@@ -24,6 +28,22 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
         {
             CodigoEmpresa = 1, CodigoFilial = 2, ChaveApi = "chave-api", ChaveAplicacao = "chave-app", ChaveApiNota = "chave-nota"
         };
+
+        /// <summary>
+        /// The rows the PostgreSQL stand-in gives for the T-SQL (ISNULL and CONVERT(DATE, ...) in its
+        /// words, the aliases quoted to keep their case); statements may be joined by ';'.
+        /// </summary>
+        private static DataTable NoPostgres(string sql)
+        {
+            var tabela = new DataTable();
+            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+            {
+                conexao.Open();
+                using (var leitor = new NpgsqlCommand(Regex.Replace(sql.Replace("ISNULL(", "COALESCE(").Replace("CONVERT(DATE,CURRENT_TIMESTAMP)", "CURRENT_DATE"), @" as (\w+)", " as \"$1\""), conexao).ExecuteReader())
+                    tabela.Load(leitor);
+            }
+            return tabela;
+        }
 
         public class Executor : MarshalByRefObject
         {
@@ -57,8 +77,8 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
                 () => new IntegracaoAutomatizadaFilial(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9, "sessao").ExcutarIntegracoes());
 
             public Tuple<string, string[]> Precos() => Executar(sql =>
-                sql.Contains(" as ValorCheio,") ? ConsultasTeste.Linhas(new[] { "ValorCheio", "ValorCusto", "CodigoExternoProduto", "CodigoProduto" }, new object[] { 59.9m, 30m, 123, 10 }, new object[] { 25m, 10m, 124, 11 }) :
-                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoMaterial,") ? ConsultasTeste.Linhas(new[] { "CodigoMaterial", "ValorPromocional", "CodigoPromocao" }, new object[] { 10, 49.9m, 7 }) :
+                sql.Contains(" as ValorCheio,") ? ConsultasTeste.Linhas(new[] { "ValorCheio", "ValorCusto", "CodigoExternoProduto", "CodigoProduto" }, new object[] { 59.9m, 30m, 123, 10 }, new object[] { 25m, 10m, 124, 11 }, new object[] { 8m, 4m, 125, 12 }) :
+                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoMaterial,") ? NoPostgres(sql) :
                 sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoProduto,") ? ConsultasTeste.Linhas(new[] { "CodigoProduto", "ValorPromocional", "CodigoPromocao" }, new object[] { 11, 19.9m, 8 }) :
                 new DataTable(),
                 () => new ServicoPreco(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog));
@@ -87,14 +107,21 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
         {
             var pedidos = new List<string>();
 
-            // The store has no pictures of product 4321 and is unavailable for orders (the order
-            // step logs it and the cycle goes on).
-            Executar(executor => executor.Ciclo(), caminho =>
-                caminho == "/v1/produto_imagem/" ? Tuple.Create(200, "{\"meta\": {\"total_count\": 0}, \"objects\": []}") :
+            // The store has one picture of product 4321, new here: a png (type 1) in position 2. It is
+            // unavailable for orders (the order step logs it and the cycle goes on).
+            var comandos = Executar(executor => executor.Ciclo(), caminho =>
+                caminho == "/v1/produto_imagem/" ? Tuple.Create(200, "{\"meta\": {\"total_count\": 1}, \"objects\": [{\"id\": 901, \"caminho\": \"produto/foto.png\", " +
+                    "\"produto\": \"/api/v1/produto/4321\", \"posicao\": 2, \"principal\": false, \"mime\": \"image/png\"}]}") :
                 caminho == "/v1/produto_estoque/4321" ? Tuple.Create(200, "{\"id\": 77, \"quantidade\": 6}") :
                 Tuple.Create(503, "{\"error\": \"indisponivel\"}"), pedidos);
 
             Assert.Contains("GET /v1/produto_imagem/ ", pedidos);
+            // The insert in its "IF EXISTS(...) ... ELSE BEGIN <insert> END", run on the PostgreSQL stand-in.
+            var insercao = comandos.Item2.Single(x => x.Contains("INSERT INTO TBL_MATERIAIS_ECOMMERCE_IMAGEM"));
+            insercao = insercao.Substring(insercao.IndexOf("INSERT INTO"), insercao.LastIndexOf("END") - insercao.IndexOf("INSERT INTO"));
+            Assert.Equal((int)TipoImagem.PNG, NoPostgres("DROP TABLE IF EXISTS TBL_MATERIAIS_ECOMMERCE_IMAGEM; CREATE TABLE TBL_MATERIAIS_ECOMMERCE_IMAGEM (CD_MATERIAL int, CD_ITEM int, " +
+                "CD_IMAGEM_ECOMMERCE int, DS_URL_IMAGEM text, NR_TIPO_IMAGEM int, X_PRINCIPAL int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_USUARIO int, CD_USUARIOAT int); " +
+                insercao + "; SELECT NR_TIPO_IMAGEM FROM TBL_MATERIAIS_ECOMMERCE_IMAGEM").Rows.Cast<DataRow>().Single()[0]);
             Assert.Equal(6, (int)Corpo(pedidos, "PUT /v1/produto_estoque/4321")["quantidade_disponivel"]);
         }
 
@@ -102,12 +129,20 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
         public void PromocaoDaCategoriaEDoSubgrupoVaoNoPreco()
         {
             var pedidos = new List<string>();
+            // Promotion 7 is on category 20, which has product 10; product 12 is in category 21.
+            NoPostgres("DROP TABLE IF EXISTS TBL_PROMOCAO_ECOMMERCE, TBL_PROMOCAO_ECOMMERCE_ITENS, TBL_CATEGORIA_MATERIAL, TBL_MATERIAIS_CATEGORIAS, TBL_MATERIAIS; " +
+                "CREATE TABLE TBL_PROMOCAO_ECOMMERCE (CD_PROMOCAO int, DT_FIM timestamp); INSERT INTO TBL_PROMOCAO_ECOMMERCE VALUES (7, CURRENT_DATE + 30); " +
+                "CREATE TABLE TBL_PROMOCAO_ECOMMERCE_ITENS (CD_PROMOCAO int, CD_CATEGORIA int, VL_PROMOCIONAL numeric, PR_DESCONTO numeric); INSERT INTO TBL_PROMOCAO_ECOMMERCE_ITENS VALUES (7, 20, 49.9, NULL); " +
+                "CREATE TABLE TBL_CATEGORIA_MATERIAL (CD_CATEGORIA int); INSERT INTO TBL_CATEGORIA_MATERIAL VALUES (20), (21); " +
+                "CREATE TABLE TBL_MATERIAIS_CATEGORIAS (CD_MATERIAL int, CD_CATEGORIA int); INSERT INTO TBL_MATERIAIS_CATEGORIAS VALUES (10, 20), (12, 21); " +
+                "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL int, VL_VENDA numeric); INSERT INTO TBL_MATERIAIS VALUES (10, 59.9), (11, 25), (12, 8)");
 
             var comandos = Executar(executor => executor.Precos(), caminho => Tuple.Create(200, "{\"id\": 1}"), pedidos).Item2;
 
             Assert.Equal(49.9m, (decimal?)Corpo(pedidos, "PUT /v1/produto_preco/123")["promocional"]);
             Assert.Equal(19.9m, (decimal?)Corpo(pedidos, "PUT /v1/produto_preco/124")["promocional"]);
-            Assert.Contains(comandos, x => x.StartsWith("UPDATE TBL_PROMOCAO_ECOMMERCE") && x.Contains("CD_PROMOCAO in(7,8)"));
+            Assert.Null((decimal?)Corpo(pedidos, "PUT /v1/produto_preco/125")["promocional"]);
+            Assert.Contains(comandos, x => x.StartsWith("UPDATE TBL_PROMOCAO_ECOMMERCE") && x.Contains("CD_PROMOCAO in(7,8,0)"));
         }
     }
 }

@@ -108,7 +108,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
             var query = new StringBuilder();
 
             query.AppendLine($"INSERT INTO TBL_MATERIAIS_ECOMMERCE_IMAGEM(CD_MATERIAL    ,CD_ITEM, CD_IMAGEM_ECOMMERCE   ,DS_URL_IMAGEM           ,NR_TIPO_IMAGEM                ,X_PRINCIPAL                     ,DT_CADASTRO                   ,DT_ATUALIZACAO              ,CD_USUARIO      ,CD_USUARIOAT    )");
-            query.AppendLine($"                                    VALUES({codigoProduto},0,       {imagem.CodigoExterno},'{urlImagemBase}{imagem.CaminhoImagem?.Replace("'", "''")}',{imagem.Posicao.GetHashCode()},{imagem.Principal.GetHashCode()},'{DateTime.Now:s}','{DateTime.Now:s}',{_codigoUsuario},{_codigoUsuario})");
+            query.AppendLine($"                                    VALUES({codigoProduto},0,       {imagem.CodigoExterno},'{urlImagemBase}{imagem.CaminhoImagem?.Replace("'", "''")}',{imagem.TipoImagem.GetHashCode()},{imagem.Principal.GetHashCode()},'{DateTime.Now:s}','{DateTime.Now:s}',{_codigoUsuario},{_codigoUsuario})");
 
             return query.ToString();
         }
