@@ -196,7 +196,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
                 // exists; the null case is returned on the next line.
                 _empresa = empresas.ToList().Find(x => x.Codigo == integracaoAntiga?.CodigoEmpresa && x.CodigoFilial == integracaoAntiga?.CodigoFilial);
 
-                if (integracaoAntiga == null) { return null; }
+                if (integracaoAntiga == null || _empresa == null) { return null; }
                 return new Integracao() { Empresa = _empresa, TipoIntegracao = (TipoIntegracao)integracaoAntiga.Tipointegracao };
             }
         }
@@ -218,6 +218,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             if (empresa.ConfiguracaoDuplicatasAgrupadas == 0)
             {
                 _integracaoesNaoPermitidas.Add(TipoIntegracao.DuplicatasAgrupadasContasAReceber);
+                _integracaoesNaoPermitidas.Add(TipoIntegracao.DuplicatasAgrupadasContasAPagar);
             }
         }
         #endregion Metodos Privados
