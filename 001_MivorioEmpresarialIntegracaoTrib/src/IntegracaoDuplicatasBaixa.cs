@@ -552,11 +552,10 @@ namespace Mivorio.Empresarial.IntegracaoTributario
                 comando.AppendLine($"LEFT JOIN {_tabelasLancamentos[origem]}_FORMAS_PAGAMENTO ON {_tabelasLancamentos[origem]}_FORMAS_PAGAMENTO.CD_PAGAMENTO = {_tabelasBaixa[OrigemDuplicata]}.CD_PAGAMENTO");
             }
             comando.AppendLine($"LEFT JOIN TBL_ENTIDADES ON {_tabelasBaixa[OrigemDuplicata]}.{_camposIdentificacao[OrigemDuplicata]} = TBL_ENTIDADES.CD_ENTIDADE");
-            // The WHERE clause is added only when both dates are given or a default start date
+            // The date range is added only when both dates are given or a default start date
             // exists. When one bound is missing, the default start date fills that side. Example:
             // with no arguments and a default start date, the range runs from that day to that
-            // same day. The integration, company and branch conditions sit inside this same
-            // clause.
+            // same day. The integration, company and branch conditions are always applied.
             if ((dataInicial != null && dataFinal != null) || _dataInicialPadrao != null)
             {
                 comando.AppendLine("WHERE CONVERT(DATE," + _tabelasBaixa[OrigemDuplicata] + "_BAIXAS.DT_PAGAMENTO) BETWEEN '" +
@@ -572,6 +571,12 @@ namespace Mivorio.Empresarial.IntegracaoTributario
                 comando.AppendLine($"      AND {_tabelasBaixa[OrigemDuplicata]}.CD_EMPRESA = {_codigoEmpresa}");
                 comando.AppendLine($"      AND {_tabelasBaixa[OrigemDuplicata]}.CD_FILIAL = {_codigoFilial}");
 
+            }
+            else
+            {
+                comando.AppendLine($"WHERE ISNULL({_tabelasBaixa[OrigemDuplicata]}.CD_REGISTRO_INTEGRACAO, CD_CHAVE_MIVORIO_TRIBUTARIO) is not null");
+                comando.AppendLine($"      AND {_tabelasBaixa[OrigemDuplicata]}.CD_EMPRESA = {_codigoEmpresa}");
+                comando.AppendLine($"      AND {_tabelasBaixa[OrigemDuplicata]}.CD_FILIAL = {_codigoFilial}");
             }
 
             return comando.ToString();
@@ -606,7 +611,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             comando.AppendLine("ELSE 0 END AS ValorCofins,");
             comando.AppendLine("CASE WHEN SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_CSLL_RETIDO) > 0 AND TBL_NOTAS_FATURAMENTO.CD_STATUS = 2 THEN SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_BASE_CSLL)");
             comando.AppendLine("ELSE 0 END AS ValorBaseCsll,");
-            comando.AppendLine("CASE WHEN SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_CSLL_RETIDO) > 0 AND TBL_NOTAS_FATURAMENTO.CD_STATUS = 2 THEN SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_CSLL)");
+            comando.AppendLine("CASE WHEN SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_CSLL_RETIDO) > 0 AND TBL_NOTAS_FATURAMENTO.CD_STATUS = 2 THEN SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_CSLL_RETIDO)");
             comando.AppendLine("ELSE 0 END AS ValorCsll");
             comando.AppendLine("FROM TBL_NOTAS_FATURAMENTO");
             comando.AppendLine("INNER JOIN TBL_NOTAS_FATURAMENTO_SERVICOS");
