@@ -69,11 +69,11 @@ namespace Mivorio.Empresarial.Tests.GeradorArquivoTexto
                 Zeros(13) + Zeros(6) + Zeros(13) + Brancos(13) + Zeros(13) + "00" + Zeros(14) + nome.PadRight(40) + Brancos(40) +
                 Brancos(12) + Zeros(8) + Brancos(20) + Brancos(38) + Brancos(2) + sequencial;
 
-            // Cada linha é seguida da quebra que o gerador escreve (os dois caracteres \n).
-            var esperado = HeaderEsperado + @"\n" + Detalhe("CR1", "CLIENTE A", "000002") + @"\n" +
-                Detalhe("CR2", "CLIENTE B", "000003") + @"\n" + "9" + Brancos(393) + "000004" + @"\n";
+            // Cada linha é seguida da quebra que o gerador escreve (o caractere de nova linha).
+            var esperado = HeaderEsperado + "\n" + Detalhe("CR1", "CLIENTE A", "000002") + "\n" +
+                Detalhe("CR2", "CLIENTE B", "000003") + "\n" + "9" + Brancos(393) + "000004" + "\n";
 
-            Assert.Equal(4 * 402, esperado.Length);
+            Assert.Equal(4 * 401, esperado.Length);
             Assert.Equal(esperado, arquivo.Gerar());
         }
     }

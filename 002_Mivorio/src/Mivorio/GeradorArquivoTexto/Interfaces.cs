@@ -111,7 +111,7 @@ namespace Mivorio.GeradorArquivoTexto
                 {
                     // Content objects get the separator settings but not the line-break flag; the
                     // break is appended after each one.
-                    arquivo.Append(x.Gerar("", _separador, _usarSeparadorNoInicio, _usarSeparadorNoFim) + (_quebrarLinha ? "\\n" : ""));
+                    arquivo.Append(x.Gerar("", _separador, _usarSeparadorNoInicio, _usarSeparadorNoFim) + (_quebrarLinha ? "\n" : ""));
                 }
                 else
                 {

@@ -25,7 +25,7 @@ namespace Mivorio.GeradorArquivoTexto
                     usarSeparadorInicio,
                     usarSeparadorFim,
                     false
-                ) + (quebrarLinha.HasValue && quebrarLinha.Value ? @"\n" : "")
+                ) + (quebrarLinha.HasValue && quebrarLinha.Value ? "\n" : "")
             ));
 
             return conteudo.ToString();
