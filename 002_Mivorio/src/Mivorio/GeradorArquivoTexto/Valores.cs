@@ -1,6 +1,7 @@
 using Microsoft.CSharp.RuntimeBinder;
 using Mivorio.GeradorArquivoTexto.Utilitarios;
 using System;
+using System.Globalization;
 
 namespace Mivorio.GeradorArquivoTexto
 {
@@ -73,10 +74,10 @@ namespace Mivorio.GeradorArquivoTexto
         public override string Gerar(dynamic valor)
         {
 
-            // A null date gives an empty string without padding, so the field loses its fixed
-            // width.
+            // A null date is passed on as empty text, so the field keeps its fixed width when
+            // padding is on.
             if (valor == null)
-                return "";
+                return base.Gerar("");
             return base.Gerar(UtilitariosString.TratarValorTexto(base.PosicaoInicial, base.PosicaoFinal, ((DateTime)valor).ToString(FormatoData)));
 
 
@@ -94,15 +95,15 @@ namespace Mivorio.GeradorArquivoTexto
         public char CaracterDecimal { get; set; } = ',';
         private string FormatarValor(decimal valor)
         {
-            // The N format adds group separators and uses the current culture's symbols, so the
-            // output depends on the thread culture.
-            string x = valor.ToString(string.Format("N{0}", Precisao));
+            // The N format adds group separators; a fixed dot for groups and comma for decimals is
+            // used, so the output does not depend on the thread culture.
+            string x = valor.ToString(string.Format("N{0}", Precisao), new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
             // Dots are kept only when grouping is wanted and the chosen decimal character is
             // itself a dot.
             x = UsarCaracterCentena && CaracterDecimal == '.' ? x : x.Replace(".", "");
-            // The first of dot or comma found is swapped for the configured decimal character, or
+            // The decimal comma is swapped for the configured decimal character, or
             // dropped when UsarCaraterDecimal is false.
-            x = x.Replace(x.Contains(".") ? "." : ",", UsarCaraterDecimal ? CaracterDecimal.ToString() : "");
+            x = x.Replace(",", UsarCaraterDecimal ? CaracterDecimal.ToString() : "");
             return UtilitariosString.TratarValorNumerico(PosicaoInicial, PosicaoFinal, x);
             
 
@@ -110,7 +111,7 @@ namespace Mivorio.GeradorArquivoTexto
         public override string Gerar(dynamic valor)
         {
             if (valor == null)
-                return "";
+                return base.Gerar("");
             return base.Gerar(FormatarValor((decimal)valor));
         }
     }
@@ -120,7 +121,7 @@ namespace Mivorio.GeradorArquivoTexto
         public override string Gerar(dynamic valor)
         {
             if (valor == null)
-                return "";
+                return base.Gerar("");
             // The value must unbox to int. Other numeric types fail the cast.
             return base.Gerar(UtilitariosString.TratarValorNumerico(base.PosicaoInicial, base.PosicaoFinal, ((int)valor).ToString()));
         }
