@@ -41,8 +41,8 @@ namespace Mivorio.Empresarial.DBO
 
         /// <summary>
         /// TryParseExact tries these formats in order, and the first match wins. This matters for
-        /// ambiguous input: "03/04/2024" matches "MM/dd/yyyy" before "dd/MM/yyyy" and becomes March
-        /// 4. Insert new formats with that order in mind.
+        /// ambiguous input: "03/04/2024" matches "dd/MM/yyyy" before "MM/dd/yyyy" and becomes April
+        /// 3. Insert new formats with that order in mind.
         /// </summary>
         private string[] _dateFormats
         {
@@ -52,9 +52,9 @@ namespace Mivorio.Empresarial.DBO
             {
                 "dd-MM-yyyy",        // Formato padrão brasileiro
                 "yyyy-MM-dd",        // Formato ISO padrão
-                "MM/dd/yyyy",        // Formato americano
-                "yyyy/MM/dd",        // Formato ISO com barras
                 "dd/MM/yyyy",        // Formato brasileiro com barras
+                "yyyy/MM/dd",        // Formato ISO com barras
+                "MM/dd/yyyy",        // Formato americano
                 "yyyy.MM.dd",        // Formato com pontos
                 "MM-dd-yyyy",        // Formato americano com hífen
                 "MM.dd.yyyy",        // Formato americano com pontos
@@ -65,8 +65,8 @@ namespace Mivorio.Empresarial.DBO
                 "dd/MM/yyyy HH:mm:ss", // Formato brasileiro completo com barras
                 "yyyy/MM/dd HH:mm:ss", // Formato ISO completo com barras
                 "yyyy-MM-ddTHH:mm:ss.fff", // Formato com milissegundos
-                "M/d/yyyy",          // Formato americano sem zeros à esquerda
                 "d/M/yyyy",          // Formato brasileiro sem zeros à esquerda
+                "M/d/yyyy",          // Formato americano sem zeros à esquerda
                 "yyyyMMdd",          // Formato compacto
                 "ddMMyyyy",          // Formato brasileiro compacto
                 "MMddyyyy"           // Formato americano compacto

@@ -57,11 +57,11 @@ namespace Mivorio.Empresarial.DBO
             {
                 return new[]
                 {
-                    "dd-MM-yyyy", "yyyy-MM-dd", "MM/dd/yyyy", "yyyy/MM/dd", "dd/MM/yyyy",
+                    "dd-MM-yyyy", "yyyy-MM-dd", "dd/MM/yyyy", "yyyy/MM/dd", "MM/dd/yyyy",
                     "yyyy.MM.dd", "MM-dd-yyyy", "MM.dd.yyyy", "yyyy-MM-dd HH:mm",
                     "MM/dd/yyyy HH:mm", "dd-MM-yyyy HH:mm", "yyyy-MM-ddTHH:mm:ss",
                     "dd/MM/yyyy HH:mm:ss", "yyyy/MM/dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss",
-                    "yyyy-MM-ddTHH:mm:ss.fff", "M/d/yyyy", "d/M/yyyy", "yyyyMMdd",
+                    "yyyy-MM-ddTHH:mm:ss.fff", "d/M/yyyy", "M/d/yyyy", "yyyyMMdd",
                     "ddMMyyyy", "MMddyyyy"
                 };
             }
