@@ -38,7 +38,7 @@ namespace Mivorio.Mapper
                 return string.Format("{0}", (((bool)valor) ? 1 : 0));
 
             if (valor is byte[])
-                return string.Format("CAST('{0}' AS VARBINARY(MAX))", valor);
+                return string.Format("CAST(0x{0} AS VARBINARY(MAX))", BitConverter.ToString((byte[])valor).Replace("-", ""));
             
 
             if (valor is int? || valor is decimal? || valor is DateTime? || valor is bool?)
