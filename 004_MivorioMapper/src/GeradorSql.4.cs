@@ -93,7 +93,7 @@ namespace Mivorio.Mapper
         /// <returns>True = Coluna válida; False = Coluna inválida</returns>
         private bool VerificarColunaValida(dynamic coluna)
         {
-            return !VerificarColunaChavePrimaria(coluna) ?? VerificarCampoLista(coluna);
+            return !VerificarColunaChavePrimaria(coluna) && !VerificarCampoLista(coluna);
         }
 
         #endregion
