@@ -21,7 +21,7 @@ namespace Mivorio.Mapper
             if (valor is bool)
                 return string.Format("{0}", (bool)valor ? 1 : 0);
             if (valor is byte[])
-                return string.Format("CAST('{0}' AS VARBINARY(MAX))", valor);
+                return string.Format("CAST(0x{0} AS VARBINARY(MAX))", BitConverter.ToString((byte[])valor).Replace("-", string.Empty));
             if (valor == null)
                 return "null";
             if (valor is System.Enum)
