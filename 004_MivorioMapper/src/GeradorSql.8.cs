@@ -70,7 +70,7 @@ namespace Mivorio.Mapper
         public string RetornarNomeTabela(object obj)
         {
             var Atributo = obj.GetType().GetCustomAttributes(typeof(TableAttribute), true);
-            if (Atributo.Any())
+            if (Atributo.Any() && !string.IsNullOrWhiteSpace(((TableAttribute)Atributo[0]).Name))
             {
                 return ((TableAttribute)Atributo[0]).Name;
             }
@@ -79,7 +79,7 @@ namespace Mivorio.Mapper
         public string RetornarNomeTabela<T>()
         {
             var Atributo = typeof(T).GetCustomAttributes(typeof(TableAttribute), true);
-            if (Atributo.Any())
+            if (Atributo.Any() && !string.IsNullOrWhiteSpace(((TableAttribute)Atributo[0]).Name))
             {
                 return ((TableAttribute)Atributo[0]).Name;
             }
