@@ -63,6 +63,20 @@ namespace Mivorio.Empresarial.Design
 
             dynamic dynamicTela = boot.InstanciarView(pagamento);
 
+            // A UserControl needs a host window before it can be returned as a Window.
+            if (dynamicTela is UserControl)
+            {
+                var windowNovaTela = new Window()
+                {
+                    Content = dynamicTela,
+                    WindowState = WindowState.Maximized
+                };
+                windowNovaTela.PreviewKeyDown += Window_PreviewKeyDown;
+
+                dynamicTela = windowNovaTela;
+                Notificador.InjetarInstancia(dynamicTela);
+            }
+
             // Keyboard interop is set before returning, so the caller can show the window
             // modelessly from Windows Forms.
             ElementHost.EnableModelessKeyboardInterop(dynamicTela);
