@@ -21,7 +21,7 @@ namespace Mivorio.Empresarial.Design.Views
             // Enter moves focus as Tab would; the event stays unhandled, so the focused control
             // still receives Enter.
             if (e.Key == Key.Enter)
-                System.Windows.Forms.SendKeys.Send("{TAB}");
+                System.Windows.Forms.SendKeys.SendWait("{TAB}");
         }
 
     }
