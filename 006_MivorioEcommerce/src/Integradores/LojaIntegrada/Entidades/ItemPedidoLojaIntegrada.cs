@@ -40,10 +40,10 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         public int CodigoExternoPai { get; set; }
 
         /// <summary>
-        /// Holds a path built with the product prefix even though the JSON key is "pedido".
+        /// Holds a path built with the order prefix, matching the JSON key "pedido".
         /// </summary>
-        [ConversaoSet(TipoConversaoRestricao.ConverterRestricao, TipoRestricao.Format, "/api/v1/produto/")]
-        [ConversaoGet(TipoConversaoRestricao.ECompararCaminho, TipoRestricao.Nao, "/api/v1/produto/(\\d+)")]
+        [ConversaoSet(TipoConversaoRestricao.ConverterRestricao, TipoRestricao.Format, "/api/v1/pedido/")]
+        [ConversaoGet(TipoConversaoRestricao.ECompararCaminho, TipoRestricao.Nao, "/api/v1/pedido/(\\d+)")]
         [JsonProperty(PropertyName = "pedido")]
         public string CodigoExternoPedido { get; set; }
 
