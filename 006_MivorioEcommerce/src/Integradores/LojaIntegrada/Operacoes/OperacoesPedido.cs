@@ -222,6 +222,7 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
             // list.
             var pedidos = new List<PedidoEcommerce>();
             var offset = 0;
+            var limite = int.Parse(limitePesquisa);
 
             while (true)
             {
@@ -233,14 +234,12 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
 
                 pedidos.AddRange(pedidosLote);
 
-                // Pages advance by a fixed 20 regardless of limitePesquisa, and the loop stops on
-                // the first batch with fewer than 20 orders. With a limit of 50 and 120 matching
-                // orders, offsets 0, 20, 40… overlap and the same orders are added more than once;
-                // with a limit below 20 every batch ends the loop after one request.
-                if (pedidosLote.Count < 20)
+                // Pages advance by the number of orders received, and the loop stops on an empty
+                // batch or one with fewer orders than limitePesquisa.
+                if (pedidosLote.Count == 0 || pedidosLote.Count < limite)
                     break;
 
-                offset += 20;
+                offset += pedidosLote.Count;
             }
 
             return pedidos;
