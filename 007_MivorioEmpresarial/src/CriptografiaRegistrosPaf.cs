@@ -115,12 +115,12 @@ namespace Mivorio.Empresarial
 
             foreach (var strDataRegistro in BuscarDatasRegistroLog(evidenciaU1Log))
             {
-                var tabelaAuditoria = RepositorioBaseEmpresarial.ObterInstancia.BuscarPorQueryGerador<AuditoriaDiaria>($"     CONVERT(DATETIME, DT_REGISTRO) = CONVERT(DATETIME, '{strDataRegistro}')" +
+                var tabelaAuditoria = RepositorioBaseEmpresarial.ObterInstancia.BuscarPorQueryGerador<AuditoriaDiaria>($"     CONVERT(DATE, DT_REGISTRO) = CONVERT(DATE, '{strDataRegistro}')" +
                     $" AND CONVERT(DATETIME, DT_EVIDENCIA) = CONVERT(DATETIME, '{evidenciaU1Log.DataTransacao}')");
                 if (tabelaAuditoria == null)
                 {
                     codigoTabelaAuditoria = RepositorioBaseEmpresarial.ObterInstancia.Inserir(RetornarSqlInsercaoAuditoriaDiariaU1Log(evidenciaU1Log.DataTransacao, strDataRegistro));
-                    tabelaAuditoria = RepositorioBaseEmpresarial.ObterInstancia.BuscarPorQueryGerador<AuditoriaDiaria>($"CONVERT(DATETIME, DT_EVIDENCIA) = CONVERT(DATETIME, '{evidenciaU1Log.DataTransacao}')");
+                    tabelaAuditoria = RepositorioBaseEmpresarial.ObterInstancia.BuscarPorQueryGerador<AuditoriaDiaria>($"CD_CODIGO = {codigoTabelaAuditoria}");
                 }
                 else
                 {
@@ -159,11 +159,11 @@ namespace Mivorio.Empresarial
                 DateTime dataRecuperadaLog;
                 if (VerificarTabelaFilha(evidenciaU1Log.NomeTabela))
                 {
-                    evidenciaU1Log.NomeTabela = evidenciaU1Log.NomeTabela.Replace("_ITENS", "").Replace("_SERVICOS", "").Replace("_ALIQUOTAS_ICMS", "")
+                    string nomeTabelaPai = evidenciaU1Log.NomeTabela.Replace("_ITENS", "").Replace("_SERVICOS", "").Replace("_ALIQUOTAS_ICMS", "")
                         .Replace("_ALIQUOTAS_ISSQN", "").Replace("_ESTOQUE", "");
-                    int codigoRegistro = RecuperarCodigoRegistro(propriedadesTabela, dadosLog, evidenciaU1Log.NomeTabela);
-                    dataRecuperadaLog = RepositorioBaseEmpresarial.ObterInstancia.BuscarPorQuery<DateTime>($"SELECT {ObterFiltroColunaData[evidenciaU1Log.NomeTabela]} FROM {evidenciaU1Log.NomeTabela} " +
-                        $"WHERE {ObterFiltroColunaCodigo[evidenciaU1Log.NomeTabela]} = {codigoRegistro}");
+                    int codigoRegistro = RecuperarCodigoRegistro(propriedadesTabela, dadosLog, nomeTabelaPai);
+                    dataRecuperadaLog = RepositorioBaseEmpresarial.ObterInstancia.BuscarPorQuery<DateTime>($"SELECT {ObterFiltroColunaData[nomeTabelaPai]} FROM {nomeTabelaPai} " +
+                        $"WHERE {ObterFiltroColunaCodigo[nomeTabelaPai]} = {codigoRegistro}");
                 }
                 else if (propriedadesTabela.Any(x => x.NomeColuna == ObterFiltroColunaData[evidenciaU1Log.NomeTabela]))
                 {
