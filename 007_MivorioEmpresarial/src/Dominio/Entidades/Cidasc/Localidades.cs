@@ -73,7 +73,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades.Cidasc
 
                 return art.Substring(0, (art.Length - 1)) + "-" + art.Substring((art.Length - 1));
             }
-            set { art = (value == "") ? value : value.PadLeft(8, '0'); }
+            set { art = string.IsNullOrEmpty(value) ? value : value.PadLeft(8, '0'); }
         }
 
         [JsonProperty("nrReceituario")]
