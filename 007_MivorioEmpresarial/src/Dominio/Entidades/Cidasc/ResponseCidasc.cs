@@ -30,9 +30,9 @@ namespace Mivorio.Empresarial.Dominio.Entidades.Cidasc
         {
             Mensagem = responseReceituario?.Data?.Mensagem;
             Codigo = responseReceituario?.Data?.Codigo;
-            // First() throws on an empty but non-null list; only an exact match of the first
+            // FirstOrDefault() yields null on an empty list; only an exact match of the first
             // message raises UsuarioNaoAutenticado.
-            if (Mensagem?.First() == "Usuário não autenticado.")
+            if (Mensagem?.FirstOrDefault() == "Usuário não autenticado.")
                 throw new UsuarioNaoAutenticado(Mensagem.First());
         }
     }
