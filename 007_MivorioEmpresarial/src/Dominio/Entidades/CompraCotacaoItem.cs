@@ -93,10 +93,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades
          sb.AppendLine("	, CD_USUARIOAT AS CodigoUsuarioAt");
          sb.AppendLine("	, DS_MATERIAL AS DescricaoMaterial");
          sb.AppendLine("	, DS_OBS AS Observacoes");
-         // The alias here is DescricaoUnidade, but the class has AbreviaturaUnidade and no
-         // property by that name. This column therefore does not land on AbreviaturaUnidade
+         // The alias here is AbreviaturaUnidade, matching the property of that name.
+         // This column therefore lands on AbreviaturaUnidade
          // through name matching.
-         sb.AppendLine("	, DS_UNIDADE AS DescricaoUnidade");
+         sb.AppendLine("	, DS_UNIDADE AS AbreviaturaUnidade");
          sb.AppendLine("	, DT_ATUALIZACAO AS DataAtualizacao");
          sb.AppendLine("	, DT_CADASTRO AS DataCadastro");
          sb.AppendLine("	, NR_MARGEM_SITUACAO_TRIBUTARIA AS MargemSituacaoTributaria");
