@@ -224,6 +224,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoLancamentos
             SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.NR_QUANTIDADE_FATURADA AS QuantidadeFaturada");
             SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.NR_QUANTIDADE_FATURAR AS QuantidadeFaturar");
             SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.NR_QUANTIDADE_SALDO AS QuantidadeSaldo");
+            SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.NR_VOLUME AS Volume");
             SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.PR_ACRESCIMO AS PercentualAcrescimo");
             SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.PR_COFINS AS PercentualCofins");
             SQL.AppendLine("      ,TMP_IMPORTAR_LANCAMENTOS.PR_COMISSAO AS PercentualComissao");
