@@ -221,10 +221,11 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseFaturamento
             if (issRetido)
             {
                 arquivoImportacaoRetidos.ISSRetido = "S";
-                // These ISS fields are read directly under valores, not under trib.
-                arquivoImportacaoRetidos.ValorBaseCalculoISS = ConverterMoedaBrasil(ObterValorNode("vBC", dadosInformacaoValores)).ToDouble();
-                arquivoImportacaoRetidos.AliquotaISS = ConverterMoedaBrasil(ObterValorNode("pAliqAplic", dadosInformacaoValores)).ToDouble();
-                arquivoImportacaoRetidos.ValorISS = ConverterMoedaBrasil(ObterValorNode("vISSQN", dadosInformacaoValores)).ToDouble();
+                // These ISS fields are read from the valores block of infNFSe (parent of DPS/infDPS), not under trib.
+                var dadosInformacaoValoresNfse = ObterXmlNode("valores", dadosDeclaracaoPrestacaoServico?.ParentNode?.ParentNode);
+                arquivoImportacaoRetidos.ValorBaseCalculoISS = ConverterMoedaBrasil(ObterValorNode("vBC", dadosInformacaoValoresNfse)).ToDouble();
+                arquivoImportacaoRetidos.AliquotaISS = ConverterMoedaBrasil(ObterValorNode("pAliqAplic", dadosInformacaoValoresNfse)).ToDouble();
+                arquivoImportacaoRetidos.ValorISS = ConverterMoedaBrasil(ObterValorNode("vISSQN", dadosInformacaoValoresNfse)).ToDouble();
             }
             else
             {
