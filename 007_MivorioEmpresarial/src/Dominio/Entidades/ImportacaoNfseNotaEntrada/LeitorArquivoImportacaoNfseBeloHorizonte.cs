@@ -194,11 +194,11 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 					//-- Caso haja o nó de endereço, faz a leitura desse nó
 					if (noPrestador.Name == "Endereco")
 					{
-						// Every lookup in the address block uses //, so each takes the first
+						// Every lookup in the address block except Endereco and Numero uses //, so each takes the first
 						// matching element anywhere in the document. Only Complemento is optional
 						// here; any other missing field throws.
-						arquivoImportacaoNfse.EnderecoFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Endereco"), gerenciadorNameSpace).InnerText;
-						arquivoImportacaoNfse.NumeroFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Numero"), gerenciadorNameSpace).InnerText;
+						arquivoImportacaoNfse.EnderecoFornecedor = noPrestador.SelectSingleNode(string.Format("{0}:{1}", nameSpace, "Endereco"), gerenciadorNameSpace).InnerText;
+						arquivoImportacaoNfse.NumeroFornecedor = noPrestador.SelectSingleNode(string.Format(".//{0}:{1}", nameSpace, "Numero"), gerenciadorNameSpace).InnerText;
 						arquivoImportacaoNfse.ComplementoFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Complemento"), gerenciadorNameSpace) != null ? noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Complemento"), gerenciadorNameSpace).InnerText : "";
 						arquivoImportacaoNfse.BairroFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Bairro"), gerenciadorNameSpace).InnerText;
 						arquivoImportacaoNfse.CepFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Cep"), gerenciadorNameSpace).InnerText;
