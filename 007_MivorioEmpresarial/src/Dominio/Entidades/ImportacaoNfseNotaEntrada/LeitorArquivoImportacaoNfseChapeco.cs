@@ -204,11 +204,11 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 
                     if (value.Name == "Endereco")
                     {
-                        // Each lookup searches the whole document and takes the first match, and
-                        // throws if an element is missing. The first Numero found may be the note
-                        // number rather than the street number.
-                        arquivoImportacaoNfse.EnderecoFornecedor = value.SelectSingleNode($"//{nameSpace}:Endereco", gerenciadorNameSpace).InnerText;
-                        arquivoImportacaoNfse.NumeroFornecedor = value.SelectSingleNode($"//{nameSpace}:Numero", gerenciadorNameSpace).InnerText;
+                        // Each lookup except Endereco and Numero searches the whole document and takes
+                        // the first match, and throws if an element is missing. Endereco and Numero
+                        // are read from this node's own children.
+                        arquivoImportacaoNfse.EnderecoFornecedor = value.SelectSingleNode($"{nameSpace}:Endereco", gerenciadorNameSpace).InnerText;
+                        arquivoImportacaoNfse.NumeroFornecedor = value.SelectSingleNode($"{nameSpace}:Numero", gerenciadorNameSpace).InnerText;
                         arquivoImportacaoNfse.BairroFornecedor = value.SelectSingleNode($"//{nameSpace}:Bairro", gerenciadorNameSpace).InnerText;
                         arquivoImportacaoNfse.CepFornecedor = value.SelectSingleNode($"//{nameSpace}:Cep", gerenciadorNameSpace).InnerText;
                     }
