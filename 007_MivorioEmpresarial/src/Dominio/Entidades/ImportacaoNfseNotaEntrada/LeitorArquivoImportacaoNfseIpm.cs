@@ -140,7 +140,7 @@ public class LeitorArquivoImportacaoNfseIpm : ILeitorArquivoImportacaoNfse
                     var lista = informacoesNfse.SelectSingleNode("lista");
                     if (lista != null)
                     {
-                        arquivoImportacaoNfse.CodigoServicoArquivo = lista.SelectSingleNode("codigo_local_prestacao_servico").InnerText;
+                        arquivoImportacaoNfse.CodigoServicoArquivo = lista.SelectSingleNode("codigo_item_lista_servico").InnerText;
                         arquivoImportacaoNfse.DadosRetidos.AliquotaISS = !string.IsNullOrEmpty(lista.SelectSingleNode("aliquota_item_lista_servico")?.InnerText) ? Convert.ToDouble(lista.SelectSingleNode("aliquota_item_lista_servico").InnerText) : 0;
                         // Unlike the aliquota line above, the node itself must exist here; only
                         // empty text falls back to 0.
