@@ -236,10 +236,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 
                     if (noXml.Name == "Endereco")
                     {
-                        arquivoImportacaoNfse.EnderecoFornecedor = noXml.SelectSingleNode($"//{nameSpace}:Endereco", gerenciadorNameSpace).InnerText;
-                        // The // search for Numero can match an earlier Numero in the document,
-                        // such as the note number, instead of the address number.
-                        arquivoImportacaoNfse.NumeroFornecedor = noXml.SelectSingleNode($"//{nameSpace}:Numero", gerenciadorNameSpace).InnerText;
+                        arquivoImportacaoNfse.EnderecoFornecedor = noXml.SelectSingleNode($".//{nameSpace}:Endereco", gerenciadorNameSpace).InnerText;
+                        // The search for Numero is limited to the address block, so it gives the
+                        // address number.
+                        arquivoImportacaoNfse.NumeroFornecedor = noXml.SelectSingleNode($".//{nameSpace}:Numero", gerenciadorNameSpace).InnerText;
                         arquivoImportacaoNfse.ComplementoFornecedor = noXml.SelectSingleNode($"//{nameSpace}:Complemento", gerenciadorNameSpace)?.InnerText != null? noXml.SelectSingleNode($"//{nameSpace}:Complemento", gerenciadorNameSpace).InnerText : "";
                         arquivoImportacaoNfse.BairroFornecedor = noXml.SelectSingleNode($"//{nameSpace}:Bairro", gerenciadorNameSpace).InnerText;
                         arquivoImportacaoNfse.CepFornecedor = noXml.SelectSingleNode($"//{nameSpace}:Cep", gerenciadorNameSpace).InnerText;
