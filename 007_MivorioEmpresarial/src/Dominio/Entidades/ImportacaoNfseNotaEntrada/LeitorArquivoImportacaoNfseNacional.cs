@@ -176,10 +176,12 @@ public class LeitorArquivoImportacaoNfseNacional : ILeitorArquivoImportacaoNfse
         if (tipoRetencaoIss > 1)
         {
             arquivoImportacaoRetidos.ISSRetido = "S";
-            // These are read from the direct children of "valores", not from "tribMun".
-            arquivoImportacaoRetidos.ValorBaseCalculoISS = ConverterMoedaBrasil(ObterValorNode("vBC", dadosValores)).ToDouble();
-            arquivoImportacaoRetidos.AliquotaISS = ConverterMoedaBrasil(ObterValorNode("pAliqAplic", dadosValores)).ToDouble();
-            arquivoImportacaoRetidos.ValorISS = ConverterMoedaBrasil(ObterValorNode("vISSQN", dadosValores)).ToDouble();
+            // These are read from the direct children of the note's "valores" (under infNFSe), not
+            // from "tribMun".
+            var dadosValoresNfse = ObterXmlNode("valores", dadosDeclaracaoPrestacaoServico?.ParentNode?.ParentNode);
+            arquivoImportacaoRetidos.ValorBaseCalculoISS = ConverterMoedaBrasil(ObterValorNode("vBC", dadosValoresNfse)).ToDouble();
+            arquivoImportacaoRetidos.AliquotaISS = ConverterMoedaBrasil(ObterValorNode("pAliqAplic", dadosValoresNfse)).ToDouble();
+            arquivoImportacaoRetidos.ValorISS = ConverterMoedaBrasil(ObterValorNode("vISSQN", dadosValoresNfse)).ToDouble();
         }
         else
         {
@@ -372,10 +374,10 @@ public class LeitorArquivoImportacaoNfseNacional : ILeitorArquivoImportacaoNfse
         {
             foreach (XmlNode dadosEmitente in dadosInformacaoNfse.ChildNodes)
             {
-                if (dadosEmitente.Name == "CNPJ")
+                if (dadosEmitente.Name == "CNPJ" || dadosEmitente.Name == "CPF")
                 {
                     arquivoImportacaoNfse.CnpjFornecedor = 
-                        dadosEmitente.SelectSingleNode($"//{nameSpace}:CNPJ", gerenciadorNameSpace).InnerText;
+                        dadosEmitente.InnerText;
 
                     // Only "." and "/" are removed; more than 11 characters is taken as a CNPJ
                     // ("2"), otherwise CPF ("1"). For example 14 digits gives "2", 11 gives "1".
