@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Mivorio.Empresarial.Dominio.Interfaces;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Linq;
@@ -140,13 +141,13 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 					if (noServico.Name == "Valores")
 					{
 						// The dot becomes a comma before conversion, so "150.75" becomes "150,75".
-						// This parses correctly only under a culture with a comma decimal
-						// separator.
-						arquivoImportacaoNfse.ValorUnitario = Convert.ToDouble(noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "ValorServicos"), gerenciadorNameSpace).InnerText.Replace(".", ","));
-						arquivoImportacaoNfse.DadosRetidos.ValorISS = noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "ValorIss"), gerenciadorNameSpace) != null ? Convert.ToDouble(noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "ValorIss"), gerenciadorNameSpace).InnerText.Replace(".", ",")) : 0;
+						// The text is then parsed with a culture whose decimal separator is a
+						// comma.
+						arquivoImportacaoNfse.ValorUnitario = Convert.ToDouble(noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "ValorServicos"), gerenciadorNameSpace).InnerText.Replace(".", ","), CultureInfo.GetCultureInfo("pt-BR"));
+						arquivoImportacaoNfse.DadosRetidos.ValorISS = noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "ValorIss"), gerenciadorNameSpace) != null ? Convert.ToDouble(noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "ValorIss"), gerenciadorNameSpace).InnerText.Replace(".", ","), CultureInfo.GetCultureInfo("pt-BR")) : 0;
 						// The ISS-withheld flag is kept as text and defaults to "0".
 						arquivoImportacaoNfse.DadosRetidos.ISSRetido = noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "IssRetido"), gerenciadorNameSpace) != null ? noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "IssRetido"), gerenciadorNameSpace).InnerText.Replace(".", ",") : "0";
-						arquivoImportacaoNfse.DadosRetidos.AliquotaISS = noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Aliquota"), gerenciadorNameSpace) != null ? Convert.ToDouble(noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Aliquota"), gerenciadorNameSpace).InnerText.Replace(".", ",")) : 0;
+						arquivoImportacaoNfse.DadosRetidos.AliquotaISS = noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Aliquota"), gerenciadorNameSpace) != null ? Convert.ToDouble(noServico.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Aliquota"), gerenciadorNameSpace).InnerText.Replace(".", ","), CultureInfo.GetCultureInfo("pt-BR")) : 0;
 					}
 					if (noServico.Name == "Discriminacao")
 					{
@@ -200,8 +201,8 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 					{
 						// Apart from Complemento, each address field is required, and a missing
 						// one throws.
-						arquivoImportacaoNfse.EnderecoFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Endereco"), gerenciadorNameSpace).InnerText;
-						arquivoImportacaoNfse.NumeroFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Numero"), gerenciadorNameSpace).InnerText;
+						arquivoImportacaoNfse.EnderecoFornecedor = noPrestador.SelectSingleNode(string.Format("{0}:{1}", nameSpace, "Endereco"), gerenciadorNameSpace).InnerText;
+						arquivoImportacaoNfse.NumeroFornecedor = noPrestador.SelectSingleNode(string.Format("{0}:{1}", nameSpace, "Numero"), gerenciadorNameSpace).InnerText;
 						arquivoImportacaoNfse.ComplementoFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Complemento"), gerenciadorNameSpace) != null ? noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Complemento"), gerenciadorNameSpace).InnerText : "";
 						arquivoImportacaoNfse.BairroFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Bairro"), gerenciadorNameSpace).InnerText;
 						arquivoImportacaoNfse.CepFornecedor = noPrestador.SelectSingleNode(string.Format("//{0}:{1}", nameSpace, "Cep"), gerenciadorNameSpace).InnerText;
