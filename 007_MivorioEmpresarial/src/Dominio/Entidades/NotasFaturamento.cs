@@ -1753,11 +1753,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades {
 		}
 		
 		/// <summary>
-		/// CD_FORMULARIO is the only member marked as key. Within one DataContext with object
-		/// tracking on, rows returning the same CD_FORMULARIO resolve to the same cached instance,
-		/// so the first row read wins for all of them.
+		/// No member is marked as key, so rows are read without identity caching. Rows returning
+		/// the same CD_FORMULARIO each keep their own values.
 		/// </summary>
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CD_FORMULARIO", IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CD_FORMULARIO")]
 		public System.Nullable<int> cdFormulario {
 			get {
 				return this._cdFormulario;
