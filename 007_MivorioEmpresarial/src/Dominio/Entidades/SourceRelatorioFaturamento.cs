@@ -7,15 +7,14 @@ namespace Mivorio.Empresarial.Dominio.Entidades {
     public class SourceRelatorioFaturamento {
 
         /// <summary>
-        /// This is the only key. Within one tracking DataContext, rows that share a CD_LANCAMENTO
-        /// resolve to the same object, and every one of those rows shows the first row's values.
-        /// CD_LANCAMENTO must therefore be unique per row in the source, even though each row also
-        /// carries CD_ITEM.
+        /// Together with cdItem this forms the mapped key. Within one tracking DataContext, rows
+        /// are cached by the CD_LANCAMENTO and CD_ITEM pair, so each item of a note comes back as
+        /// its own object.
         /// </summary>
         [Column(Name = "CD_LANCAMENTO", IsPrimaryKey = true)]
         public Int32 cdLancamento { get; set; }
 
-        [Column(Name = "CD_ITEM")]
+        [Column(Name = "CD_ITEM", IsPrimaryKey = true)]
         public Int32 cdItem { get; set; }
 
         [Column(Name = "CD_ENTIDADE")]

@@ -12,17 +12,17 @@ namespace Mivorio.Empresarial.Dominio.Entidades
     public class SourceRelatorioFaturamentoPDV
     {
         /// <summary>
-        /// This is the only column marked as key. With object tracking on, the DataContext caches
-        /// rows by this value alone, so every row sharing the same cdPdv comes back as the same
+        /// Together with cdItem this forms the mapped key. With object tracking on, the DataContext
+        /// caches rows by the cdPdv and cdItem pair, so each sold item comes back as its own
         /// object. Changing the key set changes which rows the report sees.
         /// </summary>
         [Column(Name = "CD_PDV", IsPrimaryKey = true)]
         public int cdPdv { get; set; }
 
         /// <summary>
-        /// cdItem is not part of the mapped key, so LINQ to SQL does not use it to tell rows apart.
+        /// cdItem is part of the mapped key, so LINQ to SQL uses it to tell rows apart.
         /// </summary>
-        [Column(Name = "CD_ITEM")]
+        [Column(Name = "CD_ITEM", IsPrimaryKey = true)]
         public int cdItem { get; set; }
 
         [Column(Name = "CD_MATERIAL")]
