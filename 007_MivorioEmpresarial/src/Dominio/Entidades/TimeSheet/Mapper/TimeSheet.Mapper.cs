@@ -5,7 +5,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades.TimeSheet.Mapper
     /// <summary>
     /// Mapper for RelTimeSheet, built on the same shared base as every other mapper here.
     /// </summary>
-    public class RelTimeSheet : EntidadeBaseMapper<RelTimeSheet>
+    public class RelTimeSheet : EntidadeBaseMapper<global::Mivorio.Empresarial.Dominio.Entidades.TimeSheet.RelTimeSheet>
     {
         #region CONSTRUTOR
         public RelTimeSheet() { }
