@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 
 namespace Mivorio.Empresarial.Enumerador
 {
@@ -22,13 +23,13 @@ namespace Mivorio.Empresarial.Enumerador
         // Gets the display name for any enum value using Reflection
         public static string GetEnumDisplay(Enum EnumConstant)
         {
-            var attribute = (DisplayNameAttribute[])EnumConstant
+            var attribute = (DisplayAttribute[])EnumConstant
                 .GetType()
                 .GetField(EnumConstant.ToString())
-                .GetCustomAttributes(typeof(DisplayNameAttribute), false);
+                .GetCustomAttributes(typeof(DisplayAttribute), false);
 
-            // Falls back to the enum member name when no DisplayName attribute is present.
-            return attribute.Length > 0 ? attribute[0].DisplayName : EnumConstant.ToString();
+            // Falls back to the enum member name when no Display attribute is present.
+            return attribute.Length > 0 ? attribute[0].Name : EnumConstant.ToString();
         }
     }
 }
