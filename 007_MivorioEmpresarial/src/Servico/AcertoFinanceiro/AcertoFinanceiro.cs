@@ -288,8 +288,8 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
                 foreach (var titulo in titulosConsiderar)
                 {
                     // The next free item number for the bill installment: MAX + 1, or 1 when there
-                    // are no write-offs yet.
-                    var maiorItem = ObterItemMaximoTituloParcela(titulo.CodigoLancamento, titulo.NumeroParcela);
+                    // are no write-offs yet, counting those already built in this batch.
+                    var maiorItem = Math.Max(ObterItemMaximoTituloParcela(titulo.CodigoLancamento, titulo.NumeroParcela), titulosBaixar.Where(baixa => baixa.CodigoLancamento == titulo.CodigoLancamento && baixa.NumeroParcela == titulo.NumeroParcela).Select(baixa => (int)baixa.CodigoItem + 1).DefaultIfEmpty(0).Max());
                     // The movement currency wins. The bill currency is used only when the movement
                     // has none.
                     var codigoMoeda = (movimentacao.CodigoMoeda != null) ? movimentacao.CodigoMoeda : titulo.CodigoMoeda;
@@ -581,6 +581,7 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
 
             retorno.Append("UNION ALL ");
             retorno.Append($"SELECT {_configuracaoBaixaTitulo.CodigoContaContabil} AS CODIGO_CONTA_CONTABIL, ");
+            retorno.Append("        0 AS CODIGO_CONTA_CORRENTE, ");
             retorno.Append("        NULL AS CODIGO_FORMA_PAGAMENTO, ");
             retorno.Append($"       {_configuracaoBaixaTitulo.CodigoHistorico} AS CODIGO_HISTORICO, ");
             retorno.Append("        1 AS CODIGO_MOEDA, ");
@@ -626,7 +627,7 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
             retorno.AppendLine("       ISNULL(OPERACAO.CD_CONTA_CORRENTE,TITULOS_TERCEIROS.CD_CONTA_CORRENTE_BAIXA) AS CODIGO_CONTA_CORRENTE,");
             retorno.AppendLine("\t   NULL AS CODIGO_FORMA_PAGAMENTO,");
             retorno.AppendLine($"\t   ISNULL(OPERACAO.CD_HISTORICO_CONTABIL,{_configuracaoBaixaTitulo.CodigoHistorico} )  AS CODIGO_HISTORICO,");
-            retorno.AppendLine("\t   ISNULL(OPERACAO.CD_MOEDA,0) AS CODIGO_MOEDA,");
+            retorno.AppendLine("\t   OPERACAO.CD_MOEDA AS CODIGO_MOEDA,");
             retorno.AppendLine("\t   OPERACAO.CD_TABELA_CONTABIL AS CODIGO_TABELA_CONTABIL,");
             retorno.AppendLine($"\t   '{_observacaoPadrao}' AS OBSERVACOES,");
             retorno.AppendLine("\t   4 AS TIPO,");
@@ -1096,9 +1097,9 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
 
         private int ObterContaContabil(int codigoCliente)
         {
-            // The client lookup runs first and can throw. When the code is 0, a result is replaced
-            // by the financial configuration default.
-            var contaContabil = ObterContaContabilCliente(codigoCliente, true);
+            // The client lookup runs only for a non-zero code and can throw. When the code is 0,
+            // the financial configuration default is used.
+            var contaContabil = codigoCliente == 0 ? 0 : ObterContaContabilCliente(codigoCliente, true);
             if (codigoCliente == 0)
             {
                 contaContabil = ObterContaContabilConfiguracaoFinanceiro();
