@@ -53,7 +53,7 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
         }
 
         /// <summary>
-        /// Only operation 3 is checked, and the transfer counts as reconciled if either its origin
+        /// Only the settlement's operation is checked, and the transfer counts as reconciled if either its origin
         /// side or its destination side has a reconciliation date.
         /// </summary>
         private bool IsTransferenciaAdiantamentoGeradaConciliada(int codigoTranferencia)
@@ -63,9 +63,9 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
             sql.Append("SELECT 1 ");
             sql.Append("  FROM TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS WITH (NOLOCK) ");
             sql.Append($"WHERE CD_TRANSFERENCIA = {codigoTranferencia} ");
-            // This matches only operation 3, while the delete in
-            // RemoverTranferenciaAdiantamentoGerada uses 3 for Receber and 2 otherwise.
-            sql.Append("   AND CD_OPERACAO = 3 ");
+            // This matches the same operation as the delete in
+            // RemoverTranferenciaAdiantamentoGerada: 3 for Receber and 2 otherwise.
+            sql.Append($"   AND CD_OPERACAO = {(_acertoFinanceiro.TipoOperacao == TipoOperacaoAcertoFinanceiro.Receber ? 3 : 2)} ");
             sql.Append("   AND (DT_CONCILIACAO_ORIGEM IS NOT NULL OR DT_CONCILIACAO_DESTINO IS NOT NULL)");
 
             return _repositorio.BuscarPorQuery<bool>(sql.ToString());
