@@ -435,13 +435,14 @@ namespace Mivorio.Empresarial.Servico.Cidasc
                 // A failed logout leaves the database values in place.
                 this.RemoverChaveAcessoApi();
 
+                HttpStatusCode statusCode = httpWebResponse.StatusCode;
                 readStream.Close();
                 receiveStream.Close();
                 httpWebResponse.Close();
 
-                // The status is read after Close, which still works because StatusCode is held on
-                // the response object.
-                return httpWebResponse.StatusCode;
+                // The status is read before Close, because the response object cannot be read once
+                // it is closed.
+                return statusCode;
             }
             catch (Exception)
             {
