@@ -337,21 +337,29 @@ namespace Mivorio.Empresarial.Repositorio
         }
 
         /// <summary>
-        /// A cancellation only takes movements already transmitted (same entry, item and operation type).
+        /// A cancellation only takes movements already transmitted (same entry, item, operation
+        /// type, flow, company and branch).
         /// </summary>
         private IQueryable<ObterMovimentacaoAgrotoxicoIntegracao> AplicarFiltroTransmissaoCancelamento(ObterMovimentacoesAgrotoxicoIntegracaoFiltro filtro, IQueryable<ObterMovimentacaoAgrotoxicoIntegracao> consulta) =>
             consulta?.Where(movimentacao => Contexto.ObterTabela<MovimentacaoAgrotoxicoTransmitido>().Any(transmitido =>
                 transmitido.CodigoLancamento == movimentacao.CodigoLancamento &&
                 transmitido.CodigoItem == movimentacao.CodigoItem &&
-                transmitido.TipoOperacao == movimentacao.TipoOperacao));
+                transmitido.TipoOperacao == movimentacao.TipoOperacao &&
+                transmitido.Fluxo == movimentacao.FluxoOperacao &&
+                transmitido.CodigoEmpresa == movimentacao.CodigoEmpresa &&
+                transmitido.CodigoFilial == movimentacao.CodigoFilial));
 
         /// <summary>
-        /// A send only takes movements never transmitted (same entry, item and operation type).
+        /// A send only takes movements never transmitted (same entry, item, operation
+        /// type, flow, company and branch).
         /// </summary>
         private IQueryable<ObterMovimentacaoAgrotoxicoIntegracao> AplicarFiltroTransmissaoEnvio(ObterMovimentacoesAgrotoxicoIntegracaoFiltro filtro, IQueryable<ObterMovimentacaoAgrotoxicoIntegracao> consulta) =>
             consulta?.Where(movimentacao => !Contexto.ObterTabela<MovimentacaoAgrotoxicoTransmitido>().Any(transmitido =>
                 transmitido.CodigoLancamento == movimentacao.CodigoLancamento &&
                 transmitido.CodigoItem == movimentacao.CodigoItem &&
-                transmitido.TipoOperacao == movimentacao.TipoOperacao));
+                transmitido.TipoOperacao == movimentacao.TipoOperacao &&
+                transmitido.Fluxo == movimentacao.FluxoOperacao &&
+                transmitido.CodigoEmpresa == movimentacao.CodigoEmpresa &&
+                transmitido.CodigoFilial == movimentacao.CodigoFilial));
     }
 }

@@ -170,7 +170,7 @@ namespace Mivorio.Empresarial.Servico.Cidasc
             sql.AppendLine("	TBL_MATERIAIS_UNIDADE.CD_UNIDADE_MEDIDA_AGROTOXICO AS cdAgrotoxicoMedida,");
             sql.AppendLine("	NULL AS nrArt,");
             sql.AppendLine("	NULL AS nrReceituario,");
-            sql.AppendLine("	TBL_NOTAS_EMITIDAS.NR_QUANTIDADE AS qtMovimentada,");
+            sql.AppendLine("	TBL_NOTAS_EMITIDAS_ITENS.NR_QUANTIDADE AS qtMovimentada,");
             sql.AppendLine("	TBL_NOTAS_EMITIDAS.DS_OBS AS dsObservacao,");
             //Utilizados para controle
             sql.AppendLine("	TBL_EMPRESAS.CD_EMPRESA AS Empresa,");
@@ -607,13 +607,14 @@ namespace Mivorio.Empresarial.Servico.Cidasc
             sql.AppendLine("INNER JOIN TBL_ENTIDADES	ON TBL_ENTIDADES.CD_ENTIDADE = TBL_NOTAS_EMITIDAS.CD_ENTIDADE");
             sql.AppendLine("INNER JOIN TBL_ENDERECO_CIDADES   ON TBL_ENDERECO_CIDADES.CD_CIDADE = TBL_ENTIDADES.CD_CIDADE");
             sql.AppendLine("JOIN TBL_MATERIAIS_AGROTOXICOS	ON TBL_MATERIAIS_AGROTOXICOS.CD_MATERIAL = TBL_NOTAS_EMITIDAS_ITENS.CD_MATERIAL");
+            sql.AppendLine("WHERE TBL_NOTAS_EMITIDAS.CD_STATUS = 2");
             sql.AppendLine(") MOVIMENTACOES");
 
             sql.AppendLine(string.Format("{0}", parametros));
 
             string exists = tipoExportacao == CidascTipoExportacao.Cancelar ? "EXISTS" : "NOT EXISTS";
 
-            sql.AppendLine(string.Format("AND {0}(SELECT * FROM TBL_MOVIMENTACOES_AGROTOXICOS_TRANSMITIDOS WHERE CD_LANCAMENTO = MOVIMENTACOES.Lancamento AND CD_ITEM = MOVIMENTACOES.Item AND DS_TIPO_OPERACAO = MOVIMENTACOES.csTipoOperacao)", exists));
+            sql.AppendLine(string.Format("AND {0}(SELECT * FROM TBL_MOVIMENTACOES_AGROTOXICOS_TRANSMITIDOS WHERE CD_LANCAMENTO = MOVIMENTACOES.Lancamento AND CD_ITEM = MOVIMENTACOES.Item AND DS_TIPO_OPERACAO = MOVIMENTACOES.csTipoOperacao AND DS_FLUXO = MOVIMENTACOES.flOperacao AND CD_EMPRESA = MOVIMENTACOES.Empresa AND CD_FILIAL = MOVIMENTACOES.Filial)", exists));
 
             return sql.ToString();
         }
