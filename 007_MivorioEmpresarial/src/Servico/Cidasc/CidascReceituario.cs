@@ -23,6 +23,7 @@ namespace Mivorio.Empresarial.Servico.Cidasc
 
         public CidascReceituario(ApiCidasc servidorCidasc)
         {
+            this.repositorio = new RepositorioBase();
         }
 
         #endregion
@@ -288,6 +289,7 @@ namespace Mivorio.Empresarial.Servico.Cidasc
             sql.AppendLine("   ON TBL_NOTAS_FATURAMENTO_ITENS.CD_LANCAMENTO = TBL_NOTAS_FATURAMENTO.CD_LANCAMENTO");
             sql.AppendLine("INNER JOIN TBL_RECEITUARIOS_GERADOS");
             sql.AppendLine("   ON TBL_RECEITUARIOS_GERADOS.CD_LANCAMENTO = TBL_NOTAS_FATURAMENTO.CD_LANCAMENTO");
+            sql.AppendLine("   AND TBL_RECEITUARIOS_GERADOS.CD_MATERIAL = TBL_NOTAS_FATURAMENTO_ITENS.CD_MATERIAL");
             sql.AppendLine("INNER JOIN TBL_MATERIAIS_AGROTOXICOS");
             sql.AppendLine("   ON TBL_MATERIAIS_AGROTOXICOS.CD_MATERIAL = TBL_NOTAS_FATURAMENTO_ITENS.CD_MATERIAL");
             sql.AppendLine("INNER JOIN TBL_MATERIAIS");
@@ -325,6 +327,7 @@ namespace Mivorio.Empresarial.Servico.Cidasc
             sql.AppendLine("   ON TBL_NOTAS_EMITIDAS_ITENS.CD_NOTA = TBL_NOTAS_EMITIDAS.CD_NOTA");
             sql.AppendLine("INNER JOIN TBL_RECEITUARIOS_GERADOS");
             sql.AppendLine("   ON TBL_RECEITUARIOS_GERADOS.CD_LANCAMENTO_OUTRAS = TBL_NOTAS_EMITIDAS.CD_NOTA");
+            sql.AppendLine("   AND TBL_RECEITUARIOS_GERADOS.CD_MATERIAL = TBL_NOTAS_EMITIDAS_ITENS.CD_MATERIAL");
             sql.AppendLine("INNER JOIN TBL_MATERIAIS_AGROTOXICOS");
             sql.AppendLine("   ON TBL_MATERIAIS_AGROTOXICOS.CD_MATERIAL = TBL_NOTAS_EMITIDAS_ITENS.CD_MATERIAL");
             sql.AppendLine("INNER JOIN TBL_MATERIAIS");
@@ -377,6 +380,7 @@ namespace Mivorio.Empresarial.Servico.Cidasc
             sql.AppendLine("   ON TBL_NOTAS_EMITIDAS.CD_NOTA = TBL_RECEITUARIOS_TRANSMITIDOS.CD_LANCAMENTO");
             sql.AppendLine("INNER JOIN TBL_RECEITUARIOS_GERADOS");
             sql.AppendLine("   ON TBL_RECEITUARIOS_GERADOS.CD_LANCAMENTO_OUTRAS = TBL_NOTAS_EMITIDAS.CD_NOTA");
+            sql.AppendLine("   AND TBL_RECEITUARIOS_GERADOS.NR_RECEITA = TBL_RECEITUARIOS_TRANSMITIDOS.CD_RECEITUARIO");
             sql.AppendLine("INNER JOIN TBL_EMPRESAS_FILIAIS_RECEITAS_CREA");
             sql.AppendLine("   ON TBL_EMPRESAS_FILIAIS_RECEITAS_CREA.CD_RESPONSAVEL = TBL_RECEITUARIOS_GERADOS.CD_RESPTECNICO");
             sql.AppendLine("   AND TBL_EMPRESAS_FILIAIS_RECEITAS_CREA.CD_FILIAL = TBL_RECEITUARIOS_GERADOS.CD_FILIAL");
