@@ -18,13 +18,13 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao.ContabilizacaoItensLancamen
 			comando.AppendLine("SELECT CME_CONTABILIZACAO.CD_TABELA_CONTABIL_MULTIPLA");
 			// NOLOCK reads without shared locks and may see rows from uncommitted changes.
 			comando.AppendLine("  FROM TBL_NOTAS_FATURAMENTO_ITENS NOTAFISCAL_ITENS WITH (NOLOCK)");
-			comando.AppendLine("  JOIN TBL_NOTAS_FATURAMENTO NOTAFISCAL WITH (NOLOCK) ON NOTAFISCAL.CD_ENTRADA = NOTAFISCAL_ITENS.CD_ENTRADA");
+			comando.AppendLine("  JOIN TBL_NOTAS_FATURAMENTO NOTAFISCAL WITH (NOLOCK) ON NOTAFISCAL.CD_LANCAMENTO = NOTAFISCAL_ITENS.CD_LANCAMENTO");
 			comando.AppendLine("  JOIN TBL_CME CME WITH (NOLOCK) ON NOTAFISCAL_ITENS.CD_CME = CME.CD_CME");
 			// Operation codes with no multiple accounting table are left out here, so they add no
 			// empty group below.
 			comando.AppendLine("  JOIN TBL_CME_CONTABILIZACAO CME_CONTABILIZACAO WITH (NOLOCK) ON CME.CD_CME = CME_CONTABILIZACAO.CD_CME AND CME_CONTABILIZACAO.CD_TABELA_CONTABIL_MULTIPLA IS NOT NULL ");
 			// _codigoLancamento is an int, so the formatted text can only be a number.
-			comando.AppendLine(string.Format(" WHERE NOTAFISCAL_ITENS.CD_ENTRADA = {0}", _codigoLancamento));
+			comando.AppendLine(string.Format(" WHERE NOTAFISCAL_ITENS.CD_LANCAMENTO = {0}", _codigoLancamento));
 			// Only the accounting setup of the invoice's own branch is used; the same operation
 			// code can carry different tables per branch.
 			comando.AppendLine("   AND CME_CONTABILIZACAO.CD_FILIAL = NOTAFISCAL.CD_FILIAL");
