@@ -23,9 +23,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // Only the accounting setup of the invoice's own branch counts, so one item can match
             // one setup row per branch.
             query.AppendLine("   AND CME_CONTABILIZACAO.CD_FILIAL = NOTAFISCAL_ENTRADA.CD_FILIAL");
-            // Grouping on both source columns removes duplicates across items. Two groups can
-            // still map to the same result, so the list may repeat a table code.
-            query.AppendLine(" GROUP BY CME_CONTABILIZACAO.CD_TABELA_CONTABIL_MULTIPLA, CD_TABELA_CONTABIL_COMPRAS");
+            // Grouping on the resulting table code removes duplicates across items, so each
+            // table code appears once in the list.
+            query.AppendLine(" GROUP BY ISNULL(IIF (CME_CONTABILIZACAO.CD_TABELA_CONTABIL_MULTIPLA IS NULL, CME_CONTABILIZACAO.CD_TABELA_CONTABIL_COMPRAS, CME_CONTABILIZACAO.CD_TABELA_CONTABIL_MULTIPLA), 0)");
 
             return query.ToString();
         }
