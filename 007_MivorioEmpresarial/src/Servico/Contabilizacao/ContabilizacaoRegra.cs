@@ -98,6 +98,8 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // This blanket replace also hits "@VL_OUTRAS_DEDUCOES_CR/CP" from above, leaving
             // "0_DEDUCOES_CR/CP". The next two lines put those names back. "@VL_OUTRAS_ADICAO" is
             // 0 either way.
+            ValorRegra = ValorRegra.Replace("@VL_OUTRAS_ADICAO", "0");
+            ValorRegra = ValorRegra.Replace("@VL_OUTRAS_DEDUCOES_BAIXA", "0");
             ValorRegra = ValorRegra.Replace("@VL_OUTRAS", "0");
             ValorRegra = ValorRegra.Replace("0_DEDUCOES_CR", "@VL_OUTRAS_DEDUCOES_CR");            
             ValorRegra = ValorRegra.Replace("0_DEDUCOES_CP", "@VL_OUTRAS_DEDUCOES_CP");
@@ -177,10 +179,10 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // Each non-word character that has a non-space after it gets a space put before it,
             // which leaves every variable name followed by a space or the end of text. The
             // trailing space in each pattern then matches whole names only, so "@VL_TOTAL " cannot
-            // hit VL_TOTAL_ITEM_PRODUTOS_SERVICOS. A variable at the very end of the formula has
-            // no trailing space and is not matched by these patterns. All spaces are removed at
+            // hit VL_TOTAL_ITEM_PRODUTOS_SERVICOS. A space is appended to the formula so a
+            // variable at the very end is matched as well. All spaces are removed at
             // the end.
-            return System.Text.RegularExpressions.Regex.Replace(regra, @"(\W)(?=\S)", " $1")
+            return System.Text.RegularExpressions.Regex.Replace(regra + " ", @"(\W)(?=\S)", " $1")
                         .Replace("@VL_OUTROS ", "@VL_OUTRAS ")
                         .Replace("@VL_ADUANEIRO ", "0")
                         .Replace("@VL_BASE_II ", "0")
@@ -210,7 +212,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // VL_OUTROS is renamed to VL_OUTRAS only as a whole word, by lookahead, so
             // VL_OUTROS_ACRESCIMOS_BAIXA is left alone. The tokens then match whole names through
             // their trailing space.
-            return System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(regra, @"(\W)(?=\S)", " $1"), @"@VL_OUTROS(?=\s|$)", "@VL_OUTRAS")
+            return System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(regra + " ", @"(\W)(?=\S)", " $1"), @"@VL_OUTROS(?=\s|$)", "@VL_OUTRAS")
                         .Replace("@VL_ADUANEIRO ", "0")
                         .Replace("@VL_DESCONTO_RATEADO ", "@VL_DESCONTO")
                         .Replace("@VL_DESCONTO_BAIXA ", "0")
@@ -233,7 +235,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
     {
         protected override string ObterRegraAjustada(string regra)
         {
-            return System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(regra, @"(\W)(?=\S)", " $1"), @"@VL_OUTROS(?=\s|$)", "@VL_OUTRAS")
+            return System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(regra + " ", @"(\W)(?=\S)", " $1"), @"@VL_OUTROS(?=\s|$)", "@VL_OUTRAS")
                         .Replace("@VL_DESPESAS_ACESSORIAS ", "0 ")
                         .Replace("@VL_ADUANEIRO ", "0")
                         .Replace("@VL_DESCONTO_RATEADO ", "VL_DESCONTO_RATEADO")
