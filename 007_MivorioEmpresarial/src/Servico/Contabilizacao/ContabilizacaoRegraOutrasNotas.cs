@@ -8,7 +8,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
         {
             // A space is put before each non-word character that touches the next one. For
             // example, "@VL_FRETE_NF*2" becomes " @VL_FRETE_NF *2" and ends as "VL_FRETE*2".
-            return Regex.Replace(regra, @"(\W)(?=\S)", " $1")
+            return Regex.Replace(regra + " ", @"(\W)(?=\S)", " $1")
                         .Replace("@VL_DESCONTO_BAIXA ", "0")
                         .Replace("@VL_DESCONTO_RATEADO ", "@VL_DESCONTO")
                         .Replace("@VL_DESPESAS_ACESSORIAS ", "0")
