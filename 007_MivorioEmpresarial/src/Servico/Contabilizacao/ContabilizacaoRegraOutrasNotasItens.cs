@@ -12,7 +12,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
         {
             // Same delimiting as the invoice rule. Text written without "@" is final, because
             // every later pattern needs "@".
-            return Regex.Replace(regra, @"(\W)(?=\S)", " $1")
+            return Regex.Replace(regra + " ", @"(\W)(?=\S)", " $1")
                         .Replace("@VL_OUTROS ", "@VL_OUTRAS ")
                         .Replace("@VL_DESCONTO_BAIXA ", "0")
                         .Replace("@VL_DESCONTO_RATEADO ", "VL_DESCONTO_RATEADO")
