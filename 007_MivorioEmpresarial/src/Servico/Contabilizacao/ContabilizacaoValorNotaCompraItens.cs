@@ -79,9 +79,13 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             sb.AppendLine("  ON NOTAFISCAL_ENTRADA.CD_ENTRADA = NOTAFISCAL_ENTRADA_ITENS.CD_ENTRADA");
             sb.AppendLine("  JOIN dbo.TBL_MATERIAIS MATERIAIS WITH (NOLOCK)");
             sb.AppendLine("  ON NOTAFISCAL_ENTRADA_ITENS.CD_MATERIAL = MATERIAIS.CD_MATERIAL ");
-            // Here the RETIDOS join matches on the entry only.
-            sb.AppendLine("  LEFT JOIN TBL_COMPRAS_NOTAFISCAL_ENTRADA_RETIDO RETIDOS WITH (NOLOCK)");
+            // Withheld rows are summed per item before the join, so each item meets only its
+            // own withheld amounts, once.
+            sb.AppendLine("  LEFT JOIN (SELECT CD_ENTRADA, CD_ITEM, SUM(ISNULL(VL_COFINS, 0)) AS VL_COFINS, SUM(ISNULL(VL_CSLL, 0)) AS VL_CSLL, SUM(ISNULL(VL_INSS, 0)) AS VL_INSS,");
+            sb.AppendLine("    SUM(ISNULL(VL_IRRF, 0)) AS VL_IRRF, SUM(ISNULL(VL_ISSQN, 0)) AS VL_ISSQN, SUM(ISNULL(VL_PIS, 0)) AS VL_PIS");
+            sb.AppendLine("    FROM TBL_COMPRAS_NOTAFISCAL_ENTRADA_RETIDO WITH (NOLOCK) GROUP BY CD_ENTRADA, CD_ITEM) RETIDOS");
             sb.AppendLine("  ON NOTAFISCAL_ENTRADA.CD_ENTRADA = RETIDOS.CD_ENTRADA ");
+            sb.AppendLine("  AND RETIDOS.CD_ITEM = NOTAFISCAL_ENTRADA_ITENS.CD_ITEM ");
             sb.AppendLine($" WHERE NOTAFISCAL_ENTRADA.CD_ENTRADA = {_codigoLancamento}");
             // Any non-aggregated column added to the SELECT, including one used inside an
             // expression, must also be listed here.
