@@ -67,7 +67,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             sb.Append("	     SUM(ISNULL(ITENS.VL_ISENTAS_ICMS ,0)) AS VL_ISENTAS_ICMS, ");
             // This is the average cost extended by quantity, for example 12.5 × 4 = 50. If either
             // factor is NULL, that line counts as 0.
-            sb.Append("	     SUM(ISNULL(ITENS.VL_CUSTO_MEDIO * ITENS.NR_QUANTIDADE, 0)) AS VL_CUSTO_MEDIO, ");
+            sb.Append("	     SUM(ISNULL(ITENS.VL_CUSTO_MEDIO, 0)) AS VL_CUSTO_MEDIO, ");
             sb.Append("	     SUM(ISNULL(ITENS.VL_DESCONTO_ITEM, 0)) AS VL_DESCONTO_ITEM, ");
             sb.Append("	     NOTAS_FATURAMENTO.VL_BASE_CBS,");
             sb.Append("	     NOTAS_FATURAMENTO.VL_CBS,");
@@ -81,9 +81,14 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             sb.Append("  FROM dbo.TBL_NOTAS_FATURAMENTO NOTAS_FATURAMENTO ");
             // LEFT JOINs keep an invoice that has no items or no services. The sums over the
             // missing side then become 0 through ISNULL.
-            sb.Append("  LEFT JOIN dbo.TBL_NOTAS_FATURAMENTO_ITENS ITENS ");
+            sb.Append("  LEFT JOIN (SELECT CD_LANCAMENTO, SUM(VL_BASE_II) AS VL_BASE_II, SUM(VL_II) AS VL_II, SUM(VL_TOTAL) AS VL_TOTAL, ");
+            sb.Append("                    SUM(VL_FCP_ST) AS VL_FCP_ST, SUM(VL_FCP_ICMS) AS VL_FCP_ICMS, SUM(VL_ISENTAS_ICMS) AS VL_ISENTAS_ICMS, ");
+            sb.Append("                    SUM(VL_CUSTO_MEDIO * NR_QUANTIDADE) AS VL_CUSTO_MEDIO, SUM(VL_DESCONTO_ITEM) AS VL_DESCONTO_ITEM ");
+            sb.Append("               FROM dbo.TBL_NOTAS_FATURAMENTO_ITENS GROUP BY CD_LANCAMENTO) ITENS ");
             sb.Append("    ON NOTAS_FATURAMENTO.CD_LANCAMENTO = ITENS.CD_LANCAMENTO ");
-            sb.Append("  LEFT JOIN dbo.TBL_NOTAS_FATURAMENTO_SERVICOS SERVICOS ");
+            sb.Append("  LEFT JOIN (SELECT CD_LANCAMENTO, SUM(VL_COFINS_RETIDO) AS VL_COFINS_RETIDO, SUM(VL_CSLL_RETIDO) AS VL_CSLL_RETIDO, ");
+            sb.Append("                    SUM(VL_INSS_RETIDO) AS VL_INSS_RETIDO, SUM(VL_ISS_RETIDO) AS VL_ISS_RETIDO, SUM(VL_PIS_RETIDO) AS VL_PIS_RETIDO, ");
+            sb.Append("                    SUM(VL_TOTAL) AS VL_TOTAL FROM dbo.TBL_NOTAS_FATURAMENTO_SERVICOS GROUP BY CD_LANCAMENTO) SERVICOS ");
             sb.Append("    ON NOTAS_FATURAMENTO.CD_LANCAMENTO = SERVICOS.CD_LANCAMENTO ");
             // _codigoLancamento is an int, so only digits go into the WHERE clause.
             sb.Append($"WHERE NOTAS_FATURAMENTO.CD_LANCAMENTO = {_codigoLancamento} ");
