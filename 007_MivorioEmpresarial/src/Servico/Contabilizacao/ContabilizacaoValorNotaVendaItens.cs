@@ -112,9 +112,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
 			retorno.AppendLine("\t       ITENS.VL_IMPOSTO_SELETIVO,");
 			retorno.AppendLine("\t       ITENS.VL_BASE_IBS_ESTADUAL,");
 			retorno.AppendLine("\t       ITENS.VL_IBS_ESTADUAL");
-			// UNION, as opposed to UNION ALL, merges rows that are identical in every column
-			// across and within both branches.
-			retorno.AppendLine("UNION");
+			// UNION ALL keeps every row from both branches, even rows that are identical in every
+			// column, so equal groups are all posted.
+			retorno.AppendLine("UNION ALL");
 			// The services branch. Goods-only values (ICMS, IPI, II, freight, insurance, FCP,
 			// average cost) are fixed at 0, and the services total goes to VL_SERVICOS.
 			retorno.AppendLine("SELECT SERVICOS.CD_TABELA_CONTABIL, ");
