@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             sqlConsulta.Append($"       0 AS VL_ADUANEIRO,");
             sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_BASE_ICMS) AS VL_BASE_ICMS, ");
             sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_BASE_ICMS_SUBST) AS VL_BASE_ICMS_SUBST, ");
-            sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_BASE_IPI) AS VL_BASE_II, ");
+            sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_BASE_II) AS VL_BASE_II, ");
             sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_BASE_IPI) AS VL_BASE_IPI, ");
             sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_COFINS) AS VL_COFINS, ");
             sqlConsulta.Append($"       SUM(PRODUTOS_SERVICOS.VL_COFINS_RETIDO) AS VL_COFINS_RETIDO, ");
@@ -72,7 +72,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // in both. Otherwise that table yields two rows.
             sqlConsulta.Append($"       VL_OUTRAS, ");
             sqlConsulta.Append($"       VL_FCP_ST, ");
-            // The CBS, IBS and selective-tax columns are grouped inside each branch and summed
+            // The CBS, IBS and selective-tax columns are summed inside each branch and summed
             // here across goods and services.
             sqlConsulta.Append($"	     SUM(PRODUTOS_SERVICOS.VL_BASE_CBS) AS VL_BASE_CBS,");
             sqlConsulta.Append($"	     SUM(PRODUTOS_SERVICOS.VL_CBS) AS VL_CBS,");
@@ -127,14 +127,14 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // and each distinct combination becomes its own row.
             sqlConsulta.Append($"                  VL_OUTRAS, ");
             sqlConsulta.Append($"                  VL_FCP_ST, ");
-            sqlConsulta.Append($"	                  VL_BASE_CBS,");
-            sqlConsulta.Append($"	                  VL_CBS,");
-            sqlConsulta.Append($"	                  VL_BASE_IBS_MUNICIPAL,");
-            sqlConsulta.Append($"	                  VL_IBS_MUNICIPAL,");
-            sqlConsulta.Append($"	                  VL_BASE_IMPOSTO_SELETIVO,");
-            sqlConsulta.Append($"	                  VL_IMPOSTO_SELETIVO,");
-            sqlConsulta.Append($"	                  VL_BASE_IBS_ESTADUAL,");
-            sqlConsulta.Append($"	                  VL_IBS_ESTADUAL");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_CBS) AS VL_BASE_CBS,");
+            sqlConsulta.Append($"	                  SUM(VL_CBS) AS VL_CBS,");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_IBS_MUNICIPAL) AS VL_BASE_IBS_MUNICIPAL,");
+            sqlConsulta.Append($"	                  SUM(VL_IBS_MUNICIPAL) AS VL_IBS_MUNICIPAL,");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_IMPOSTO_SELETIVO) AS VL_BASE_IMPOSTO_SELETIVO,");
+            sqlConsulta.Append($"	                  SUM(VL_IMPOSTO_SELETIVO) AS VL_IMPOSTO_SELETIVO,");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_IBS_ESTADUAL) AS VL_BASE_IBS_ESTADUAL,");
+            sqlConsulta.Append($"	                  SUM(VL_IBS_ESTADUAL) AS VL_IBS_ESTADUAL");
             sqlConsulta.Append($"             FROM dbo.TBL_NOTAS_FATURAMENTO_ITENS NOTAS_FATURAMENTO_ITENS WITH (NOLOCK) ");
             sqlConsulta.Append($"             JOIN dbo.TBL_CME CME WITH (NOLOCK) ");
             sqlConsulta.Append($"               ON NOTAS_FATURAMENTO_ITENS.CD_CME = CME.CD_CME ");
@@ -197,14 +197,14 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             sqlConsulta.Append($"                  0 AS VL_CUSTO_MEDIO, ");
             sqlConsulta.Append($"                  0 AS VL_OUTRAS, ");
             sqlConsulta.Append($"                  0 AS VL_FCP_ST, ");
-            sqlConsulta.Append($"	                  VL_BASE_CBS,");
-            sqlConsulta.Append($"	                  VL_CBS,");
-            sqlConsulta.Append($"	                  VL_BASE_IBS_MUNICIPAL,");
-            sqlConsulta.Append($"	                  VL_IBS_MUNICIPAL,");
-            sqlConsulta.Append($"	                  VL_BASE_IMPOSTO_SELETIVO,");
-            sqlConsulta.Append($"	                  VL_IMPOSTO_SELETIVO,");
-            sqlConsulta.Append($"	                  VL_BASE_IBS_ESTADUAL,");
-            sqlConsulta.Append($"	                  VL_IBS_ESTADUAL");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_CBS) AS VL_BASE_CBS,");
+            sqlConsulta.Append($"	                  SUM(VL_CBS) AS VL_CBS,");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_IBS_MUNICIPAL) AS VL_BASE_IBS_MUNICIPAL,");
+            sqlConsulta.Append($"	                  SUM(VL_IBS_MUNICIPAL) AS VL_IBS_MUNICIPAL,");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_IMPOSTO_SELETIVO) AS VL_BASE_IMPOSTO_SELETIVO,");
+            sqlConsulta.Append($"	                  SUM(VL_IMPOSTO_SELETIVO) AS VL_IMPOSTO_SELETIVO,");
+            sqlConsulta.Append($"	                  SUM(VL_BASE_IBS_ESTADUAL) AS VL_BASE_IBS_ESTADUAL,");
+            sqlConsulta.Append($"	                  SUM(VL_IBS_ESTADUAL) AS VL_IBS_ESTADUAL");
             sqlConsulta.Append($"             FROM dbo.TBL_NOTAS_FATURAMENTO_SERVICOS NOTAS_FATURAMENTO_SERVICOS WITH (NOLOCK) ");
             sqlConsulta.Append($"             JOIN dbo.TBL_CME CME WITH (NOLOCK) ");
             sqlConsulta.Append($"               ON NOTAS_FATURAMENTO_SERVICOS.CD_CME = CME.CD_CME ");
