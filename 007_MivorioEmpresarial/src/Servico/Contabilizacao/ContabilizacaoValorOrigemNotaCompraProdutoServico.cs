@@ -12,6 +12,8 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
     internal sealed class ContabilizacaoValorOrigemNotaCompraProdutoServico : ContabilizacaoValorOrigem
     {
 
+        private string _nomeCampoCME;
+
         public ContabilizacaoValorOrigemNotaCompraProdutoServico(TipoContaContabil tipoContaContabil, int codigoLancamento, int? codigoTabelaContabil, ContabilizacaoRegra contabilizacaoRegra) : base(tipoContaContabil, codigoLancamento, codigoTabelaContabil, contabilizacaoRegra)
         {
         }
@@ -107,6 +109,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
 
             // The CME condition is only appended when the count query finds rows. This costs one
             // extra database round trip each time the SQL is built.
+            _nomeCampoCME = nomeCampo;
             if (BuscaQuantidadeCME() > 0)
             {
                 sql.Append($" and CME.CD_CME = CME_CONTABILIZACAO.CD_CME ");
@@ -135,10 +138,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
 
         private string sqlCME()
         {
-            // The debit side always uses CD_CONTA_CTB_APRAZO here, whatever the payment type. So
-            // this count can filter on a different column from the main query when the payment
-            // type is not 1 or 2.
-            var nomeCampo = _tipoContaContabil == TipoContaContabil.Debito ? "CD_CONTA_CTB_APRAZO" : "CD_CONTA_CONTABIL_DESPESA";
+            // This count filters on the same account column that the main query chose from the
+            // payment type.
+            var nomeCampo = _nomeCampoCME ?? (_tipoContaContabil == TipoContaContabil.Debito ? "CD_CONTA_CTB_APRAZO" : "CD_CONTA_CONTABIL_DESPESA");
 
             var sql = new StringBuilder();
 
