@@ -78,9 +78,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // The average cost is multiplied by quantity to give the cost of goods sold. ISNULL
             // turns an all-NULL group into 0.
             sql.AppendLine("        ISNULL(SUM(ITENS.VL_CUSTO_MEDIO  * ITENS.NR_QUANTIDADE), 0) AS VL_CUSTO_MEDIO, ");
-            // VL_OUTRAS is an invoice header column. It is summed once per item row of the group,
-            // so a material with three item lines adds the invoice's value three times.
-            sql.AppendLine("        SUM(TBL_NOTAS_FATURAMENTO.VL_OUTRAS) AS VL_OUTRAS");
+            // VL_OUTRAS is each item's own share, so a material adds only the value of its item
+            // lines, as in the subgroup query.
+            sql.AppendLine("        SUM(ITENS.VL_OUTRAS) AS VL_OUTRAS");
             sql.AppendLine("   FROM dbo.TBL_NOTAS_FATURAMENTO_ITENS ITENS WITH (NOLOCK) ");
             // The header join has no NOLOCK hint, unlike the other tables.
             sql.AppendLine("   INNER JOIN TBL_NOTAS_FATURAMENTO ON TBL_NOTAS_FATURAMENTO.CD_LANCAMENTO = ITENS.CD_LANCAMENTO");
