@@ -19,8 +19,8 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
         /// </summary>
         protected override string ObterSqlLancamento(int codigoItem = 0)
         {
-            // Both details tables are LEFT JOINed on CD_NOTA. With 3 items and 2 services, the
-            // join yields 3 × 2 = 6 rows before grouping.
+            // Both details tables are LEFT JOINed on CD_NOTA. Services are summed per CD_NOTA
+            // before the join, so each item row meets at most one services row.
             var Sql = new StringBuilder();
             Sql.AppendLine("SELECT NOTAS_FATURAMENTO.CD_TABELA_CONTABIL,");
             Sql.AppendLine("       SUM(ISNULL(ITENS.VL_ADUANEIRO, 0)) AS VL_ADUANEIRO,");
@@ -47,7 +47,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_IRRF,");
             Sql.AppendLine("       0 AS VL_IRRF_RETIDO,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_ISS,");
-            Sql.AppendLine("       SUM(ISNULL(SERVICOS.VL_ISS_RETIDO, 0)) AS VL_ISS_RETIDO,");
+            Sql.AppendLine("       MAX(ISNULL(SERVICOS.VL_ISS_RETIDO, 0)) AS VL_ISS_RETIDO,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_PIS,");
             Sql.AppendLine("       0 AS VL_PIS_RETIDO,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_PRODUTOS,");
@@ -55,13 +55,12 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_SERVICOS,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_TOTAL,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_OUTRAS,");
-            // VL_FUNRURAL and VL_SENAR are read from items without aggregation and are part of
-            // GROUP BY. Items with different values here split the invoice into more than one row.
-            Sql.AppendLine("       ITENS.VL_FUNRURAL,");
-            Sql.AppendLine("       ITENS.VL_SENAR,");
+            // VL_FUNRURAL and VL_SENAR are summed over the items, so the invoice stays one row.
+            Sql.AppendLine("       SUM(ISNULL(ITENS.VL_FUNRURAL, 0)) AS VL_FUNRURAL,");
+            Sql.AppendLine("       SUM(ISNULL(ITENS.VL_SENAR, 0)) AS VL_SENAR,");
             // The items total and the services total are each summed on their own before being
             // added. A missing side therefore counts as 0 and does not turn the result NULL.
-            Sql.AppendLine("       (SUM(ISNULL(ITENS.VL_TOTAL, 0)) + SUM(ISNULL(SERVICOS.VL_TOTAL, 0))) AS VL_PRODUTOS_SERVICOS, ");
+            Sql.AppendLine("       (SUM(ISNULL(ITENS.VL_TOTAL, 0)) + MAX(ISNULL(SERVICOS.VL_TOTAL, 0))) AS VL_PRODUTOS_SERVICOS, ");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_ICMS_DESONERADO, ");
             Sql.AppendLine("	     SUM(ISNULL(ITENS.VL_FCP_ST,0)) AS VL_FCP_ST, ");
             Sql.AppendLine("	     SUM(ISNULL(ITENS.VL_FCP_ICMS,0)) AS VL_FCP_ICMS, ");
@@ -81,7 +80,11 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             Sql.AppendLine("  FROM dbo.TBL_NOTAS_EMITIDAS NOTAS_FATURAMENTO");
             Sql.AppendLine("  LEFT JOIN dbo.TBL_NOTAS_EMITIDAS_ITENS ITENS");
             Sql.AppendLine("    ON NOTAS_FATURAMENTO.CD_NOTA = ITENS.CD_NOTA");
-            Sql.AppendLine("  LEFT JOIN dbo.TBL_NOTAS_EMITIDAS_SERVICOS SERVICOS");
+            Sql.AppendLine("  LEFT JOIN (SELECT CD_NOTA,");
+            Sql.AppendLine("                    SUM(ISNULL(VL_ISS_RETIDO, 0)) AS VL_ISS_RETIDO,");
+            Sql.AppendLine("                    SUM(ISNULL(VL_TOTAL, 0)) AS VL_TOTAL");
+            Sql.AppendLine("               FROM dbo.TBL_NOTAS_EMITIDAS_SERVICOS");
+            Sql.AppendLine("              GROUP BY CD_NOTA) SERVICOS");
             Sql.AppendLine("    ON NOTAS_FATURAMENTO.CD_NOTA = SERVICOS.CD_NOTA ");
             // The code is placed straight into the SQL text. It is an int, so only digits and a
             // sign can appear.
@@ -109,8 +112,6 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_TOTAL, ");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_OUTRAS, ");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_ICMS_DESONERADO, ");
-            Sql.AppendLine("       ITENS.VL_FUNRURAL, ");
-            Sql.AppendLine("       ITENS.VL_SENAR, ");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_BASE_CBS,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_CBS,");
             Sql.AppendLine("       NOTAS_FATURAMENTO.VL_BASE_IBS_MUNICIPAL,");
