@@ -123,14 +123,14 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             comando.Append("                  SUM(VL_CUSTO_MEDIO * NR_QUANTIDADE) AS VL_CUSTO_MEDIO,");
 
             //IBS E CBS
-            comando.Append("\t                  VL_BASE_CBS,");
-            comando.Append("\t                  VL_CBS,");
-            comando.Append("\t                  VL_BASE_IBS_MUNICIPAL,");
-            comando.Append("\t                  VL_IBS_MUNICIPAL,");
-            comando.Append("\t                  VL_BASE_IMPOSTO_SELETIVO,");
-            comando.Append("\t                  VL_IMPOSTO_SELETIVO,");
-            comando.Append("\t                  VL_BASE_IBS_ESTADUAL,");
-            comando.Append("\t                  VL_IBS_ESTADUAL");
+            comando.Append("\t                  SUM(VL_BASE_CBS) AS VL_BASE_CBS,");
+            comando.Append("\t                  SUM(VL_CBS) AS VL_CBS,");
+            comando.Append("\t                  SUM(VL_BASE_IBS_MUNICIPAL) AS VL_BASE_IBS_MUNICIPAL,");
+            comando.Append("\t                  SUM(VL_IBS_MUNICIPAL) AS VL_IBS_MUNICIPAL,");
+            comando.Append("\t                  SUM(VL_BASE_IMPOSTO_SELETIVO) AS VL_BASE_IMPOSTO_SELETIVO,");
+            comando.Append("\t                  SUM(VL_IMPOSTO_SELETIVO) AS VL_IMPOSTO_SELETIVO,");
+            comando.Append("\t                  SUM(VL_BASE_IBS_ESTADUAL) AS VL_BASE_IBS_ESTADUAL,");
+            comando.Append("\t                  SUM(VL_IBS_ESTADUAL) AS VL_IBS_ESTADUAL");
 
             // NOLOCK reads may see rows from transactions that are not yet committed.
             comando.Append("             FROM dbo.TBL_NOTAS_EMITIDAS_ITENS NOTAS_EMITIDAS_ITENS WITH (NOLOCK)");
@@ -192,14 +192,14 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             comando.Append("                  0 AS VL_DESPESAS_ACESSORIAS,");
             comando.Append("                  0 AS VL_CUSTO_MEDIO,");
             //IBS E CBS
-            comando.Append("\t                  VL_BASE_CBS,");
-            comando.Append("\t                  VL_CBS,");
-            comando.Append("\t                  VL_BASE_IBS_MUNICIPAL,");
-            comando.Append("\t                  VL_IBS_MUNICIPAL,");
-            comando.Append("\t                  VL_BASE_IMPOSTO_SELETIVO,");
-            comando.Append("\t                  VL_IMPOSTO_SELETIVO,");
-            comando.Append("\t                  VL_BASE_IBS_ESTADUAL,");
-            comando.Append("\t                  VL_IBS_ESTADUAL");
+            comando.Append("\t                  SUM(VL_BASE_CBS) AS VL_BASE_CBS,");
+            comando.Append("\t                  SUM(VL_CBS) AS VL_CBS,");
+            comando.Append("\t                  SUM(VL_BASE_IBS_MUNICIPAL) AS VL_BASE_IBS_MUNICIPAL,");
+            comando.Append("\t                  SUM(VL_IBS_MUNICIPAL) AS VL_IBS_MUNICIPAL,");
+            comando.Append("\t                  SUM(VL_BASE_IMPOSTO_SELETIVO) AS VL_BASE_IMPOSTO_SELETIVO,");
+            comando.Append("\t                  SUM(VL_IMPOSTO_SELETIVO) AS VL_IMPOSTO_SELETIVO,");
+            comando.Append("\t                  SUM(VL_BASE_IBS_ESTADUAL) AS VL_BASE_IBS_ESTADUAL,");
+            comando.Append("\t                  SUM(VL_IBS_ESTADUAL) AS VL_IBS_ESTADUAL");
             comando.Append("             FROM dbo.TBL_NOTAS_EMITIDAS_SERVICOS NOTAS_EMITIDAS_SERVICOS WITH (NOLOCK)");
             comando.Append("             JOIN dbo.TBL_CME CME WITH (NOLOCK)");
             comando.Append("               ON NOTAS_EMITIDAS_SERVICOS.CD_CME = CME.CD_CME");
