@@ -56,21 +56,21 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             comando.Append("       SUM(ISNULL(ITENS.VL_UNITARIO_CONVERTIDO, 0)) AS VL_UNITARIO_CONVERTIDO,");
             comando.Append("       SUM(ISNULL(ITENS.NR_QUANTIDADE_ORIGINAL, 0)) AS NR_QUANTIDADE_ORIGINAL,");
             comando.Append("       SUM(ISNULL(ITENS.NR_QUANTIDADE_DEVOLVIDA, 0)) AS NR_QUANTIDADE_DEVOLVIDA,");
-            comando.Append("       SUM(ISNULL(SERVICOS.NR_QUANTIDADE, 0)) AS NR_QUANTIDADE_SERVICO,");
-            comando.Append("       SUM(ISNULL(SERVICOS.VL_UNITARIO, 0)) AS VL_UNITARIO_SERVICO,");
+            comando.Append("       MAX(ISNULL(SERVICOS.NR_QUANTIDADE, 0)) AS NR_QUANTIDADE_SERVICO,");
+            comando.Append("       MAX(ISNULL(SERVICOS.VL_UNITARIO, 0)) AS VL_UNITARIO_SERVICO,");
             comando.Append("       0 AS VL_SEGURO,");
             comando.Append("       REQUISICAO.VL_SERVICOS,");
             // With an item code the item's own total is returned instead of the requisition total,
             // and ITENS.VL_TOTAL is in the GROUP BY so it can be selected without aggregation.
             comando.Append(codigoItem > 0 ? "ITENS.VL_TOTAL," : "REQUISICAO.VL_TOTAL,");
-            comando.Append("       (SUM(ISNULL(ITENS.VL_TOTAL, 0)) + SUM(ISNULL(SERVICOS.VL_TOTAL, 0))) AS VL_PRODUTOS_SERVICOS");
+            comando.Append("       (SUM(ISNULL(ITENS.VL_TOTAL, 0)) + MAX(ISNULL(SERVICOS.VL_TOTAL, 0))) AS VL_PRODUTOS_SERVICOS");
             comando.Append("  FROM dbo.TBL_REQUISICAO REQUISICAO");
-            // Items and services are both left joined on the requisition, so a requisition with 2
-            // items and 3 services yields 6 joined rows and every summed item or service value is
-            // repeated by the count of the other side.
+            // Services are summed per requisition before being joined, so each item row meets a
+            // single service row and the service sums are read once per group with MAX.
             comando.Append("  LEFT JOIN dbo.TBL_REQUISICAO_ITENS ITENS");
             comando.Append("    ON REQUISICAO.CD_REQUISICAO = ITENS.CD_REQUISICAO");
-            comando.Append("  LEFT JOIN dbo.TBL_REQUISICAO_SERVICOS SERVICOS");
+            comando.Append("  LEFT JOIN (SELECT CD_REQUISICAO, SUM(ISNULL(NR_QUANTIDADE, 0)) AS NR_QUANTIDADE, SUM(ISNULL(VL_UNITARIO, 0)) AS VL_UNITARIO, SUM(ISNULL(VL_TOTAL, 0)) AS VL_TOTAL");
+            comando.Append("               FROM dbo.TBL_REQUISICAO_SERVICOS GROUP BY CD_REQUISICAO) SERVICOS");
             comando.Append("    ON REQUISICAO.CD_REQUISICAO = SERVICOS.CD_REQUISICAO ");
             // This line and the item filter start without a space, so the text before each must
             // end in whitespace for the SQL to parse.
@@ -79,13 +79,13 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             {
                 // Filtering on an item column in WHERE drops requisitions without items, turning
                 // the left join into an inner one.
-                comando.Append($"AND ITENS.CD_ITEM = {codigoItem}");
+                comando.Append($" AND ITENS.CD_ITEM = {codigoItem}");
             }
 
             comando.Append(" GROUP BY REQUISICAO.CD_TABELA_CONTABIL,");
             comando.Append("       REQUISICAO.VL_SERVICOS,");
             comando.Append("       REQUISICAO.VL_TOTAL,");
-            comando.Append("       ITENS.VL_TOTAL,");
+            comando.Append(codigoItem > 0 ? "       ITENS.VL_TOTAL," : "");
             comando.Append("       ITENS.CD_TABELA_CONTABIL");
 
             return comando.ToString();
