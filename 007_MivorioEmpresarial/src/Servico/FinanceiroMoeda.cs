@@ -97,8 +97,10 @@ namespace Mivorio.Empresarial.Servico
                 {
                     // The service returns the central-bank code as text padded to three digits, so
                     // the database integer is padded the same way before matching; with no match
-                    // itemCotacao is null and the SQL builders below fail on it.
+                    // itemCotacao is null and the currency is skipped in this pass.
                     var itemCotacao = cotacoes.Find(x => x.CodigoMoedaBancoCentral == moedaAtualizar.CodigoMoedaBancoCentral.ToString("000"));
+                    if (itemCotacao == null)
+                        continue;
                     this._repositorio.Query(this.RetornarSqlInserirAtualizarCotacao(moedaAtualizar.CodigoMoeda, itemCotacao));
 
                     if (configuracoesCotacaoMoeda.AtualizarContratosAutomaticamente)
