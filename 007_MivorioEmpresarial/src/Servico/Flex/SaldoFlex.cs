@@ -14,6 +14,9 @@ namespace Mivorio.Empresarial.Servico.Flex
     {
         private readonly Dominio.Entidades.Flex.FilialFlex _filialFlex;
 
+        // Per-seller balance changes already computed for earlier items of the posting being saved.
+        private Dictionary<int, decimal> _saldosPendentesVendedor;
+
         public SaldoFlex(int codigoFilial)
         {
             _filialFlex = ObterFilialFlex(codigoFilial);
@@ -246,7 +249,10 @@ namespace Mivorio.Empresarial.Servico.Flex
             // CodigoVendedor has a value here because IsAdicionarSaldoFlex returned false when it
             // was missing. ObterSaldo returns null when the seller is blocked or there is no open
             // period, which counts as zero.
-            var valorSaldoVendedor = ObterSaldo(lancamentoItem.CodigoVendedor.Value) ?? decimal.Zero;
+            // During a batch save, changes from earlier items of the same posting are included.
+            var valorSaldoPendente = decimal.Zero;
+            _saldosPendentesVendedor?.TryGetValue(lancamentoItem.CodigoVendedor.Value, out valorSaldoPendente);
+            var valorSaldoVendedor = (ObterSaldo(lancamentoItem.CodigoVendedor.Value) ?? decimal.Zero) + valorSaldoPendente;
             // The seller's running balance is recomputed as if this item were replaced: the item's
             // previously stored balance is removed before the new one is added. Seller 20.00,
             // stored item balance -5.00, new item balance -8.00 gives 20.00 - 8.00 + 5.00 = 17.00.
@@ -365,6 +371,11 @@ namespace Mivorio.Empresarial.Servico.Flex
                 }
             }
 
+            if (_saldosPendentesVendedor is not null)
+            {
+                _saldosPendentesVendedor[lancamentoItem.CodigoVendedor.Value] = valorSaldoPendente + valorSaldoFlex - valorSaldoAtual;
+            }
+
             // Keeping cdSaldo and dtCadastro from the stored row makes the caller update it rather
             // than insert a duplicate. The status comes from the posting's current status.
             return new() 
@@ -443,13 +454,21 @@ namespace Mivorio.Empresarial.Servico.Flex
                 {
                     var saldosFlexAdicionarOuAtualizar = new Dictionary<int, Dominio.Entidades.Flex.SaldoFlex>();
 
-                    foreach (var lancamentoItem in origensSaldosFlex)
+                    _saldosPendentesVendedor = new Dictionary<int, decimal>();
+                    try
                     {
-                        // Each item needs an identification code, and codes must be unique within
-                        // the posting; otherwise Value or Add throws before anything is written.
-                        saldosFlexAdicionarOuAtualizar
-                            .Add(lancamentoItem.CodigoIdentificacao.Value, 
-                                 ObterSaldoFlexAdicionarOuAtualizar(origem, lancamentoItem, codigoFilialLogada, codigoUsuarioLogado, null));
+                        foreach (var lancamentoItem in origensSaldosFlex)
+                        {
+                            // Each item needs an identification code, and codes must be unique within
+                            // the posting; otherwise Value or Add throws before anything is written.
+                            saldosFlexAdicionarOuAtualizar
+                                .Add(lancamentoItem.CodigoIdentificacao.Value, 
+                                     ObterSaldoFlexAdicionarOuAtualizar(origem, lancamentoItem, codigoFilialLogada, codigoUsuarioLogado, null));
+                        }
+                    }
+                    finally
+                    {
+                        _saldosPendentesVendedor = null;
                     }
 
                     var repositorio = new RepositorioBase();
