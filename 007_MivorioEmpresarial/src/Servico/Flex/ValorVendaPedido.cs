@@ -141,8 +141,8 @@ namespace Mivorio.Empresarial.Servico.Flex
                 //Obter valor na tabela price pedido
                 decimal? valorPedidoCotacao = ObterValorVendaTabelaPrecoLancamentoCotacao(codigoProduto);
 
-                //Se valor foi pesquisado, atualizar valor, caso contrário atualizar com valor cadastro produto
-                valor = valorPedidoCotacao ?? ObterValorVendaCadastroProduto(codigoProduto);
+                //Se valor foi pesquisado, atualizar valor, caso contrário manter valor pedido ou pessoa, ou atualizar com valor cadastro produto
+                valor = valorPedidoCotacao ?? valorPedido ?? valorPessoa ?? ObterValorVendaCadastroProduto(codigoProduto);
             }
             else
             {
