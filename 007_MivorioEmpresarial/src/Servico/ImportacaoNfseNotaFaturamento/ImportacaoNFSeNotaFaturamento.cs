@@ -197,8 +197,8 @@ namespace Mivorio.Empresarial.Servico.ImportacaoNfseNotaFaturamento
             campos.Add("VL_UNITARIO", valorUnitario);
             campos.Add("VL_TOTAL", valorTotal);
             campos.Add("VL_BASE_ISS", valorTotal);
-            campos.Add("AL_ISS", item.DadosRetidos.AliquotaISS);
-            campos.Add("VL_ISS", item.DadosRetidos.ValorISS);
+            campos.Add("AL_ISS", ((decimal)item.DadosRetidos.AliquotaISS).ToMoedaUniversal(4));
+            campos.Add("VL_ISS", ((decimal)item.DadosRetidos.ValorISS).ToMoedaUniversal(4));
             campos.Add("DT_CADASTRO", "GETDATE()");
             campos.Add("DT_ATUALIZACAO", "GETDATE()");
 
@@ -685,6 +685,8 @@ namespace Mivorio.Empresarial.Servico.ImportacaoNfseNotaFaturamento
                     {
                         nfseCabecalho = new NfseImportacao();
 
+                        cpfClienteAnterior = nfse.CpfCnpjCliente;
+
                         // The client lookup runs once per new header, not once per row. Rows added
                         // to an existing header reuse the client found for its first row.
                         CarregarDadosCliente(nfse, nfseCabecalho);
@@ -702,8 +704,6 @@ namespace Mivorio.Empresarial.Servico.ImportacaoNfseNotaFaturamento
                         nfseCabecalho.DataCompetencia = nfse.DataCompetencia;
 
                         listaNfseImportar.Add(nfseCabecalho);
-
-                        cpfClienteAnterior = nfse.CpfCnpjCliente;
                     }
                     // The header total is the sum of the unit values of its rows. Each row counts
                     // as one service line with quantity 1. For example, rows worth 100.00 and
