@@ -31,13 +31,13 @@ namespace Mivorio.Empresarial.Servico.IntegracaoEmpresarial3
         }
 
         /// <summary>
-        /// Always queries through a default-connection repository, ignoring the connection passed
+        /// Queries through the repository built from the connection passed
         /// to the constructor. The lancamento code is an int, so formatting it into the SQL yields
         /// only digits.
         /// </summary>
         public int BuscarIdContrato()
         {
-            RepositorioBase _repos = new RepositorioBase();
+            RepositorioBase _repos = _repositorio;
             StringBuilder sql = new StringBuilder();
             sql.AppendLine("SELECT ISNULL(CD_CONTRATO_EMPRESARIAL_3,0) as Codigo  ");
             sql.AppendLine("FROM TBL_NOTAS_FATURAMENTO");
