@@ -79,13 +79,12 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
         }
 
         /// <summary>
-        /// Matches the record-type identifier at a fixed slice of the line. Substring throws on a
-        /// line shorter than PosicaoInicial + Tamanho, so a short or blank line aborts the whole
-        /// fixed-width read.
+        /// Matches the record-type identifier at a fixed slice of the line. A line shorter than
+        /// PosicaoInicial + Tamanho, such as a blank line, does not match and is skipped.
         /// </summary>
         private bool IsLerRegistro(string linha)
         {
-            return linha.Substring(_tipoRegistro.PosicaoInicial, _tipoRegistro.Tamanho).Equals(_tipoRegistro.Identificador);
+            return linha.Length >= _tipoRegistro.PosicaoInicial + _tipoRegistro.Tamanho && linha.Substring(_tipoRegistro.PosicaoInicial, _tipoRegistro.Tamanho).Equals(_tipoRegistro.Identificador);
         }
 
         /// <summary>
@@ -113,9 +112,9 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
                 {
                     foreach (var linha in File.ReadAllLines(nomeArquivo, Encoding.UTF7))
                     {
-                        // linha[0] throws on an empty line, which stops the file. In CSV layouts
+                        // An empty line is skipped. In CSV layouts
                         // only the first character selects the row, not the attribute identifier.
-                        if (linha[0].ToString() == "4")
+                        if (linha.Length > 0 && linha[0].ToString() == "4")
                             registros.Add(ObterRegistroCSV(linha));
                     }
                 }
@@ -126,7 +125,7 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
                 {
                     foreach (var linha in File.ReadAllLines(nomeArquivo, Encoding.UTF7))
                     {
-                        if (linha[0].ToString() == "2")
+                        if (linha.Length > 0 && linha[0].ToString() == "2")
                             registros.Add(ObterRegistroCSVV4(linha));
                     }
                 }
@@ -823,9 +822,9 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
                 // thousands separators and dropped; otherwise a dot becomes the decimal comma.
                 valorCampoFormatado = valorCampoFormatado.Contains(",") ? valorCampoFormatado.Replace(".", "") : valorCampoFormatado.Replace(".", ",");
 
-                // decimal.Parse uses the current thread culture. The comma normalization above
-                // only parses correctly under a culture whose decimal separator is ','.
-                valorCampoFormatado = decimal.Parse(valorCampoFormatado).ToString(tipoCampo.Formatacao);
+                // decimal.Parse uses the pt-BR culture, whose decimal separator is ',', to match
+                // the comma normalization above.
+                valorCampoFormatado = decimal.Parse(valorCampoFormatado, CultureInfo.CreateSpecificCulture("pt-BR")).ToString(tipoCampo.Formatacao);
             }
 
             return valorCampoFormatado;
