@@ -93,11 +93,10 @@ namespace Mivorio.Empresarial.Servico.RegrasImpostoServico
 
             if (string.IsNullOrWhiteSpace(sqlUpdateBase) && string.IsNullOrWhiteSpace(sqlUpdate))return;
 
-            AtualizarDescontosRetencoesTotalLancamento(codigoLancamento, lancamento.cdItem);
-
-
             if (!string.IsNullOrWhiteSpace(sqlUpdateBase))_repositorio.Query(sqlUpdateBase);
             if (!string.IsNullOrWhiteSpace(sqlUpdate))_repositorio.Query(sqlUpdate);
+
+            AtualizarDescontosRetencoesTotalLancamento(codigoLancamento, codigoItem);
 
             _atualizouImpostosServico = true;
         }
@@ -223,25 +222,25 @@ namespace Mivorio.Empresarial.Servico.RegrasImpostoServico
             var sqlUpdate = new StringBuilder();
             var strSetUpdate = new StringBuilder();
 
-            if (lancamento.valorCofinsRetido > 0)
+            if (lancamento.valorCofinsRetido >= 0)
                 strSetUpdate.Append(string.Format("VL_COFINS_RETIDO = {0}, ", lancamento.valorCofinsRetido.ToString().Replace(",", ".")));
-            if (lancamento.valorCsll > 0)
+            if (lancamento.valorCsll >= 0)
                 strSetUpdate.Append(string.Format("VL_CSLL = {0}, ", lancamento.valorCsll.ToString().Replace(",", ".")));
-            if (lancamento.valorCsllRetido > 0)
+            if (lancamento.valorCsllRetido >= 0)
                 strSetUpdate.Append(string.Format("VL_CSLL_RETIDO = {0}, ", lancamento.valorCsllRetido.ToString().Replace(",", ".")));
-            if (lancamento.valorInss > 0)
+            if (lancamento.valorInss >= 0)
                 strSetUpdate.Append(string.Format("VL_INSS = {0}, ", lancamento.valorInss.ToString().Replace(",", ".")));
-            if (lancamento.valorInssRetido > 0)
+            if (lancamento.valorInssRetido >= 0)
                 strSetUpdate.Append(string.Format("VL_INSS_RETIDO = {0}, ", lancamento.valorInssRetido.ToString().Replace(",", ".")));
-            if (lancamento.valorIrrf > 0)
+            if (lancamento.valorIrrf >= 0)
                 strSetUpdate.Append(string.Format("VL_IRRF = {0}, ", lancamento.valorIrrf.ToString().Replace(",", ".")));
-            if (lancamento.valorIrrfRetido > 0)
+            if (lancamento.valorIrrfRetido >= 0)
                 strSetUpdate.Append(string.Format("VL_IRRF_RETIDO = {0}, ", lancamento.valorIrrfRetido.ToString().Replace(",", ".")));
-            if (lancamento.valorIss > 0)
+            if (lancamento.valorIss >= 0)
                 strSetUpdate.Append(string.Format("VL_ISS = {0}, ", lancamento.valorIss.ToString().Replace(",", ".")));
-            if (lancamento.valorIssRetido > 0)
+            if (lancamento.valorIssRetido >= 0)
                 strSetUpdate.Append(string.Format("VL_ISS_RETIDO = {0}, ", lancamento.valorIssRetido.ToString().Replace(",", ".")));
-            if (lancamento.valorPisRetido > 0)
+            if (lancamento.valorPisRetido >= 0)
                 strSetUpdate.Append(string.Format("VL_PIS_RETIDO = {0}, ", lancamento.valorPisRetido.ToString().Replace(",", ".")));
 
             if (strSetUpdate.Length > 0)
@@ -367,6 +366,8 @@ namespace Mivorio.Empresarial.Servico.RegrasImpostoServico
                 sql.Append("               0 AS VL_REDUCAO_ALIMENTACAO, ");
                 sql.Append("               0 AS VL_REDUCAO_SUBCONTRATADO, ");
                 sql.Append("               0 AS VL_REDUCAO_TRANSPORTE, ");
+                sql.Append("               0 AS VL_REDUCAO_ASSISTENCIAMEDICA, ");
+                sql.Append("               0 AS VL_REDUCAO_MATERIAIS, ");
                 sql.Append("               0 AS NR_PERCENTUAL_RED_ISS ");
             }
 
