@@ -48,7 +48,7 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
 
                 if (filtro.cdFuncionario != "" && filtro.cdFuncionario != null)
                 {
-                    condicional.Append(String.Format(" AND ({0} = {1})", "FUNCIONARIO.CD_ENTIDADE", SomenteCodigos(filtro.cdFuncionario).Replace(";", " OR TBL_ENTIDADES.CD_ENTIDADE = ")));
+                    condicional.Append(String.Format(" AND ({0} = {1})", "FUNCIONARIO.CD_ENTIDADE", SomenteCodigos(filtro.cdFuncionario).Replace(";", " OR FUNCIONARIO.CD_ENTIDADE = ")));
                 }
 
                 if (filtro.cdDepartamento != "" && filtro.cdDepartamento != null)
@@ -68,7 +68,7 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                 if (filtro.faturado == 1) condicional.Append(string.Format(" AND {0} = 1", "TBL_TIMESHEET.X_FATURAR_HORAS"));
                 else if (filtro.faturado == 2) condicional.Append(string.Format(" AND {0} = 0", "TBL_TIMESHEET.X_FATURAR_HORAS"));
 
-                repositorio.Query("DELETE FROM TBL_REL_TIMESHEET");
+                repositorio.Query($"DELETE FROM TBL_REL_TIMESHEET WHERE CD_USUARIO = {codUsuario}");
 
                 if(verificaHoras == 0)
                 {
@@ -148,7 +148,7 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                         {
                             sb.Clear();
                             sb.Append("INSERT INTO TBL_REL_TIMESHEET (CD_USUARIO, CD_FUNCIONARIO,    DS_FUNCIONARIO,   CD_GERENTE,   DS_GERENTE,   HR_EXPEDIENTE,  HR_TRABALHADAS, DT_LANCAMENTO, HR_DIFERENCA) VALUES (");
-                            sb.Append($"                             {codUsuario},{item.cdFuncionario},'{item.dsFuncionario?.Replace("'", "''")}',{item.cdGerente},'{item.dsGerente?.Replace("'", "''")}','{hrExpediente}','00:00:00', '{data.ToShortDateString()}','{hrExpediente}' )");                           
+                            sb.Append($"                             {codUsuario},{item.cdFuncionario},'{item.dsFuncionario?.Replace("'", "''")}',{item.cdGerente},'{item.dsGerente?.Replace("'", "''")}','{hrExpediente}','00:00:00', '{data.ToString("yyyyMMdd")}','{hrExpediente}' )");                           
 
                             repositorio.Query(sb.ToString());
 
@@ -184,16 +184,16 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                             {
                                 if (expedienteFunc.TotalHours < expedienteFuncionario.TotalHours)
                                 {
-                                    sqlUp.Append($"UPDATE TBL_REL_TIMESHEET SET HR_TRABALHADAS = '{expedienteFuncFormatado}', DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}', HR_DIFERENCA = '{hrDiferencaFormatado}' WHERE CD_FUNCIONARIO = {item.cdFuncionario} AND DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}'");
+                                    sqlUp.Append($"UPDATE TBL_REL_TIMESHEET SET HR_TRABALHADAS = '{expedienteFuncFormatado}', DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}', HR_DIFERENCA = '{hrDiferencaFormatado}' WHERE CD_USUARIO = {codUsuario} AND CD_FUNCIONARIO = {item.cdFuncionario} AND DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}'");
                                 }
                                 else
                                 {
-                                    sqlUp.Append($"DELETE FROM TBL_REL_TIMESHEET WHERE CD_FUNCIONARIO = {item.cdFuncionario} AND DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}'");
+                                    sqlUp.Append($"DELETE FROM TBL_REL_TIMESHEET WHERE CD_USUARIO = {codUsuario} AND CD_FUNCIONARIO = {item.cdFuncionario} AND DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}'");
                                 }                                                            
                             }
                             else
                             {
-                                sqlUp.Append($"UPDATE TBL_REL_TIMESHEET SET HR_TRABALHADAS = '{expedienteFuncFormatado}', DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}', HR_DIFERENCA = '{hrDiferencaFormatado}' WHERE CD_FUNCIONARIO = {item.cdFuncionario} AND DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}'");
+                                sqlUp.Append($"UPDATE TBL_REL_TIMESHEET SET HR_TRABALHADAS = '{expedienteFuncFormatado}', DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}', HR_DIFERENCA = '{hrDiferencaFormatado}' WHERE CD_USUARIO = {codUsuario} AND CD_FUNCIONARIO = {item.cdFuncionario} AND DT_LANCAMENTO = '{dados.data.ToString("yyyyMMdd")}'");
                                 
                             }
 
