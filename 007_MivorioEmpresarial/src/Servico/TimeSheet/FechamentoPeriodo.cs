@@ -64,6 +64,8 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
 
                     predicateGroup.Predicates.Add(DapperExtensions.Predicates.Field<FechamentoPeriodoEntidade>(f => f.dtInicio, DapperExtensions.Operator.Eq, fechamentoPeriodo.dtInicio));
                     predicateGroup.Predicates.Add(DapperExtensions.Predicates.Field<FechamentoPeriodoEntidade>(f => f.dtFim, DapperExtensions.Operator.Eq, fechamentoPeriodo.dtFim));
+                    predicateGroup.Predicates.Add(DapperExtensions.Predicates.Field<FechamentoPeriodoEntidade>(f => f.cdEmpresa, DapperExtensions.Operator.Eq, fechamentoPeriodo.cdEmpresa));
+                    predicateGroup.Predicates.Add(DapperExtensions.Predicates.Field<FechamentoPeriodoEntidade>(f => f.cdFilial, DapperExtensions.Operator.Eq, fechamentoPeriodo.cdFilial));
 
                     if(repositorio.Count<FechamentoPeriodoEntidade>(predicateGroup) <= 0)
                     {
