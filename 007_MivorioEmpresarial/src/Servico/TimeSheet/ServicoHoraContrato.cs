@@ -19,11 +19,11 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
 
                 sql.Append("SELECT ID, DS_DESCRICAO, VL_HORAS, NR_FATURAR_HORAS FROM TBL_TIMESHEET_HORAS_CONTRATO  ");
 
-                if (filtro.Contains("-"))
+                int posicaoAnd = filtro.LastIndexOf("AND", StringComparison.Ordinal);
+                if (filtro.Contains("-") && posicaoAnd >= 0 && filtro.Substring(posicaoAnd + 3).TrimStart().StartsWith("-", StringComparison.Ordinal))
                 {
-                    string[] dados = filtro.Split(new string[] { "AND" }, StringSplitOptions.None);
-                    string filtroFixo = dados[0];
-                    string filtroSegundo = dados[1];
+                    string filtroFixo = filtro.Substring(0, posicaoAnd);
+                    string filtroSegundo = filtro.Substring(posicaoAnd + 3);
                     sql.Append(filtroFixo);
                     sql.Append($" AND ID IN (SELECT ID_HORAS_CONTRATO FROM TBL_TIMESHEET_CONTRATO_DETALHAMENTO_HORAS WHERE ID_CONTRATO = {filtroSegundo.Replace('-', ' ')}) ");
                 }
