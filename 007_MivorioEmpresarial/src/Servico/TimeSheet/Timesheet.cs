@@ -123,7 +123,7 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                 tabela.Append("FROM TBL_TIMESHEET ");
                 tabela.Append("INNER JOIN TBL_ENTIDADES ON TBL_ENTIDADES.CD_ENTIDADE = TBL_TIMESHEET.CD_FUNCIONARIO ");
                 tabela.Append("WHERE ");
-                tabela.Append($"CD_FUNCIONARIO = {idFuncionario} AND CAST(DATA AS DATE) = CONVERT(DATETIME, ('{dataExpedienteAnterior.ToString("yyyy - MM - dd")}'), 102)");
+                tabela.Append($"CD_FUNCIONARIO = {idFuncionario} AND CAST(DATA AS DATE) = CONVERT(DATETIME, ('{dataExpedienteAnterior.ToString("yyyy.MM.dd")}'), 102)");
 
                 return repositorio.BuscarTodosPorQuery<Dominio.Entidades.TimeSheet.TimeSheet>(tabela.ToString());
             }
