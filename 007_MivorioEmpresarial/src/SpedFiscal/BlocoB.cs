@@ -230,7 +230,7 @@ namespace Mivorio.Empresarial.SpedFiscal
                 sb.Append(_separador);
                 // Dots are taken out of the service code, so "14.01" becomes "1401"; a null code
                 // throws here.
-                sb.Append(registro.COD_SERV.Replace(".", ""));
+                sb.Append(registro.COD_SERV.Replace(".", "").PadLeft(4, '0'));
                 sb.Append(_separador);
                 sb.AppendLine();
                 this.QuantidadeDeRegistroB025++;
@@ -258,9 +258,9 @@ namespace Mivorio.Empresarial.SpedFiscal
                 sb.Append(_separador);
                 sb.Append(Math.Round(registroB420.VL_ISNT_ISS, 2));
                 sb.Append(_separador);
-                // After the dots are taken out, the code is padded on the left with spaces to four
-                // characters, so "7.1" becomes "  71".
-                sb.Append(registroB420.COD_SERV.Replace(".", "").PadLeft(4));
+                // After the dots are taken out, the code is padded on the left with zeros to four
+                // characters, so "7.1" becomes "0071".
+                sb.Append(registroB420.COD_SERV.Replace(".", "").PadLeft(4, '0'));
                 sb.Append(_separador);
                 sb.AppendLine();
                 this.QuantidadeDeRegistroB420++;
