@@ -109,8 +109,8 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas
 
             sb.AppendLine("SELECT    ");
             sb.AppendLine("   TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_ENTRADA AS CODIGO_NOTA, ");
-            sb.AppendLine("	1 AS IND_OPER,    ");
-            sb.AppendLine("	0 AS IND_EMIT,   ");
+            sb.AppendLine("	0 AS IND_OPER,    ");
+            sb.AppendLine("	1 AS IND_EMIT,   ");
             sb.AppendLine("	TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_FORNECEDOR AS COD_PART,   ");
             sb.AppendLine("	( SELECT REPLICATE('0', 2 - LEN(TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_SINTEGRA)) + RTrim(TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_SINTEGRA)) AS COD_MOD,   ");
             sb.AppendLine("	TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_STATUS AS COD_SIT,   ");
