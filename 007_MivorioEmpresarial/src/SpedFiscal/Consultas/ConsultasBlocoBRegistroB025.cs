@@ -19,7 +19,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas
             listaSql.Add(BuscarValoresOutrasNotasB025(filtro));
             listaSql.Add(BuscarValoresPDVB025(filtro));
 
-            return Mivorio.Empresarial.DBO.RepositorioBaseEmpresarial.ObterInstancia.BuscarTodosPorQuery<RegistroB025>(string.Join(" UNION ", listaSql)).ToList();
+            return Mivorio.Empresarial.DBO.RepositorioBaseEmpresarial.ObterInstancia.BuscarTodosPorQuery<RegistroB025>(string.Join(" UNION ALL ", listaSql)).ToList();
         }
 
         private string BuscarValoresNotasFaturamentoRegistroB025(string filtro)
