@@ -55,15 +55,15 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
         }
 
         /// <summary>
-        /// The instance counters keep growing across calls and their whole value is added to the
-        /// caller's refs each time. A second call on the same instance therefore adds the earlier
-        /// lines again.
+        /// The instance counters keep growing across calls; only the lines written by this call
+        /// are added to the caller's refs.
         /// </summary>
         public string GerarRegistroC191(int codigoLancamento, TipoNota tipoNota, ref int quantidadeDeRegistros, ref int quantidadeDeRegistrosC191, bool ehServico = false, bool zerarCampoFcpSt = false, string filtros = "")
         {
             var consulta = new ConsultasBlocoCRegistroC191();
             var sb = new StringBuilder();
             var lstRegistroC191 = consulta.ConsultarInformacoesFCPRegistroC191(codigoLancamento, tipoNota, filtros);
+            var linhasGeradas = 0;
 
             foreach (var FCPNota in lstRegistroC191)
             {
@@ -103,11 +103,12 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
 
                     _quantidadeRegistros++;
                     _quantidadeRegistrosC191++;
+                    linhasGeradas++;
                 }
             }
 
-            quantidadeDeRegistrosC191 = quantidadeDeRegistrosC191 + _quantidadeRegistrosC191;
-            quantidadeDeRegistros = quantidadeDeRegistros + _quantidadeRegistros;
+            quantidadeDeRegistrosC191 = quantidadeDeRegistrosC191 + linhasGeradas;
+            quantidadeDeRegistros = quantidadeDeRegistros + linhasGeradas;
 
 
             return sb.ToString();
