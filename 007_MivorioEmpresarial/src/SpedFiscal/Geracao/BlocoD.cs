@@ -51,8 +51,12 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
         {
             StringBuilder sb = new StringBuilder();
 
+            var documentosEscritos = new HashSet<object>();
+
             foreach (var registro in listaD100)
             {
+                if (!documentosEscritos.Add(registro.NR_CONHECIMENTO))
+                    continue;
                 sb.Append(_separador);
                 sb.Append(registro.REG);
                 sb.Append(_separador);
@@ -125,8 +129,8 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
                 this.QuantidadeDeRegistroD100 += 1;
 
                 // D190 lines come from every row of the same query that has the same document
-                // number. When one document has several rows, its D100 line is written once per
-                // row, and so are its summaries.
+                // number. When one document has several rows, its D100 line and its summaries are
+                // written once.
                 sb.Append(GerarBloco190(listaD100.Where(x => x.NR_CONHECIMENTO == registro.NR_CONHECIMENTO)));
 
                 //D195
@@ -166,19 +170,15 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
                 sb.Append(_separador);
                 sb.Append("");
                 sb.Append(_separador);
-                sb.AppendLine();
-
-                // The integration suffix goes after the line break, so it starts the next line
-                // ahead of that line's own separator.
+                // The integration suffix goes before the line break, at the end of this line.
                 if (_gerarIntegracao)
                 {
                     sb.Append(registro.DS_CFOP.Replace(".", "") + registro.DS_EXTENSAO_CONTABIL);
                     sb.Append(_separador);
                 }
+                sb.AppendLine();
 
-                // Each summary is counted in the D100 count as well as the D190 count, so
-                // QuantidadeTotalDeRegistro counts it twice.
-                this.QuantidadeDeRegistroD100 += 1;
+                // Each summary is counted in the D190 count only.
                 this.QuantidadeDeRegistroD190 += 1;
             }
 
@@ -200,8 +200,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
                 sb.Append(registro.DS_OBS_GERAIS.Length > 255 ? registro.DS_OBS_GERAIS.Substring(0, 255) : registro.DS_OBS_GERAIS);
                 sb.Append(_separador);
                 sb.AppendLine();
-                // As with D190, each note counts toward the D100 count too.
-                this.QuantidadeDeRegistroD100 += 1;
+                // As with D190, each note counts toward its own count only.
                 this.QuantidadeDeRegistroD195 += 1;
             }
 
