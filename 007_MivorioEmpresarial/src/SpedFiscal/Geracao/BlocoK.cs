@@ -210,7 +210,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Geracao
                     sb.Append("|");
                     sb.Append(y.NomeRegistro); //NOME DO REGISTRO
                     sb.Append("|");
-                    sb.Append(y.CodigoEntrada); //CÓDIGO DA ENTRADA
+                    sb.Append(y.CodigoItem); //CÓDIGO DO ITEM
                     sb.Append("|");
                     sb.Append(Math.Round(y.QuantidadeApontada, 3)); //QUANTIDADE APONTADA
                     sb.Append("|");

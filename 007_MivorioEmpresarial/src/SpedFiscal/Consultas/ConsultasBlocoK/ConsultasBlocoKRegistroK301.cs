@@ -26,7 +26,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas.ConsultasBlocoK
             var sql = new StringBuilder();
 
             sql.AppendLine("SELECT");
-            sql.AppendLine("    TBL_ORDEM_PRODUCAO_TERCEIROS.CD_ENTRADA AS CodigoItem,");
+            sql.AppendLine("    TBL_ORDEM_PRODUCAO_TERCEIROS_PRODUTO_PRODUZIDO.CD_MATERIAL AS CodigoItem,");
             sql.AppendLine("    TBL_MATERIAIS.CD_TIPO_ITEM AS CD_TIPO_ITEM,");
             sql.AppendLine("    TBL_ORDEM_PRODUCAO_TERCEIROS_PRODUTO_PRODUZIDO.NR_QUANTIDADE_PRODUZIDA AS QuantidadeProduzida");
             sql.AppendLine("FROM TBL_ORDEM_PRODUCAO_TERCEIROS_PRODUTO_PRODUZIDO WITH (NOLOCK)");

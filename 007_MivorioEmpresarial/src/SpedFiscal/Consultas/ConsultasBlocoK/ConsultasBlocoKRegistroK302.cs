@@ -25,7 +25,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas.ConsultasBlocoK
         {
             var sql = new StringBuilder();
             sql.AppendLine("SELECT ");
-            sql.AppendLine("TBL_ORDEM_PRODUCAO_TERCEIROS.CD_ENTRADA AS COD_ITEM,  ");
+            sql.AppendLine("TBL_ORDEM_PRODUCAO_TERCEIROS_CONSUMO.CD_MATERIAL AS CodigoItem,  ");
             sql.AppendLine("TBL_ORDEM_PRODUCAO_TERCEIROS_CONSUMO.NR_QUANTIDADE_APONTADA AS QTD ");
             sql.AppendLine("FROM  ");
             sql.AppendLine("TBL_ORDEM_PRODUCAO_TERCEIROS_CONSUMO WITH (NOLOCK) INNER JOIN ");

@@ -20,6 +20,11 @@ namespace Mivorio.Empresarial.Dominio.ObjetosDeValor.SpedFiscal.BlocoK
         public int CodigoEntrada { get; set; }
 
         /// <summary>
+        /// Código do Item (componente consumido)
+        /// </summary>
+        public int CodigoItem { get; set; }
+
+        /// <summary>
         /// Quantidade do Insumo (MateriaPrima) apontada na produção do item
         /// </summary>
         public decimal QuantidadeApontada { get; set; }
