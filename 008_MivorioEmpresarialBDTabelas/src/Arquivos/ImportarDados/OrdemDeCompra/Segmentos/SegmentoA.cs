@@ -93,7 +93,7 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
                 DataAtualizacao = agora,
                 Nome = RazaoSocial,
                 NomeFantasia = NomeFantasia,
-                NumeroCPFCNPJ = CpfCnpj.Length > 11 ? UtilitarioTexto.FormatarCnpj(CpfCnpj) : UtilitarioTexto.FormatarCpf(CpfCnpj),
+                NumeroCPFCNPJ = UtilitarioTexto.RemoverFormatacaoCnpjCpf(CpfCnpj).Length > 11 ? UtilitarioTexto.FormatarCnpj(UtilitarioTexto.RemoverFormatacaoCnpjCpf(CpfCnpj)) : UtilitarioTexto.FormatarCpf(UtilitarioTexto.RemoverFormatacaoCnpjCpf(CpfCnpj)),
                 NumeroCPFCNPJSemFormatacao = UtilitarioTexto.RemoverFormatacaoCnpjCpf(CpfCnpj),
                 CEP = string.IsNullOrEmpty(Cep) || Cep.Length != 8 || !long.TryParse(Cep, out _)
                         ? Cep
