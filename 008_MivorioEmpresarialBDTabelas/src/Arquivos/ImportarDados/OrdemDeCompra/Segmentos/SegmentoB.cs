@@ -42,12 +42,12 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
                 CodigoSubGrupo = int.TryParse(partes[2], out var cs) ? cs : (int?)null,
                 DescricaoProduto = partes[3].Trim(),
                 SiglaUnidade = partes[4].Trim(),
-                ValorVenda = decimal.TryParse(partes[5], NumberStyles.Any, CultureInfo.InvariantCulture, out var vv) ? vv : 0m,
+                ValorVenda = decimal.TryParse(partes[5].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vv) ? vv : 0m,
                 CodigoTipoItem = int.TryParse(partes[6], out var ti) ? ti : (int?)null,
                 CodigoNcm = partes[7].Trim(),
                 CodigoBarras = string.IsNullOrWhiteSpace(partes[8]) ? null : partes[8].Trim(),
-                PesoBruto = decimal.TryParse(partes[9], NumberStyles.Any, CultureInfo.InvariantCulture, out var pb) ? pb : 0m,
-                PesoLiquido = decimal.TryParse(partes[10], NumberStyles.Any, CultureInfo.InvariantCulture, out var pl) ? pl : 0m,
+                PesoBruto = decimal.TryParse(partes[9].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var pb) ? pb : 0m,
+                PesoLiquido = decimal.TryParse(partes[10].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var pl) ? pl : 0m,
             };
         }
 

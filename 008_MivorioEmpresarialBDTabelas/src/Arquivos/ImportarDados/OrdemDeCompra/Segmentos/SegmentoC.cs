@@ -64,9 +64,9 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
             if (partes.Length != _colunasEsperadas)
                 throw new InvalidOperationException($"Segmento C inválido: esperadas {_colunasEsperadas} colunas, mas foram encontradas {partes.Length}. Linha: \"{linha}\"");
 
-            // Decimals use the invariant culture, so "1234.50" reads as 1234.50, while dates use
-            // the current culture. NumberStyles.Any also accepts thousands separators, so
-            // "1,234.50" gives 1234.50.
+            // Decimals use the invariant culture with a comma read as the decimal point, so
+            // "1234.50" and "1234,50" both read as 1234.50, while dates use the current culture.
+            // Thousands separators are not read, so "1,234.50" is not a number.
             return new SegmentoC
             {
 
@@ -79,27 +79,27 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
                 CodigoPrazoEntrega = int.TryParse(partes[7], out var cpe) ? cpe : (int?)null,
                 CodigoTransportador = int.TryParse(partes[8], out var ctr) ? ctr : (int?)null,
                 DescricaoObs = string.IsNullOrWhiteSpace(partes[9]) ? string.Empty : partes[9].Trim(),
-                ValorFrete = decimal.TryParse(partes[10], NumberStyles.Any, CultureInfo.InvariantCulture, out var vf) ? vf : 0m,
+                ValorFrete = decimal.TryParse(partes[10].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vf) ? vf : 0m,
                 DataRecebimento = DateTime.TryParse(partes[11], out var dr) ? dr : (DateTime?)null,
                 DataEmissao = DateTime.TryParse(partes[12], out var de) ? de : (DateTime?)null,
                 DataEntregaPrevista = DateTime.TryParse(partes[13], out var dep) ? dep : (DateTime?)null,
-                ValorOutras = decimal.TryParse(partes[14], NumberStyles.Any, CultureInfo.InvariantCulture, out var vo) ? vo : 0m,
-                ValorBaseIcms = decimal.TryParse(partes[15], NumberStyles.Any, CultureInfo.InvariantCulture, out var vbi) ? vbi : 0m,
-                ValorIcms = decimal.TryParse(partes[16], NumberStyles.Any, CultureInfo.InvariantCulture, out var vi) ? vi : 0m,
-                ValorIcmsSubst = decimal.TryParse(partes[17], NumberStyles.Any, CultureInfo.InvariantCulture, out var vis) ? vis : 0m,
-                ValorIpi = decimal.TryParse(partes[18], NumberStyles.Any, CultureInfo.InvariantCulture, out var vip) ? vip : 0m,
-                ValorMateriais = decimal.TryParse(partes[19], NumberStyles.Any, CultureInfo.InvariantCulture, out var vm) ? vm : 0m,
-                ValorBaseIpi = decimal.TryParse(partes[20], NumberStyles.Any, CultureInfo.InvariantCulture, out var vbipi) ? vbipi : 0m,
+                ValorOutras = decimal.TryParse(partes[14].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vo) ? vo : 0m,
+                ValorBaseIcms = decimal.TryParse(partes[15].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vbi) ? vbi : 0m,
+                ValorIcms = decimal.TryParse(partes[16].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vi) ? vi : 0m,
+                ValorIcmsSubst = decimal.TryParse(partes[17].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vis) ? vis : 0m,
+                ValorIpi = decimal.TryParse(partes[18].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vip) ? vip : 0m,
+                ValorMateriais = decimal.TryParse(partes[19].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vm) ? vm : 0m,
+                ValorBaseIpi = decimal.TryParse(partes[20].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vbipi) ? vbipi : 0m,
                 NumeroItens = int.TryParse(partes[21], out var ni) ? ni : 0,
-                ValorTotal = decimal.TryParse(partes[22], NumberStyles.Any, CultureInfo.InvariantCulture, out var vt) ? vt : throw new FormatException("Valor total inválido: " + partes[22]),
-                ValorFreteap = decimal.TryParse(partes[23], NumberStyles.Any, CultureInfo.InvariantCulture, out var vfa) ? vfa : 0m,
-                AliquotaIcmsFreteap = decimal.TryParse(partes[24], NumberStyles.Any, CultureInfo.InvariantCulture, out var aifa) ? aifa : 0m,
-                ValorBaseIcmsSubst = decimal.TryParse(partes[25], NumberStyles.Any, CultureInfo.InvariantCulture, out var vbis) ? vbis : 0m,
+                ValorTotal = decimal.TryParse(partes[22].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vt) ? vt : throw new FormatException("Valor total inválido: " + partes[22]),
+                ValorFreteap = decimal.TryParse(partes[23].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vfa) ? vfa : 0m,
+                AliquotaIcmsFreteap = decimal.TryParse(partes[24].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var aifa) ? aifa : 0m,
+                ValorBaseIcmsSubst = decimal.TryParse(partes[25].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vbis) ? vbis : 0m,
                 CodigoObra = int.TryParse(partes[26], out var cob) ? cob : (int?)null,
-                ValorDesconto = decimal.TryParse(partes[27], NumberStyles.Any, CultureInfo.InvariantCulture, out var vdesc) ? vdesc : 0m,
+                ValorDesconto = decimal.TryParse(partes[27].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vdesc) ? vdesc : 0m,
                 CodigoContaContabil = int.TryParse(partes[28], out var ccon) ? ccon : (int?)null,
                 CodigoDepartamento = int.TryParse(partes[29], out var codep) ? codep : (int?)null,
-                ValorFunrural = decimal.TryParse(partes[30], NumberStyles.Any, CultureInfo.InvariantCulture, out var vfunr) ? vfunr : 0m
+                ValorFunrural = decimal.TryParse(partes[30].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vfunr) ? vfunr : 0m
             };
         }
 

@@ -113,46 +113,47 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
                     $"Segmento D inválido: esperadas {_colunasEsperadas} colunas, mas foram encontradas {campos.Length}. Linha: \"{linha}\"");
             }
 
-            // Decimals use invariant culture, so "1.5" reads as 1.5 and "1,5" does not read as
-            // 1.5. NumberStyles.Any also allows signs, parentheses and currency symbols.
+            // Decimals use invariant culture with a comma read as the decimal point, so "1.5" and
+            // "1,5" both read as 1.5. NumberStyles.Any also allows signs, parentheses and currency
+            // symbols.
             var segmentoD = new SegmentoD
             {
-                NumeroQuantidade = decimal.TryParse(campos[1], NumberStyles.Any, CultureInfo.InvariantCulture, out var qtd) ? qtd : 0,
-                ValorUnitario = decimal.TryParse(campos[2], NumberStyles.Any, CultureInfo.InvariantCulture, out var unit) ? unit : 0,
-                ValorTotal = decimal.TryParse(campos[3], NumberStyles.Any, CultureInfo.InvariantCulture, out var total) ? total : 0,
-                AliquotaIcms = decimal.TryParse(campos[4], NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqIcms) ? aliqIcms : 0,
-                AliquotaIpi = decimal.TryParse(campos[5], NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqIpi) ? aliqIpi : 0,
+                NumeroQuantidade = decimal.TryParse(campos[1].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var qtd) ? qtd : 0,
+                ValorUnitario = decimal.TryParse(campos[2].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var unit) ? unit : 0,
+                ValorTotal = decimal.TryParse(campos[3].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var total) ? total : 0,
+                AliquotaIcms = decimal.TryParse(campos[4].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqIcms) ? aliqIcms : 0,
+                AliquotaIpi = decimal.TryParse(campos[5].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqIpi) ? aliqIpi : 0,
                 CodigoCentroCusto = int.TryParse(campos[6], out var co) ? co : (int?)null,
-                PercentualReducao = decimal.TryParse(campos[7], NumberStyles.Any, CultureInfo.InvariantCulture, out var reducao) ? reducao : 0,
+                PercentualReducao = decimal.TryParse(campos[7].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var reducao) ? reducao : 0,
                 DescricaoObs = string.IsNullOrWhiteSpace(campos[8]) ? string.Empty : campos[8].Trim(),
-                ValorUnitarioMoeda = decimal.TryParse(campos[9], NumberStyles.Any, CultureInfo.InvariantCulture, out var unitMoeda) ? unitMoeda : 0,
-                ValorTotalMoeda = decimal.TryParse(campos[10], NumberStyles.Any, CultureInfo.InvariantCulture, out var totalMoeda) ? totalMoeda : 0,
-                ValorBaseIcms = decimal.TryParse(campos[11], NumberStyles.Any, CultureInfo.InvariantCulture, out var baseIcms) ? baseIcms : 0,
-                ValorBaseIpi = decimal.TryParse(campos[12], NumberStyles.Any, CultureInfo.InvariantCulture, out var baseIpi) ? baseIpi : 0,
-                ValorIcms = decimal.TryParse(campos[13], NumberStyles.Any, CultureInfo.InvariantCulture, out var icms) ? icms : 0,
-                ValorIcmsSubst = decimal.TryParse(campos[14], NumberStyles.Any, CultureInfo.InvariantCulture, out var icmsSubst) ? icmsSubst : 0,
-                ValorIpi = decimal.TryParse(campos[15], NumberStyles.Any, CultureInfo.InvariantCulture, out var ipi) ? ipi : 0,
-                ValorFrete = decimal.TryParse(campos[16], NumberStyles.Any, CultureInfo.InvariantCulture, out var frete) ? frete : 0,
-                ValorOutras = decimal.TryParse(campos[17], NumberStyles.Any, CultureInfo.InvariantCulture, out var outras) ? outras : 0,
-                ValorCusto = decimal.TryParse(campos[18], NumberStyles.Any, CultureInfo.InvariantCulture, out var custo) ? custo : 0,
-                ValorPis = decimal.TryParse(campos[19], NumberStyles.Any, CultureInfo.InvariantCulture, out var pis) ? pis : 0,
-                ValorCofins = decimal.TryParse(campos[20], NumberStyles.Any, CultureInfo.InvariantCulture, out var cofins) ? cofins : 0,
-                PercentualPis = decimal.TryParse(campos[21], NumberStyles.Any, CultureInfo.InvariantCulture, out var pPis) ? pPis : 0,
-                PercentualCofins = decimal.TryParse(campos[22], NumberStyles.Any, CultureInfo.InvariantCulture, out var pCofins) ? pCofins : 0,
-                NumeroMargemSituacaoTributaria = decimal.TryParse(campos[23], NumberStyles.Any, CultureInfo.InvariantCulture, out var margem) ? margem : 0,
-                AliquotaIcmsSubst = decimal.TryParse(campos[24], NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqSubst) ? aliqSubst : 0,
-                ValorBaseIcmsSubst = decimal.TryParse(campos[25], NumberStyles.Any, CultureInfo.InvariantCulture, out var baseSubst) ? baseSubst : 0,
-                ValorBasePis = decimal.TryParse(campos[26], NumberStyles.Any, CultureInfo.InvariantCulture, out var basePis) ? basePis : 0,
-                ValorBaseCofins = decimal.TryParse(campos[27], NumberStyles.Any, CultureInfo.InvariantCulture, out var baseCofins) ? baseCofins : 0,
+                ValorUnitarioMoeda = decimal.TryParse(campos[9].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var unitMoeda) ? unitMoeda : 0,
+                ValorTotalMoeda = decimal.TryParse(campos[10].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var totalMoeda) ? totalMoeda : 0,
+                ValorBaseIcms = decimal.TryParse(campos[11].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var baseIcms) ? baseIcms : 0,
+                ValorBaseIpi = decimal.TryParse(campos[12].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var baseIpi) ? baseIpi : 0,
+                ValorIcms = decimal.TryParse(campos[13].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var icms) ? icms : 0,
+                ValorIcmsSubst = decimal.TryParse(campos[14].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var icmsSubst) ? icmsSubst : 0,
+                ValorIpi = decimal.TryParse(campos[15].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var ipi) ? ipi : 0,
+                ValorFrete = decimal.TryParse(campos[16].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var frete) ? frete : 0,
+                ValorOutras = decimal.TryParse(campos[17].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var outras) ? outras : 0,
+                ValorCusto = decimal.TryParse(campos[18].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var custo) ? custo : 0,
+                ValorPis = decimal.TryParse(campos[19].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var pis) ? pis : 0,
+                ValorCofins = decimal.TryParse(campos[20].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var cofins) ? cofins : 0,
+                PercentualPis = decimal.TryParse(campos[21].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var pPis) ? pPis : 0,
+                PercentualCofins = decimal.TryParse(campos[22].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var pCofins) ? pCofins : 0,
+                NumeroMargemSituacaoTributaria = decimal.TryParse(campos[23].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var margem) ? margem : 0,
+                AliquotaIcmsSubst = decimal.TryParse(campos[24].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqSubst) ? aliqSubst : 0,
+                ValorBaseIcmsSubst = decimal.TryParse(campos[25].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var baseSubst) ? baseSubst : 0,
+                ValorBasePis = decimal.TryParse(campos[26].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var basePis) ? basePis : 0,
+                ValorBaseCofins = decimal.TryParse(campos[27].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var baseCofins) ? baseCofins : 0,
                 CodigoContaGerencial = int.TryParse(campos[28], out var contaGer) ? contaGer : (int?)null,
-                ValorDesconto = decimal.TryParse(campos[29], NumberStyles.Any, CultureInfo.InvariantCulture, out var desconto) ? desconto : 0,
-                PercentualDesconto = decimal.TryParse(campos[30], NumberStyles.Any, CultureInfo.InvariantCulture, out var percDesc) ? percDesc : 0,
-                ValorDescontoItem = decimal.TryParse(campos[31], NumberStyles.Any, CultureInfo.InvariantCulture, out var descItem) ? descItem : 0,
+                ValorDesconto = decimal.TryParse(campos[29].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var desconto) ? desconto : 0,
+                PercentualDesconto = decimal.TryParse(campos[30].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var percDesc) ? percDesc : 0,
+                ValorDescontoItem = decimal.TryParse(campos[31].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var descItem) ? descItem : 0,
                 CodigoCme = int.TryParse(campos[32], out var cme) ? cme : (int?)null,
                 CodigoSittributaria = string.IsNullOrWhiteSpace(campos[33]) ? string.Empty : campos[33].Trim(),
                 DataEntrega = DateTime.TryParse(campos[34], out var entrega) ? entrega : (DateTime?)null,
-                AliquotaFunrural = decimal.TryParse(campos[35], NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqFun) ? aliqFun : 0,
-                ValorFunrural = decimal.TryParse(campos[36], NumberStyles.Any, CultureInfo.InvariantCulture, out var funrural) ? funrural : 0
+                AliquotaFunrural = decimal.TryParse(campos[35].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var aliqFun) ? aliqFun : 0,
+                ValorFunrural = decimal.TryParse(campos[36].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var funrural) ? funrural : 0
             };
 
             return segmentoD;
