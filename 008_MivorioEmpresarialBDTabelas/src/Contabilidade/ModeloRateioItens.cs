@@ -10,15 +10,14 @@ namespace Mivorio.Empresarial.BD.Tabelas.Contabilidade
     public class ModeloRateioItens
     {
         /// <summary>
-        /// Only CD_MODELO is the key, so items of one model share the same key value.
+        /// CD_MODELO and CD_ITEM together form the key, so each item of one model has its own key value.
         /// </summary>
-        [Column(Name = "CD_MODELO", IsPrimaryKey = true)]
+        [Column(Name = "CD_MODELO", IsPrimaryKey = true, PrimaryKeyOrder = 0)]
         public int CodigoModelo { get; set; }
         /// <summary>
-        /// Marked as discriminator in linq2db, which is used for inheritance mapping rather than as
-        /// a key.
+        /// Second part of the composite key, identifying the item within the model.
         /// </summary>
-        [Column(Name = "CD_ITEM", IsDiscriminator = true)]
+        [Column(Name = "CD_ITEM", IsPrimaryKey = true, PrimaryKeyOrder = 1)]
         public int CodigoItem { get; set; }
         [Column(Name = "CD_USUARIO")]
         public int CodigoUsuario { get; set; }
