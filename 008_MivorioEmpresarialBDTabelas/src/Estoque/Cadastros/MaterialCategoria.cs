@@ -21,7 +21,7 @@ namespace Mivorio.Empresarial.BD.Tabelas.Estoque.Cadastros
         public int CodigoCategoria { get; set; }
 
 
-        [Association(ThisKey = nameof(Codigo), OtherKey = nameof(CodigoCategoria))]
+        [Association(ThisKey = nameof(CodigoCategoria), OtherKey = nameof(CodigoCategoria))]
         public Categoria Categorias { get; set; }
 
 
