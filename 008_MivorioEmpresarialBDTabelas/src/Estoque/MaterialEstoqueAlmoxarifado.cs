@@ -7,11 +7,11 @@ namespace Mivorio.Empresarial.BD.Tabelas.Estoque
     public class MaterialEstoqueAlmoxarifado
     {
         /// <summary>
-        /// Only CD_ALMOXARIFADO is marked as key, so updates or deletes by key touch every material
-        /// in that warehouse, not a single row.
+        /// CD_ALMOXARIFADO and CD_MATERIAL together form the key, so updates or deletes by key touch
+        /// a single material in that warehouse.
         /// </summary>
-        [Column(Name = "CD_ALMOXARIFADO", IsPrimaryKey = true)] public int CodigoAlmoxarifado { get; set; }
-        [Column(Name = "CD_MATERIAL")] public int CodigoMaterial { get; set; }
+        [Column(Name = "CD_ALMOXARIFADO", IsPrimaryKey = true, PrimaryKeyOrder = 0)] public int CodigoAlmoxarifado { get; set; }
+        [Column(Name = "CD_MATERIAL", IsPrimaryKey = true, PrimaryKeyOrder = 1)] public int CodigoMaterial { get; set; }
         [Column(Name = "NR_ESTOQUE")] public decimal NumeroEstoque { get; set; }
         [Column(Name = "DT_ULTIMA_COMPRA")] public DateTime DataUltimaCompra { get; set; }
         [Column(Name = "VL_ULTIMA_COMPRA")] public decimal ValorUltimaCompra { get; set; }
