@@ -3,12 +3,13 @@ using LinqToDB.Mapping;
 namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Cadastro
 {
     /// <summary>
-    /// EntidadeGrupo marks no column as primary key, so linq2db update and delete by entity have no
-    /// key to match on.
+    /// EntidadeGrupo marks CD_GRUPO as primary key, so linq2db update and delete by entity match
+    /// on that column.
     /// </summary>
     [Table("TBL_ENTIDADES_GRUPO")]
     public class EntidadeGrupo : TabelaBase
     {
+        [PrimaryKey]
         [Column("CD_GRUPO")]
         public int Codigo { get; set; }
 
