@@ -35,8 +35,8 @@ namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.DCe
         [Column(Name = "CD_SERIE")]
         public int CodigoSerie { get; set; }
         /// <summary>
-        /// ChaveEletronica and NumeroChaveDce both map to NR_CHAVE_DCE. Both carry the same column
-        /// value, and which one gets written depends on how linq2db treats the duplicate.
+        /// ChaveEletronica maps to NR_CHAVE_DCE and NumeroChaveDce reads and writes the same value
+        /// through it, so the column is written once.
         /// </summary>
         [Column(Name = "NR_CHAVE_DCE")]
         public string ChaveEletronica { get; set; }
@@ -46,8 +46,8 @@ namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.DCe
         public int ModalidadeTransporte { get; set; }
         [Column(Name = "NR_DOCUMENTO")]
         public int NumeroDocumento { get; set; }
-        [Column(Name = "NR_CHAVE_DCE")]
-        public string NumeroChaveDce { get; set; }
+        [NotColumn]
+        public string NumeroChaveDce { get => ChaveEletronica; set => ChaveEletronica = value; }
         [Column(Name = "DT_EMISSAO")]
         public DateTime DataEmissao { get; set; }
         [Column(Name = "DT_CADASTRO")]
