@@ -11,12 +11,12 @@ namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Ordem_de_Servico
     public class OrdemServicoItem
     {
         /// <summary>
-        /// Only CD_ORDEM is declared as key, so key-based updates and deletes affect every item of
-        /// the order; filter on CD_ITEM or CD_ID for a single line.
+        /// CD_ORDEM and CD_ITEM together form the declared key, so key-based updates and deletes
+        /// affect a single item of the order.
         /// </summary>
-        [Column(Name = "CD_ORDEM", IsPrimaryKey = true)]
+        [Column(Name = "CD_ORDEM", IsPrimaryKey = true, PrimaryKeyOrder = 0)]
         public int CodigoOrdem { get; set; }
-        [Column(Name = "CD_ITEM")]
+        [Column(Name = "CD_ITEM", IsPrimaryKey = true, PrimaryKeyOrder = 1)]
         public int CodigoItem { get; set; }
 
         [Column(Name = "CD_USUARIO")]
