@@ -9,13 +9,13 @@ namespace Mivorio.Empresarial.BD.Tabelas.Finaceiro
     public class InvervaloFormaPagamento
     {
         /// <summary>
-        /// Only this column is marked as key although a method can have several items; IsIdentity
-        /// also keeps it out of inserts.
+        /// Together with Item forms the key, since a method can have several items; it is
+        /// supplied on inserts.
         /// </summary>
-        [Column(Name = "CD_FORMA_PAGAMENTO", IsPrimaryKey = true, IsIdentity = true)]
+        [Column(Name = "CD_FORMA_PAGAMENTO", IsPrimaryKey = true, PrimaryKeyOrder = 0)]
         public int CodigoFormaPagamento { get; set; }
 
-        [Column(Name = "CD_ITEM")]
+        [Column(Name = "CD_ITEM", IsPrimaryKey = true, PrimaryKeyOrder = 1)]
         public int Item { get; set; }
 
         /// <summary>
