@@ -38,9 +38,9 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public DateTime DataLancamento { get; set; }
         /// <summary>
         /// Maps the same DT_LANCAMENTO column as DataLancamento, and both are filled from it on
-        /// read. When saving, keep the two in step, since each is mapped to that column.
+        /// read. It is skipped on insert and update, so set DataLancamento to save the value.
         /// </summary>
-        [Column(Name = "DT_LANCAMENTO")]
+        [Column(Name = "DT_LANCAMENTO", SkipOnInsert = true, SkipOnUpdate = true)]
         public DateTime? DataEmissao { get; set; }
         [Column(Name = "HR_LANCAMENTO")]
         public TimeSpan HoraLancamento { get; set; }
@@ -87,10 +87,10 @@ namespace Mivorio.Empresarial.BD.Tabelas
         [Column(Name = "CD_DAV")]
         public int? CodigoDav { get; set; }
         /// <summary>
-        /// Bound to the same CD_DAV column as CodigoDav. Keep the two values consistent before an
-        /// insert or update.
+        /// Bound to the same CD_DAV column as CodigoDav. It is skipped on insert and update, so
+        /// set CodigoDav to save the value.
         /// </summary>
-        [Column(Name = "CD_DAV")]
+        [Column(Name = "CD_DAV", SkipOnInsert = true, SkipOnUpdate = true)]
         public string NumeroDocumento { get; set; }
         [Column(Name = "NR_CONTADOR_CUPOM_FISCAL")]
         public int NumeroContadorCupomFiscal { get; set; }
