@@ -15,10 +15,10 @@ namespace Mivorio.Empresarial.BD.Tabelas
         /// CD_ID is mapped as a plain column, not an identity, so linq2db sends whatever value this
         /// holds on insert.
         /// </summary>
-        [Column(Name = "CD_ID")] public int Codigo { get; set; }
+        [Column(Name = "CD_ID", IsPrimaryKey = true)] public int Codigo { get; set; }
         /// <summary>
-        /// CD_PDV is the only column marked as key, so linq2db updates and deletes by item filter
-        /// on the sale code alone and would touch every item of that sale.
+        /// CD_PDV and CD_ID are both marked as key, so linq2db updates and deletes by item filter
+        /// on the sale code and the item code together and touch only that item.
         /// </summary>
         [Column(Name = "CD_PDV", IsPrimaryKey = true)] public int CodigoPdv { get; set; }
         [Column(Name = "CD_MATERIAL")] public int CodigoMaterial { get; set; }
