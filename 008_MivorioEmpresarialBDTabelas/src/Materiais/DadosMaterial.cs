@@ -761,12 +761,11 @@ namespace Mivorio.Empresarial.BD.Tabelas.Materiais
         public int CodigoFilial { get; set; }
 
         /// <summary>
-        /// The average cost is mapped as int while every other monetary value is decimal, so any
-        /// fractional part in the column cannot be represented; 12.75 cannot be held in this
-        /// property.
+        /// The average cost is mapped as decimal like every other monetary value, so a fractional
+        /// part in the column is kept; 12.75 is held in this property as is.
         /// </summary>
         [Column("VL_CUSTO_MEDIO")]
-        public int ValorCustoMedio { get; set; }
+        public decimal ValorCustoMedio { get; set; } = decimal.Zero;
 
         [Column("CD_ATIVIDADE_FEDERAL")]
         public int? CodigoAtividadeFederal { get; set; }
