@@ -10,12 +10,11 @@ namespace Mivorio.Empresarial.BD.Tabelas.Materiais
     public class MaterialConsumo
     {
         /// <summary>
-        /// CD_ENTRADA is the only key, so the mapping allows just one consumption row per entry
-        /// code.
+        /// CD_ENTRADA and CD_ID form the key, so an entry code may have several consumption rows.
         /// </summary>
-        [Column(Name ="CD_ENTRADA", IsPrimaryKey = true)]
+        [Column(Name ="CD_ENTRADA", IsPrimaryKey = true, PrimaryKeyOrder = 0)]
         public int CodigoLancamento { get; set; }
-        [Column(Name ="CD_ID")]
+        [Column(Name ="CD_ID", IsPrimaryKey = true, PrimaryKeyOrder = 1)]
         public int Codigo { get; set; }
         [Column(Name ="CD_MATERIAL")]
         public int CodigoMaterial { get; set; }
