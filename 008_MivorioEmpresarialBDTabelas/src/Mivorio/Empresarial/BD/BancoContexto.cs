@@ -202,10 +202,10 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
 
                 // The key is treated as new only when it is null, int 0 or long 0. Any other key
                 // type, such as Guid or short, always goes to the update path.
+                // A key type other than int or long throws here, before the row is changed.
+                var chaveExistente = valorChavePrimaria is int i ? i : valorChavePrimaria is long l ? l : throw new InvalidOperationException("Não foi possível determinar a chave primária do objeto.");
                 Atualizar(objeto);
-                // The update has already run before this line, so a key type other than int or
-                // long throws only after the row has been changed.
-                return valorChavePrimaria is int i ? i : valorChavePrimaria is long l ? l : throw new InvalidOperationException("Não foi possível determinar a chave primária do objeto.");
+                return chaveExistente;
         }
         
         public override async Task<long> InserirVariosRegistrosAsync<T>(
@@ -400,11 +400,12 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
                 return insertedId;
             }
 
+            // Convert.ToInt64 accepts any IConvertible key, but it throws for a Guid, and it does
+            // so before the update is applied.
+            var chaveExistente = Convert.ToInt64(primaryKeyValue);
             // Atualiza o objeto e retorna a chave primária existente
             await AtualizarAsync(objeto, cancellationToken);
-            // Convert.ToInt64 accepts any IConvertible key, but it throws for a Guid, and it does
-            // so after the update has already been applied.
-            return Convert.ToInt64(primaryKeyValue);
+            return chaveExistente;
         }
         
         
