@@ -98,7 +98,7 @@ public enum TipoTributacaoPrestadorEnum
         NaoIncidenciaNoMunicipio = 3,
         [Description("4 - Não Trivutável")]
         NaoTributavel = 4,
-        [Description("5 - Não Tributável")]
+        [Description("5 - Retido")]
         Retido = 5,
         [Description("6 - Tributável Dentro do Município")]
         TributavelDentroDoMunicipio = 6,
