@@ -18,10 +18,10 @@ namespace Mivorio.Empresarial.Utilitarios
         public static string BuscarDescricaoEnumerador<FiltroData>(FiltroData enumerador)
         {
             // Unknown or combined flag values have no matching field, so GetField returns null and
-            // this line throws.
+            // the name is returned instead.
             var attributes =
                 (DescriptionAttribute[])
-                    enumerador.GetType().GetField(enumerador.ToString()).GetCustomAttributes(
+                    enumerador.GetType().GetField(enumerador.ToString())?.GetCustomAttributes(
                         typeof(DescriptionAttribute), false);
 
             // If there is no Description, the member name is returned instead.

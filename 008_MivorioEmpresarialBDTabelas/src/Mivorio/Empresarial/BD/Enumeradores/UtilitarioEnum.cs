@@ -17,10 +17,10 @@ public static class UtilitarioEnum
     /// </summary>
     public static string ObterDescricao(this Enum value)
     {
-        // GetField returns null for a value that matches no member, such as (E)99, so the call
-        // that follows throws NullReferenceException.
+        // GetField returns null for a value that matches no member, such as (E)99, so the name
+        // is returned in that case.
         if (value.GetType().GetField(value.ToString())
-            .GetCustomAttributes(typeof(DescriptionAttribute), false) 
+            ?.GetCustomAttributes(typeof(DescriptionAttribute), false) 
          is DescriptionAttribute[] attributes && attributes.Any())
         {
             return attributes.First().Description;
