@@ -4,15 +4,15 @@ using System;
 namespace Mivorio.Empresarial.BD.Tabelas
 {
     /// <summary>
-    /// The primary key is the entry code alone, although an invoice can have several instalments.
+    /// The primary key is the entry code together with the instalment number, since an invoice can have several instalments.
     /// </summary>
     [Table(Name = "TBL_COMPRAS_NOTAFISCAL_ENTRADA_PARCELAS")]
     public class NotaCompraParcela : TabelaBase
     {
-        [Column(Name = "CD_ENTRADA", IsPrimaryKey = true)]
+        [Column(Name = "CD_ENTRADA", IsPrimaryKey = true, PrimaryKeyOrder = 0)]
         public Int32 Codigo { get; set; }
 
-        [Column(Name = "NR_PARCELA")]
+        [Column(Name = "NR_PARCELA", IsPrimaryKey = true, PrimaryKeyOrder = 1)]
         public Int32 NumeroParcela { get; set; }
 
         [Column(Name = "DT_VENCIMENTO")]
