@@ -88,18 +88,18 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public DateTime? DataProtocoloNfeCancelamento { get; set; }
         
         /// <summary>
-        /// Getter only with an initializer, so each instance gets the clock time at construction
-        /// and callers cannot assign it.
+        /// Initialized to the clock time at construction; loading a row or a caller assignment
+        /// replaces it.
         /// </summary>
         [Column(Name = "DT_EMISSAO_NFSE")]
-        public DateTime DateTime { get; } = DateTime.Now;
+        public DateTime DateTime { get; set; } = DateTime.Now;
 
         /// <summary>
-        /// Same as above: the value is the construction time of the object, not something callers
-        /// can assign.
+        /// Same as above: starts at the construction time of the object, and loading a row or a
+        /// caller assignment replaces it.
         /// </summary>
         [Column(Name = "DT_PROTOCOLO_NFSE")]
-        public DateTime DataProtocolo { get; } = DateTime.Now;
+        public DateTime DataProtocolo { get; set; } = DateTime.Now;
 
         [Column(Name = "DT_COMPETENCIA")]
         public DateTime? DataCompetencia { get; set; }
