@@ -38,7 +38,7 @@ namespace Mivorio.Empresarial.BD.Tabelas
         /// CD_ORDEM is mapped twice, as the integer key Codigo and as the string NumeroDocumento,
         /// so the document number always reflects the order key.
         /// </summary>
-        [Column(Name = "CD_ORDEM")]
+        [Column(Name = "CD_ORDEM", SkipOnInsert = true, SkipOnUpdate = true)]
         public string NumeroDocumento { get; set; }
 
         [Column(Name = "VL_TOTAL")]
