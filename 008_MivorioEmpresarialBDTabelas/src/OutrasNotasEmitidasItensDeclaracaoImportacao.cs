@@ -10,17 +10,17 @@ namespace Mivorio.Empresarial.BD.Tabelas
     public class OutrasNotasEmitidasItensDeclaracaoImportacao : TabelaBase
     {
         /// <summary>
-        /// CD_NOTA is mapped as the only key, so this class treats each note as having a single
+        /// CD_NOTA and CD_ITEM_NF together form the key, so each item of a note has its own
         /// row.
         /// </summary>
-        [Column(Name = "CD_NOTA", IsPrimaryKey = true, SkipOnInsert = true, SkipOnUpdate = true)]
+        [Column(Name = "CD_NOTA", IsPrimaryKey = true, PrimaryKeyOrder = 0, SkipOnUpdate = true)]
         public int Codigo { get; set; }
 
         /// <summary>
         /// Property names here do not match their columns; read the Column name to know what each
         /// one holds.
         /// </summary>
-        [Column(Name = "CD_ITEM_NF")]
+        [Column(Name = "CD_ITEM_NF", IsPrimaryKey = true, PrimaryKeyOrder = 1, SkipOnUpdate = true)]
         public int CodigoTipoDocumento { get; set; }
 
         [Column(Name = "CD_ITEM")]
