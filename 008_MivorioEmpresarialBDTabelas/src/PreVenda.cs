@@ -28,9 +28,9 @@ namespace Mivorio.Empresarial.BD.Tabelas
 
         /// <summary>
         /// ValorMateriais and Valor both map VL_TOTAL. A fetch puts the same total in both, and on
-        /// save the two must agree, or which value is written depends on linq2db column handling.
+        /// save only Valor is written.
         /// </summary>
-        [Column(Name = "VL_TOTAL")]
+        [Column(Name = "VL_TOTAL", SkipOnInsert = true, SkipOnUpdate = true)]
         public decimal ValorMateriais { get; set; }
 
         [Column(Name = "CD_EMPRESA")]
