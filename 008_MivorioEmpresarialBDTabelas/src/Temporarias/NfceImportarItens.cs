@@ -48,19 +48,19 @@ namespace Mivorio.Empresarial.BD.Tabelas.Temporarias
         /// Quantity and unit price keep 7 decimals while totals keep 2, so quantity times unit
         /// price may need rounding to match ValorTotal.
         /// </summary>
-        [Column("NR_QUANTIDADE", Precision = 7)]
+        [Column("NR_QUANTIDADE", Scale = 7)]
         public decimal NumeroQuantidade { get; set; }
-        [Column("VL_UNITARIO", Precision = 7)]
+        [Column("VL_UNITARIO", Scale = 7)]
         public decimal ValorUnitario { get; set; }
-        [Column("VL_TOTAL", Precision = 2)]
+        [Column("VL_TOTAL", Scale = 2)]
         public decimal ValorTotal { get; set; }
-        [Column("VL_DESCONTO", Precision = 2)]
+        [Column("VL_DESCONTO", Scale = 2)]
         public decimal ValorDesconto { get; set; }
         /// <summary>
         /// Percentage with 4 decimals beside the absolute discount; nothing here derives one from
         /// the other.
         /// </summary>
-        [Column("PR_DESCONTO", Precision = 4)]
+        [Column("PR_DESCONTO", Scale = 4)]
         public decimal PercentualDesconto { get; set; }
 
         [Column("DS_OBS_PRODUTO")]

@@ -27,10 +27,10 @@ namespace Mivorio.Empresarial.BD.Tabelas.Temporarias
 		[Column("NR_PARCELA")]
 		public int NumeroParcela { get; set; }
 		/// <summary>
-		/// Precision 2 keeps installment values at two decimal places wherever linq2db creates the
+		/// Scale 2 keeps installment values at two decimal places wherever linq2db creates the
 		/// column or parameter.
 		/// </summary>
-		[Column("VL_PARCELA", Precision = 2)]
+		[Column("VL_PARCELA", Scale = 2)]
 		public decimal ValorParcela { get; set; }
 	}
 }
