@@ -10,13 +10,13 @@ namespace Mivorio.Empresarial.BD.Tabelas
     public class TransporteConhecimentoFreteParcelaOutrosServicos : TabelaBase
     {
         /// <summary>
-        /// Only CD_CONHECIMENTO is marked as key, so linq2db updates and deletes by it match every
-        /// installment of that bill, not one.
+        /// CD_CONHECIMENTO and NR_PARCELA together form the key, so linq2db updates and deletes
+        /// match a single installment of the bill.
         /// </summary>
-        [Column(Name = "CD_CONHECIMENTO", IsPrimaryKey = true)]
+        [Column(Name = "CD_CONHECIMENTO", IsPrimaryKey = true, PrimaryKeyOrder = 0)]
         public int CodigoConhecimento { get; set; }
 
-        [Column(Name = "NR_PARCELA")]
+        [Column(Name = "NR_PARCELA", IsPrimaryKey = true, PrimaryKeyOrder = 1)]
         public int NumeroParcela { get; set; }
 
         [Column(Name = "DT_VENCIMENTO")]
