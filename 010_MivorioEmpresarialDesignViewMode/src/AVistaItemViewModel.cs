@@ -436,7 +436,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
             else if (fp == null && _modoEdicao)
             {
                 Notificador.ObterInstancia.ShowWarning("Forma de Pagamento Inexistente!");
-                NomeFormaPagamento = _formaPagamentoAtual.Descricao;
+                NomeFormaPagamento = _formaPagamentoAtual?.Descricao;
             }
             else if (fp != null)
             {
@@ -511,8 +511,8 @@ namespace Mivorio.Empresarial.Design.ViewModels
             // this line keeps pointing at the other record.
             Pagamento.RetornarPagamento().Codigo = pagamentoAnterior.Codigo;
             // The earlier line takes back at most its own change. If the removed line held less
-            // than that change, it takes the removed line's value.
-            pagamentoAnterior.Valor = pagamentoExcluido.Valor > pagamentoAnterior.ValorTroco ? pagamentoAnterior.ValorTroco : pagamentoExcluido.Valor;
+            // than that change, it gains the removed line's value.
+            pagamentoAnterior.Valor += pagamentoExcluido.Valor > pagamentoAnterior.ValorTroco ? pagamentoAnterior.ValorTroco : pagamentoExcluido.Valor;
             pagamentoAnterior.DataAtualizacao = DateTime.Now;
             // The change is reduced by the removed value and floored at zero.
             pagamentoAnterior.ValorTroco = (pagamentoAnterior.ValorTroco - pagamentoExcluido.Valor) > 0.00M ? pagamentoAnterior.ValorTroco - pagamentoExcluido.Valor : 0.00M;
@@ -573,10 +573,10 @@ namespace Mivorio.Empresarial.Design.ViewModels
                     }
                 }
 
-                if (valor != _formaPagamentoAtual.Descricao)
+                if (valor != (_formaPagamentoAtual?.Descricao ?? string.Empty))
                 {
                     Notificador.ObterInstancia.ShowWarning("Forma de Pagamento Inexistente!");
-                    NomeFormaPagamento = _formaPagamentoAtual.Descricao;
+                    NomeFormaPagamento = _formaPagamentoAtual?.Descricao;
                 }
             }
         }
