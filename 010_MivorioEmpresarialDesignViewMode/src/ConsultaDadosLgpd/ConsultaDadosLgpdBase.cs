@@ -363,9 +363,9 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
 
         protected void AnonimizacaoDados(DadosGridEntidade dadosGridEntidade)
         {
-            _buscarDadosLgpdServico.AnonimizarDadoLgpd(dadosGridEntidade);
-            // Anonymizing a required field also marks the whole entity inactive, whether or not
-            // the anonymization succeeded.
+            if (!_buscarDadosLgpdServico.AnonimizarDadoLgpd(dadosGridEntidade)) return;
+            // Anonymizing a required field also marks the whole entity inactive, once the
+            // anonymization succeeded.
             if (dadosGridEntidade.Obrigatorio)
             {
                 _buscarEntidadeServico.AtualizarEntidadeParaInativo(dadosGridEntidade.CodigoEntidade);
@@ -391,7 +391,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
 
         protected void AnonimizarClickExcluir(DadosGridEntidade dadosGridEntidade)
         {
-            // Unlike AnonimizacaoDados, inactivation and history run only when the anonymization
+            // As in AnonimizacaoDados, inactivation and history run only when the anonymization
             // reports success.
             if (_buscarDadosLgpdServico.AnonimizarDadoLgpd(dadosGridEntidade))
             {
