@@ -445,7 +445,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
             // full result set and not from the previous filter.
             Buscar();
             var registros =
-                _consultaDadosResultado.Resultados.Where(x => x.Dado.ToUpper().Contains(_pesquisar.ToUpper())).ToList();
+                _consultaDadosResultado.Resultados.Where(x => x.Dado.ToUpper().Contains((_pesquisar ?? string.Empty).ToUpper())).ToList();
             // An empty match list leaves the reloaded grid untouched, so a search term that
             // matches nothing shows every row instead of none.
             if (registros.Count > 0)
