@@ -419,11 +419,11 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
                 string textoFiltroComparacao = TextoFiltro.ToUpper();
 
                 // FiltroSelecionado indexes FiltrosGrid, so it must point at an existing column.
-                // Each property value is read with ToString.
-                _itensGridPesquisados = (TipoFiltroSelecionado == 0 ? _itensGrid.FindAll(x => x.GetType().GetProperty(_propriedadesGrid[FiltrosGrid[FiltroSelecionado]])
-                                                                                                     .GetValue(x).ToString().ToUpper().Equals(textoFiltroComparacao)) :
-                                                                      _itensGrid.FindAll(x => x.GetType().GetProperty(_propriedadesGrid[FiltrosGrid[FiltroSelecionado]])
-                                                                                                     .GetValue(x).ToString().IndexOf(TextoFiltro, StringComparison.OrdinalIgnoreCase) >= 0));
+                // Each property value is read as text, with an empty value read as an empty string.
+                _itensGridPesquisados = (TipoFiltroSelecionado == 0 ? _itensGrid.FindAll(x => Convert.ToString((object)x.GetType().GetProperty(_propriedadesGrid[FiltrosGrid[FiltroSelecionado]])
+                                                                                                     .GetValue(x)).ToUpper().Equals(textoFiltroComparacao)) :
+                                                                      _itensGrid.FindAll(x => Convert.ToString((object)x.GetType().GetProperty(_propriedadesGrid[FiltrosGrid[FiltroSelecionado]])
+                                                                                                     .GetValue(x)).IndexOf(TextoFiltro, StringComparison.OrdinalIgnoreCase) >= 0));
             }
             else
             {

@@ -276,8 +276,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Padrao.TelaPesquisaGenerica
             {
                 var propriedade = _propriedadesGrid[FiltrosGrid[FiltroSelecionado]];
                 _itensGridPesquisados = TipoFiltroSelecionado == 0
-                    ? _itensGrid.FindAll(x => x.GetType().GetProperty(propriedade).GetValue(x).ToString().ToUpper().Equals(TextoFiltro.ToUpper()))
-                    : _itensGrid.FindAll(x => x.GetType().GetProperty(propriedade).GetValue(x).ToString().IndexOf(TextoFiltro, StringComparison.OrdinalIgnoreCase) >= 0);
+                    ? _itensGrid.FindAll(x => Convert.ToString(x.GetType().GetProperty(propriedade).GetValue(x)).ToUpper().Equals(TextoFiltro.ToUpper()))
+                    : _itensGrid.FindAll(x => Convert.ToString(x.GetType().GetProperty(propriedade).GetValue(x)).IndexOf(TextoFiltro, StringComparison.OrdinalIgnoreCase) >= 0);
             }
             else
             {
