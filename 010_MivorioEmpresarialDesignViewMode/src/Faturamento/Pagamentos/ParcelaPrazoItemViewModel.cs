@@ -240,12 +240,12 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.Pagamentos
             {
                 var codigoPesquisa = ((System.Windows.Controls.TextBox)(context.Source as Controles.AutoCompleteTextBox)).Text.Trim();
 
-                if (string.IsNullOrEmpty(codigoPesquisa) || codigoPesquisa == _carteiraAtual.Descricao || codigoPesquisa.Any(x => !char.IsDigit(x))) return;
+                if (string.IsNullOrEmpty(codigoPesquisa) || codigoPesquisa == _carteiraAtual?.Descricao || codigoPesquisa.Any(x => !char.IsDigit(x))) return;
 
                 if (_carteiraAtual == null)
                 {
                     Notificador.ObterInstancia.ShowWarning("Forma de Pagamento Inexistente!");
-                    NomeCarteira = _carteiraAtual.Descricao;
+                    NomeCarteira = _carteiraAtual?.Descricao;
 
                     return;
                 }
