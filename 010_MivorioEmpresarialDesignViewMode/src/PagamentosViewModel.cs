@@ -370,7 +370,17 @@ namespace Mivorio.Empresarial.Design.ViewModels
 
         private void ChamarTelaTefAdminstrativo()
         {
-            var viewModel = new TefAdministrativoSelecionarFuncaoViewModel(_tef);
+            TefAdministrativoSelecionarFuncaoViewModel viewModel;
+            try
+            {
+                // The screen's constructor rethrows a failed terminal connection.
+                viewModel = new TefAdministrativoSelecionarFuncaoViewModel(_tef);
+            }
+            catch (Exception ex)
+            {
+                Notificador.ObterInstancia.ShowError(ex.Message);
+                return;
+            }
             var windowManager = new WindowManager();
 
             windowManager.ShowDialog(viewModel);

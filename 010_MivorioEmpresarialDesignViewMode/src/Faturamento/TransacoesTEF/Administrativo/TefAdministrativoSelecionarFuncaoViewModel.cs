@@ -121,7 +121,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF.Admini
                 }
                 finally
                 {
-                    _processamento.Dispose();
+                    if (_processamento.IsCompleted)
+                        _processamento.Dispose();
                 }
             }
         }
@@ -237,6 +238,9 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF.Admini
 
                 var windowManagerConexao = new WindowManager();
                 windowManagerConexao.ShowDialog(caixa);
+
+                if (task.IsFaulted)
+                    task.GetAwaiter().GetResult();
             }
             finally
             {
