@@ -24,6 +24,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
         private string _dadoInformado;
         private Type _tipoCampo;
         private bool _informarDados;
+        private bool _campoInvalido;
         private Visibility _isListBoxVisible;
         private Visibility _isTextBoxVisible;
         private ObservableCollection<string> _opcoes;
@@ -195,9 +196,9 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
 
         public void Continuar(ActionExecutionContext context)
         {
-            // Accepts only a plain RoutedEventArgs with an index above 0; the index is then turned
+            // Accepts only a plain RoutedEventArgs with an index of 0 or above; the index is then turned
             // from zero-based to one-based.
-            if (_opcaoSelecionada > 0 && ((object)context.EventArgs).GetType() == typeof(RoutedEventArgs))
+            if (_opcaoSelecionada >= 0 && ((object)context.EventArgs).GetType() == typeof(RoutedEventArgs))
             {
                 _opcaoSelecionada++;
                 TryClose();
@@ -222,7 +223,12 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
 
         private void SaveObject()
         {
+            _campoInvalido = false;
             ValidarCampo();
+            if (_campoInvalido)
+            {
+                return;
+            }
             if (!_informarDados)
             {
                 // In list mode the stored index is replaced by the numeric code at the start of
@@ -251,7 +257,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
             string format = _dadoInformado.Length == 8 ? "ddMMyyyy" : "dd/MM/yyyy";
             if (!DateTime.TryParseExact(_dadoInformado, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime resultDate))
             {
-                // Only warns; the dialog still closes and the invalid text stays in DadoInformado.
+                // Warns and keeps the dialog open so the date can be corrected.
+                _campoInvalido = true;
                 ToastNotifications.Messages.WarningExtensions.ShowWarning(Notificador.ObterInstancia, "Data Inserida Invalida");
             }
         }
