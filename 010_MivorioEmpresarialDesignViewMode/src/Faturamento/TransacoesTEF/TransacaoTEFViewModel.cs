@@ -202,7 +202,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
                 CodigoLancamento = lancamento.Codigo,
                 Data = lancamento.DataCadastro,
                 NomeUsuario = $"{_codigoUsuario}",
-                PagamentoAVista = pagamento.NumeroParcelas != null,
+                PagamentoAVista = pagamento.NumeroParcelas == null,
                 QuantidadeParcelas = pagamento.NumeroParcelas ?? 0,
                 TransacaoCredito = pagamento.TipoCartao == TipoCartao.Credito,
                 Valor = lancamento.Valor,
