@@ -350,11 +350,11 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.Comissoes
                 .ToList();
 
             var local2 = EfetuarPesquisa(local, _repositorioEntidade.ObterClientes(), "Pesquisa de Cliente", filtroPrincipal: "Codigo");
-            // SingleOrDefault throws if more than one row comes back, so this relies on a single
-            // selection; setting CodigoCliente here already triggers lookup and search.
-            CodigoCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).SingleOrDefault() : 0;
-            NomeCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Nome).SingleOrDefault() : "";
-            _filtros.CodigoCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).SingleOrDefault() : 0;
+            // Only the first selected row is used; setting CodigoCliente here already triggers
+            // lookup and search.
+            CodigoCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
+            NomeCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Nome).FirstOrDefault() : "";
+            _filtros.CodigoCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
 
         }
 
@@ -368,11 +368,11 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.Comissoes
                 .ToList();
 
             var local2 = EfetuarPesquisa(local, _repositorioEntidade.ObterVendedores(), "Pesquisa de Vendedores", filtroPrincipal: "Codigo");
-            // Same single-selection rule as for clients; the setter runs the lookup and search
+            // Same first-row rule as for clients; the setter runs the lookup and search
             // before the name is assigned below.
-            CodigoVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).SingleOrDefault() : 0;
-            NomeVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Nome).SingleOrDefault() : "";
-            _filtros.CodigoVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).SingleOrDefault() : 0;
+            CodigoVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
+            NomeVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Nome).FirstOrDefault() : "";
+            _filtros.CodigoVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
         }
 
         private void DadosTipoData(string tipoData)
