@@ -169,7 +169,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                         Codigo = x.Codigo,
                         DataAtualizacao = x.DataAtualizacao,
                         DataCadastro = x.DataCadastro,
-                        Carteira = _carteiras.FirstOrDefault(y => y.Codigo == x.CodigoCarteira.GetValueOrDefault()).Descricao ?? "",
+                        Carteira = _carteiras.FirstOrDefault(y => y.Codigo == x.CodigoCarteira.GetValueOrDefault())?.Descricao ?? "",
                         CodigoCaixa = x.CodigoCaixa,
                         CodigoCarteira = x.CodigoCarteira,
                         CodigoMoeda = x.CodigoMoeda,
@@ -323,6 +323,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
         {
             ConferenciasCaixa.FirstOrDefault(a => a.Codigo == conferenciaCaixa.Codigo).FaltaSobra = valorGaveta == 0 ? 0 : Convert.ToDecimal((conferenciaCaixa.ValorGaveta - conferenciaCaixa.RegistradoSistema).ToString("N2"));
             ConferenciasCaixa.FirstOrDefault(a => a.Codigo == conferenciaCaixa.Codigo).ValorGaveta = Convert.ToDecimal(conferenciaCaixa.ValorGaveta.ToString("N2"));
+            if (!ValidarGravacaoConferenciaCaixa(conferenciaCaixa))
+                return;
             GravarConferencia(conferenciaCaixa);
             ObterMovimentacaoConferencia();
         }
@@ -334,6 +336,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
             ConferenciasCaixa.FirstOrDefault(a => a.Codigo == conferenciaCaixa.Codigo).ValorGaveta = conferenciaCaixa.CodigoMoeda != 1 ? _conversaoValorMoedaServico.ConverterValorMoeda(conferenciaCaixa.ValorMoeda.GetValueOrDefault(), conferenciaCaixa.CodigoMoeda.GetValueOrDefault()).GetValueOrDefault() : conferenciaCaixa.ValorMoeda.GetValueOrDefault();
             ConferenciasCaixa.FirstOrDefault(a => a.Codigo == conferenciaCaixa.Codigo).FaltaSobra = valorGaveta == 0 ? 0 : Convert.ToDecimal((conferenciaCaixa.ValorGaveta - conferenciaCaixa.RegistradoSistema).ToString("N2"));
+            if (!ValidarGravacaoConferenciaCaixa(conferenciaCaixa))
+                return;
             GravarConferencia(conferenciaCaixa);
             ObterMovimentacaoConferencia();
         }
