@@ -110,7 +110,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
         public string IconeAbrirFecharCaixa => _caixaAberto ? "/Mivorio.Empresarial.Design;component/Icones/cadeado.png" : "/Mivorio.Empresarial.Design;component/Icones/cadeado-aberto.png";
 
-        public decimal SaldoInicial => _caixaAberto ?  _historicoCaixa.ValorAbertura : 0.00m;
+        public decimal SaldoInicial => _historicoCaixa?.ValorAbertura ?? 0.00m;
 
         public decimal SaldoTotal => _saldoTotal;
 
@@ -215,6 +215,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                     _caixaAberto = true;
                     AtualizarInformacoesCaixa();
                     ObterMovimentacoesCaixa();
+                    _saldoTotal = 0.00m;
+                    CalcularSaldoTotal();
                 }
             }
         }
@@ -389,7 +391,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                 CodigoCarteira = 0,
                 CodigoMoeda = tituloPagarBaixa.CodigoMoeda ?? 0,
                 ValorEntrada = 0.00m,
-                ValorSaida = tituloPagarBaixa.ValorPagamento + tituloPagarBaixa.ValorJuros - tituloPagarBaixa.ValorDesconto + tituloPagarBaixa.ValorOutrosAcrescimos - tituloPagarBaixa.ValorOutrasDeducoes,
+                ValorSaida = tituloPagarBaixa.ValorPagamento + tituloPagarBaixa.ValorJuros + tituloPagarBaixa.ValorMulta - tituloPagarBaixa.ValorDesconto + tituloPagarBaixa.ValorOutrosAcrescimos - tituloPagarBaixa.ValorOutrasDeducoes,
                 ValorMoeda = Convert.ToDecimal((tituloPagarBaixa.CodigoMoeda != 1 ? (_conversaoValorMoedaServico.ConverterValorReal(tituloPagarBaixa.ValorPagamento, tituloPagarBaixa.CodigoMoeda ?? 0) ?? 0.00m) : 0.00m).ToString("N2")),
                 Saldo = 0.00m,
                 DescricaoCarteira = "CAIXA",
@@ -648,6 +650,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                         _caixaAberto = true;
                         AtualizarInformacoesCaixa();
                         ObterMovimentacoesCaixa();
+                        _saldoTotal = 0.00m;
+                        CalcularSaldoTotal();
                     }
 
                     var sb = new StringBuilder(76);
