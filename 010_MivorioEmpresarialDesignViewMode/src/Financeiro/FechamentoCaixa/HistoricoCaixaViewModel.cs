@@ -529,7 +529,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                     {
                         // Text that does not match the current selection is rejected and the box
                         // goes back to that selection's name.
-                        if (_usuarioAtual != null && valor != _usuarioAtual.NomeUsuario)
+                        if (_usuarioAtual != null && valor != string.Empty && valor != _usuarioAtual.NomeUsuario)
                         {
                             if (_usuarioAtual.NomeUsuario != null || !string.IsNullOrEmpty(valor))
                             {
@@ -561,7 +561,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                     }
                     else
                     {
-                        if (_contaCorrenteAtual != null && valor != _contaCorrenteAtual.Descricao)
+                        if (_contaCorrenteAtual != null && valor != string.Empty && valor != _contaCorrenteAtual.Descricao)
                         {
                             if (_contaCorrenteAtual.Descricao != null || !string.IsNullOrEmpty(valor))
                             {
