@@ -329,6 +329,10 @@ namespace Mivorio.Empresarial.Design.ViewModels
                 // through the notify calls made during updates.
                 _utilizarTroco = _financeiroRepositorio.ObterConfiguracao(_codigoEmpresa, _codigoFilial).PermiteTroco ? Visibility.Visible : Visibility.Hidden;
             }
+            else
+            {
+                _utilizarTroco = Visibility.Hidden;
+            }
 
             AtualizarIconesBotoes();
             ControlarVisiblidadeAVista();
@@ -565,10 +569,10 @@ namespace Mivorio.Empresarial.Design.ViewModels
             {
                 var codigosPagamentos = _prazo.Itens.Select(x => x.Pagamento.RetornarPagamento()).ToList();
 
-                // Card payments are not part of this sum, so instalment edits are checked only
-                // against cash plus instalments.
+                // Instalment edits are checked against cash, card and instalments.
                 confirmacao.Sucesso = _lancamento.Valor >=
                     _avista.Itens.Sum(x => x.ValorPagamento) +
+                    CalcularValorCartao() +
                     codigosPagamentos.Sum(x => x.Codigo == codigo ? valor : x.Valor);
             }
 
@@ -812,7 +816,10 @@ namespace Mivorio.Empresarial.Design.ViewModels
             if (_lancamento.Valor == CalcularValorPago() && context != null)
                 (context.EventArgs as CancelEventArgs).Cancel = false;
 
-            // The card screen and the notifier are released even when closing was cancelled.
+            // The card screen and the notifier are released only when closing goes ahead.
+            if (context != null && (context.EventArgs as CancelEventArgs)?.Cancel == true)
+                return;
+
             if (_cartao != null) _cartao.Dispose();
 
             Notificador.Dispose();
