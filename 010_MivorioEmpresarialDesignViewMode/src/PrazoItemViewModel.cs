@@ -390,7 +390,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
                 pagamentoLancamento.Parcelas.Where(x => x.NumeroParcela <= parcelaAlterada.NumeroParcela)
                                             .Sum(y => y.Valor);
 
-            if(valorParcelaAlterar > decimal.Zero && pagamentoLancamento.Parcelas.Count > 1)
+            if(valorParcelaAlterar >= decimal.Zero && pagamentoLancamento.Parcelas.Count > 1 && parcelaAlterada.NumeroParcela < pagamentoLancamento.Parcelas.Count)
             {
                 // The divisor is the number of later instalments. When the edited one is the last
                 // it would be zero, but the guard in AlterarParcela stops a changed last
