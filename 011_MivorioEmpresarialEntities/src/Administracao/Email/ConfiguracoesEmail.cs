@@ -13,7 +13,7 @@ namespace Mivorio.Empresarial.Entities.Administracao.Email
         /// Primary code of the configuration row; the column names here must match the table
         /// exactly or the mapping fails.
         /// </summary>
-        [Column(Name="CD_CONFIGURACAO")]
+        [Column(Name="CD_CONFIGURACAO", IsPrimaryKey = true)]
         public int Codigo { get; set; }
         [Column(Name="CD_EMPRESA")]
         public int CodigoEmpresa { get; set; }
