@@ -276,9 +276,9 @@ namespace Mivorio.Empresarial.Entities.Cte
 		public bool BoolGravouXmlFtp { get; set; }
 
 		/// <summary>
-		/// Nullable column. ILancamentoCarteira.CodigoCarteira below is a separate non-nullable
-		/// explicit implementation with its own storage. A value written through the interface does
-		/// not reach this column, and this column does not feed the interface.
+		/// Nullable column. ILancamentoCarteira.CodigoCarteira below is a non-nullable explicit
+		/// implementation backed by this column. A value written through the interface is stored
+		/// here, and a null column is read through the interface as 0.
 		/// </summary>
 		[Column(Name = "CD_CARTEIRA")]
 		public int? CodigoCarteira { get; set; }
@@ -492,10 +492,10 @@ namespace Mivorio.Empresarial.Entities.Cte
 
         /// <summary>
         /// Explicit implementation, so it is reachable only through an ILancamentoCarteira
-        /// reference. It keeps its own value, independent of the public CodigoCarteira column.
+        /// reference. It reads and writes the public CodigoCarteira column.
         /// </summary>
         [Campo(Ignorar = true)]
-        int ILancamentoCarteira.CodigoCarteira { get; set; }
+        int ILancamentoCarteira.CodigoCarteira { get { return CodigoCarteira ?? 0; } set { CodigoCarteira = value; } }
 
         /// <summary>
         /// Instalments kept in memory only and not loaded by this mapping. AdicionarParcela creates
