@@ -41,7 +41,7 @@ namespace Mivorio.Empresarial.Entities.Cte
         [Column(Name = "CD_FORMA_PAGAMENTO")]
         public int CodigoFormaPagamento { get; set; }
 
-        [Column(Name = "CD_SERVICO\t")]
+        [Column(Name = "CD_SERVICO")]
         public int CodigoServico { get; set; }
 
         /// <summary>
