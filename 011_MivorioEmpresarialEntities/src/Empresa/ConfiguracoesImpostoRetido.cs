@@ -13,7 +13,7 @@ namespace Mivorio.Empresarial.Entities.Empresa
         /// Obtém ou define o código da configuração.
         /// DB Type: INT NOT NULL IDENTITY(1, 1) PRIMARY KEY
         /// </summary>
-        [Column(Name = "CD_ID", IsPrimaryKey = true)]
+        [Column(Name = "CD_ID", IsPrimaryKey = true, IsDbGenerated = true)]
         public int Codigo { get; set; }
         /// <summary>
         /// Obtém ou define o código do item.
