@@ -12,8 +12,8 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Belvevik.Registros
     {
         private string _cnpjCpf;
         private string _cep;
-        private string _codigoAtividadeEconomica;
-        private string _inscricaoEstadual;
+        private string _codigoAtividadeEconomica = string.Empty;
+        private string _inscricaoEstadual = string.Empty;
 
         [
             ValorNumerico
