@@ -34,9 +34,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         public string Brancos { get; }
 
         /// <summary>
-        /// Pads with spaces, while the other records pad this field with '0'.
+        /// Pads with '0', as the other records pad this field.
         /// </summary>
-        [NumericValue(7, 395, 401, PaddingOrientation.Left, ' ')]
+        [NumericValue(7, 395, 401, PaddingOrientation.Left, '0')]
         public int NumeroSequencialRegistro { get; set; }
 
         public MensagensUniprime() : base("", false, false)
