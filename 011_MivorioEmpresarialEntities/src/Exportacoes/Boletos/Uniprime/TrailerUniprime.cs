@@ -16,10 +16,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime
         public string Brancos { get; }
 
         /// <summary>
-        /// Stays at 1 with only a getter, so it cannot carry the trailer's real line position.
+        /// Defaults to 1; set it to the trailer's real line position.
         /// </summary>
         [NumericValue(3, 395, 401, PaddingOrientation.Left, '0')]
-        public int NumeroSequencialRegistro { get;  } = 1;
+        public int NumeroSequencialRegistro { get; set; } = 1;
 
         public TrailerUniprime() : base("", false, false)
         {
