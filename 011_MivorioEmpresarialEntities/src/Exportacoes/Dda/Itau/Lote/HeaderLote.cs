@@ -109,10 +109,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Lote
         public string Cidade { get; set; }
 
         /// <summary>
-        /// The postal code takes 8 columns and has no padding attribute, so the value is expected
-        /// to already have 8 digits.
+        /// The postal code takes 8 columns and is padded on the left with zeros, so leading
+        /// zeros lost by the integer are restored.
         /// </summary>
-        [ValorTexto(Indice = 25, PosicaoInicial = 213, PosicaoFinal = 221)]
+        [ValorTexto(Indice = 25, PosicaoInicial = 213, PosicaoFinal = 221, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int Cep { get; set; }
 
         [ValorTexto(Indice = 26, PosicaoInicial = 221, PosicaoFinal = 223)]
