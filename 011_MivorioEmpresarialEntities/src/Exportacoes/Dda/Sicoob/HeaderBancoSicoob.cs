@@ -28,7 +28,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
         [ValorTexto(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string NumeroCnab { get; } = new string(' ', 1);
 
-        [ValorTexto(Indice = 5, PosicaoInicial = 18, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 18, PosicaoFinal = 19, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string TipoInscricaoEmpresa { get; set; }
 
         [ValorTexto(Indice = 6, PosicaoInicial = 19, PosicaoFinal = 33, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
@@ -46,7 +46,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
         [ValorTexto(Indice = 8, PosicaoInicial = 53, PosicaoFinal = 58, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoAgenciaMantenedoraConta { get; set; }
 
-        [ValorTexto(Indice = 9, PosicaoInicial = 58, PosicaoFinal = 58, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 58, PosicaoFinal = 59, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroDigitoVerificadorAgencia { get; set; }
 
         /// <summary>
