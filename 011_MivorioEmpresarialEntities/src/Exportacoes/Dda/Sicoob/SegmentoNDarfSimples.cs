@@ -45,10 +45,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
         public string ValorJuros { get; set; }
 
         /// <summary>
-        /// This filler runs to 212, so the span is longer than the 120 columns of the other two
+        /// This filler runs to 121, so the span matches the 120 columns of the other two
         /// variants.
         /// </summary>
-        [ValorTexto(Indice = 11, PosicaoInicial = 100, PosicaoFinal = 212, CaracterPad = ' ', LadoPad = LadoPad.ESQUERDO)]
+        [ValorTexto(Indice = 11, PosicaoInicial = 100, PosicaoFinal = 121, CaracterPad = ' ', LadoPad = LadoPad.ESQUERDO)]
         public string UsoExclusivoFebraban { get; set; }
     }
 }
