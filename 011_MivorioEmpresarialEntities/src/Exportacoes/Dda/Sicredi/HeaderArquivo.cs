@@ -51,7 +51,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
         /// Posição 018-019
         /// Tamanho 1
         /// </summary>
-        [ValorTexto(Indice = 5, PosicaoInicial = 18, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
+        [ValorTexto(Indice = 5, PosicaoInicial = 18, PosicaoFinal = 19, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string TipoInscricaoEmpresa { get; set; }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
         /// Posição 059 
         /// Tamanho 1
         /// </summary>
-        [ValorTexto(Indice = 9, PosicaoInicial = 58, PosicaoFinal = 58, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
+        [ValorTexto(Indice = 9, PosicaoInicial = 58, PosicaoFinal = 59, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string NumeroDigitoVerificadorAgencia { get; set; }
 
         /// <summary>
