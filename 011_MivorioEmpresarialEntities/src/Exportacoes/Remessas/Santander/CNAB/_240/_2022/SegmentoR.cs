@@ -74,10 +74,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander.CNAB._240.
         [ValorTexto(PosicaoInicial = 0, PosicaoFinal = 40, CaracterPad = ' ', Indice = 18)]
         public string Mensagem3 { get; set; }
 
-        [ValorTexto(PosicaoInicial = 0, PosicaoFinal = 40, CaracterPad = ' ', Indice = 18)]
+        [ValorTexto(PosicaoInicial = 0, PosicaoFinal = 40, CaracterPad = ' ', Indice = 19)]
         public string Mensagem4 { get; set; }
 
-        [ValorTexto(PosicaoInicial = 0, PosicaoFinal = 61, CaracterPad = ' ', Indice = 17)]
+        [ValorTexto(PosicaoInicial = 0, PosicaoFinal = 61, CaracterPad = ' ', Indice = 20)]
         public string Reservado03 { get; set; }
 
         public SegmentoR() : base("", false, false)
