@@ -66,9 +66,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander
         public int CodigoRemessaRetorno { get; set; }
 
         /// <summary>
-        /// The date uses the "ddMMyy" pattern. For example, 31 December 2023 becomes "311223".
+        /// The date uses the "ddMMyyyy" pattern. For example, 31 December 2023 becomes "31122023".
         /// </summary>
-        [ValorData(Indice = 17, PosicaoInicial = 144, PosicaoFinal = 152, FormatoData = "ddMMyy")]
+        [ValorData(Indice = 17, PosicaoInicial = 144, PosicaoFinal = 152, FormatoData = "ddMMyyyy")]
         public DateTime DataGeracaoArquivo { get; set; }
 
         /// <summary>
