@@ -32,7 +32,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander
         [ValorNumerico(Indice = 5, PosicaoInicial = 10, PosicaoFinal = 12)]
         public int TipoServico { get; } = 1;
 
-        [ValorTexto(Indice = 6, PosicaoInicial = 12, PosicaoFinal = 18)]
+        [ValorTexto(Indice = 6, PosicaoInicial = 12, PosicaoFinal = 14)]
         public string UsoExclusivoFebraban { get; }
 
         /// <summary>
@@ -81,12 +81,12 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander
         public int CodigoRemessaRetorno { get; set; }
 
         /// <summary>
-        /// Dates are written with the "ddMMyy" pattern. For example, 5 March 2024 becomes "050324".
+        /// Dates are written with the "ddMMyyyy" pattern. For example, 5 March 2024 becomes "05032024".
         /// </summary>
-        [ValorData(Indice = 21, PosicaoInicial = 192, PosicaoFinal = 200, FormatoData = "ddMMyy")]
+        [ValorData(Indice = 21, PosicaoInicial = 192, PosicaoFinal = 200, FormatoData = "ddMMyyyy")]
         public DateTime DataGravacaoRemessaRetorno { get; set; }
 
-        [ValorData(Indice = 22, PosicaoInicial = 200, PosicaoFinal = 208, FormatoData = "ddMMyy")]
+        [ValorData(Indice = 22, PosicaoInicial = 200, PosicaoFinal = 208, FormatoData = "ddMMyyyy")]
         public DateTime DataCredito { get; set; }
 
         [ValorTexto(Indice = 23, PosicaoInicial = 208, PosicaoFinal = 240)]
