@@ -14,7 +14,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander
         /// <summary>
         /// This trailer always reports batch 9999 and cannot be changed by callers.
         /// </summary>
-        [ValorNumerico(Indice = 2, PosicaoInicial = 1, PosicaoFinal = 4)]
+        [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8)]
         public int LoteServico { get; } = 9999;
 
         /// <summary>
