@@ -52,11 +52,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Uniprime
         public string IdentificacaoSistema { get; } = "MX";
 
         /// <summary>
-        /// This is get-only with value 1, so every file generated from this class carries
-        /// remittance number 0000001.
+        /// Defaults to 1; the caller sets the remittance number for each file generated.
         /// </summary>
         [ValorNumerico(Indice = 13, PosicaoInicial = 111, PosicaoFinal = 118, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
-        public int NumeroSequencialRemessa { get; } = 1;
+        public int NumeroSequencialRemessa { get; set; } = 1;
 
         [ValorTexto(Indice = 14, PosicaoInicial = 118, PosicaoFinal = 395, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string Brancos2 { get; } = new string(' ', 227);
