@@ -13,7 +13,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoe
         { }
 
         [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
-        public string Tipo { get; } = "TRE";
+        public string Tipo { get; } = "TER";
 
         public int CodigoEnderecoEntrega { get; set; }
 
