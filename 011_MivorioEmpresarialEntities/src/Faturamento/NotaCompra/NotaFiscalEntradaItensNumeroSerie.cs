@@ -55,7 +55,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.NotaCompra
         [Column(Name = "DT_CADASTRO")]
         public DateTime DataCadastro { get; set; }
 
-        [Column(Name = "DT_CADASTRO")]
+        [Column(Name = "DT_ATUALIZACAO")]
         public DateTime DataAtualizacao { get; set; }
     }
 }
