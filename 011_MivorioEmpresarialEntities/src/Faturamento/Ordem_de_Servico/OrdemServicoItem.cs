@@ -15,7 +15,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.Ordem_de_Servico
         /// <summary>
         /// Código do item     
         /// </summary>
-        [Column(Name = "CD_ITEM")]
+        [Column(Name = "CD_ITEM", IsPrimaryKey = true)]
         public int CodigoItem { get; set; }
 
         /// <summary>
