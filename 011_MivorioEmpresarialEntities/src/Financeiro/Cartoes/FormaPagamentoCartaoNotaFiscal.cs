@@ -10,7 +10,7 @@ namespace Mivorio.Empresarial.Entities.Financeiro.Cartoes
     [Table(Name = "TBL_NOTAS_FATURAMENTO_FORMAS_PAGAMENTO_CARTAO")]
     public class FormaPagamentoCartaoNotaFiscal : IFormaPagamentoCartao
     {
-        [Column(Name = "CD_CODIGO")]
+        [Column(Name = "CD_CODIGO", IsPrimaryKey = true)]
         public int Codigo { get; set; }
 
         /// <summary>
