@@ -10,7 +10,7 @@ namespace Mivorio.Empresarial.Entities.Financeiro.Cartoes
     [Table(Name = "TBL_NOTAS_EMITIDAS_FORMAS_PAGAMENTO_CARTAO")]
     public class FormaPagamentoCartaoOutrasNotas : IFormaPagamentoCartao
     {
-        [Column(Name = "CD_CODIGO")]
+        [Column(Name = "CD_CODIGO", IsPrimaryKey = true)]
         public int Codigo { get; set; }
 
         [Column(Name = "CD_PAGAMENTO")]
