@@ -14,10 +14,10 @@ namespace Mivorio.Empresarial.Entities.Financeiro
 		#region PROPRIEDADES
 
         /// <summary>
-        /// Not marked as primary key, so LINQ to SQL has no identity for this table and cannot
+        /// Marked as primary key, so LINQ to SQL has an identity for this table and can
         /// submit updates or deletes through it.
         /// </summary>
-        [Column(Name = "CD_CODIGO")]
+        [Column(Name = "CD_CODIGO", IsPrimaryKey = true)]
 		public int Codigo { get; set; }
 		[Column(Name = "CD_TIPO_DOCUMENTO")]
 		public int CodigoTipoDocumento { get; set; }
