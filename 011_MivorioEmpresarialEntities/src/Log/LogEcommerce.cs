@@ -12,7 +12,7 @@ namespace Mivorio.Empresarial.Entities.Log
     [Table(Name = "TBL_EMPRESAS_ECOMMERCE_LOG_ERROS")]
     public class LogEcommerce : IEntidadeBase
     {
-        [Column(Name = "CD_CODIGO")]
+        [Column(Name = "CD_CODIGO", IsPrimaryKey = true)]
         public long Codigo { get; set; }
 
         /// <summary>
