@@ -4,8 +4,8 @@ using System.Data.Linq.Mapping;
 namespace Mivorio.Empresarial.Entities.Materiais
 {
     /// <summary>
-    /// Stock balance of a material inside a storeroom. The identity key is CD_ALMOXARIFADO alone,
-    /// so rows with the same storeroom share one tracked identity.
+    /// Stock balance of a material inside a storeroom. The identity key is CD_ALMOXARIFADO together
+    /// with CD_MATERIAL, so each material in a storeroom has its own tracked identity.
     /// </summary>
     [Table(Name = "TBL_MATERIAIS_ESTOQUE_ALMOXARIFADO")]
     public class MaterialEstoqueAlmoxarifado
@@ -13,7 +13,7 @@ namespace Mivorio.Empresarial.Entities.Materiais
         [Column(Name = "CD_ALMOXARIFADO", IsPrimaryKey = true)]
         public int CodigoAlmoxarifado { get; set; }
 
-        [Column(Name = "CD_MATERIAL")]
+        [Column(Name = "CD_MATERIAL", IsPrimaryKey = true)]
         public int CodigoMaterial { get; set; }
 
         [Column(Name = "NR_ESTOQUE")]
