@@ -1,3 +1,4 @@
+using System;
 using System.Data.Linq.Mapping;
 
 namespace Mivorio.Empresarial.Entities.Materiais
@@ -16,18 +17,18 @@ namespace Mivorio.Empresarial.Entities.Materiais
         public int CodigoMaterial { get; set; }
 
         /// <summary>
-        /// Every property here is int, so the database values must convert to int when read.
+        /// Property types match the column types, so database values can be read without conversion.
         /// </summary>
         [Column(Name = "DT_ULTIMA_COMPRA")]
-        public int DataUltimaCompra { get; set; }
+        public DateTime DataUltimaCompra { get; set; }
 
         [Column(Name = "NR_ESTOQUE")]
         public int Quantidade { get; set; }
 
         [Column(Name = "VL_CUSTO_MEDIO")]
-        public int ValorCustoMedio { get; set; }
+        public decimal ValorCustoMedio { get; set; }
 
         [Column(Name = "VL_ULTIMA_COMPRA")]
-        public int ValorUltimaCompra { get; set; }
+        public decimal ValorUltimaCompra { get; set; }
     }
 }
