@@ -36,14 +36,24 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.IntegracaoAutomatizada
         public void Executar()
         {
             // Starts a new run only when none is running, so repeated calls never overlap. A task
-            // still waiting to start is not Running, so it can be replaced.
-            if(_processo == null || _processo.Status != TaskStatus.Running)
+            // still waiting to start is not completed, so it is kept.
+            if(_processo == null || _processo.IsCompleted)
             {
                 _processo = new Task(() => 
                    {
-                       // Branches run one after another; an exception in one branch ends the task
-                       // and skips the branches after it.
-                       _integracoes.ForEach(x => x.ExcutarIntegracoes());
+                       // Branches run one after another; an exception in one branch is traced
+                       // and the branches after it still run.
+                       _integracoes.ForEach(x =>
+                       {
+                           try
+                           {
+                               x.ExcutarIntegracoes();
+                           }
+                           catch (System.Exception ex)
+                           {
+                               System.Diagnostics.Trace.TraceError(ex.ToString());
+                           }
+                       });
                    });
 
                 _processo.Start();
