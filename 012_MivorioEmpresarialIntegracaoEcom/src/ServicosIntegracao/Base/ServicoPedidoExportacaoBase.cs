@@ -4,6 +4,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
 
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Text;
 
@@ -130,7 +131,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
             var query = new StringBuilder();
             query.AppendLine("UPDATE TBL_PEDIDOS_ECOMMERCE_ENVIOS")
                     .AppendLine(string.Format("SET NR_PRAZO_DIAS = {0},", rastreioRetorno.Prazo))
-                    .AppendLine(string.Format("    VL_ENVIO = {0},", rastreioRetorno.Valor))
+                    .AppendLine(string.Format(CultureInfo.InvariantCulture, "    VL_ENVIO = {0},", rastreioRetorno.Valor))
                     .AppendLine(string.Format("    DT_CADASTRO = '{0:s}',", DateTime.Now))
                     .AppendLine(string.Format("    DT_ATUALIZACAO = '{0:s}'", DateTime.Now))
                     .AppendLine(string.Format("WHERE CD_ENVIO = {0}", codigoEnvio));
@@ -189,7 +190,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
                  .AppendLine("FROM TBL_PEDIDOS")
                  .AppendLine("INNER JOIN TBL_NOTAS_FATURAMENTO ON TBL_NOTAS_FATURAMENTO.CD_PEDIDO = TBL_PEDIDOS.CD_PEDIDO")
                  .AppendLine("INNER JOIN TBL_PEDIDOS_ECOMMERCE ON TBL_PEDIDOS_ECOMMERCE.CD_PEDIDO = TBL_PEDIDOS.CD_PEDIDO")
-                 .AppendLine(string.Format("WHERE (TBL_NOTAS_FATURAMENTO.CD_STATUS = {0} OR TBL_PEDIDOS.CD_STATUS = {1})", StatusPedido.Cancelado.GetHashCode(), (int)EStatusLancamento.Cancelada))
+                 .AppendLine(string.Format("WHERE (TBL_NOTAS_FATURAMENTO.CD_STATUS = {0} OR TBL_PEDIDOS.CD_STATUS = {1})", (int)EStatusLancamento.Cancelada, (int)EStatusLancamento.Cancelada))
                  .AppendLine(string.Format("      AND TBL_PEDIDOS_ECOMMERCE.CD_SITUACAO_ECOMMERCE <> {0}", SituacaoEcommerce.Cancelado.GetHashCode()));
 
             return query.ToString();
