@@ -121,9 +121,9 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                     IntegrarRegistros(PesquisarMarcasLog());
                     break;
                 case OpcaoIntegracao.Completa:
-                    // Brands returned by both queries are not merged, so a brand can appear twice
-                    // and be sent to the store twice in one run.
-                    IntegrarRegistros(PesquisarMarcas().Concat(PesquisarMarcasLog()).ToList());
+                    // Brands returned by both queries are merged by code, so each brand is sent
+                    // to the store at most once in one run.
+                    IntegrarRegistros(PesquisarMarcas().Concat(PesquisarMarcasLog()).GroupBy(x => x.Codigo).Select(x => x.First()).ToList());
                     break;
             }
 
