@@ -317,8 +317,13 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
         private Pedido RetornarDadosCabecalhoPedido(PedidoEcommerce pedido)
         {
             // Only the first payment entry decides the payment method; an order with an empty
-            // payment list throws here, before the try block in CadastrarPedido, and the exception
-            // is not logged per order at that level.
+            // payment list gets an error logged and is skipped.
+            if (!pedido.Pagamento.Any())
+            {
+                _logsErro.Add(GerarLog(pedido, new ExcecaoEcommerce(Erro.FormaPagamentoInexistente, $"Forma de pagamento não informada no pedido Nº: {pedido.Numero}")));
+                return null;
+            }
+
             if (Consultas.RetornarFormaPagamentoEcommerce().ContainsKey(pedido.Pagamento.First().FormaPagamento.CodigoExterno))
             {
                 var formaPagamento = Consultas.RetornarFormaPagamentoEcommerce()[pedido.Pagamento.First().FormaPagamento.CodigoExterno];
@@ -381,7 +386,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 DataCadastro = DateTime.Now.Date,
                 DataAtualizacao = DateTime.Now.Date,
                 CodigoStatus = BuscarCodigoStatus(pedido.Situacao.CodigoExterno),
-                DataEntrega = DateTime.Now.Date.AddDays(pedido.Envios.FirstOrDefault().Prazo),
+                DataEntrega = DateTime.Now.Date.AddDays(pedido.Envios.FirstOrDefault()?.Prazo ?? 0),
                 CodigoFrete = _configuracaoFilial.CodigoFrete
             };
         }
