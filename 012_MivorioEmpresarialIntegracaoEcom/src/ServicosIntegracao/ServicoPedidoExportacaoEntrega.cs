@@ -28,9 +28,9 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 return;
 
             codigosPedidos.ForEach(x => AtualizarSituacaoEntrega(x));
-            // Every code in the list gets its local status set to SituacaoEcommerce.Cancelado,
+            // Every code in the list gets its local status set to SituacaoEcommerce.Entregue,
             // even orders whose delivery update failed.
-            AtualizarSituacaoPedidosEcommerce(codigosPedidos, SituacaoEcommerce.Cancelado);
+            AtualizarSituacaoPedidosEcommerce(codigosPedidos, SituacaoEcommerce.Entregue);
         }
 
         private void AtualizarSituacaoEntrega(long codigoPedido)
