@@ -118,9 +118,8 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                     IntegrarRegistros(PesquisarProdutosLog());
                     break;
                 case OpcaoIntegracao.Completa:
-                    // A product in both queries is sent twice, and on a create the second pass may
-                    // create it again.
-                    IntegrarRegistros(PesquisarProdutos().Concat(PesquisarProdutosLog()).ToList());
+                    // A product in both queries is sent only once.
+                    IntegrarRegistros(PesquisarProdutos().Concat(PesquisarProdutosLog()).GroupBy(x => x.Codigo).Select(x => x.First()).ToList());
                     break;
             }
             FinalizarOperacao();
