@@ -61,6 +61,10 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 {
                     _logsErro.Add(GerarLog(seo, erro));
                 }
+                catch (Exception erro)
+                {
+                    _logsErro.Add(GerarLog(seo, new ExcecaoEcommerce(Ecommerce.Erro.ErroNaoClassificado, erro.Message)));
+                }
             }
 
             atualizadosComSucesso.ForEach(x => AtualizaSEO(x));
