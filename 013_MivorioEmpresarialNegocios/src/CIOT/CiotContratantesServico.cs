@@ -121,8 +121,8 @@ namespace Mivorio.Empresarial.Negocios.CIOT
             // A code of zero or less, or an unknown entity, makes ObterEntidade return null.
             var entidade = ObterEntidade(ciotDto.CodigoContratante ?? 0);
 
-            ciotDto.DescricaoContratante = entidade.Nome;
-            ciotDto.CpfCnpjContratante = entidade.NumeroCPFCNPJSemFormatacao;
+            ciotDto.DescricaoContratante = entidade?.Nome ?? string.Empty;
+            ciotDto.CpfCnpjContratante = entidade?.NumeroCPFCNPJSemFormatacao ?? string.Empty;
 
             ciotDto.NomeUsuario = ObterNomeUsuario(ciotDto?.CodigoUsuario ?? 0);
             ciotDto.NomeUsuarioAtualizou = ObterNomeUsuario(ciotDto?.CodigoUsuarioAtualizou ?? 0);
