@@ -88,6 +88,14 @@ namespace Mivorio.Empresarial.Tests.DBO
         }
 
         [Fact]
+        public void GerenciadorPostgreSqlLeDataComBarrasComoDiaMesAno()
+        {
+            var gerenciador = new GerenciadorFirebirdPostgreSql { Descricao = "PG_TRIBUTARIO" };
+
+            Assert.Equal(new System.DateTime(2024, 3, 5), gerenciador.ConverterValorParaTipagemPostgreSql(typeof(System.DateTime), "05/03/2024"));
+        }
+
+        [Fact]
         public void CountContaOsRegistrosQueAtendemAoGrupoDePredicados()
         {
             using (var repositorio = new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL))

@@ -30,6 +30,12 @@ namespace Mivorio.Empresarial.Tests.MivorioMapper
         public List<int> Itens { get; set; }
     }
 
+    /// <summary>Só um campo binário.</summary>
+    public class AnexoTeste
+    {
+        public byte[] Conteudo { get; set; }
+    }
+
     public class GeradorSqlTestes
     {
         private static MaterialAgregado Agregado() => new MaterialAgregado
@@ -93,6 +99,13 @@ namespace Mivorio.Empresarial.Tests.MivorioMapper
 
             Assert.EndsWith("VALUES(1, 2, 3, 'caixa dagua', 5, 6, '2024-05-01', '2024-05-02')" + Environment.NewLine,
                             new GeradorSql(TipoBanco.PostgreSQL).GerarSqlInsercaoControles(Agregado()));
+        }
+
+        [Fact]
+        public void InsercaoGravaOsBytesDoCampoBinario()
+        {
+            Assert.EndsWith("VALUES(CAST(0x01FF AS VARBINARY(MAX)))" + Environment.NewLine,
+                            new GeradorSql().GerarSqlInsercaoControles(new AnexoTeste { Conteudo = new byte[] { 1, 255 } }));
         }
 
         [Fact]

@@ -188,6 +188,24 @@ namespace Mivorio.Empresarial.Tests.Entities
         }
 
         [Fact]
+        public void RegistroC870DoSpedSaiComQuantidadeEmVirgulaTambemEmOutraCultura()
+        {
+            var registro = new RegistroC870 { CodigoItem = 123, QuantidadeItem = 1234.5m, UnidadeItem = "UN", CodigoSituaçãoTributariaICMS = "060", CodigoFiscalOperacaoPrestacao = "5405" };
+
+            // Uma tarefa em segundo plano não herda o pt-BR do Bootstrapper.
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                Assert.Equal("|C870|123|1234,500|UN|060|5405|", registro.Generate("", "|", true, true));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
+        }
+
+        [Fact]
         public void LocalEntregaSiproquimTiraAPontuacaoDoCnpj()
         {
             var local = new LocalEntregaTER
