@@ -214,6 +214,27 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
             Assert.Equal(TipoProduto.Normal, item.TipoProduto);
         }
 
+        [Fact]
+        public void ListarMultiplos_AvancaPeloLimiteInformado()
+        {
+            var pedido = "{\"numero\": 55, \"cliente\": \"/api/v1/cliente/77\", \"valor_total\": \"10.50\", \"situacao\": {\"id\": 4, \"codigo\": \"pedido_pago\"}}";
+            var servidor = _servidor.Responder(Tuple.Create(200, "{\"meta\": {}, \"objects\": [" + string.Join(",", Enumerable.Repeat(pedido, 5)) + "]}"),
+                Tuple.Create(200, "{\"meta\": {}, \"objects\": [" + pedido + "," + pedido + "]}"));
+            var pedidos = servidor.Executar(api => api.OperacoesPedido.ListarMultiplos("5"));
+
+            Assert.Equal(7, pedidos.Count);
+            Assert.Equal(new[] { "0", "5" }, servidor.Requisicoes.Select(x => x.Consulta["offset"]));
+        }
+
+        [Fact]
+        public void ListarUnicoPedido_LeOCodigoDoPedidoNoItem()
+        {
+            var servidor = _servidor.Responder(Tuple.Create(200, "{\"numero\": 55, \"valor_total\": \"10.50\", \"cliente\": {\"id\": 77, \"nome\": \"Maria\", \"sexo\": \"f\", \"tipo\": \"PJ\"}, "
+                + "\"itens\": [{\"id\": 9, \"pedido\": \"/api/v1/pedido/55\", \"produto\": \"/api/v1/produto/40\", \"quantidade\": \"2.000\", \"preco_venda\": \"5.00\", \"tipo\": \"normal\"}], \"envios\": [], \"pagamentos\": []}"));
+
+            Assert.Equal(55, servidor.Executar(api => api.OperacoesPedido.ListarUnico(55)).Itens.Single().CodigoExternoPedido);
+        }
+
         private static NotaFiscal Nota => new NotaFiscal { CodigoPedido = "1234", Numero = 987, NumeroSerie = 1, DataNota = new DateTime(2020, 1, 5, 14, 30, 0) };
 
         [Fact]
