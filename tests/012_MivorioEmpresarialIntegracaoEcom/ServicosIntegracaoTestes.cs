@@ -82,6 +82,16 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
                 sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoProduto,") ? ConsultasTeste.Linhas(new[] { "CodigoProduto", "ValorPromocional", "CodigoPromocao" }, new object[] { 11, 19.9m, 8 }) :
                 new DataTable(),
                 () => new ServicoPreco(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog));
+
+            public Tuple<string, string[]> ExportacaoPedidos() => Executar(sql =>
+                sql.StartsWith("SELECT TBL_PEDIDOS.CD_PEDIDO") ? NoPostgres(sql) :
+                sql.StartsWith("SELECT CD_PEDIDO_ECOMMERCE") ? ConsultasTeste.Linhas(new[] { "CD_PEDIDO_ECOMMERCE" }, new object[] { 77L }) :
+                new DataTable(),
+                () =>
+                {
+                    new ServicoPedidoExportacaoCancelamento(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog);
+                    new ServicoPedidoExportacaoEntrega(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog);
+                });
         }
 
         /// <summary>The run and the requests that reached the server, as method, path and body.</summary>
@@ -143,6 +153,24 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
             Assert.Equal(19.9m, (decimal?)Corpo(pedidos, "PUT /v1/produto_preco/124")["promocional"]);
             Assert.Null((decimal?)Corpo(pedidos, "PUT /v1/produto_preco/125")["promocional"]);
             Assert.Contains(comandos, x => x.StartsWith("UPDATE TBL_PROMOCAO_ECOMMERCE") && x.Contains("CD_PROMOCAO in(7,8,0)"));
+        }
+
+        [Fact]
+        public void ExportacaoCancelaPelaNotaOuPeloPedidoEMarcaOsEntregues()
+        {
+            var pedidos = new List<string>();
+            // Status 4 is cancelled in both tables: order 31 by its invoice, order 32 by itself;
+            // order 33 (status 5) is not cancelled. Store order 77 is delivered.
+            NoPostgres("DROP TABLE IF EXISTS TBL_PEDIDOS, TBL_NOTAS_FATURAMENTO, TBL_PEDIDOS_ECOMMERCE; " +
+                "CREATE TABLE TBL_PEDIDOS (CD_PEDIDO bigint, CD_STATUS int); INSERT INTO TBL_PEDIDOS VALUES (31, 2), (32, 4), (33, 5); " +
+                "CREATE TABLE TBL_NOTAS_FATURAMENTO (CD_PEDIDO bigint, CD_STATUS int); INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (31, 4), (32, 2), (33, 2); " +
+                "CREATE TABLE TBL_PEDIDOS_ECOMMERCE (CD_PEDIDO bigint, CD_SITUACAO_ECOMMERCE int); INSERT INTO TBL_PEDIDOS_ECOMMERCE VALUES (31, 4), (32, 4), (33, 4)");
+
+            var comandos = Executar(executor => executor.ExportacaoPedidos(), caminho => Tuple.Create(200, "{\"id\": 8, \"codigo\": \"pedido_cancelado\", \"cancelado\": true}"), pedidos).Item2;
+
+            var cancelados = comandos.Single(x => x.Contains("SET CD_SITUACAO_ECOMMERCE = 8"));
+            Assert.Equal(new[] { "31", "32" }, Regex.Match(cancelados, @"IN \(([^)]*)\)").Groups[1].Value.Split(',').OrderBy(x => x));
+            Assert.Contains(comandos, x => x.Contains("SET CD_SITUACAO_ECOMMERCE = 14") && x.Contains("IN (77)"));
         }
     }
 }
