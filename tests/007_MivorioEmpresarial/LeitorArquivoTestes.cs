@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada;
+using Faturamento = Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseFaturamento;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.Servico.LeitorArquivo
@@ -77,6 +78,52 @@ namespace Mivorio.Empresarial.Tests.Servico.LeitorArquivo
 
             Assert.Equal("C", ((ArquivoImportacaoNfsePaulistana)nota).Situacao);
             Assert.False(nota.IsImportarNfse());
+        }
+
+        /// <summary>NFS-e do padrão nacional com ISS retido: base, alíquota e valor ficam no valores do infNFSe.</summary>
+        private const string NfseNacionalIssRetido =
+            "<NFSe xmlns=\"http://www.sped.fazenda.gov.br/nfse\" versao=\"1.00\"><infNFSe Id=\"NFS4205407123\"><nNFSe>123</nNFSe>" +
+            "<emit><CPF>12345678909</CPF><xNome>Prestador Pessoa Fisica</xNome></emit>" +
+            "<valores><vBC>1000.00</vBC><pAliqAplic>2.00</pAliqAplic><vISSQN>20.00</vISSQN><vLiq>980.00</vLiq></valores>" +
+            "<DPS versao=\"1.00\"><infDPS Id=\"DPS1\"><dhEmi>2026-03-10T10:00:00</dhEmi><serie>1</serie><dCompet>2026-03-10</dCompet>" +
+            "<serv><cServ><cTribNac>010101</cTribNac><xDescServ>Consultoria</xDescServ></cServ></serv>" +
+            "<valores><vServPrest><vServ>1000.00</vServ></vServPrest><trib><tribMun><tribISSQN>1</tribISSQN><tpRetISSQN>2</tpRetISSQN></tribMun></trib></valores>" +
+            "</infDPS></DPS></infNFSe></NFSe>";
+
+        [Fact]
+        public void NfseNacionalDeEntradaLeIssRetidoDoInfNfseEOPrestadorComCpf()
+        {
+            File.WriteAllText(_arquivo, NfseNacionalIssRetido);
+
+            var nota = new LeitorArquivoImportacaoNfseNacional().ObterListaNfseImportar(_arquivo, 0).Single();
+
+            Assert.Equal(("S", 1000.0, 2.0, 20.0), (nota.DadosRetidos.ISSRetido, nota.DadosRetidos.ValorBaseCalculoISS, nota.DadosRetidos.AliquotaISS, nota.DadosRetidos.ValorISS));
+            Assert.Equal(("12345678909", "1"), (nota.CnpjFornecedor, nota.TipoCpfCnpj));
+        }
+
+        [Fact]
+        public void NfseNacionalDeFaturamentoLeIssRetidoDoInfNfse()
+        {
+            File.WriteAllText(_arquivo, NfseNacionalIssRetido);
+
+            var nota = new Faturamento.LeitorArquivoImportacaoNfseNacional().ObterListaNfseImportar(_arquivo, 0).Single();
+
+            Assert.Equal(("S", 1000.0, 2.0, 20.0), (nota.DadosRetidos.ISSRetido, nota.DadosRetidos.ValorBaseCalculoISS, nota.DadosRetidos.AliquotaISS, nota.DadosRetidos.ValorISS));
+        }
+
+        [Fact]
+        public void NfseBeloHorizonteLeRuaENumeroDoEnderecoDoPrestador()
+        {
+            File.WriteAllText(_arquivo,
+                "<CompNfse xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><Nfse><InfNfse><Numero>202600000000077</Numero><DataEmissao>2026-03-10T10:00:00</DataEmissao>" +
+                "<Servico><Valores><ValorServicos>1000.00</ValorServicos></Valores><ItemListaServico>1.01</ItemListaServico><Discriminacao>Consultoria</Discriminacao></Servico>" +
+                "<PrestadorServico><IdentificacaoPrestador><Cnpj>12345678000190</Cnpj><InscricaoMunicipal>111</InscricaoMunicipal></IdentificacaoPrestador>" +
+                "<RazaoSocial>Prestadora Ltda</RazaoSocial><Endereco><Endereco>Rua das Flores</Endereco><Numero>150</Numero><Bairro>Centro</Bairro>" +
+                "<CodigoMunicipio>3106200</CodigoMunicipio><Uf>MG</Uf><Cep>30110000</Cep></Endereco></PrestadorServico></InfNfse></Nfse></CompNfse>");
+
+            var nota = new LeitorArquivoImportacaoNfseBeloHorizonte().ObterListaNfseImportar(_arquivo, 0).Single();
+
+            Assert.Equal(("Rua das Flores", "150"), (nota.EnderecoFornecedor, nota.NumeroFornecedor));
         }
     }
 }
