@@ -37,5 +37,18 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
             // "@VL_TOTAL " vira 0 nos itens, mas não corta VL_TOTAL_ITEM_PRODUTOS_SERVICOS.
             Assert.Equal("VL_PRODUTOS_SERVICOS-VL_DESCONTO_RATEADO+0+VL_IPI", regra.ObterRegra("@VL_TOTAL_ITEM_PRODUTOS_SERVICOS-@VL_DESCONTO_RATEADO+@VL_TOTAL+@VL_IPI"));
         }
+
+        [Fact]
+        public void ItensDaNotaDeCompraTrocamTambemAUltimaVariavel()
+        {
+            // "@VL_TOTAL" no fim da regra também vira 0 nos itens, em vez de somar o total da nota.
+            Assert.Equal("VL_IPI+0", new ContabilizacaoRegraNotaCompraItens().ObterRegra("@VL_IPI+@VL_TOTAL"));
+        }
+
+        [Fact]
+        public void RequisicaoZeraAsOutrasAdicoesEDeducoesInteiras()
+        {
+            Assert.Equal("VL_TOTAL+0-0", new ContabilizacaoRegraRequisicao().ObterRegra("@VL_TOTAL+@VL_OUTRAS_ADICAO-@VL_OUTRAS_DEDUCOES_BAIXA"));
+        }
     }
 }
