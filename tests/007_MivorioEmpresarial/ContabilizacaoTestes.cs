@@ -58,26 +58,32 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
         }
 
         /// <summary>
-        /// The value query of one origin (T-SQL) run on the stand-in, NOLOCK hints left out and
-        /// ISNULL given as a function, then summed by the rule over accounting table 7 as
-        /// ObterValorLancamento does.
+        /// The value query (ContabilizacaoValor) or origin query (ContabilizacaoValorOrigem) of a
+        /// document, T-SQL, run on the stand-in with its default arguments, NOLOCK hints left out
+        /// and ISNULL given as a function, then the rule summed over all its rows.
         /// </summary>
-        private static decimal Somar(ContabilizacaoValor valor, string[] tabelas, string regra)
+        private static decimal Somar(object valor, string[] tabelas, string regra)
         {
-            var sql = (string)typeof(ContabilizacaoValor).GetMethod("ObterSqlLancamento", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(valor, new object[] { 0 });
+            var metodo = valor.GetType().GetMethod(valor is ContabilizacaoValor ? "ObterSqlLancamento" : "ObterSqlLancamentoOrigem", BindingFlags.NonPublic | BindingFlags.Instance);
+            var sql = (string)metodo.Invoke(valor, metodo.GetParameters().Select(p => p.DefaultValue).ToArray());
+            // All in one transaction that is never committed, so tables, function and search path
+            // are gone afterwards.
             using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
             {
                 conexao.Open();
-                foreach (var comando in new[]
+                using (var transacao = conexao.BeginTransaction())
                 {
-                    "CREATE SCHEMA IF NOT EXISTS DBO",
-                    "CREATE OR REPLACE FUNCTION DBO.ISNULL(numeric, numeric) RETURNS numeric AS 'SELECT COALESCE($1, $2)' LANGUAGE SQL",
-                    "SET search_path TO DBO, public"
-                }.Concat(tabelas))
-                    using (var executar = new NpgsqlCommand(comando, conexao))
-                        executar.ExecuteNonQuery();
-                using (var somar = new NpgsqlCommand($"SELECT SUM({regra}) FROM ({sql.Replace("WITH (NOLOCK)", "")}) AS LANCAMENTO WHERE CD_TABELA_CONTABIL = 7", conexao))
-                    return (decimal)somar.ExecuteScalar();
+                    foreach (var comando in new[]
+                    {
+                        "CREATE SCHEMA IF NOT EXISTS DBO",
+                        "CREATE OR REPLACE FUNCTION DBO.ISNULL(numeric, numeric) RETURNS numeric AS 'SELECT COALESCE($1, $2)' LANGUAGE SQL",
+                        "SET LOCAL search_path TO DBO, public"
+                    }.Concat(tabelas))
+                        using (var executar = new NpgsqlCommand(comando, conexao, transacao))
+                            executar.ExecuteNonQuery();
+                    using (var somar = new NpgsqlCommand($"SELECT SUM({regra}) FROM ({sql.Replace("WITH (NOLOCK)", "")}) AS LANCAMENTO", conexao, transacao))
+                        return (decimal)somar.ExecuteScalar();
+                }
             }
         }
 
@@ -151,6 +157,30 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
             // Two items of different totals and three services: one row, each value counted once.
             Assert.Equal(190m, Somar(valor, tabelas, "VL_PRODUTOS_SERVICOS"));
             Assert.Equal(190m, Somar(valor, tabelas, "VL_TOTAL"));
+        }
+
+        [Fact]
+        public void OrigemDaNotaVendaDaACadaMaterialSoAsOutrasDespesasDosSeusItens()
+        {
+            var tabelas = Tabela("TBL_NOTAS_FATURAMENTO", "CD_LANCAMENTO CD_FILIAL", "VL_OUTRAS")
+                .Concat(Tabela("TBL_NOTAS_FATURAMENTO_ITENS", "CD_LANCAMENTO CD_MATERIAL CD_CME", "VL_BASE_ICMS VL_BASE_ICMS_SUBST VL_BASE_II VL_BASE_IPI VL_ICMS VL_ICMS_DESONERADO " +
+                    "VL_ICMS_SUBST VL_IPI VL_FRETE VL_FRETE_FOB VL_SEGURO VL_DESCONTO_RATEADO VL_DESCONTO_ITEM VL_COFINS VL_PIS VL_II VL_TOTAL VL_FCP_ICMS VL_FCP_ST " +
+                    "VL_ISENTAS_ICMS VL_CUSTO_MEDIO NR_QUANTIDADE VL_OUTRAS"))
+                .Concat(Tabela("TBL_NOTAS_FATURAMENTO_SERVICOS", "CD_LANCAMENTO CD_SERVICO CD_CME", "VL_DESCONTO_RATEADO VL_DESCONTO_ITEM VL_COFINS VL_CSLL VL_INSS VL_IRRF VL_ISS " +
+                    "VL_PIS VL_COFINS_RETIDO VL_CSLL_RETIDO VL_INSS_RETIDO VL_IRRF_RETIDO VL_ISS_RETIDO VL_PIS_RETIDO VL_TOTAL"))
+                .Concat(Tabela("TBL_MATERIAIS", "CD_MATERIAL CD_CONTA_CONTABIL_DESPESA"))
+                .Concat(Tabela("TBL_CME", "CD_CME"))
+                .Concat(Tabela("TBL_CME_CONTABILIZACAO", "CD_CME CD_FILIAL"))
+                .Concat(new[]
+                {
+                    "INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (701, 2, 30)",
+                    "INSERT INTO TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO, CD_MATERIAL, VL_TOTAL, VL_OUTRAS) VALUES (701, 1, 100, 10), (701, 2, 200, 20)",
+                    "INSERT INTO TBL_MATERIAIS VALUES (1, 81), (2, 82)"
+                }).ToArray();
+            var origem = new ContabilizacaoValorOrigemNotaVendaProdutoServico(TipoContaContabil.Credito, 701, 7, new ContabilizacaoRegraNotaVenda());
+
+            // Two materials, one account each: together they carry the invoice's 30 once.
+            Assert.Equal(30m, Somar(origem, tabelas, "VL_OUTRAS"));
         }
     }
 }
