@@ -61,5 +61,32 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
             Assert.Equal(2, bloco.QuantidadeDeRegistroD190);
             Assert.Equal(1, bloco.QuantidadeDeRegistroD195);
         }
+
+        [Fact]
+        public void CteOsComDoisResumosSaiUmaVezComOsDoisD190NaIntegracao()
+        {
+            var d100 = ConsultasTeste.Tabela(("IND_OPER", typeof(int)), ("IND_EMIT", typeof(int)), ("CD_STATUS", typeof(int)), ("CD_SINTEGRA", typeof(int)),
+                ("NR_SERIE_DANFE", typeof(string)), ("NR_CONHECIMENTO", typeof(int)), ("NR_CHAVE_CTE", typeof(string)), ("VL_TOTAL", typeof(double)),
+                ("VL_BASE_ICMS", typeof(double)), ("VL_ICMS", typeof(double)), ("CD_IBGE_INICIAL", typeof(int)), ("CD_IBGE_FINAL", typeof(int)),
+                ("DS_CFOP", typeof(string)), ("AL_ICMS", typeof(double)), ("PR_REDUCAO", typeof(double)), ("CST", typeof(string)), ("DS_EXTENSAO_CONTABIL", typeof(string)));
+            d100.Rows.Add(1, 0, 4, 67, "1", 124, "42240312345678000190670010000001241000001240", 900.0, 900.0, 108.0, 4205407, 4205407, "5.353", 12.0, 0.0, "00", "01");
+            d100.Rows.Add(1, 0, 4, 67, "1", 124, "42240312345678000190670010000001241000001240", 100.0, 100.0, 12.0, 4205407, 4205407, "6.353", 12.0, 0.0, "00", "01");
+            var d195 = ConsultasTeste.Tabela(("CD_MENSAGEM", typeof(int)), ("DS_OBS_GERAIS", typeof(string)));
+
+            ConsultasTeste.UsarConsultas(sql => sql.Contains("WITH (NOLOCK)") ? d100 : d195);
+
+            var bloco = new BlocoD("CD_EMPRESA = 1", true);
+            var linhas = bloco.GerarBlocoDCteOs().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+            // Um D100 por documento; o complemento da integração fecha a própria linha do D190.
+            Assert.Equal(new[]
+            {
+                "|D100|1|0||67|02|1||124|42240312345678000190670010000001241000001240|||||||1|||||||4205407|4205407|",
+                "|D190|00|5353|12,00|900,00|900,00|108,00|0||535301|",
+                "|D190|00|6353|12,00|100,00|100,00|12,00|0||635301|",
+            }, linhas);
+            Assert.Equal(1, bloco.QuantidadeDeRegistroD100);
+            Assert.Equal(3, bloco.QuantidadeTotalDeRegistro);
+        }
     }
 }

@@ -64,6 +64,33 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
         }
 
         [Fact]
+        public void IndustrializacaoPorTerceirosSaiNoK300ComOsItensProduzidosEConsumidos()
+        {
+            var k300 = ConsultasTeste.Tabela(("DataEntrada", typeof(DateTime)), ("CodigoEntrada", typeof(int)));
+            k300.Rows.Add(new DateTime(2024, 3, 5), 20);
+            var k301 = ConsultasTeste.Tabela(("CodigoItem", typeof(int)), ("QuantidadeProduzida", typeof(decimal)));
+            k301.Rows.Add(501, 10m);
+            var k302 = ConsultasTeste.Tabela(("CodigoItem", typeof(int)), ("CodigoEntrada", typeof(int)), ("QuantidadeApontada", typeof(decimal)));
+            k302.Rows.Add(701, 20, 2.5m);
+
+            string consultaK301 = null, consultaK302 = null;
+            ConsultasTeste.UsarConsultas(sql =>
+            {
+                if (sql.Contains("TBL_ORDEM_PRODUCAO_TERCEIROS_PRODUTO_PRODUZIDO")) { consultaK301 = sql; return k301; }
+                if (sql.Contains("TBL_ORDEM_PRODUCAO_TERCEIROS_CONSUMO")) { consultaK302 = sql; return k302; }
+                return k300;
+            });
+
+            var bloco = new BlocoK(1, 2, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), null);
+            var linhas = bloco.ProducaoConjuntaIndustrializacaoEfetuadaPorTerceiros().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+            // K301 e K302 levam o código do item (o material), não o da ordem.
+            Assert.Equal(new[] { "|K300|05032024|", "|K301|501|10|", "|K302|701|2,5|" }, linhas);
+            Assert.Contains("TBL_ORDEM_PRODUCAO_TERCEIROS_PRODUTO_PRODUZIDO.CD_MATERIAL AS CodigoItem", consultaK301);
+            Assert.Contains("TBL_ORDEM_PRODUCAO_TERCEIROS_CONSUMO.CD_MATERIAL AS CodigoItem", consultaK302);
+        }
+
+        [Fact]
         public void CorrecaoDeApontamentoSaiNoK280ComOProprietarioSoDoEstoqueEmPoderDeTerceiros()
         {
             var k280 = ConsultasTeste.Tabela(("DataEstoque", typeof(DateTime)), ("CodigoMaterial", typeof(int)), ("CodigoIdentificacao", typeof(string)),

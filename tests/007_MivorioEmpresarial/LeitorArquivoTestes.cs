@@ -70,6 +70,16 @@ namespace Mivorio.Empresarial.Tests.Servico.LeitorArquivo
         }
 
         [Fact]
+        public void LinhaEmBrancoNoArquivoEPulada()
+        {
+            File.WriteAllLines(_arquivo, new[] { Linha('1', "T"), "", Linha('2', "T") });
+
+            var nota = Assert.Single(new LeitorArquivoImportacaoNfsePaulistana().ObterListaNfseImportar(_arquivo, 0));
+
+            Assert.Equal(1234L, ((ArquivoImportacaoNfsePaulistana)nota).NumeroDocumento);
+        }
+
+        [Fact]
         public void NotaCanceladaELidaMasNaoEImportada()
         {
             File.WriteAllLines(_arquivo, new[] { Linha('2', "C") });
