@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using Mivorio.Empresarial.Entities.Exportacoes.Belvevik.Registros;
 using Mivorio.Empresarial.Entities.Exportacoes.Boletos.Uniprime;
 using Mivorio.Empresarial.Entities.Exportacoes.Remessas.Inter;
 using Mivorio.Empresarial.Entities.Exportacoes.Siproquin.Blocos.Movimentacoes.InternacionalProdutosQuimicos;
@@ -18,6 +19,7 @@ using Ailos = Mivorio.Empresarial.Entities.Exportacoes.Dda.Ailos;
 using BancoDoBrasil = Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos;
 using Banrisul = Mivorio.Empresarial.Entities.Exportacoes.Dda.Banrisul;
 using Itau = Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos;
+using ItauLote = Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Lote;
 using Safra = Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos;
 using Santander = Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos;
 using Sicoob = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob.SegementoJJ52;
@@ -221,7 +223,7 @@ namespace Mivorio.Empresarial.Tests.Entities
                 Municipio = "4205407"
             };
 
-            var esperado = "TRE" + "12345678000190" + "ARMAZEM GERAL".PadRight(70) + "RODOVIA BR 101".PadRight(70) +
+            var esperado = "TER" + "12345678000190" + "ARMAZEM GERAL".PadRight(70) + "RODOVIA BR 101".PadRight(70) +
                 "88000-000".PadRight(10) + "10".PadRight(5) + "GALPAO 2".PadRight(20) + "DISTRITO".PadRight(30) + "SC" +
                 "4205407";
 
@@ -259,9 +261,23 @@ namespace Mivorio.Empresarial.Tests.Entities
             CompararColunas(esperado, j52.Gerar());
         }
 
+        [Fact]
+        public void DadosCadastraisTerceiroBelvevikSemInscricaoEstadualNemCnaeSaiComBrancos()
+        {
+            // NR_IE nulo: o Dapper não chama o setter, e a linha sai com a inscrição em branco.
+            var terceiro = new DadosCadastraisTerceiro { CnpjCpf = "12.345.678/0001-90", Cep = "88000000" };
+
+            var linha = terceiro.Gerar();
+
+            Assert.Equal(602, linha.Length);
+            Assert.Equal(Brancos(20), linha.Substring(425, 20));
+            Assert.Equal(Brancos(10), linha.Substring(465, 10));
+        }
+
         public static IEnumerable<object[]> CamposDeCadaFamilia => new[]
         {
             new object[] { "Itaú A", new Itau.SegmentoA { NomeFavorecido = "FORNECEDOR SA" }, 44, "FORNECEDOR SA".PadRight(30) },
+            new object[] { "Itaú lote CEP", new ItauLote.HeaderLote { Cep = 1310100 }, 213, "01310100" },
             new object[] { "Itaú J", new Itau.SegmentoJ { NomeFavorecido = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Sicoob J", new Sicoob.SegmentoJ { NomeCedente = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
