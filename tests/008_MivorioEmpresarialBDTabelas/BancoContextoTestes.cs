@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Segmentos;
 using Mivorio.Empresarial.BD.Tabelas.Filiais;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
 using Xunit;
@@ -112,6 +114,58 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
             Assert.StartsWith("Erro inesperado ao testar a conexão com o banco de dados: ", erro.Message);
             Assert.Contains("mivorio_nao_existe", erro.Message);
             BancoContexto.TestarConnectionString(BancoTeste.Opcoes());
+        }
+
+        [Fact]
+        public void AtualizarUmaParcelaNaoMexeNasOutrasDaMesmaNota()
+        {
+            BancoTeste.Recriar<NotaCompraParcela>();
+            _contexto.Inserir(new NotaCompraParcela { Codigo = 7, NumeroParcela = 1, ValorParcela = 50m, DataVencimento = DateTime.Today });
+            _contexto.Inserir(new NotaCompraParcela { Codigo = 7, NumeroParcela = 2, ValorParcela = 50m, DataVencimento = DateTime.Today });
+
+            _contexto.Atualizar(new NotaCompraParcela { Codigo = 7, NumeroParcela = 2, ValorParcela = 80m, DataVencimento = DateTime.Today });
+
+            Assert.Equal(new[] { 50m, 80m }, _contexto.BuscarTodosRegistros<NotaCompraParcela>().OrderBy(p => p.NumeroParcela)
+                .Select(p => p.ValorParcela).ToArray());
+        }
+
+        [Fact]
+        public void PdvComColunasRepetidasInsereELeAsDuas()
+        {
+            BancoTeste.Recriar<LancamentoPdv>();
+
+            _contexto.Inserir(new LancamentoPdv { CodigoPdv = 3, CodigoDav = 41, DataLancamento = new DateTime(2024, 3, 5) });
+
+            var pdv = _contexto.BuscarUmRegistro<LancamentoPdv>(p => p.CodigoPdv == 3);
+            Assert.Equal("41", pdv.NumeroDocumento);
+            Assert.Equal(new DateTime(2024, 3, 5), pdv.DataEmissao);
+        }
+
+        [Fact]
+        public void NotaFiscalLeAsDatasDaNfseGravadas()
+        {
+            BancoTeste.Recriar<NotaFiscal>();
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
+                db.Execute("INSERT INTO \"TBL_NOTAS_FATURAMENTO\" (\"CD_LANCAMENTO\", \"DT_EMISSAO_NFSE\", \"DT_PROTOCOLO_NFSE\") VALUES (5, '2024-03-04', '2024-03-05')");
+
+            var nota = _contexto.BuscarTodosRegistros<NotaFiscal>().ToList().Single();
+
+            Assert.Equal(new DateTime(2024, 3, 4), nota.DateTime);
+            Assert.Equal(new DateTime(2024, 3, 5), nota.DataProtocolo);
+        }
+
+        [Fact]
+        public void SegmentosDaOrdemDeCompraLeemAVirgulaComoSeparadorDecimal()
+        {
+            var material = SegmentoB.GerarSegmentoB("B;10;2;Martelo;UN;12,50;0;84672100;;1,5;1,2");
+            var campos = new string[37];
+            campos[0] = "D";
+            campos[1] = "2,5";
+            campos[3] = "31,25";
+            var item = SegmentoD.GerarSegmentoD(string.Join(";", campos));
+
+            Assert.Equal(new[] { 12.50m, 1.5m, 1.2m }, new[] { material.ValorVenda, material.PesoBruto, material.PesoLiquido });
+            Assert.Equal(new[] { 2.5m, 31.25m }, new[] { item.NumeroQuantidade, item.ValorTotal });
         }
     }
 }
