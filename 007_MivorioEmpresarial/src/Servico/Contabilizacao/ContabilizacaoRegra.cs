@@ -95,11 +95,11 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
                 ValorRegra = ValorRegra.Replace("@VL_OUTRAS_DEDUCOES_BAIXA", "@VL_OUTRAS_DEDUCOES_CR");
             }
 
+            ValorRegra = ValorRegra.Replace("@VL_OUTRAS_ADICAO", "0");
+            ValorRegra = ValorRegra.Replace("@VL_OUTRAS_DEDUCOES_BAIXA", "0");
             // This blanket replace also hits "@VL_OUTRAS_DEDUCOES_CR/CP" from above, leaving
             // "0_DEDUCOES_CR/CP". The next two lines put those names back. "@VL_OUTRAS_ADICAO" is
             // 0 either way.
-            ValorRegra = ValorRegra.Replace("@VL_OUTRAS_ADICAO", "0");
-            ValorRegra = ValorRegra.Replace("@VL_OUTRAS_DEDUCOES_BAIXA", "0");
             ValorRegra = ValorRegra.Replace("@VL_OUTRAS", "0");
             ValorRegra = ValorRegra.Replace("0_DEDUCOES_CR", "@VL_OUTRAS_DEDUCOES_CR");            
             ValorRegra = ValorRegra.Replace("0_DEDUCOES_CP", "@VL_OUTRAS_DEDUCOES_CP");
