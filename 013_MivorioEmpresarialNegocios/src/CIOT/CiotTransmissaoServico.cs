@@ -60,6 +60,12 @@ namespace Mivorio.Empresarial.Negocios.CIOT
             // The returned ID is stored on the CIOT at once, because the declaration and every
             // later step refuse to run without it.
             var idOperacao = dfe.Result.IdOperacaoTransporte;
+            if (dfe.Result.Temp != null || string.IsNullOrWhiteSpace(idOperacao))
+            {
+                AdicionarErro(dfe.Result.Temp != null ? (string)dfe.Result.Temp.Message : "Não foi possível gerar o Id de Operação de Transporte.");
+                return Response(string.Empty);
+            }
+
             AtualizarCodigoOperacaoTransporte(codigoCiot, idOperacao);
 
             return Response(idOperacao);
