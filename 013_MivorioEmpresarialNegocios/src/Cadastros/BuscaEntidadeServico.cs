@@ -35,6 +35,7 @@ namespace Mivorio.Empresarial.Negocios.Cadastros
         {
             this.kernel = kernel;
             this.bancoContexto = bancoContexto;
+            _contexto = bancoContexto;
         }
 
         /// <summary>
