@@ -181,7 +181,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
 
             var observacao = new StringBuilder();
 
-            observacao.AppendLine(string.Format("GERADA POR TICKET AGRICOLA - TICKET NRO.: {0}", ticket.CodigoContrato)); 
+            observacao.AppendLine(string.Format("GERADA POR TICKET AGRICOLA - TICKET NRO.: {0}", ticket.Codigo)); 
             if (!string.IsNullOrEmpty(ticket.Observacoes))
                 observacao.AppendLine(ticket.Observacoes);
 
