@@ -84,7 +84,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
                 CodigoTabelaContabil = _operacao.CodigoTabelaContabil,
                 Observacao = GerarObservacaoNota(_ticketPesagem),
                 ValorRoyaltie = _ticketPesagem.ValorRoyaltie,
-                ValorSenar = _ticketPesagem.AliquotaSenar,
+                ValorSenar = _cme.Senar ? ObterCalculoSenar(_ticketPesagem.Valor) : 0,
                 Valor = _ticketPesagem.Valor,
                 ValorPesoBruto = _ticketPesagem.NumeroPesoTotal,
                 ValorPesoLiquido = _ticketPesagem.NumeroPesoLiquido,

@@ -106,9 +106,8 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
             _nota.CodigoTabelaContabil = _operacao.CodigoTabelaContabil;
             _nota.Observacao = GerarObservacaoNota(_ticketPesagem);
             _nota.ValorRoyaltie = _ticketPesagem.ValorRoyaltie;
-            // ValorSenar on the header is filled from the ticket's rate, not from a computed
-            // amount.
-            _nota.ValorSenar = _ticketPesagem.AliquotaSenar;
+            // As in the item, ValorSenar takes the calculated amount.
+            _nota.ValorSenar = _cme.Senar ? ObterCalculoSenar(_ticketPesagem.Valor) : 0;
             _nota.Valor = _ticketPesagem.Valor;
 
             Nota = _nota;
@@ -215,8 +214,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
             }
 
             var observacao = new StringBuilder();
-            // The number printed after "TICKET NRO." is taken from CodigoContrato.
-            observacao.AppendLine(string.Format("GERADA POR TICKET AGRICOLA - TICKET NRO.: {0}", ticket.CodigoContrato));
+            observacao.AppendLine(string.Format("GERADA POR TICKET AGRICOLA - TICKET NRO.: {0}", ticket.Codigo));
 
             if (!string.IsNullOrEmpty(ticket.Observacoes))
             {

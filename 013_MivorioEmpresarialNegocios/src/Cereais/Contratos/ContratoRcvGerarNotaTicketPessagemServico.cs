@@ -94,8 +94,8 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
             _nota.CodigoTabelaContabil = _pesagemRepositorio.ObterCodigoTabelaContabilTipoDocumentoTicket(_ticketPesagem) ??  _operacao.CodigoTabelaContabil;
             _nota.Observacao = GerarObservacaoNota(_ticketPesagem);
             _nota.ValorRoyaltie = _ticketPesagem.ValorRoyaltie;
-            // As in the header, ValorSenar takes the ticket's rate rather than an amount.
-            _nota.ValorSenar = _ticketPesagem.AliquotaSenar;
+            // As in the item, ValorSenar takes the calculated amount.
+            _nota.ValorSenar = _cme.Senar ? ObterCalculoSenar(_ticketPesagem.Valor) : 0;
             _nota.Valor = _ticketPesagem.Valor;
             // Gross and net weights are converted to decimal; Quantidade repeats the net weight.
             _nota.ValorPesoBruto = (decimal)_ticketPesagem.NumeroPesoTotal;
@@ -205,7 +205,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
             }
 
             var observacao = new StringBuilder();
-            observacao.AppendLine(string.Format("GERADA POR TICKET AGRICOLA - TICKET NRO.: {0}", ticket.CodigoContrato));
+            observacao.AppendLine(string.Format("GERADA POR TICKET AGRICOLA - TICKET NRO.: {0}", ticket.Codigo));
 
             if (!string.IsNullOrEmpty(ticket.Observacoes))
             {
