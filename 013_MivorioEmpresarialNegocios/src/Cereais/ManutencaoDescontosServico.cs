@@ -77,9 +77,12 @@ namespace Mivorio.Empresarial.Negocios.Cereais
             {
                 return false;
             }
-            // The inclusion result is not checked, so true only means a table matched. Passing
+            // True is returned only when the inclusion saved the discount. Passing
             // false records the discount as not imported.
-            _incluirDescontoServico.IncluirDesconto(desconto, grauInformado, false);
+            if (!_incluirDescontoServico.IncluirDesconto(desconto, grauInformado, false))
+            {
+                return false;
+            }
             // Every discount's base rule is rebuilt after the new one is saved.
             _incluirDescontoServico.DefinirRegraBase();
             return true;
