@@ -43,7 +43,10 @@ namespace Mivorio.Empresarial.Negocios.Compras
                    PercentualLucroEstimado;
 
             // All percentages are on a 0–100 scale, so the factor is the share of the price left
-            // for cost. For example, a total of 25 gives 0.75.
+            // for cost. For example, a total of 25 gives 0.75. A total of 100 or more leaves no
+            // share for cost, so no price is given (0), as CompraServico does when a rule gives none.
+            if (Soma >= 100)
+                return 0;
             _fator = (100 - Soma) / 100;
 
             var valorRetorno = ValorCusto / _fator;
