@@ -217,8 +217,8 @@ namespace Mivorio.Empresarial.Negocios.Compras
 
                 // Both values are rounded before the zero test. A minimum that rounds to 0
                 // therefore also triggers the percentage fallback.
-                decimal valorRegraMarkup = ArredondaValorMarkup(dadosRegraMarkup.ValorRegra, _configuracoesMarkup.ArredondamentoMarkup);
-                valorMarkUpMinimo = ArredondaValorMarkup(dadosRegraMarkup.ValorRegraMinimo, _configuracoesMarkup.ArredondamentoMarkup);
+                decimal valorRegraMarkup = ArredondaValorMarkup(dadosRegraMarkup?.ValorRegra ?? 0, _configuracoesMarkup.ArredondamentoMarkup);
+                valorMarkUpMinimo = ArredondaValorMarkup(dadosRegraMarkup?.ValorRegraMinimo ?? 0, _configuracoesMarkup.ArredondamentoMarkup);
                 if (valorMarkUpMinimo == 0)
                 {
                     valorMarkUpMinimo = valorRegraMarkup * (_configuracoesMarkup.LucroMinimoEstimado / 100);
