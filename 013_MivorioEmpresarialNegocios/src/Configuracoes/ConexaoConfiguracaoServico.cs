@@ -6,6 +6,7 @@ using Mivorio.Empresarial.Utilitarios.Recursos;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Xml;
 
@@ -130,9 +131,9 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
         {
             var conexaoXml = new StringBuilder();
 
-            conexaoXml.Append(@"<ip>"+ conexao.Servidor +"</ip>");
-            conexaoXml.Append(@"<bd>" + conexao.NomeBanco + "</bd>");
-            conexaoXml.Append(@"<user>" + conexao.NomeUsuario + "</user>");
+            conexaoXml.Append(@"<ip>"+ SecurityElement.Escape(conexao.Servidor) +"</ip>");
+            conexaoXml.Append(@"<bd>" + SecurityElement.Escape(conexao.NomeBanco) + "</bd>");
+            conexaoXml.Append(@"<user>" + SecurityElement.Escape(conexao.NomeUsuario) + "</user>");
             conexaoXml.Append(@"<password>" + _criptografia.clsCrypto(conexao.SenhaBanco, true) + "</password>");
 
             conexaoXml.Append(@"<ambientepaf>"+ (int)conexao.AmbientePAF + "</ambientepaf>");
@@ -144,7 +145,7 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
 				conexaoXml.Append(@"<caixa>" + _criptografia.clsCrypto(conexao.CodigoCaixa.Value.ToString(), true) + "</caixa>");
                 conexaoXml.Append(@"<codigo_local_banco_dados_paf_nfce>" + conexao.CodigoLocalBancoDadosPafNfce + "</codigo_local_banco_dados_paf_nfce>");
                 conexaoXml.Append(@"<codigo_execucao_banco_dados_paf_nfce>" + conexao.CodigoExecucaoBancoDadosPafNfce + "</codigo_execucao_banco_dados_paf_nfce>");
-                conexaoXml.Append(@"<dados_empresa_contratada_paf_nfce>" + conexao.DadosEmpresaContratadaPafNfce + "</dados_empresa_contratada_paf_nfce>");
+                conexaoXml.Append(@"<dados_empresa_contratada_paf_nfce>" + SecurityElement.Escape(conexao.DadosEmpresaContratadaPafNfce) + "</dados_empresa_contratada_paf_nfce>");
             }
             
             conexaoXml.Append(@"<impressora_nf>" + _criptografia.clsCrypto(conexao.NomeImpressoraNaoFiscal, true) + "</impressora_nf>");
