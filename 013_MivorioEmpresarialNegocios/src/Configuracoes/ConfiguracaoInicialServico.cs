@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Security;
 using System.Xml;
 using Ninject;
 using Mivorio.Empresarial.Bibliotecas.Criptografias;
@@ -41,17 +43,15 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
                 gravador.GravarLinha("  <config_padrao>");
                 gravador.GravarLinha($"    <empresa>{configuracao.CodigoEmpresa}</empresa>");
                 gravador.GravarLinha($"    <filial>{configuracao.CodigoFilial}</filial>");
-                // Dates are written as dd/MM/yyyy but read back with Convert.ToDateTime under the
-                // current culture, so a culture with another day and month order can swap or
-                // reject them.
-                gravador.GravarLinha("    <dtinicial>" + configuracao.DataInicial.ToString("dd/MM/yyyy") + "</dtinicial>");
-                gravador.GravarLinha("    <dtfinal>" + configuracao.DataFinal.ToString("dd/MM/yyyy") + "</dtfinal>");
-                // Values are concatenated without XML escaping, so a user or connection name
-                // holding < or & makes the file unreadable on the next load.
-                gravador.GravarLinha("    <usuario>" + configuracao.Usuario + "</usuario>");
+                // Dates are written as dd/MM/yyyy under the invariant culture and read back with
+                // the same format.
+                gravador.GravarLinha("    <dtinicial>" + configuracao.DataInicial.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "</dtinicial>");
+                gravador.GravarLinha("    <dtfinal>" + configuracao.DataFinal.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) + "</dtfinal>");
+                // Text values are XML-escaped before being written.
+                gravador.GravarLinha("    <usuario>" + SecurityElement.Escape(configuracao.Usuario) + "</usuario>");
                 gravador.GravarLinha("  </config_padrao>");
                 gravador.GravarLinha("  <UConexao>");
-                gravador.GravarLinha("    <Nome>" + configuracao.NomeConexao + "</Nome>");
+                gravador.GravarLinha("    <Nome>" + SecurityElement.Escape(configuracao.NomeConexao) + "</Nome>");
                 gravador.GravarLinha("  </UConexao>");
                 gravador.GravarLinha("  <OutrosDados>");
                 gravador.GravarLinha("    <Senha>" + CriptografaInformacao(configuracao.Senha) + "</Senha>");
@@ -74,8 +74,8 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
             {
                 CodigoEmpresa = Convert.ToInt16(informacaoInicial("empresa")),
                 CodigoFilial = Convert.ToInt16(informacaoInicial("filial")),
-                DataInicial = Convert.ToDateTime(informacaoInicial("dtinicial")),
-                DataFinal = Convert.ToDateTime(informacaoInicial("dtfinal")),
+                DataInicial = ConverterData(informacaoInicial("dtinicial")),
+                DataFinal = ConverterData(informacaoInicial("dtfinal")),
                 Usuario = informacaoInicial("usuario"),
                 NomeConexao = RetornarInformacaoNodoSecundario(nodoConfiguracao.DocumentElement.ChildNodes.Item(1), "Nome"),
                 Senha = DescriptografarSenha(RetornarInformacaoNodoSecundario(nodoConfiguracao.DocumentElement.ChildNodes.Item(2), "Senha"))
@@ -98,6 +98,14 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
                 .FirstOrDefault(x => x.Name == y)?.InnerText;
 
             return informacaoSecundario(nomeInformacao);
+        }
+
+        private static DateTime ConverterData(string valor)
+        {
+            DateTime data;
+            return DateTime.TryParseExact(valor, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out data)
+                ? data
+                : Convert.ToDateTime(valor);
         }
 
         private string CriptografaInformacao(string informacaoCriptografada)
