@@ -51,9 +51,9 @@ namespace Mivorio.Empresarial.Negocios.Contabilidade
             if (material == null)
                 return null;
 
-            // When the branch city is unknown, the service is treated as out of state. Same-state
-            // client and branch use the in-state code.
-            if (filialCidade == null)
+            // When the client or branch city is unknown, the service is treated as out of state.
+            // Same-state client and branch use the in-state code.
+            if (entidadeCidade == null || filialCidade == null)
                 return material.CodigoCmeFUF;
 
             return entidadeCidade.CodigoEstado == filialCidade.CodigoEstado ? material.CodigoCmeDUF : material.CodigoCmeFUF;
