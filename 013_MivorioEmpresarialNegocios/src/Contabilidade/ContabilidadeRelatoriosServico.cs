@@ -147,6 +147,7 @@ namespace Mivorio.Empresarial.Negocios.Contabilidade
 
         public void InserirRelatorioContabilidadeOrcadoRealizadoAcumulado(string filtros, string dataInicial, string dataFinal, string dataCompetenciaAnalise)
         {
+            _dadosMapaOrcadoRealizado.Clear();
             PopularDadosMapaOrcadoRealizadoNaoAgrupado(filtros, dataInicial, dataFinal, dataCompetenciaAnalise);
 
             _contabilidadeRepositorio.LimparInserirTmpCustoOrcadoRealizadoAcumulado(PopularDadosMapaOrcadoRealizadoAgrupado(dataCompetenciaAnalise), _codigoUsuario);
