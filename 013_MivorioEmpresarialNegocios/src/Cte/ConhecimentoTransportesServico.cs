@@ -25,24 +25,24 @@ namespace Mivorio.Empresarial.Negocios.Cte
             // a comma is not matched, so that amount stays as it is.
             var regex = new Regex(@"\d+\.\d+[0-9]?");
             var match = regex.Matches(observacao);
+            int deslocamento = observacao.Contains("Vl. IRRF Ret") ? 0 : 1;
 
-            for (int i = 0; i < match.Count; i++)
+            for (int i = match.Count - 1; i >= 0; i--)
             {
                 string numero = match[i].Value;
 
                 // Position decides the meaning: the first number found is taken as IRRF and the
-                // second as CSLL. Any further numbers are left alone, so the remarks must not hold
-                // another decimal before these amounts.
-                switch (i)
+                // second as CSLL; without the IRRF label, the first is taken as CSLL. Any further
+                // numbers are left alone, so the remarks must not hold another decimal before these amounts.
+                switch (i + deslocamento)
                 {
                     case 0:
-                        // Replace changes every copy of that text, not just this match. If the
-                        // IRRF and CSLL amounts are equal, the first replacement also rewrites the
-                        // second amount.
-                        observacao = observacao.Replace(numero, valores.valorIRRF.ToString("0.00").Replace(",", "."));
+                        // Only this match is rewritten, at its own position, so equal amounts
+                        // elsewhere in the text stay untouched.
+                        observacao = observacao.Remove(match[i].Index, numero.Length).Insert(match[i].Index, (string)valores.valorIRRF.ToString("0.00").Replace(",", "."));
                         break;
                     case 1:
-                        observacao = observacao.Replace(numero, valores.valorCSSL.ToString("0.00").Replace(",", "."));
+                        observacao = observacao.Remove(match[i].Index, numero.Length).Insert(match[i].Index, (string)valores.valorCSSL.ToString("0.00").Replace(",", "."));
                         break;
                     default:
                         continue;
@@ -70,6 +70,7 @@ namespace Mivorio.Empresarial.Negocios.Cte
         public void AtualizarDescricaoObsGeraisCTeIRRFeCSSL(int codigoConhecimento)
         {
             var transporteConhecimentoFrete = _cteRepositorio.ObterTransporteConhecimentoFrete(codigoConhecimento);
+            transporteConhecimentoFrete.DescricaoObs = transporteConhecimentoFrete.DescricaoObs ?? "";
 
             //Pegar os novos valores de IRRF e CSSL atualizados.
             dynamic valorIRRF = _repositorioBase.BuscarPorQuery($@"SELECT SUM(VL_CSLL_RETIDO) as valorCSSL, SUM(VL_IRRF_RETIDO) as valorIRRF FROM TBL_TRANSPORTES_CONHECIMENTO_FRETE WHERE CD_CONHECIMENTO = {codigoConhecimento}");
@@ -80,7 +81,7 @@ namespace Mivorio.Empresarial.Negocios.Cte
             {
                 // If either label is already present, existing amounts are replaced by position
                 // and no missing label is appended. For example, remarks holding only "Vl. CSLL
-                // Ret: 3.00" get the IRRF total put in place of 3.00.
+                // Ret: 3.00" get the CSLL total put in place of 3.00.
                 if (transporteConhecimentoFrete.DescricaoObs.Contains("Vl. IRRF Ret") || transporteConhecimentoFrete.DescricaoObs.Contains("Vl. CSLL Ret"))
                 {
                     transporteConhecimentoFrete.DescricaoObs = AtualizarValoresImpostosDescricaoObsGerais(transporteConhecimentoFrete.DescricaoObs, valorIRRF);
