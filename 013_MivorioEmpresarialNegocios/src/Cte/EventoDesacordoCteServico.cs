@@ -99,7 +99,7 @@ namespace Mivorio.Empresarial.Negocios.Cte
                 xml.AppendLine(@"         <evPrestDesacordo>");
             xml.AppendLine(@"            <descEvento>Prestacao do Servico em Desacordo</descEvento>");
             xml.AppendLine(@"            <indDesacordoOper>1</indDesacordoOper>");
-            xml.AppendLine(@"            <xObs>" + cteEventoDesacordo.DescricaoMotivo + "</xObs>");
+            xml.AppendLine(@"            <xObs>" + System.Security.SecurityElement.Escape(cteEventoDesacordo.DescricaoMotivo) + "</xObs>");
             xml.AppendLine(@"         </evPrestDesacordo>");
             xml.AppendLine(@"      </detEvento>");
 
