@@ -81,7 +81,7 @@ namespace Mivorio.Empresarial.Negocios.Cte
             try
             {
                 var configuracoesCte = _contexto.ConfiguracoesCte.FirstOrDefault();
-                var diretorioDfe = configuracoesCte.DiretorioPadraoExportacao;
+                var diretorioDfe = configuracoesCte?.DiretorioPadraoExportacao;
                 if (string.IsNullOrEmpty(diretorioDfe))
                     return;
                 if (!Directory.Exists(diretorioDfe)) Directory.CreateDirectory(diretorioDfe);
