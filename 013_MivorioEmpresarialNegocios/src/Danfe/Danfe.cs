@@ -68,7 +68,7 @@ namespace Mivorio.Empresarial.Negocios.Danfe
         private void AnexarXmlLancamento(byte[] xmlSalvo, int numeroDocumento)
         {
             MemoryStream memStream = new MemoryStream(xmlSalvo);
-            FileStream fileStream = new FileStream(string.Format(@"{0}\Xml_{1}_{2}.xml", _danfeRepositorio.DiretorioGeracao(), _codigoFilial, numeroDocumento), FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream fileStream = new FileStream(string.Format(@"{0}\Xml_{1}_{2}.xml", _danfeRepositorio.DiretorioGeracao(), _codigoFilial, numeroDocumento), FileMode.Create, FileAccess.ReadWrite);
             fileStream.Write(xmlSalvo, 0, memStream.ToArray().Count());
             fileStream.Close();
         }
@@ -376,7 +376,7 @@ namespace Mivorio.Empresarial.Negocios.Danfe
             {
                 // variavel que conrem xml da nota gerado conforme layout.
                 ObterDadosEmpresaLayout(x, false);
-                byte[] xmlSalvo = ObterXmlGerado(x.CodigoLancamento, OrigemNota.NotaVenda);
+                byte[] xmlSalvo = _danfeRepositorio.XmlSalvoOutrasNotas(x.CodigoLancamento);
 
                 if (xmlSalvo != null)
                     AnexarXmlLancamento(xmlSalvo, x.NumeroDocumento);
