@@ -33,6 +33,9 @@ public class GravarMaterialNbsEnvioDtoValidator : AbstractValidator<GravarMateri
         // description therefore has 3 to 1500 characters, and both limits report the same error
         // code.
         RuleFor(x => x.DescricaoNbs)
+            .NotNull()
+            .WithErrorCode("txt_DescricaoNbs")
+            .WithMessage("A {PropertyName} deve ser informada!")
             .MinimumLength(3)
             .WithErrorCode("txt_DescricaoNbs")
             .WithMessage("A {PropertyName} deve ter no mínimo {MinLength} caracteres. Você informou: {TotalLength}!")
