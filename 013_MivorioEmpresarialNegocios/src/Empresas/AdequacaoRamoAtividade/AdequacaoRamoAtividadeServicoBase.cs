@@ -155,6 +155,9 @@ namespace Mivorio.Empresarial.Negocios.Empresas.AdequacaoRamoAtividade
 
                 foreach (var item in objeto.Items)
                 {
+                    if (!(item is string))
+                        continue;
+
                     // Combo entries are only checked by value, so an exception by control name
                     // never applies here.
                     var itemAdequadoTuple = VerificarAdequacao(item);
