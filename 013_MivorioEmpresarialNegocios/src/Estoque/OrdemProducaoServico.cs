@@ -152,7 +152,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque
         /// </summary>
         public int InserirOrdemProducao(OrdemProducao ordemProducao)
         {
-            // This returns the value produced by Insert() for the new order row.
+            // This returns the identity generated for the new order row.
             return _contexto.OrdemProducao.
                 Value(v => v.CodigoCliente, ordemProducao.CodigoCliente).
                 Value(v => v.Status, ordemProducao.Status).
@@ -175,7 +175,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                 Value(v => v.ReprocessamentoMaterial, ordemProducao.ReprocessamentoMaterial).
                 Value(v => v.CodigoOrdemPrincipal, ordemProducao.CodigoOrdemPrincipal).
                 Value(v => v.CodigoEmpresa, ordemProducao.CodigoEmpresa).
-                Insert();
+                InsertWithInt32Identity() ?? 0;
         }
         /// <summary>
         /// Insere a entidade de OrdemProducaoProdutoProduzido no banco de dados
@@ -324,8 +324,10 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                 // Each product's share is proportional to its own consumption cost. For example,
                 // with a value of 100 spread over two items costing 300 and 100, the shares are
                 // 100 * 300 / 400 = 75 and 100 * 100 / 400 = 25, so the shares add up to the full
-                // value before rounding.
-                var custoAgregado = valorRatear * produto.TotalCustoConsumo / totalCustoConsumoOrdem;
+                // value before rounding. When every item costs zero, the value is split equally.
+                var custoAgregado = totalCustoConsumoOrdem == 0
+                    ? valorRatear / produtosPermutados.Count
+                    : valorRatear * produto.TotalCustoConsumo / totalCustoConsumoOrdem;
                 // The share is added to the in-memory item after the ratio is taken, so later
                 // items in the loop still divide by the total calculated before the loop.
                 produto.TotalCustoConsumo += custoAgregado;
@@ -336,7 +338,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                     CodigoOrdemProducao = codigoOrdemProducao,
                     CodigoProdutoProduzido = produto.CodigoMaterial,
                     ValorCusto = custoAgregado,
-                    PercentualCusto = (custoAgregado / produto.TotalCustoConsumo) * 100,
+                    PercentualCusto = produto.TotalCustoConsumo == 0 ? 0 : (custoAgregado / produto.TotalCustoConsumo) * 100,
                 };
 
                 // The record of the share is inserted before the product is updated, and both
