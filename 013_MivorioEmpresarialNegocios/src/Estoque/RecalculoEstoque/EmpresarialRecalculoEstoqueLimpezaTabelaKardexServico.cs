@@ -58,13 +58,14 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
                 ("Estoque", "DBO.TBL_MATERIAIS_ESTOQUE"),
                 ("Estoque Lotes", "DBO.TBL_MATERIAIS_ESTOQUE_LOTES"),
                 ("Estoque Almoxarifado", "DBO.TBL_MATERIAIS_ESTOQUE_ALMOXARIFADO"),
+                ("Kardex Estoque Almoxarifado", "DBO.TBL_MATERIAIS_KARDEX_ESTOQUE_ALMOXARIFADO"),
             };
 
             for (int i = 0; i < tabelas.Length; i++)
             {
                 var (descricao, nomeTabela) = tabelas[i];
 
-                // Example: for the first of 6 tables this reports "1 de 6 - 16.7%".
+                // Example: for the first of 7 tables this reports "1 de 7 - 14.3%".
                 progresso?.Report($"Preparando tabelas: {descricao} ({i + 1} de {tabelas.Length} - {((i + 1) * 100.0 / tabelas.Length):F1}%)");
 
                 await _repositorio.ExecutarComandoAsync($"TRUNCATE TABLE {nomeTabela}").ConfigureAwait(false);
