@@ -125,10 +125,10 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
             List<RegistroOrigem> registros,
             (Dictionary<int, (bool UsaControleLotes, bool UsaControleAlmoxarifado)> Empresas, bool IsEstoqueImportacaoDados) configuracoes)
         {
-            // Workers share one queue, so sorted order is only the dequeue order: up to five
-            // records run at once, and the procedure calls can finish out of date order for the
-            // same product.
-            var fila = new ConcurrentQueue<RegistroOrigem>(registros);
+            // Records are grouped by material, so one worker runs every record of a product in
+            // sorted order; up to five products run at once.
+            var fila = new ConcurrentQueue<List<RegistroOrigem>>(
+                registros.GroupBy(r => r.CodigoMaterial).Select(g => g.ToList()));
 
             // Each of the five workers opens its own connection and drains the shared queue until
             // it is empty, so fewer records than workers just leaves some workers idle.
@@ -138,7 +138,8 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
                 // finds the queue empty or a procedure call throws.
                 using var conexao = _repositorio.ObterNovaConexao();
 
-                while (fila.TryDequeue(out var registro))
+                while (fila.TryDequeue(out var grupo))
+                foreach (var registro in grupo)
                 {
                     // A company with no row in Empresa is treated as using neither lot nor
                     // warehouse control instead of failing.
