@@ -15,7 +15,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
 {
     public class RecalculoEstoqueServico : FiltrosRecalculoEstoque
     {
-        private readonly List<DadosParametrosCalculaEstoque> listaDadosProcedureParametrosCalculaEstoque;
+        private readonly List<DadosParametrosCalculaEstoque> listaDadosProcedureParametrosCalculaEstoque = new List<DadosParametrosCalculaEstoque>();
         private readonly EstoqueRepositorio _estoqueRepositorio;
         private readonly int _codigoEmpresa;
         private readonly int _codigoFilial;
@@ -362,14 +362,14 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
 
             if (_dadosRecalculo.ModuloRecalculo == 0)
             {
-                // With no date filter, " AND " is placed right after WHERE. The resulting SQL only
-                // parses when the other filter supplies a matching leading condition.
-                _estoqueRepositorio.ExecutarComando(string.Format(@"DELETE FROM  DBO.TBL_MATERIAIS_ESTOQUE_FILA  WHERE {0} (CD_MATERIAL = {1}) AND  {2}", FiltroDataFila != "" ? FiltroDataFila : " AND ", codigoMaterial, FiltroFila));
+                // The date filter, when set, is joined with AND before the material condition, and
+                // the filial filter, when set, is joined with AND after it.
+                _estoqueRepositorio.ExecutarComando(string.Format(@"DELETE FROM  DBO.TBL_MATERIAIS_ESTOQUE_FILA  WHERE {0} (CD_MATERIAL = {1}) {2}", FiltroDataFila != "" ? FiltroDataFila + " AND " : "", codigoMaterial, FiltroFila != "" ? " AND " + FiltroFila : ""));
             }
 
             if (_dadosRecalculo.ModuloRecalculo == 0 || _dadosRecalculo.ModuloRecalculo == 1)
             {
-                _estoqueRepositorio.ExecutarComando(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_CUSTO WHERE {0} (CD_MATERIAL = {1}) AND {2}", FiltroDataKardex != "" ? FiltroDataKardex : " AND ", codigoMaterial, FiltroKardex));
+                _estoqueRepositorio.ExecutarComando(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_CUSTO WHERE {0} (CD_MATERIAL = {1}) {2}", FiltroDataKardex != "" ? FiltroDataKardex + " AND " : "", codigoMaterial, FiltroKardex != "" ? " AND " + FiltroKardex : ""));
             }
         }
 
@@ -386,8 +386,8 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
         {
             if (recalculoTotal == false)
             {
-                // Product codes typed as "1; 2" become the IN list "1,2".
-                Filtro = "(CD_MATERIAL in(" + ApenasCodigos(_dadosRecalculo.CodigoProduto).Replace("; ", ",") + ")";
+                // Product codes typed as "1; 2" become the IN list "1, 2".
+                Filtro = _dadosRecalculo.CodigoProduto != "" ? "(CD_MATERIAL in(" + ApenasCodigos(_dadosRecalculo.CodigoProduto).Replace(";", ",") + "))" : "(CD_MATERIAL > 0)";
 
                 if (_dadosRecalculo.DataFinal != null)
                 {
@@ -401,7 +401,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
 
                 if (_dadosRecalculo.CodigoProduto != "")
                 {
-                    Filtro += " AND (CD_MATERIAL = " + ApenasCodigos(_dadosRecalculo.CodigoProduto).Replace(";", "OR CD_MATERIAL=");
+                    Filtro += " AND (CD_MATERIAL = " + ApenasCodigos(_dadosRecalculo.CodigoProduto).Replace(";", " OR CD_MATERIAL = ") + ")";
                 }
 
 
@@ -417,9 +417,9 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
 
                 if (_dadosRecalculo.CodigoFilial != "")
                 {
-                    // FiltroFila splits filial codes on "; " (with a space) while FiltroKardex
-                    // splits on ";" alone, so the two filters tokenize the same input differently.
-                    FiltroFila += "(1 = 1) AND (CD_FILIAL = " + ApenasCodigos(_dadosRecalculo.CodigoFilial).Replace("; ", " OR CD_FILIAL = ") + ")";
+                    // FiltroFila and FiltroKardex both split filial codes on ";", so the two
+                    // filters tokenize the same input alike.
+                    FiltroFila += "(1 = 1) AND (CD_FILIAL = " + ApenasCodigos(_dadosRecalculo.CodigoFilial).Replace(";", " OR CD_FILIAL = ") + ")";
                 }
 
                 if (_dadosRecalculo.CodigoFilial != "")
@@ -535,7 +535,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
             // The date range is prepended and DT_LANCAMENTO becomes DT_EMISSAO, so the purchase
             // and issued-note queries filter by emission date; FiltroEstoqueAuxiliar keeps the
             // filter as it was before this rewrite.
-            FiltroEstoque = (FiltroDataKardex != "" ? FiltroDataKardex : " AND ") + " " + FiltroEstoque;
+            FiltroEstoque = (FiltroDataKardex != "" ? FiltroDataKardex + " AND " : "") + FiltroEstoque;
             FiltroEstoque = FiltroEstoque.Replace("DT_LANCAMENTO", "DT_EMISSAO");
 
             // The list is cleared so a second call on the same instance does not replay the
@@ -569,29 +569,35 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
             Filtro = string.Format(@"(CD_MATERIAL > 0) AND (CD_EMPRESA = {0})", _codigoEmpresa);
 
             // When no filial codes were given, the service's own filial is used.
-            Filtro += " AND (CD_FILIAL = " + (_dadosRecalculo.CodigoFilial != "" ? ApenasCodigos(_dadosRecalculo.CodigoFilial) : _codigoFilial.ToString()) + ")";
+            Filtro += " AND (CD_FILIAL = " + (_dadosRecalculo.CodigoFilial != "" ? ApenasCodigos(_dadosRecalculo.CodigoFilial).Replace(";", " OR CD_FILIAL = ") : _codigoFilial.ToString()) + ")";
 
             if (contadorNulo == true && (_dadosRecalculo.CodigoProduto != ""))
             {
-                Filtro += " AND CD_MATERIAL = " + ApenasCodigos(_dadosRecalculo.CodigoProduto);
+                Filtro += " AND (CD_MATERIAL = " + ApenasCodigos(_dadosRecalculo.CodigoProduto).Replace(";", " OR CD_MATERIAL = ") + ")";
             }
 
-            // An OR is appended after every kardex material code, so the resulting expression
-            // depends on how AtualizarMateriaisEstoqueKardex completes it.
+            // An OR is appended after every kardex material code, and the list is closed with a
+            // false condition, so no kardex codes select no material.
             Filtro += " AND (";
             _estoqueRepositorio.ObterCodigosMateriaisKardex()
                 .ForEach(x => { Filtro += string.Format("CD_MATERIAL = {0} OR ", x); });
+            Filtro += "1 = 0)";
 
             // The update trigger on TBL_MATERIAIS_ESTOQUE is disabled only around the bulk kardex
-            // update and re-enabled right after. An exception between these two statements would
-            // leave it disabled.
+            // update and re-enabled right after. It is re-enabled even when an exception occurs
+            // between these two statements.
             _estoqueRepositorio.ExecutarComando("ALTER TABLE DBO.TBL_MATERIAIS_ESTOQUE DISABLE TRIGGER TRG_TBL_MATERIAIS_ESTOQUE_REGATUALIZAR");
 
-            _estoqueRepositorio.AtualizarMateriaisEstoqueKardex(Filtro);
+            try
+            {
+                _estoqueRepositorio.AtualizarMateriaisEstoqueKardex(Filtro);
 
-            GravarMD5(Filtro, "TBL_MATERIAIS", "");
-
-            _estoqueRepositorio.ExecutarComando("ALTER TABLE DBO.TBL_MATERIAIS_ESTOQUE ENABLE TRIGGER TRG_TBL_MATERIAIS_ESTOQUE_REGATUALIZAR");
+                GravarMD5(Filtro, "TBL_MATERIAIS", "");
+            }
+            finally
+            {
+                _estoqueRepositorio.ExecutarComando("ALTER TABLE DBO.TBL_MATERIAIS_ESTOQUE ENABLE TRIGGER TRG_TBL_MATERIAIS_ESTOQUE_REGATUALIZAR");
+            }
 
             GravarMD5(Filtro, "TBL_MATERIAIS_ESTOQUE", "");
 
