@@ -40,7 +40,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Boletos.Uniprime
         private string GerarInformacoesDetalhes()
         {
             var builder = new StringBuilder();
-            var numeroRegistro = 0;
+            var numeroRegistro = 2;
             foreach (var remessa in _boletosRemessas)
                 builder.AppendLine(GerarDetalhes(remessa, numeroRegistro++).Generate());
 
@@ -107,7 +107,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Boletos.Uniprime
 
         private TrailerUniprime GerarInformacoesTrailer()
         {
-            return new TrailerUniprime();
+            // The header is record 1 and the details follow it, so the trailer comes last.
+            return new TrailerUniprime { NumeroSequencialRegistro = _boletosRemessas.Count + 2 };
         }
 
         private string GerarNumeroControleParticipante(DadosFinanceiroBoletosRemessa remessa)
@@ -131,9 +132,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Boletos.Uniprime
         {
             var stringRemessa = new StringBuilder();
             stringRemessa.AppendLine(GerarInformacoesHeader().Generate());
-            // The detail block already ends with a line break, so AppendLine adds an empty line
-            // before the trailer.
-            stringRemessa.AppendLine(GerarInformacoesDetalhes());
+            // The detail block already ends with a line break, so it is appended without another
+            // one before the trailer.
+            stringRemessa.Append(GerarInformacoesDetalhes());
             stringRemessa.AppendLine(GerarInformacoesTrailer().Generate());
             return stringRemessa.ToString();
         }
