@@ -154,9 +154,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 case "03":
                 case "05":
                 case "06":
+                case "10":
                 case "41":
                 case "43":
                 case "44":
+                case "45":
+                case "47":
                     segmento.Append(GerarSegmentoAB(remessa));
                     break;
                 case "30":
