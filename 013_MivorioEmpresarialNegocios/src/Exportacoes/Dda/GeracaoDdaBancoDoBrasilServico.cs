@@ -271,7 +271,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                         segmentoB.Logradouro = " ";
                         segmentoB.Numero = entidade.NumeroEndereco ?? 0;
                         segmentoB.Complemento = entidade.DescricaoComplemento ?? new string(' ', 1);
-                        segmentoB.Bairro = (entidade.Bairro.ToUpper() ?? new string(' ', 1)).RemoverAcentos();
+                        segmentoB.Bairro = (entidade.Bairro?.ToUpper() ?? new string(' ', 1)).RemoverAcentos();
                         segmentoB.Cidade = (cidade.Nome.ToUpper() ?? new string(' ', 1)).RemoverAcentos();
                         // This needs at least 5 digits once non-digits are stripped. The last 3
                         // digits become the complement. Example: "12345-678" gives "12345" and
@@ -300,9 +300,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
                 segmentoB.NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf();
                 segmentoB.Logradouro = " "; //A princípio não necessário para pagamentos na C/C (Bradesco, Itaú, Santander, Caxa, Bgn, Sicoob, etc.).
-                // This throws when the supplier number has no digits, because int.Parse is given
-                // an empty string.
-                segmentoB.Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor));
+                // A supplier number without digits is written as 0.
+                segmentoB.Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor), out var numeroFornecedor) ? numeroFornecedor : 0;
                 segmentoB.Complemento = " ";
                 segmentoB.Bairro = " ";
                 segmentoB.Cidade = " ";

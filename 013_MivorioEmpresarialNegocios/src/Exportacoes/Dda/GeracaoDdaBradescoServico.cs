@@ -279,9 +279,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          segmentoB.TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf()));
          segmentoB.NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf();
          segmentoB.Logradouro = remessa.EnderecoEmpresa.ToUpper();
-         segmentoB.Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa));
+         segmentoB.Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa), out var numero) ? numero : 0;
          segmentoB.Complemento = remessa.ComplementoEmpresa ?? new string(' ', 1);
-         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa.ToUpper() ?? new string(' ', 1));
+         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa?.ToUpper() ?? new string(' ', 1));
          segmentoB.Cidade = UtilitarioTexto.RemoverAcentos(remessa.CidadeEmpresa.ToUpper() ?? new string(' ', 1));
          segmentoB.Cep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Substring(0, 5);
          segmentoB.ComplementoCep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa)
@@ -305,9 +305,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          segmentoB.TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf()));
          segmentoB.NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf();
          segmentoB.Logradouro = remessa.EnderecoEmpresa.ToUpper();
-         segmentoB.Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa));
+         segmentoB.Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa), out var numero) ? numero : 0;
          segmentoB.Complemento = remessa.ComplementoEmpresa ?? new string(' ', 1);
-         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa.ToUpper() ?? new string(' ', 1));
+         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa?.ToUpper() ?? new string(' ', 1));
          segmentoB.Cidade = UtilitarioTexto.RemoverAcentos(remessa.CidadeEmpresa.ToUpper() ?? new string(' ', 1));
          segmentoB.Cep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Substring(0, 5);
          segmentoB.ComplementoCep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa)

@@ -305,7 +305,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                     TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf())),
                     NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf(),
                     Endereco = remessa.EnderecoFornecedor ?? " ",
-                    Numero = int.Parse(ObterSomenteNumeros(remessa.NumeroFornecedor)),
+                    Numero = int.TryParse(ObterSomenteNumeros(remessa.NumeroFornecedor), out var numeroFornecedor) ? numeroFornecedor : 0,
                     Complemento = remessa.ComplementoFornecedor ?? " ",
                     Bairro = remessa.DescricaoBairroFornecedor ?? " ",
                     Cidade = remessa.CidadeFornecedor ?? " ",

@@ -250,7 +250,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                         Logradouro = " ",
                         Numero = entidade.NumeroEndereco.GetValueOrDefault(),
                         Complemento = entidade.DescricaoComplemento ?? new string(' ', 1),
-                        Bairro = UtilitarioTexto.RemoverAcentos(entidade.Bairro.ToUpper() ?? new string(' ', 1)),
+                        Bairro = UtilitarioTexto.RemoverAcentos(entidade.Bairro?.ToUpper() ?? new string(' ', 1)),
                         Cidade = UtilitarioTexto.RemoverAcentos(entidade.Cidades.Nome.ToUpper() ?? new string(' ', 1)),
                         Cep = RemoverCaracteresAlfanumericos(entidade.CEP).Substring(0, 5),
                         ComplementoCep = RemoverCaracteresAlfanumericos(entidade.CEP).Substring(RemoverCaracteresAlfanumericos(entidade.CEP).Length - 3),
