@@ -334,8 +334,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         }
 
         /// <summary>
-        /// For phone keys, "55" is added unless it already appears in the first two digits, and a
-        /// "+" is always prefixed. Example: "(11) 98765-4321" becomes "+5511987654321". A CNPJ key
+        /// For phone keys, "55" is added unless the number is longer than a national one (11 digits)
+        /// and already starts with "55", and a "+" is always prefixed. Example: "(11) 98765-4321" becomes "+5511987654321". A CNPJ key
         /// is replaced by the beneficiary's unformatted document number.
         /// </summary>
         private string ObterChavePix(EntidadeChavePix dadosPix, string cpfCnpj)
@@ -344,7 +344,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                 case TipoChavePix.Telefone:
                     var telefone = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
-                    return $"+{(telefone.Substring(0, 2).Contains("55") ? "" : "55")}{telefone}";
+                    return $"+{(telefone.Length > 11 && telefone.StartsWith("55") ? "" : "55")}{telefone}";
                 case TipoChavePix.CpfCnpj:
                     return cpfCnpj;
                 default:

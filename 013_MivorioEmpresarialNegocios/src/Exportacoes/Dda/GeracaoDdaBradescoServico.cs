@@ -326,7 +326,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          {
             case TipoChavePix.Telefone:
                var celular = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
-               return $"+{(celular.Substring(0,2).Contains("55") ? "" : "55" )}{celular}";
+               return $"+{(celular.Length > 11 && celular.StartsWith("55") ? "" : "55" )}{celular}";
             case TipoChavePix.CpfCnpj:
                return dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
             default:

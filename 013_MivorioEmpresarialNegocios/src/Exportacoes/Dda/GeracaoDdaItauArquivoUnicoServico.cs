@@ -780,9 +780,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 // Telefone
                 case TipoChavePix.Telefone:
                     var telefoneSemPontosEAfins = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
-                    // The +55 country prefix is added unless "55" already appears in the first two
-                    // digits. Example: "(11) 91234-5678" becomes "+5511912345678".
-                    return $"+{(telefoneSemPontosEAfins.Substring(0, 2).Contains("55") ? "" : "55")}{telefoneSemPontosEAfins}";
+                    // The +55 country prefix is added unless the number is longer than a national
+                    // one (11 digits) and already starts with "55". Example: "(11) 91234-5678"
+                    // becomes "+5511912345678".
+                    return $"+{(telefoneSemPontosEAfins.Length > 11 && telefoneSemPontosEAfins.StartsWith("55") ? "" : "55")}{telefoneSemPontosEAfins}";
                 case TipoChavePix.CpfCnpj:
                     // For a CPF/CNPJ key, the document passed in is used instead of the stored key
                     // text.

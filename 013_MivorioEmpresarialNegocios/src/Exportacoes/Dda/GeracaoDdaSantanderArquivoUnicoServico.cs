@@ -104,7 +104,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             headerLote.DigitoVerificadorConta = remessa.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";
             headerLote.NomeEmpresa = UtilitarioTexto.RemoverAcentos(remessa.NomeEmpresa.ToUpper() ?? new string(' ', 1));
             headerLote.Mensagem = " ";
-            headerLote.Logradouro = UtilitarioTexto.RemoverAcentos(remessa.EnderecoEmpresa.ToUpper() ?? new string(' ', 1));
+            headerLote.Logradouro = UtilitarioTexto.RemoverAcentos(remessa.EnderecoEmpresa?.ToUpper() ?? new string(' ', 1));
             headerLote.Numero = remessa.NumeroEmpresa ?? "0";
             headerLote.Complemento = UtilitarioTexto.RemoverAcentos(remessa.ComplementoEmpresa ?? new string(' ', 1));
             headerLote.Cidade = UtilitarioTexto.RemoverAcentos(remessa.CidadeEmpresa.ToUpper() ?? new string(' ', 1));
@@ -276,7 +276,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                     TipoInscricao = int.Parse(ObterTipoIncricao(UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjFornecedor))),
                     NumeroInscricao = UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjFornecedor),
                     Logradouro = " ",
-                    Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor)),
+                    Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor ?? ""), out var numeroFornecedor) ? numeroFornecedor : 0,
                     Complemento = " ",
                     Bairro = " ",
                     Cidade = " ",
@@ -315,12 +315,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         {
             switch (dadosPix.CodigoTipoChave)
             {
-                // Phone keys get a leading "+" and the country prefix 55 unless their first two
-                // digits already contain "55". For example, "(11) 98765-4321" becomes
-                // "+5511987654321".
+                // Phone keys get a leading "+" and the country prefix 55 unless they are longer
+                // than a national number (11 digits) and already start with "55". For example,
+                // "(11) 98765-4321" becomes "+5511987654321".
                 case TipoChavePix.Telefone:
                     var chavePixTelefone = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
-                    return $"+{(chavePixTelefone.Substring(0, 2).Contains("55") ? "" : "55")}{dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra()}";
+                    return $"+{(chavePixTelefone.Length > 11 && chavePixTelefone.StartsWith("55") ? "" : "55")}{dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra()}";
                 // For CPF/CNPJ keys the document number is sent instead of the stored key text.
                 case TipoChavePix.CpfCnpj:
                     return cpfCnpj;
