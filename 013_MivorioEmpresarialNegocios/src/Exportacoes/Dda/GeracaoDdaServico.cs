@@ -52,9 +52,19 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 return "0";
 
             linhaDigitavel = ObterSomenteNumeros(linhaDigitavel);
-            // Digits-only input must be at least 44 long, or Substring throws. Exactly 44 takes 12
-            // digits from position 32; any other length takes 15 and needs at least 47. Positions
-            // 9, 20 and 31 are dropped, and the first four digits stay first.
+            // A 44-digit barcode is returned as it is. A 48-digit line drops the check digit that
+            // closes each block of 12. Any other length takes 15 digits from position 32 and needs
+            // at least 47; positions 9, 20 and 31 are dropped, and the first four digits stay first.
+            if (linhaDigitavel.Length == 44)
+                return linhaDigitavel;
+
+            if (linhaDigitavel.Length == 48)
+                return
+                    linhaDigitavel.Substring(0, 11) +
+                    linhaDigitavel.Substring(12, 11) +
+                    linhaDigitavel.Substring(24, 11) +
+                    linhaDigitavel.Substring(36, 11);
+
             return
                 linhaDigitavel.Substring(0, 4) +
                 (linhaDigitavel.Length == 44 ? linhaDigitavel.Substring(32, 12) : linhaDigitavel.Substring(32, 15)) +
