@@ -98,10 +98,11 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             foreach (var financeiroDdaRemessa in _dadosRemessa)
             {
                 _dadosTituloPagarRemessa = _repositorioFinanceiro.ObterTituloPagarParcela(financeiroDdaRemessa.CodigoLancamento);
+                var segmentosAntes = _contadorSegmento;
 
                 // The payment codes are tested one after another, not with else. Only an exact
-                // string match writes anything, and a null or unlisted code writes no segment. The
-                // installment is still marked as sent below.
+                // string match writes anything, and a null or unlisted code writes no segment. Such
+                // an installment is not marked as sent below.
                 if (new List<string> { "12", "13" }.Any(x => x == financeiroDdaRemessa.DescricaoFormaPagamentoDda))
                 {
                     GerarTextoSegmentoAB(financeiroDdaRemessa);
@@ -129,7 +130,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
                 // This runs per installment while the file is still being built, so a later
                 // exception leaves earlier installments marked even though no text is returned.
-                _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
+                if (_contadorSegmento != segmentosAntes)
+                    _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
             }
         }
 

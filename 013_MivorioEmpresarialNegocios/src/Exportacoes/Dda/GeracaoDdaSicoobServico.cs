@@ -50,8 +50,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                 _dadosTituloPagarRemessa = _repositorioFinanceiro.ObterTituloPagarParcela(financeiroDdaRemessa.CodigoLancamento);
 
+                var tamanhoAnterior = segmentoAB.Length;
                 // A payment code can match at most one list, so each instalment writes one kind of
-                // detail. An unmatched code writes nothing but is still marked as sent below.
+                // detail. An unmatched code writes nothing and is not marked as sent below.
                 if (new List<string>() { "01", "03", "05", "41", "43" }.Any(x => x == financeiroDdaRemessa.DescricaoFormaPagamentoDda))
                 {
                     _segmentoEnum = RemessaSicoob.Enum.SegmentoEnum.SegmentoAB;
@@ -77,7 +78,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
                 // Marking happens per instalment inside the loop, before the file is returned, so
                 // a later failure leaves earlier instalments already flagged.
-                _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
+                if (segmentoAB.Length > tamanhoAnterior)
+                    _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
                 contadorRegistroDetalhe++;
             }
             return segmentoAB;
