@@ -165,6 +165,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             return String.Join("", Regex.Split(texto, "[^\\d]"));
         }
 
+        private int ObterNumeroEndereco(string texto)
+        {
+            int numero;
+            return int.TryParse(RemoverCaracteresAlfanumericos(texto ?? ""), out numero) ? numero : 0;
+        }
+
         /// <summary>
         /// Up to 11 digits is treated as a CPF (type 1); anything longer is treated as a CNPJ (type
         /// 2).
@@ -332,7 +338,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 TipoMovimento = "0",
                 CodigoInstrucaoMovimento = "00",
                 CodigoCamaraCentralizadora = 18,
-                CodigoBancoFavorecido = remessa.NumeroAgenciaDigitoVerificadorEmpresa ?? (_repositorioFinanceiro.ObterNumeroBancoDestino(remessa.CodigoLancamento) ?? "0"),
+                CodigoBancoFavorecido = _repositorioFinanceiro.ObterNumeroBancoDestino(remessa.CodigoLancamento) ?? "0",
                 CodigoAgencia = remessa.NumeroAgenciaFornecedor ?? "0",
                 CodigoDigitoAgencia = remessa.DigitoVerificadorAgencia ?? "0",
                 NumeroContaCorrente = remessa.NumeroContaCorrenteFornecedor ?? "0",
@@ -362,7 +368,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf())),
                 NumeroInscricao = remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf(),
                 Logradouro = remessa.EnderecoEmpresa,
-                Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa)),
+                Numero = ObterNumeroEndereco(remessa.NumeroEmpresa),
                 Complemento = remessa.ComplementoEmpresa,
                 Bairro = remessa.BairroEmpresa,
                 Cidade = remessa.CidadeEmpresa,
@@ -515,7 +521,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                 NumeroSequencialRegistroLote = _contadorSegmentos,
                 CodigoReceitaTributo = _dadosTituloPagarRemessa.DescricaoCodigoReceita ?? new string(' ', 6),
-                TipoIdentificacaoContribuinte = (remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf()).RemoverFormatacaoCnpjCpf(),
+                TipoIdentificacaoContribuinte = ObterTipoIncricao(remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf()),
                 IdentificacaoContribuinte = remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf(),
                 IdentificadorFgts = _dadosTituloPagarRemessa.CodigoReferencia ?? "",
                 LacreConectividadeSocial = _dadosTituloPagarRemessa.CodigoLacreConectividade ?? "",
