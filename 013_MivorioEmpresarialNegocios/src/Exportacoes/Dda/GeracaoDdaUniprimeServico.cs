@@ -172,10 +172,11 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                 // The field is overwritten on each pass and is not read anywhere in this class.
                 _dadosTituloPagarRemessa = ObterParcelas(financeiroDdaRemessa);
+                var segmentosAntes = _contadorSegmentos;
 
                 // These codes must match the cases handled in GerarSegmentoAB. A code listed here
                 // but absent there, such as "10", writes nothing, adds nothing to the totals, and
-                // the installment is still marked.
+                // the installment is left unmarked.
                 if (new List<string>() { "01", "03", "10", "41" }.Any(x => x == financeiroDdaRemessa.DescricaoFormaPagamentoDda))
                     sb.Append(GerarSegmentoAB(financeiroDdaRemessa));
 
@@ -184,9 +185,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 if (new List<string>() { "30", "31", ""}.Any(x => x == financeiroDdaRemessa.DescricaoFormaPagamentoDda))
                     sb.Append(GerarSegmentoJ(financeiroDdaRemessa));
 
-                // The installment is flagged as sent even when its payment method matches neither
-                // list and no segment was written for it.
-                _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
+                // The installment is flagged as sent only when a segment was written for it.
+                if (_contadorSegmentos != segmentosAntes)
+                    _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
             }
             
             return sb.ToString();
@@ -265,6 +266,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
         private SegmentoB PopularSegmentoB(DadosFinanceiroDdaRemessa remessa)
         {
+            int numeroEmpresa;
+            int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa ?? string.Empty), out numeroEmpresa);
             var segmentoB = new SegmentoB
             {
                 NumeroSequencialRegistroLote = _contadorSegmentos,
@@ -273,7 +276,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf())),
                 NumeroInscricao = remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf(),
                 Logradouro = remessa.EnderecoEmpresa.RemoverAcentos(new[] { '-', ':' }),
-                Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa)),
+                Numero = numeroEmpresa,
                 Complemento = remessa.ComplementoEmpresa.RemoverAcentos(new[] { '-', ':' }),
                 Bairro = remessa.BairroEmpresa.RemoverAcentos(new[] { '-', ':' }),
                 Cidade = remessa.CidadeEmpresa.RemoverAcentos(new[] { '-', ':' }),
