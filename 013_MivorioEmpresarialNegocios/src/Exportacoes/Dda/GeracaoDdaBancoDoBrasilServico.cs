@@ -57,7 +57,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                                                //3 – PIS/PASEP
             header.NumeroInscricaoEmpresa = $"{remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf()}";
             header.CodigoConvenioBanco = ObterConvenioBancoDoBrasil(remessa);
-            header.CodigoAgenciaMantenedoraConta = remessa.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+            header.CodigoAgenciaMantenedoraConta = (remessa.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
             header.NumeroDigitoVerificadorAgencia = remessa.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
             header.NumeroContaCorrente = remessa.NumeroContaCorrenteEmpresa ?? "0";
             header.NumeroDigitoVerificadorConta = remessa.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";

@@ -52,7 +52,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          header.TipoInscricaoEmpresa = "2";
          header.NumeroInscricaoEmpresa = string.Join("", _dadosDda.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf());
          header.CodigoConvenioBanco = _dadosDda.NumeroConvenioDda ?? " ";
-         header.CodigoAgenciaMantenedoraConta = _dadosDda.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+         header.CodigoAgenciaMantenedoraConta = (_dadosDda.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
          header.NumeroDigitoVerificadorAgencia = _dadosDda.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
          header.NumeroContaCorrente = _dadosDda.NumeroContaCorrenteEmpresa ?? "0";
          header.NumeroDigitoVerificadorConta = _dadosDda.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";

@@ -56,7 +56,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             headerArquivo.TipoInscricaoEmpresa = "2";
             headerArquivo.NumeroInscricaoEmpresa = string.Join("", UtilitarioTexto.RemoverFormatacaoCnpjCpf(_dadosDda.NumeroCpfCnpjEmpresa));
             headerArquivo.CodigoConvenioBanco = ObterCodigoConvenioBanco(_dadosDda);
-            headerArquivo.CodigoAgenciaMantenedoraConta = _dadosDda.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+            headerArquivo.CodigoAgenciaMantenedoraConta = (_dadosDda.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
             headerArquivo.NumeroDigitoVerificadorAgencia = _dadosDda.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
             headerArquivo.NumeroContaCorrente = _dadosDda.NumeroContaCorrenteEmpresa ?? "0";
             headerArquivo.NumeroDigitoVerificadorConta = _dadosDda.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";

@@ -63,7 +63,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 // limpar caracteres especiais.
                 NumeroInscricaoEmpresa = String.Join("", dadosDda.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf()),
                 CodigoConvenioBanco = dadosDda.NumeroConvenioDda ?? " ",
-                CodigoAgenciaMantenedoraConta = dadosDda.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString(),
+                CodigoAgenciaMantenedoraConta = (dadosDda.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString(),
                 NumeroDigitoVerificadorAgencia = dadosDda.NumeroAgenciaDigitoVerificadorEmpresa ?? "0",
                 NumeroContaCorrente = dadosDda.NumeroContaCorrenteEmpresa ?? "0",
                 NumeroDigitoVerificadorConta = dadosDda.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0",

@@ -48,7 +48,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 TipoInscricaoEmpresa = "2",
                 NumeroInscricaoEmpresa = _dadosDda.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf(),
                 CodigoConvenioBanco = _dadosDda.NumeroConvenioDda ?? " ",
-                CodigoAgenciaMantenedoraConta = _dadosDda.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString(),
+                CodigoAgenciaMantenedoraConta = (_dadosDda.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString(),
                 NumeroDigitoVerificadorAgencia = _dadosDda.NumeroAgenciaDigitoVerificadorEmpresa ?? "0",
                 NumeroContaCorrente = _dadosDda.NumeroContaCorrenteEmpresa ?? "0",
                 NumeroDigitoVerificadorConta = _dadosDda.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0",

@@ -34,7 +34,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.RemessaSicoob.Header
             objeto.NumeroInscricaoEmpresa = string.Join("", UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjEmpresa));
             objeto.CodigoConvenioBanco = remessa.NumeroConvenioDda ?? new string(' ', 1);
             // Pads the agency to five digits, e.g. "123" becomes "00123".
-            objeto.CodigoAgenciaMantenedoraConta = remessa.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+            objeto.CodigoAgenciaMantenedoraConta = (remessa.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
             objeto.NumeroDigitoVerificadorAgencia =  remessa.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
             objeto.NumeroContaCorrente = remessa.NumeroContaCorrenteEmpresa ?? "0";
             objeto.NumeroDigitoVerificadorConta = remessa.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";
