@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob;
@@ -51,7 +52,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.RemessaSicoob.Seguimento
                 SeuNumero = remessa.NumeroDocumento ?? "0",
                 NossoNumero = remessa.Codigo.ToString(),
                 NomeContribuinte = remessa.NomeEmpresa ?? new string(' ', 1),
-                DataPagamento = ObterSomenteNumeros(remessa.DataPagamento.ToString()),
+                DataPagamento = ObterSomenteNumeros(string.Format(CultureInfo.InvariantCulture, "{0:ddMMyyyy}", remessa.DataPagamento)),
                 ValorPagamento = ObterSomenteNumeros(remessa.ValorParcela.ToString()),
             };
         }
