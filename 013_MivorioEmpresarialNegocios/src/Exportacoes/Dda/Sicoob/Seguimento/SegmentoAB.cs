@@ -75,12 +75,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.Sicoob.Seguimento
                 TipoInscricaoFavorecido = ObterTipoIncricao(UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjFornecedor)) ?? "2",
                 NumeroInscricaoFavorecido = UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjFornecedor),
                 FavorecidoLogradouro = remessa.EnderecoFornecedor ?? new string(' ', 1),
-                FavorecidoNumero = (string.IsNullOrWhiteSpace(remessa.NumeroFornecedor) ? 0 : int.Parse(remessa.NumeroFornecedor)),
+                FavorecidoNumero = (string.IsNullOrWhiteSpace(remessa.NumeroFornecedor) ? 0 : (int.TryParse(remessa.NumeroFornecedor, out var numeroFornecedor) ? numeroFornecedor : 0)),
                 FavorecidoComplemento = remessa.ComplementoFornecedor ?? new string(' ', 1),
                 FavorecidoBairro = remessa.DescricaoBairroFornecedor ?? new string(' ', 1),
                 FavorecidoCidade = remessa.CidadeFornecedor ?? new string(' ', 1),
                 FavorecidoCep = ObterSomenteNumeros(remessa.CepFornecedor),
-                FavorecidoComplementoCep = ObterSomenteNumeros(remessa.CepFornecedor).Substring(5, 3),
+                FavorecidoComplementoCep = ObterComplementoCep(remessa.CepFornecedor),
                 FavorecidoEstado = remessa.UfFornecedor ?? new string(' ', 1),
                 Vencimento = string.IsNullOrEmpty(remessa.DataVencimento.ToString()) ? new string(' ', 1) : remessa.DataVencimento.ToString("ddMMyyyy"),
                 ValorDocumento = (ObterSomenteNumeros((remessa.ValorParcela.ToString())) ?? "0"),
@@ -93,6 +93,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda.Sicoob.Seguimento
             };
 
             return segmentoB;
+        }
+
+        private string ObterComplementoCep(string cep)
+        {
+            var numeros = string.IsNullOrWhiteSpace(cep) ? string.Empty : (ObterSomenteNumeros(cep) ?? string.Empty);
+            return numeros.Length >= 8 ? numeros.Substring(5, 3) : new string(' ', 1);
         }
     }
 }
