@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Globalization;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Remessas;
 using Mivorio.Empresarial.Entities.Exportacoes.Remessas.Inter;
@@ -35,7 +37,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas
             _numeroUltimaRemessa = ultimaRemessa;
             _boletosRemessas = string.IsNullOrEmpty(codigosSelecionados)
                 ? _repositorioFinanceiro.BuscarBoletosRemessas()
-                : _repositorioFinanceiro.BuscarBoletosRemessas().Where(x => codigosSelecionados.Contains(x.CodigoLancamento.ToString())).ToList();
+                : _repositorioFinanceiro.BuscarBoletosRemessas().Where(x => Regex.Split(codigosSelecionados, @"\D+").Contains(x.CodigoLancamento.ToString())).ToList();
         }
 
         private HeaderRemessaInter GerarInformacoesHeader()
@@ -72,10 +74,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas
                 ValorTitulo = TratarValorDecimal(remessa.ValorSaldo),
                 DataLimitePagamento = 30,
                 DataEmissaoTitulo = remessa.DataEmissao.ToString("ddMMyy"),
-                JurosMora = remessa.PorcentagemMultaBoletoEntidade > 0 || remessa.PerncentualMultaBoletoContaCorrente > 0 ? 2 : 0,
+                JurosMora = remessa.PorcentagemJurosBoletoEntidade > 0 || remessa.PorcentagemJurosBoleto > 0 ? 2 : 0,
                 ValorDiaAtraso = TratarValorDecimal(remessa.ValorParcela * (remessa.PorcentagemJurosBoletoEntidade / 100)),
                 PercentualJurosMora = remessa.PorcentagemJurosBoletoEntidade > 0 ? TratarValorDecimal(remessa.PorcentagemJurosBoletoEntidade) : remessa.PorcentagemJurosBoletoEntidade == 0 && remessa.PorcentagemJurosBoleto > 0 ? TratarValorDecimal(remessa.PorcentagemJurosBoleto) : "0",
-                DataMora = remessa.PorcentagemMultaBoletoEntidade > 0 || remessa.PerncentualMultaBoletoContaCorrente > 0 ? remessa.DataVencimento.AddDays(1).ToString("ddMMyy") : "000000",
+                DataMora = remessa.PorcentagemJurosBoletoEntidade > 0 || remessa.PorcentagemJurosBoleto > 0 ? remessa.DataVencimento.AddDays(1).ToString("ddMMyy") : "000000",
                 CampoDesconto = remessa.PorcentagemDescontoBoletoEntidade > 0 || remessa.PorcentagemDescontoBoletoContaCorrente > 0 || remessa.NumeroDiasDescontoBoleto > 0 ? 2 : 0,
                 ValorDesconto = TratarValorDecimal(remessa.ValorParcela * (remessa.PorcentagemDescontoBoletoEntidade / 100)),
                 PercentualDesconto = TratarValorDecimal(remessa.PorcentagemDescontoBoletoEntidade),
@@ -107,9 +109,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas
         {
             var valor = 0m;
             if (remessa.PorcentagemMultaBoletoEntidade > 0 && remessa.MostrarValorMulta)
-                valor = remessa.PorcentagemMultaBoletoEntidade * remessa.ValorParcela;
+                valor = remessa.PorcentagemMultaBoletoEntidade / 100 * remessa.ValorParcela;
             else if (remessa.PerncentualMultaBoletoContaCorrente > 0 && remessa.MostrarValorMulta)
-                valor = remessa.PerncentualMultaBoletoContaCorrente * remessa.ValorParcela;
+                valor = remessa.PerncentualMultaBoletoContaCorrente / 100 * remessa.ValorParcela;
             return TratarValorDecimal(valor);
         }
 
@@ -123,9 +125,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas
 
         private int GerarInformacaoTipoInscricaoPagador(DadosFinanceiroBoletoRemessa remessa)
         {
-            // A 14-character document is coded 1; anything else, including a formatted CPF or
-            // CNPJ, is coded 2.
-            return remessa.CpfCnpjCliente.Length == 14 ? 1 : 2;
+            // With formatting removed, an 11-digit document (CPF) is coded 1; anything else is
+            // coded 2.
+            return remessa.CpfCnpjCliente.RemoverFormatacaoCnpjCpf().Length == 11 ? 1 : 2;
         }
 
         private string CalcularDataLimite(DadosFinanceiroBoletoRemessa remessa)
@@ -142,9 +144,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas
 
         private string TratarValorDecimal(decimal valor)
         {
-            // Rounds to two places and removes a comma separator, so 12.5 becomes "1250" under a
-            // comma culture. Under a culture whose decimal point is '.', the dot is left in place.
-            return Math.Round(valor, 2).ToString().Replace(",", "");
+            // Rounds to two places and removes the separator, so 12.5 becomes "1250" under any
+            // culture.
+            return Math.Round(valor, 2).ToString("0.00", CultureInfo.InvariantCulture).Replace(".", "");
         }
 
         private string GerarNumeroControleParticipante(DadosFinanceiroBoletoRemessa remessa)
