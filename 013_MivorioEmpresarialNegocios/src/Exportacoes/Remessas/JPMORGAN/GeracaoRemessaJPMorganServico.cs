@@ -8,6 +8,7 @@ using Mivorio.Empresarial.Utilitarios;
 using Mivorio.GeradorArquivoTexto;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -133,7 +134,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas.JPMORGAN
 
         private string TratarCasasDecimais(decimal valor)
         {
-            return Math.Round(valor, 2).ToString().Replace(",", "");
+            return Math.Round(valor, 2).ToString("F2", CultureInfo.InvariantCulture).Replace(".", "");
         }
 
         private string BuscarContaCorrente(DadosFinanceiroBoletoRemessa remessa)
