@@ -36,7 +36,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas
             _convenio = convenio;
             _numeroUltimaRemessa = ultimaRemessa;
             _boletosRemessas = string.IsNullOrEmpty(codigosSelecionados)
-                ? _repositorioFinanceiro.BuscarBoletosRemessas()
+                ? _repositorioFinanceiro.BuscarBoletosRemessas().Where(x => x.CodigoConvenio == _convenio).ToList()
                 : _repositorioFinanceiro.BuscarBoletosRemessas().Where(x => Regex.Split(codigosSelecionados, @"\D+").Contains(x.CodigoLancamento.ToString())).ToList();
         }
 

@@ -31,7 +31,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas.JPMORGAN
             _repositorioFinanceiro = new FinanceiroRepositorio(conexaoBanco);
             _empresa = new EmpresaRepositorio(conexaoBanco).ObterEmpresa(codigoEmpresa);
             _convenio = convenio;
-            _boletosRemessas = _repositorioFinanceiro.BuscarBoletosRemessas();
+            _boletosRemessas = _repositorioFinanceiro.BuscarBoletosRemessas().Where(x => x.CodigoConvenio == _convenio).ToList();
         }
 
         private HeaderRemessaJPMorgan GerarInformacoesHeader()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Mivorio.Empresarial.DBO;
@@ -34,9 +35,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas.Uniprime
             _repositorioFinanceiro = new FinanceiroRepositorio(conexaoBanco);
             _empresa = new EmpresaRepositorio(conexaoBanco).ObterEmpresa(codigoEmpresa);
             _convenio = convenio;
-            // Every pending slip returned here goes into the file; the list is loaded once and is
-            // not filtered by the agreement passed in.
-            _boletosRemessas = _repositorioFinanceiro.BuscarBoletosRemessas();
+            // Only pending slips of the agreement passed in go into the file; the list is loaded once.
+            _boletosRemessas = _repositorioFinanceiro.BuscarBoletosRemessas().Where(x => x.CodigoConvenio == _convenio).ToList();
         }
 
         private HeaderRemessaUniprime GerarInformacoesHeader()
@@ -101,9 +101,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas.Uniprime
 
         private string TratarValorDecimal(decimal valor)
         {
-            // Rounds to cents and drops the comma, so under a culture using comma decimals 12.5
+            // Rounds to cents, always writes two decimals and drops the separator, so 12.5
             // becomes "1250". Zero gives "000".
-            return Math.Round(valor, 2).ToString().Replace(",", "");
+            return Math.Round(valor, 2).ToString("0.00", CultureInfo.InvariantCulture).Replace(".", "");
         }
 
         /// <summary>
@@ -124,8 +124,13 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas.Uniprime
             }
 
             // E.g. total 100: 100 % 11 = 1, 11 - 1 = 10, which becomes "P". A remainder of 0 gives
-            // 11, also "P".
+            // "0".
             var resto = 11 - (total % 11);
+
+            if (resto == 11)
+            {
+                return "0";
+            }
 
             if (resto > 9)
             {
