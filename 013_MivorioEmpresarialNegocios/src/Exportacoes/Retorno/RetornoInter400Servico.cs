@@ -16,7 +16,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
 
         /// <summary>
         /// Maps the occurrence code to the text shown as the write-off occurrence. Any code outside
-        /// 2, 3, 6 and 7 makes the indexer throw KeyNotFoundException.
+        /// 2, 3, 6 and 7 gets an empty description.
         /// </summary>
         private Dictionary<int, string> RetornarDescricoesOcorrenciaBaixa() => new()
         {
@@ -28,7 +28,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
 
         /// <summary>
         /// Movement descriptions keyed by the same occurrence code. Codes 5 and anything above 8
-        /// have no entry, so the indexer throws for them.
+        /// have no entry, so they get an empty description.
         /// </summary>
         private Dictionary<int, string> RetornarCodigoMovimento() => new()
         {
@@ -73,9 +73,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
 
         protected override DadosTituloBaixaRetorno GerarDadosTituloBaixa(RegistroDetalheInterCnab400 tituloRetorno)
         {
-            // Convert.ToInt32 throws for a document number that is not a plain integer. This
-            // includes the dashed form that is split further down.
-            var dados = BuscarDadosTitulo(Convert.ToInt32(tituloRetorno.NumeroDocumento));
+            // The document number is cut at the first dash and an empty one becomes "0" before
+            // converting; Convert.ToInt32 still throws for any other non-integer text.
+            var dados = BuscarDadosTitulo(Convert.ToInt32(tituloRetorno.NumeroDocumento != "" ? tituloRetorno.NumeroDocumento.Split('-')[0] : "0"));
 
             // An unmatched title still produces a result with Localizado set to false, so it can
             // be listed as not found.
@@ -107,8 +107,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             dados.ValorJuros = 0;
             dados.Descontado = false;
             dados.ValorTitulo = tituloRetorno.ValorTitulo / 100M;
-            dados.DescricaoPrimeiroMotivoOcorrencia = RetornarCodigoMovimento()[tituloRetorno.IdentificacaoOcorrencia];
-            dados.DescricaoIdentificacaoOcorrencia = RetornarDescricoesOcorrenciaBaixa()[tituloRetorno.IdentificacaoOcorrencia];
+            dados.DescricaoPrimeiroMotivoOcorrencia = (RetornarCodigoMovimento().TryGetValue(tituloRetorno.IdentificacaoOcorrencia, out var codigo) ? codigo : string.Empty);
+            dados.DescricaoIdentificacaoOcorrencia = (RetornarDescricoesOcorrenciaBaixa().TryGetValue(tituloRetorno.IdentificacaoOcorrencia, out var descricao) ? descricao : string.Empty);
             // True only when a matching write-off already exists and was recorded from a
             // payment-slip return.
             dados.Baixado = tituloBaixa is not null && tituloBaixa.BaixadoRetornoBoleto;
