@@ -67,7 +67,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
 
         /// <summary>
         /// Movement descriptions. Only codes 1 to 4 and 6 to 8 are keys, so any other occurrence
-        /// code throws when looked up below.
+        /// code gets an empty description below.
         /// </summary>
         private Dictionary<int, string> RetornarCodigoMovimento()
         {
@@ -121,8 +121,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             tituloBaixa.Descontado = false;
             tituloBaixa.ValorTitulo = tituloRetorno.ValorTitulo;
             // Both lookups use the same occurrence code against different tables. A code that is
-            // missing from either dictionary raises KeyNotFoundException.
-            tituloBaixa.DescricaoPrimeiroMotivoOcorrencia = RetornarCodigoMovimento()[tituloRetorno.CodigoOcorrencia];
+            // missing from the movement table gives an empty description; one missing from the
+            // occurrence table raises KeyNotFoundException.
+            tituloBaixa.DescricaoPrimeiroMotivoOcorrencia = RetornarCodigoMovimento().TryGetValue(tituloRetorno.CodigoOcorrencia, out var descricaoMovimento) ? descricaoMovimento : string.Empty;
             tituloBaixa.DescricaoIdentificacaoOcorrencia = RetornarDescricoesOcorrenciaBaixa()[tituloRetorno.CodigoOcorrencia];
             // Reports whether the installment was already settled by a bill return, so it is not
             // settled twice. It is false when no receivable row exists.

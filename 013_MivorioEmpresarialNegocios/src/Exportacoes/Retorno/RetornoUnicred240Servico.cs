@@ -180,7 +180,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             tituloBaixa.ValorDesconto = tituloRetornoUArquivo.ValorDesconto;
             tituloBaixa.ValorJuros = tituloRetornoUArquivo.ValorJurosMultasEncargos;
             tituloBaixa.ValorTitulo = tituloRetorno.ValorNominalTitulo;
-            tituloBaixa.DescricaoIdentificacaoOcorrencia = RetornarCodigoMovimentoTU()[tituloRetorno.CodigoMovimento];
+            tituloBaixa.DescricaoIdentificacaoOcorrencia = RetornarCodigoMovimentoTU().TryGetValue(tituloRetorno.CodigoMovimento, out var descricaoMovimento) ? descricaoMovimento : string.Empty;
             tituloBaixa.DescricaoPrimeiroMotivoOcorrencia = RetornarCodigoComplementoMovimentoT()[tituloRetorno.ComplementeMovimento];
             tituloBaixa.Baixado = tituloReceber != null && tituloReceber.BaixadoRetornoBoleto;
             // For a confirmed entry (code 2), the repasse date is used, falling back to the
