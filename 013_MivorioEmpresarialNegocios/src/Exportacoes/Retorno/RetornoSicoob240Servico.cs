@@ -27,7 +27,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
         /// </summary>
         private DadosTituloBaixaRetorno AjustarNumeroDocumentoParcela(DadosTituloBaixaRetorno tituloBaixa, RegistroDetalheSicoobCnab240T tituloRetorno)
         {
-            if (string.IsNullOrEmpty(tituloRetorno.NumeroParcela))
+            if (string.IsNullOrWhiteSpace(tituloRetorno.NumeroParcela))
             {
                 // A blank instalment number in the file is treated as instalment 1.
                 tituloBaixa.NumeroParcela = 1;
@@ -363,9 +363,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
                 }
                 else
                 {
-                    // Both the credit-date setting and the occurrence-date setting take the
-                    // occurrence date. Any other convenio setting takes the transfer date.
-                    bdParceladoCodigoBarras.DataCredito = this._convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.PelaDataDeCredito || this._convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.PelaDataDeOcorrencia ? registroU.DataOcorrencia : registroU.DataRepasse;
+                    // The occurrence-date setting takes the occurrence date. The credit-date
+                    // setting and any other convenio setting take the transfer date.
+                    bdParceladoCodigoBarras.DataCredito = this._convenio.TipoDataBaixaTituloRetorno == Entities.Financeiro.Enumeradores.TipoDataBaixaTituloRetorno.PelaDataDeOcorrencia ? registroU.DataOcorrencia : registroU.DataRepasse;
                 }
                 return bdParceladoCodigoBarras;
             }
