@@ -108,8 +108,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             // An empty name is used when no entity matches the formatted document.
             tituloBaixa.NomeCliente = _entidadeRepositorio.ObterEntidadeCpfCnpj(FormatarCpfCnpj(tituloRetorno.NumeroInscricaoBeneficiario)) != null ? 
                 _entidadeRepositorio.ObterEntidadeCpfCnpj(FormatarCpfCnpj(tituloRetorno.NumeroInscricaoBeneficiario)).Nome : "";
-            // Spaces are removed before conversion. A blank or non-numeric document throws here.
-            tituloBaixa.CodigoRetorno = Convert.ToInt32(tituloRetorno.NumeroDocumento.Replace(" ", ""));
+            // The return code is the occurrence code of the record.
+            tituloBaixa.CodigoRetorno = tituloRetorno.CodigoOcorrencia;
             tituloBaixa.NumeroDocumento = tituloRetorno.NumeroDocumento != "" ? tituloRetorno.NumeroDocumento.Split('-')[0].Replace(" ", "") : "0";
             tituloBaixa.NossoNumero = tituloRetorno.NossoNumero2;
             tituloBaixa.DataVencimento = tituloRetorno.DataVencimentoTitulo;
