@@ -13,13 +13,18 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Sicofa
         #region CAMPOS PRIVADOS
 
         /// <summary>
-        /// These fields are static and shared by every caller. GerarArquivo overwrites them on each
-        /// call, so overlapping calls would read each other's filter values.
+        /// These fields are static and kept per thread. GerarArquivo overwrites them on each
+        /// call, so each call reads only the filter values set on its own thread.
         /// </summary>
+        [ThreadStatic]
         private static BancoContexto _contexto;
+        [ThreadStatic]
         private static DateTime _dataInicial;
+        [ThreadStatic]
         private static DateTime _dataFinal;
+        [ThreadStatic]
         private static int _codigoEmpresa;
+        [ThreadStatic]
         private static int _codigoFilial;
 
         #endregion
