@@ -171,9 +171,14 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Siproquin
                     _siproquimRepositorio.GravarArmazenamentoNfOutraNotas(lancamento.Codigo, codigoEnderecoArmazenagem,
                         armazenarNaPropriaFilial ? ResponsavelArmazenamento.Remessa : ResponsavelArmazenamento.Transferencia);
                 }
-                else
+                else if (lancamento is NotaFiscal)
                 {
                     _siproquimRepositorio.GravarArmazenamentoNfNotaVenda(lancamento.Codigo, codigoEnderecoArmazenagem,
+                        armazenarNaPropriaFilial ? ResponsavelArmazenamento.Remessa : ResponsavelArmazenamento.Transferencia);
+                }
+                else
+                {
+                    _siproquimRepositorio.GravarArmazenamentoNfNotaCompra(lancamento.Codigo, codigoEnderecoArmazenagem,
                         armazenarNaPropriaFilial ? ResponsavelArmazenamento.Remessa : ResponsavelArmazenamento.Transferencia);
                 }
             }
@@ -189,6 +194,11 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Siproquin
                 else if (lancamento is NotaFiscal)
                 {
                     _siproquimRepositorio.GravarArmazenamentoNfNotaVenda(lancamento.Codigo, codigoEnderecoArmazenagem,
+                        armazenarNaPropriaFilial ? ResponsavelArmazenamento.Producao : ResponsavelArmazenamento.Consumo);
+                }
+                else
+                {
+                    _siproquimRepositorio.GravarArmazenamentoNfNotaCompra(lancamento.Codigo, codigoEnderecoArmazenagem,
                         armazenarNaPropriaFilial ? ResponsavelArmazenamento.Producao : ResponsavelArmazenamento.Consumo);
                 }
 
