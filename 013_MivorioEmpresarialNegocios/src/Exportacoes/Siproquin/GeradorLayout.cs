@@ -109,7 +109,6 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Siproquin
                 sb.AppendLine(x.Generate());
                 x.ResiduosControladosRB.ToList().ForEach(y => sb.AppendLine(y.Generate()));
             });
-            demonstrativoGeralDG.ResiduosControladosRC.ToList().ForEach(x => sb.AppendLine(x.Generate()));
 
             // Each MVN line is followed by its MM movements, then by its optional transport and
             // storage lines. A null MT or MA writes nothing.
