@@ -157,8 +157,12 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Cadastros
             else //OK
             {
                 // With no groups left to authorize, the call still succeeds but writes no record.
-                if (autorizaOrdemCompraAcimaLimiteDepartamento || listaGruposNaoAutorizados.Count > 0)
-                    InserirNovoRegistroPermissaoDepartamento(codigoOrdemCompra, configuracoesUsuario.Codigo, Convert.ToInt32(configuracoesUsuario.CodigoGrupo));
+                if ((autorizaOrdemCompraAcimaLimiteDepartamento || listaGruposNaoAutorizados.Count > 0)
+                    && InserirNovoRegistroPermissaoDepartamento(codigoOrdemCompra, configuracoesUsuario.Codigo, Convert.ToInt32(configuracoesUsuario.CodigoGrupo)) == null)
+                {
+                    MessageBox.Show("Não foi possível gravar a autorização.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return false;
+                }
 
                 return true;
             }
