@@ -22,11 +22,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Contratos
 
         public decimal BuscarValorTotalContratoValoresFixos(int codigoContrato, int codigoServico)
         {
-            // Each fixed line adds (end month - start month + 1) * Valor * Quantidade. For
+            // Each fixed line adds (months from start to end + 1) * Valor * Quantidade. For
             // example, March to May at 100.00 with quantity 2 gives 3 * 100.00 * 2 = 600.00. Only
-            // the month numbers enter the count. No lines sum to 0.
+            // the year and month of both dates enter the count. No lines sum to 0.
             return (from x in _contratoServicoBusca.BuscarValorTotalFixo(codigoContrato, codigoServico)
-                    select (x.DataFim.Month - x.DataInicio.Month + 1) * x.Valor * x.Quantidade).Sum(x => x);
+                    select ((x.DataFim.Year - x.DataInicio.Year) * 12 + x.DataFim.Month - x.DataInicio.Month + 1) * x.Valor * x.Quantidade).Sum(x => x);
         }
 
         public decimal BuscarValorTotalContratoValoresVariaveis(int codigoContrato, int codigoServico)
@@ -34,7 +34,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Contratos
             // Uses the same month-count formula as the fixed values, applied to the variable
             // service lines.
             return (from x in _contratoServicoBusca.BuscarValorTotalVariavel(codigoContrato, codigoServico)
-                    select (x.DataFim.Month - x.DataInicio.Month + 1) * x.Valor * x.Quantidade).Sum(x => x);
+                    select ((x.DataFim.Year - x.DataInicio.Year) * 12 + x.DataFim.Month - x.DataInicio.Month + 1) * x.Valor * x.Quantidade).Sum(x => x);
         }
 
         public List<int> BuscarCodigosServicosContratados(int codigoContrato)
