@@ -135,12 +135,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.DCe {
                 return;
             }
 
-            // Single quotes are doubled because the content is embedded in a SQL string literal.
-            // The bytes stored are those of the text as converted by SQL Server, which is why
-            // AbrirXML strips NUL characters when it reads them back.
-            var conteudoXml = File.ReadAllText(caminhoArquivoXml).Replace("'", "''");
+            // The text is encoded as UTF-8 and passed as a binary parameter, so the bytes
+            // stored are the same ones AbrirXML decodes as UTF-8 when it reads them back.
+            var conteudoXml = Encoding.UTF8.GetBytes(File.ReadAllText(caminhoArquivoXml));
             var colunaXml = documentoCancelado ? "IM_XML_CANCELAMENTO" : "IM_XML";
-            _contexto.ExecutarComando($"UPDATE DBO.TBL_DCE SET {colunaXml} = CONVERT(VARBINARY(MAX), '{conteudoXml}') WHERE CD_LANCAMENTO = {codigoLancamento}");
+            _contexto.ExecutarComandoComParametro($"UPDATE DBO.TBL_DCE SET {colunaXml} = @XML WHERE CD_LANCAMENTO = {codigoLancamento}", LinqToDB.Data.DataParameter.VarBinary("@XML", conteudoXml));
         }
 
         /// <summary>
