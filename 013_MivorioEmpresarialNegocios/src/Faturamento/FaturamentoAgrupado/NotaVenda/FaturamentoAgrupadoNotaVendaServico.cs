@@ -165,17 +165,16 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.FaturamentoAgrupado.NotaVenda
                 var configuracaoNfse = _filtros.ContextoLinq.BuscarTodosRegistros<ConfiguracaoNfse>(x =>
                     x.CodigoFilial == _filtros.CodigoFilial && x.CodigoEmpresa == _filtros.CodigoEmpresa).FirstOrDefault();
 
-                // The first if/else-if pair handles providers 2 and 3. The if below starts a
-                // separate chain, and its else binds only to the UtilizaApi == 5 test. For any
-                // other value, including 2 and 3, the Gera_NFe branch is also evaluated when a
-                // document number exists and the species is listed.
-                if (especie == "NFSE" && configuracaoNfse.UtilizaApi == 2)
+                // One if/else-if chain handles providers 2, 3 and 5. For any other case the
+                // Gera_NFe branch is evaluated when a document number exists and the species is
+                // listed.
+                if (especie == "NFSE" && configuracaoNfse?.UtilizaApi == 2)
                     transmitido = FaturarLancamentoPorNotaFacil(configuracaoNfse, cdLancamento);
 
                 else if (especie == "NFSE" && configuracaoNfse?.UtilizaApi == 3)
                     transmitido = TransmitirLancamentoTecnoSpeed(linhaGrid, cdLancamento, _filtros);
 
-                if (especie == "NFSE" && configuracaoNfse.UtilizaApi == 5)
+                else if (especie == "NFSE" && configuracaoNfse?.UtilizaApi == 5)
                     transmitido = FaturarLancamentoMivorioDocFiscais(configuracaoNfse, cdLancamento);
 
                 else if (!string.IsNullOrEmpty(numeroDocumento) && new List<string>() { "NFE", "NFSE", "NF/NFE" }.Contains(especie))
@@ -399,7 +398,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.FaturamentoAgrupado.NotaVenda
 
         private bool ValidarDadoExistente<T>(T dado) where T : class
         {
-            return !string.IsNullOrWhiteSpace(dado.ToString()) && !string.IsNullOrEmpty(dado.ToString()) &&
+            return dado != null && !string.IsNullOrWhiteSpace(dado.ToString()) && !string.IsNullOrEmpty(dado.ToString()) &&
                    !(dado.ToString() == "0");
         }
 
