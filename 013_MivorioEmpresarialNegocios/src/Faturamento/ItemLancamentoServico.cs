@@ -99,7 +99,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
         /// <summary>
         /// A zero index returns the inputs unchanged. Multiplicativo raises the price and keeps the
-        /// discounts; any other method applies the index through the discount fields.
+        /// discounts; any other method applies a negative index through the discount fields and a
+        /// positive one to the price, keeping the discounts.
         /// </summary>
         public RetornoValoresIndice CalcularIndiceValor(decimal valorVenda, decimal valorDesconto, decimal porcentagemDesconto, int codigoFormaPagamento)
         {
@@ -118,9 +119,17 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 else
                 {
                     retornoIndice = CalcularIndiceDesconto(valorVenda, valorDesconto, porcentagemDesconto, formaPagamento);
-                    // In this branch the sale price stays as given, since the index is carried by
-                    // the discount fields.
-                    retornoIndice.ValorVenda = valorVenda;
+                    if (formaPagamento.PercentualIndiceVenda > 0)
+                    {
+                        retornoIndice.ValorDesconto = valorDesconto;
+                        retornoIndice.PercentualDesconto = porcentagemDesconto;
+                    }
+                    else
+                    {
+                        // For a negative index the sale price stays as given, since the index is
+                        // carried by the discount fields.
+                        retornoIndice.ValorVenda = valorVenda;
+                    }
                 }
 
                 return retornoIndice;
