@@ -49,8 +49,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
         private XElement PreencheDadosGCbsCredPres(NotaFiscalItens item)
         {
-            // This CBS builder emits the same gIBSCredPres element name as the IBS builder below.
-            return new XElement(nameSpace + "gIBSCredPres",
+            // This CBS builder emits the gCBSCredPres element, distinct from the IBS builder below.
+            return new XElement(nameSpace + "gCBSCredPres",
                         new XElement(nameSpace + "cCredPres", item.Codigo),
                         new XElement(nameSpace + "pCredPres", 0.ToString("N2").Replace(".", "").Replace(",", ".")));
         }
