@@ -132,7 +132,10 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
             }
 
             nota.Obra = _repositorioNfse.BuscarObraConstrucaoCivil(nota.CodigoLancamento);
-            nota.Obra.IncricaoImobiliariaFiscal = nota.Obra == null ? _configuracao.NumeroInscricaoImobiliaria : "0";
+            if (nota.Obra != null)
+            {
+                nota.Obra.IncricaoImobiliariaFiscal = _configuracao.NumeroInscricaoImobiliaria;
+            }
 
             return nota;
         }
