@@ -104,11 +104,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NotaVenda
         }
 
         /// <summary>
-        /// Status 100 means authorized and 135 means cancelled; the cancellation event logic below
+        /// Status 100 means authorized and 101 means cancelled; the cancellation event logic below
         /// can replace the status read from the reply.
         /// </summary>
         public bool EstaAutorizada() => CodigoStatus == "100";
-        public bool EstaCancelada() => CodigoStatus == "135";
+        public bool EstaCancelada() => CodigoStatus == "101";
 
         private void AdicionarJustificativaCancelamento(TProcEvento procEvento)
         {
@@ -129,8 +129,10 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NotaVenda
 
         private void ProcessarEventoCancelamento(TRetConsSitNFe retorno)
         {
-            // Only the first event is inspected.
-            var procEvento = retorno.procEventoNFe?.FirstOrDefault();
+            // Only the first registered cancellation event is inspected; other events are ignored.
+            var procEvento = retorno.procEventoNFe?.FirstOrDefault(p =>
+                p?.retEvento?.infEvento?.cStat == "135" &&
+                string.Equals(p.retEvento.infEvento.xEvento, "Cancelamento", StringComparison.Ordinal));
             if (procEvento?.retEvento?.infEvento == null) return;
 
             var infEvento = procEvento.retEvento.infEvento;
@@ -138,8 +140,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NotaVenda
             // Events with any status other than 135 leave the reply's values unchanged.
             if (infEvento.cStat != "135") return;
 
-            // A registered event titled exactly Cancelamento turns the status into 101; any other
-            // registered event sets 135.
+            // A registered event titled exactly Cancelamento turns the status into 101. The lookup
+            // above finds only such events, so the 135 branch is not reached.
             if (infEvento.cStat == "135" &&
                 string.Equals(infEvento.xEvento, "Cancelamento", StringComparison.Ordinal))
             {
