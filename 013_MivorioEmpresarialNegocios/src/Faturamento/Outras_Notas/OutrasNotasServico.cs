@@ -147,6 +147,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
             var validacoes = new List<Func<bool>>
             {
                 () => orcamento.OrcamentoItens.Any(),
+                () => orcamento.CodigoVendedor.HasValue,
                 () => { var codigo = orcamento.CodigoEntidade; return true; },
                 () => orcamento.CodigoFilial > 0,
                 () => orcamento.CodigoEmpresa > 0,
@@ -410,7 +411,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
 
                 foreach (var itemOrdem in ordensCompraItens)
                 {
-                    if (importacaoParcialForcada || ExisteVinculoOutroLancamento(itemNota.Codigo, itemOrdem.CodigoOrdemCompra))
+                    if (importacaoParcialForcada || ExisteVinculoOutroLancamento(itemNota.CodigoNota, itemOrdem.CodigoOrdemCompra))
                     {
                         if (quantidadeLancadaNota == 0) break;
                         if (itemNota.CodigoProduto != itemOrdem.CodigoMaterial ||
@@ -436,7 +437,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
                                 itemOrdem.QuantidadeSaldo = 0m;
                             else
                             {
-                                itemOrdem.QuantidadeSaldo = itemOrdem.Quantidade - quantidadeFaturada;
+                                quantidadeFaturada = _dadosImportacaoManualParcial.First(x => x.CodigoId == itemOrdem.CodigoId).QuantidadeParaConsumir;
+                                quantidadeLancadaNota += itemOrdem.QuantidadeSaldo - quantidadeFaturada;
+                                itemOrdem.QuantidadeSaldo -= quantidadeFaturada;
                                 _dadosImportacaoManualParcial.RemoveAll(x => x.CodigoId == itemOrdem.CodigoId);
                             }
 
