@@ -381,7 +381,6 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         {
             CriarPagamento(pagamentoCartao);
             var pagamentoCartaoId = _repositorioFinanceiro.CadastrarEntidade(_pagamentoCartao);
-            _pagamento.Codigo = pagamentoCartaoId;
         }
 
         /// <summary>
