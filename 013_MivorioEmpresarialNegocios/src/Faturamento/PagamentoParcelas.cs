@@ -244,13 +244,14 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                     DataVencimento = ObterDataVencimento(intervalo.Dias)
                 });
             }
+            // Expected total is base plus fixed surcharges (only without a percentage), plus each
+            // instalment's percentage surcharge recovered as value minus value*100/(pct+100) before
+            // the taxes are added, plus differential taxes.
+            // Example: 102.00 at 2% gives 2.00.
+            var valorTotalParcelas = Math.Round(valorPagamento + (formaPagamento.PercentualAdicionalParcelas <= 0 && formaPagamento.ValorAdicionalParcelas > 0 ? formaPagamento.ValorAdicionalParcelas * intervalos.Count : 0) + listaParcelas.Sum(x => Math.Round(x.Valor - x.Valor * 100 / (formaPagamento.PercentualAdicionalParcelas + 100), 2)) + CalcularImpostosDiferencial(formaPagamento), 2);
             // The prorated differential taxes removed from the base are put back on the first
             // instalment only.
             listaParcelas.FirstOrDefault().Valor += CalcularImpostosDiferencial(formaPagamento);
-            // Expected total is base plus fixed surcharges, plus each instalment's percentage
-            // surcharge recovered as value minus value*100/(pct+100), plus differential taxes.
-            // Example: 102.00 at 2% gives 2.00.
-            var valorTotalParcelas = Math.Round(valorPagamento + formaPagamento.ValorAdicionalParcelas * intervalos.Count + listaParcelas.Sum(x => Math.Round(x.Valor - x.Valor * 100 / (formaPagamento.PercentualAdicionalParcelas + 100), 2)) + CalcularImpostosDiferencial(formaPagamento), 2);
             // Rounding differences of the per-instalment division are absorbed by the first
             // instalment so the sum equals the expected total.
             if (listaParcelas.Count > 0 && listaParcelas.Sum(x => x.Valor) != valorTotalParcelas)
