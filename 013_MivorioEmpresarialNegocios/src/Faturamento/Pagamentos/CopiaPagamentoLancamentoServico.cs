@@ -87,11 +87,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
         private List<PagamentoParcela> AjustarValorParcelas(List<PagamentoParcela> parcelas)
         {
             var valoresParcelas = parcelas.Select(x => x.Valor);
-            var valorFinalLancamento = _lancamentoDestino.Valor;
+            var valorFinalLancamento = _pagamentoDestino.RetornarPagamento().Valor;
 
-            // The target is capped at the instalments' current sum, so the redistribution can
-            // lower that total but never raise it.
-            if (valorFinalLancamento > parcelas.Sum(x => x.Valor)) { valorFinalLancamento = parcelas.Sum(x => x.Valor); }
+            // The instalments are redistributed so that they add up to the new payment's value.
 
             var parcelasProporcionais = UtilitarioTexto.DistribuirProporcionalmente(valorFinalLancamento, valoresParcelas, true, 2, _formaPagamento.GerarDiferencaPrimeiraParcela);
 
