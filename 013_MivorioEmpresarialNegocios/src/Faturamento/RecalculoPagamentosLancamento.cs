@@ -70,7 +70,20 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         /// </summary>
         public List<IPagamento> Recalcular()
         {
-            return _pagamentosRecalcular.Select(x => RecalcularPagamento(x)).ToList();
+            var pagamentos = _pagamentosRecalcular.Select(x => RecalcularPagamento(x)).ToList();
+
+            // Rounding leftover goes to the first payment (and its first instalment), so payments
+            // always sum to the entry value.
+            if (pagamentos.Any())
+            {
+                var diferenca = _valorLancamento - pagamentos.Sum(x => x.Valor);
+                var primeiro = pagamentos.First();
+                primeiro.Valor += diferenca;
+                if (primeiro.TipoPagamento == TipoPagamento.BoletoBancario && primeiro.Parcelas?.Any() == true)
+                    primeiro.Parcelas.First().Valor += diferenca;
+            }
+
+            return pagamentos;
         }
     }
 }
