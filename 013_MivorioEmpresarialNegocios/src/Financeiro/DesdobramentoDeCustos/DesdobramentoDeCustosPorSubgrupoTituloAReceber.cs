@@ -56,16 +56,16 @@ namespace Mivorio.Empresarial.Negocios.Financeiro.DesdobramentoDeCustos
                 sqlDesdobramentoVenda.AppendLine("    TBL_MATERIAIS_SUBGRUPO.CD_CONTA_GERENCIAL_ENTRADA as CodigoContaGerencial,");
             }
             sqlDesdobramentoVenda.AppendLine("    TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS.VL_PARCELA as ValorParcela,");
-            // When the invoice has no items the item sum is null and the service sum is used; with
-            // neither the value falls back to 0.
-            sqlDesdobramentoVenda.AppendLine("    ISNULL(SUM(TBL_NOTAS_FATURAMENTO_ITENS.VL_TOTAL), ISNULL(SUM(TBL_NOTAS_FATURAMENTO_SERVICOS.VL_TOTAL), 0)) as ValorVenda");
+            // Item and service lines are summed together per subgroup; with neither the value
+            // falls back to 0.
+            sqlDesdobramentoVenda.AppendLine("    ISNULL(SUM(NOTA_LINHAS.VL_TOTAL), 0) as ValorVenda");
             sqlDesdobramentoVenda.AppendLine(" FROM TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS");
             sqlDesdobramentoVenda.AppendLine(" LEFT JOIN TBL_FINANCEIRO_TITULOS_ARECEBER ON TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS.CD_LANCAMENTO = TBL_FINANCEIRO_TITULOS_ARECEBER.CD_LANCAMENTO");
-            sqlDesdobramentoVenda.AppendLine(" LEFT JOIN TBL_NOTAS_FATURAMENTO_ITENS ON TBL_NOTAS_FATURAMENTO_ITENS.CD_LANCAMENTO = TBL_FINANCEIRO_TITULOS_ARECEBER.CD_NOTA_FATURAMENTO");
-            sqlDesdobramentoVenda.AppendLine(" LEFT JOIN TBL_NOTAS_FATURAMENTO_SERVICOS ON TBL_NOTAS_FATURAMENTO_SERVICOS.CD_LANCAMENTO = TBL_FINANCEIRO_TITULOS_ARECEBER.CD_NOTA_FATURAMENTO");
-            // A row comes from either an item or a service line, so the material code is taken
-            // from whichever join matched.
-            sqlDesdobramentoVenda.AppendLine(" LEFT JOIN TBL_MATERIAIS ON TBL_MATERIAIS.CD_MATERIAL = ISNULL(TBL_NOTAS_FATURAMENTO_ITENS.CD_MATERIAL, TBL_NOTAS_FATURAMENTO_SERVICOS.CD_SERVICO)");
+            sqlDesdobramentoVenda.AppendLine(" LEFT JOIN (SELECT CD_LANCAMENTO, CD_MATERIAL, VL_TOTAL FROM TBL_NOTAS_FATURAMENTO_ITENS UNION ALL");
+            sqlDesdobramentoVenda.AppendLine("            SELECT CD_LANCAMENTO, CD_SERVICO, VL_TOTAL FROM TBL_NOTAS_FATURAMENTO_SERVICOS) AS NOTA_LINHAS ON NOTA_LINHAS.CD_LANCAMENTO = TBL_FINANCEIRO_TITULOS_ARECEBER.CD_NOTA_FATURAMENTO");
+            // A row comes from either an item or a service line, so the material code is the
+            // item material or the service code of that line.
+            sqlDesdobramentoVenda.AppendLine(" LEFT JOIN TBL_MATERIAIS ON TBL_MATERIAIS.CD_MATERIAL = NOTA_LINHAS.CD_MATERIAL");
             sqlDesdobramentoVenda.AppendLine(" LEFT JOIN TBL_MATERIAIS_SUBGRUPO ON TBL_MATERIAIS_SUBGRUPO.CD_SUBGRUPO = TBL_MATERIAIS.CD_SUBGRUPO");
             // The values are ints formatted into the text, so only numbers can reach the query
             // here.
