@@ -92,6 +92,9 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
                 {
                     _custosDesdobrados = _bancoContexto.BuscarTodosRegistros<CustosDesdobrados>(x => x.CodigoLancamento == _codigoLancamentoNota).ToList();
 
+                    if (_origemDesdobramentoModelo != null)
+                        _custosDesdobrados = _custosDesdobrados.Where(x => x.CodigoOrigem == (int)_origemDesdobramentoModelo).ToList();
+
                     var notas = _bancoContexto.BuscarTodosRegistros<NotaFiscalItens>(x => x.CodigoLancamento == _codigoLancamentoNota).ToList();
 
                     foreach (var item in notas)
@@ -180,7 +183,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
                 {
                     _custosDesdobrados = _bancoContexto.BuscarTodosRegistros<CustosDesdobrados>(x => x.CodigoLancamento == _codigoLancamentoNota).ToList();
 
-                    // Unlike the receivable side, the invoice rows are narrowed to the model's
+                    // As on the receivable side, the invoice rows are narrowed to the model's
                     // origin before items are matched.
                     if (_origemDesdobramentoModelo != null)
                         _custosDesdobrados = _custosDesdobrados.Where(x => x.CodigoOrigem == (int)_origemDesdobramentoModelo).ToList();
