@@ -120,7 +120,7 @@ namespace Mivorio.Empresarial.Negocios.ImportacaoNfe
                     // The time is taken only from dhEmi. A document with only dEmi leaves hEmi
                     // unset.
                     if (DateTime.TryParse(ide.Descendants(ns + "dhEmi").FirstOrDefault()?.Value, out var result))
-                        NFe.hEmi = result.ToString("hh:mm:ss");
+                        NFe.hEmi = result.ToString("HH:mm:ss");
 
                     NFe.TpNF = ide.Descendants(ns + "tpNF").FirstOrDefault()?.Value;
                     // Every freshly read invoice starts as not imported, and the source XDocument
@@ -144,7 +144,7 @@ namespace Mivorio.Empresarial.Negocios.ImportacaoNfe
                 XElement infProt = ArquivoXml.Descendants(ns + "infProt").Select(xml_linq => xml_linq).FirstOrDefault();
 
                 if (infProt != null)
-                    ProtNFe.nChave = infProt.Attribute("Id")?.Value?.Substring(infProt.Attribute("Id").Value.Length - 44);
+                    ProtNFe.nChave = infProt.Descendants(ns + "chNFe").FirstOrDefault()?.Value;
 
                 XElement infProtocolo = ArquivoXml.Descendants(ns + "infProt").Select(xml_linq => xml_linq).FirstOrDefault();
 
@@ -547,10 +547,9 @@ namespace Mivorio.Empresarial.Negocios.ImportacaoNfe
 
                                     if (XEL_ICMS != null)
                                     {
-                                        // orig is read without a null check, so a det whose ICMS
-                                        // block matches none of the listed groups throws here, and
-                                        // the whole import fails through the outer catch.
-                                        Icms.orig = XEL_ICMS.Descendants(ns + "orig").FirstOrDefault().Value;
+                                        // orig stays null when the det's ICMS block matches none
+                                        // of the listed groups.
+                                        Icms.orig = XEL_ICMS.Descendants(ns + "orig").FirstOrDefault()?.Value;
                                         Icms.CST = XEL_ICMS.Descendants(ns + "CST").FirstOrDefault() != null ? XEL_ICMS.Descendants(ns + "CST").FirstOrDefault().Value : null;
                                         Icms.modBC = XEL_ICMS.Descendants(ns + "modBC").FirstOrDefault() != null ? XEL_ICMS.Descendants(ns + "modBC").FirstOrDefault().Value : null;
                                         // vBC, pICMS and vICMS default to "0.00" when absent,

@@ -489,11 +489,10 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe {
                                         isn = (from xmlLinq in ic.Descendants(ns + "ICMSST") select xmlLinq);
 
                                     if(isn != null) {
-                                        // orig has no null guard, so an item whose ICMS holds none
-                                        // of the listed groups throws here. vBC, pICMS and vICMS
-                                        // default to 0.00 when absent, while the other fields stay
-                                        // null.
-                                        ICMS.orig = isn.Descendants(ns + "orig").FirstOrDefault().Value;
+                                        // orig stays null when the item's ICMS holds none of the
+                                        // listed groups. vBC, pICMS and vICMS default to 0.00 when
+                                        // absent, while the other fields stay null.
+                                        ICMS.orig = isn.Descendants(ns + "orig").FirstOrDefault()?.Value;
                                         ICMS.CST = isn.Descendants(ns + "CST").FirstOrDefault() != null ? isn.Descendants(ns + "CST").FirstOrDefault().Value : null;
                                         ICMS.modBC = isn.Descendants(ns + "modBC").FirstOrDefault() != null ? isn.Descendants(ns + "modBC").FirstOrDefault().Value : null;
                                         ICMS.vBC = isn.Descendants(ns + "vBC").FirstOrDefault() != null ? isn.Descendants(ns + "vBC").FirstOrDefault().Value : "0.00";
