@@ -30,7 +30,7 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFCom
                 NumeroDocumento = ide.Element(_ns + "nNF")?.Value,
                 DataEmissao = DateTime.Parse(ide.Element(_ns + "dhEmi")?.Value ?? DateTime.MinValue.ToString()),
                 TipoEnteGovernamental = (ETipoEnteGovernamental)(int.TryParse(gCompGov?.Element(_ns + "tpEnteGov")?.Value, out int tpEnteGov) ? tpEnteGov : 0),
-                Observacao = string.Join(", ", infAdic.Elements(_ns + "infCpl").Select(e => e.Value)),
+                Observacao = string.Join(", ", (infAdic?.Elements(_ns + "infCpl") ?? Enumerable.Empty<XElement>()).Select(e => e.Value)),
                 Emitente = MapearEmitente(infNFCom.Element(_ns + "emit")),
                 Destinatario = MapearDestinatario(infNFCom.Element(_ns + "dest")),
                 Itens = MapearItens(infNFCom.Elements(_ns + "det")),
@@ -161,8 +161,8 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFCom
 
         private NFComItemImpostos MapearICMS(NFComItemImpostos itemImposto, XElement imposto)
         {
-            // Only the first child whose name starts with "ICMS" is used. If an item has both an
-            // ICMS00/20/90 group and ICMSUFDest, only the one that appears first is mapped.
+            // The first child whose name starts with "ICMS" is used. If an item has both an
+            // ICMS00/20/90 group and a following ICMSUFDest, the ICMSUFDest group is mapped as well.
             var tipoICMS = imposto?.Elements()?.FirstOrDefault(e => e.Name.LocalName.StartsWith("ICMS"));
             if (tipoICMS == null)
                 return itemImposto;
@@ -203,6 +203,15 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFCom
                     itemImposto.ValorICMSUfDestino = tipoICMS.Element(_ns + "vICMSUFDest")?.Value.FormatarDecimal();
                     itemImposto.ValorICMSUfEmissao = tipoICMS.Element(_ns + "vICMSUFEmi")?.Value.FormatarDecimal();
                     break;
+            }
+
+            var icmsUfDest = imposto.Element(_ns + "ICMSUFDest");
+            if (tipo != "ICMSUFDest" && icmsUfDest != null)
+            {
+                itemImposto.ValorBaseCalculoICMSUfDestino = icmsUfDest.Element(_ns + "vBCUFDest")?.Value.FormatarDecimal();
+                itemImposto.ValorFCPUfDestino = icmsUfDest.Element(_ns + "vFCPUFDest")?.Value.FormatarDecimal();
+                itemImposto.ValorICMSUfDestino = icmsUfDest.Element(_ns + "vICMSUFDest")?.Value.FormatarDecimal();
+                itemImposto.ValorICMSUfEmissao = icmsUfDest.Element(_ns + "vICMSUFEmi")?.Value.FormatarDecimal();
             }
 
             return itemImposto;
@@ -336,7 +345,7 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFCom
                 nfComTotal.ValorDiferimentoIBSMunicipal = gIBSMun?.Element(_ns + "vDif")?.Value.FormatarDecimal();
                 nfComTotal.ValorIBSMunicipal = gIBSMun?.Element(_ns + "vIBSMun")?.Value.FormatarDecimal();
 
-                var gCBS = gIBS.Element(_ns + "gCBS");
+                var gCBS = ibsCbs.Element(_ns + "gCBS");
                 nfComTotal.ValorCBS = gCBS?.Element(_ns + "vCBS")?.Value.FormatarDecimal();
                 nfComTotal.ValorDiferimentoCBS = gCBS?.Element(_ns + "vDif")?.Value.FormatarDecimal();
             }
