@@ -199,7 +199,7 @@ namespace Mivorio.Empresarial.Negocios.Importacoes.NFe
             {
                 // A CST of up to two characters gets the origin digit in front, so origin 0 and
                 // CST "60" give "060". A longer value is taken as it stands.
-                var codigoSituacaoTributaria = numeroCst.Length <= 2 ? string.Format("{0}{1}", codigoOrigem, numeroCst) : numeroCst ?? "";
+                var codigoSituacaoTributaria = numeroCst != null && numeroCst.Length <= 2 ? string.Format("{0}{1}", codigoOrigem, numeroCst) : numeroCst ?? "";
                 AtualizarCstProduto(codigoLancamento, codigoItem, codigoProduto, codigoSituacaoTributaria);
             }
         }
