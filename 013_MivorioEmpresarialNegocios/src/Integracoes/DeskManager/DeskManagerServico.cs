@@ -173,7 +173,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.DeskManager
                     {
                         // When the response is wrapped in <pre> tags, the markup is removed and
                         // the remaining number is read as the new user code.
-                        codigoUsuarioCadastrado = Convert.ToInt32(cadastroUsuario.Replace(cadastroUsuario.Substring(cadastroUsuario.IndexOf("<pre>"), cadastroUsuario.LastIndexOf("<pre>") + 5), ""));
+                        codigoUsuarioCadastrado = Convert.ToInt32(cadastroUsuario.Replace("<pre>", "").Replace("</pre>", "").Trim());
                     }
                     else
                     {
