@@ -43,8 +43,8 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.MicrosoftGraph
             var accessToken = await GerarTokenAcessoAsync(envioEmailModel.Remetente);
 
             // Recipients arrive as one string separated by ';'. An empty entry, such as one left
-            // by a trailing ';', becomes an empty address in the message.
-            string[] destinatarios = envioEmailModel.Destinatario.Split(';');
+            // by a trailing ';', is dropped.
+            string[] destinatarios = envioEmailModel.Destinatario.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             var emailMessage = MontarEmailMicrosoftGraph(envioEmailModel, destinatarios);
 
             var api = new ApiMicrosoftGraph(accessToken);
