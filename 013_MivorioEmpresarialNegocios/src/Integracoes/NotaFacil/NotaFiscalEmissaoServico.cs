@@ -187,7 +187,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
                 throw new Entidades.ApiNotaFacilExcecao(retorno.DeleteRetorno.MensagemRetorno);
             }
 
-            AtualizarCodigoNotaFacilLancamento(codigoLancamento, nfse.CodigoLancamentoNotaFacil.Value);
+            AtualizarCodigoNotaFacilLancamento(codigoLancamento, null);
         }
 
         private void VerificarExistenciaArquivo()
