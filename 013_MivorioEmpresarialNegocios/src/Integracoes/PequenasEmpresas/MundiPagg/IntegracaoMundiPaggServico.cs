@@ -104,9 +104,12 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
 
             foreach (var tituloReceberParcela in _financeiroRepositorio.ObterParcelasTituloReceber(codigoLancamento))
             {
-                // There is no null check here, unlike the invoice path. An installment with no
-                // receivable data fails on NossoNumero.
+                // As in the invoice path, the first installment with no receivable data ends the
+                // loop and only the replies sent so far are returned.
                 var dadosContasAReceberFaturamento = _faturamentoRepositorio.ObterDadosContasAReceber(codigoLancamento, tituloReceberParcela.NumeroParcela);
+
+                if (dadosContasAReceberFaturamento == null)
+                    return retornoBoletos;
 
                 // The invoice arguments are null, so the base class takes due date, document
                 // number and amount from the title.
