@@ -74,7 +74,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
                 Descricao = cliente.NomeFantasia,
                 Endereco = PopularEnderecoCliente(cliente, cidade),
                 NomeRecebedor = cliente.Nome,
-                QuantidadeEnvio = Convert.ToInt64((tituloReceberParcela == null) ? notaFiscalParcela.Valor.ToString().Replace(",", "") : tituloReceberParcela.Valor.ToString().Replace(",", "")),
+                QuantidadeEnvio = Convert.ToInt64(Math.Round(((tituloReceberParcela == null) ? notaFiscalParcela.Valor : tituloReceberParcela.Valor) * 100)),
                 TelefoneRecebedor = cliente.Telefone
             };
 
@@ -88,7 +88,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
                         ? string.Format("Nota Fiscal : {0} Parcela : {1}", notaFiscal.Codigo, pagamentoParcelaNotaFiscal.NumeroParcela)
                         : string.Format("Titulo A Rceber : {0} Parcela : {1}", tituloAReceber.Codigo, tituloReceberParcela.NumeroParcela),
                     Quantidade = 1,
-                    Resultado = Convert.ToInt64((tituloAReceber == null) ? pagamentoParcelaNotaFiscal.Valor.ToString().Replace(",", "") : tituloReceberParcela.Valor.ToString().Replace(",", "")),
+                    Resultado = Convert.ToInt64(Math.Round(((tituloAReceber == null) ? pagamentoParcelaNotaFiscal.Valor : tituloReceberParcela.Valor) * 100)),
                 }
             };
 
