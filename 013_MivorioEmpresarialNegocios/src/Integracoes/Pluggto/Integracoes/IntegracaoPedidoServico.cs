@@ -37,11 +37,18 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 			{
 				DefinirPropriedades(configuracao);
 
+				var statusEcommerceFinalizados = StatusFinalizados().Select(x => (int)x).ToList();
+
+				var codigosStatusFinalizados = _configuracao.Contexto.BuscarTodosRegistros<StatusGlobal>(x =>
+						statusEcommerceFinalizados.Contains((int)x.CodigoStatusEcommerce))
+					.Select(x => x.Codigo)
+					.ToList();
+
 				// The hub is asked only for orders after the newest recorded import whose status
 				// is not final; with no such record the id passed is null.
 				var listaPedidoPluggTo = BuscarListaPedidoPluggTo(
 					BuscarListaPedidoBaixados()
-						.Where(x => !StatusFinalizados().Contains((EStatusEcommerce)x.CodigoStatusEmpresarial))
+						.Where(x => !codigosStatusFinalizados.Contains((int)x.CodigoStatusEmpresarial))
 						?.FirstOrDefault()
 						?.CodigoPedidoPluggTo
 				);
@@ -78,6 +85,8 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 			catch (Exception ex)
 			{
 				_configuracao.InserirLogErro($"Integrar II: {ex.Message}", TipoServicoIntegracao.PluggTo);
+
+				_listaMultiplasFormasPagamentos.Clear();
 			}
 		}
 
@@ -215,6 +224,11 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 				pedido.PaymentType,
 				pedido.PaymentInstallments
 			);
+
+			if (!formaPagamento)
+			{
+				descricaoFormaPagamento = UtilitarioTexto.RetornarTamanhoEspecifico(descricaoFormaPagamento, 0, 50);
+			}
 
 			var codigoFormaPagamentoOuCarteira = delegateQuery(
 				descricaoFormaPagamento
@@ -595,10 +609,16 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 				{
 					return carteiraEncontrada.Value;
 				}
+
+				return ValidarFormaPagamentoAndCarteiraPorPagamento(
+					pedido.Payments.First(),
+					BuscarCodigoCarteiraDescricao,
+					false
+				);
 			}
 
-			// This loop also runs when the single-payment lookup fails for a method or wallet,
-			// which happens when there is more than one payment.
+			// This loop runs when the single-payment lookup fails for a method, which happens
+			// when there is more than one payment.
 			foreach (var pagamento in pedido.Payments)
 			{
 				var formaPagamento1 = ValidarFormaPagamentoAndCarteiraPorPagamento(
@@ -842,7 +862,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 				DataEmissao = ZerarHoras(pedido.Created),
 				DataAtualizacao = DateTime.Now,
 				DataCadastro = DateTime.Now,
-				DataEntrega = BuscarValidarDataEntrega(pedido.Shipments.FirstOrDefault()),
+				DataEntrega = BuscarValidarDataEntrega(pedido.Shipments?.FirstOrDefault()),
 				DescricaoObservacaoInterna = "Pedido PluggTo: " + pedido.Id,
 				ValorFrete = Convert.ToDecimal(pedido.Shipping.GetValueOrDefault()),
 				Valor = Convert.ToDecimal(pedido.Total)
