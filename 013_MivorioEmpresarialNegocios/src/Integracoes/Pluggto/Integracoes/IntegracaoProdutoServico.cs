@@ -286,6 +286,9 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 
                 foreach (var imagem in listaFotoProduto)
                 {
+                    if (!Uri.TryCreate(imagem.DescricaoUrlImagem, UriKind.Absolute, out _))
+                        continue;
+
                     var photo = GerarFotoPluggTo(imagem, ordemImagem);
 
                     fotoProduto.Add(photo);
