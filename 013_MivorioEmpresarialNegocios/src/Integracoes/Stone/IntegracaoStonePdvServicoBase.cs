@@ -133,7 +133,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Stone
                 // items label.
                 Descricao = (pdv.ValorServicos > 0 && pdv.ValorMateriais > 0) ? $"Itens e Serviços Nota Fiscal : {pdv.Codigo}" : (pdv.ValorServicos > 0) ? $"Serviços Nota Fiscal : {pdv.Codigo}" : $"Itens Nota Fiscal : {pdv.Codigo}",
                 Quantidade = 1,
-                Resultado = Convert.ToInt64(dadosTransacao.Valor.ToString().Replace(",", ""))
+                Resultado = Convert.ToInt64(Math.Round(dadosTransacao.Valor * 100))
             }
         };
 
