@@ -138,7 +138,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Stone
                             $"Serviços NF Lcto: {notaFiscal.Codigo}" :
                             $"Itens NF Lcto: {notaFiscal.Codigo}",
                     Quantidade = 1,
-                    Resultado = Convert.ToInt64(dadosTransacao.Valor.ToString().Replace(",", ""))
+                    Resultado = Convert.ToInt64(Math.Round(dadosTransacao.Valor * 100))
                 }
             };
         }
