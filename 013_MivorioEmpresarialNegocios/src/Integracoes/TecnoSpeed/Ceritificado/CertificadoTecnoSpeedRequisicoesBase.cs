@@ -52,21 +52,21 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed.Ceritificado
             };
 
         /// <summary>
-        /// Exports to a fixed file name in the working directory and reads it back, so two calls
-        /// running at once in the same directory can collide.
+        /// Exports to a file name unique to each call in the working directory and reads it back.
         /// </summary>
         protected Byte[] GerarCertificado(X509Certificate2 certificado)
         {
-            File.WriteAllBytes("Certificado.PFX",
+            string arquivoCertificado = $"Certificado_{Guid.NewGuid():N}.PFX";
+            File.WriteAllBytes(arquivoCertificado,
                     certificado.Export(X509ContentType.Pfx,
                     new CriptografiaServico().
                     Decifra(_configuracaoNfse.SenhaCertificado)));
 
-            Byte[] byteCertificado = File.ReadAllBytes("Certificado.PFX");
+            Byte[] byteCertificado = File.ReadAllBytes(arquivoCertificado);
 
             // The file is deleted only if the write and read succeed; an exception leaves it on
             // disk.
-            File.Delete("Certificado.PFX");
+            File.Delete(arquivoCertificado);
 
             return byteCertificado;
         }
