@@ -43,6 +43,7 @@ namespace IntegradorTerceiroDocFiscal.Entidades.Interfaces
     public interface IMetodosServico
     {
         RetornoDTo Emitir(ServicoDTo servico);
+        RetornoDTo Consultar(string idServico);
         RetornoDTo Alterar(string idServico);
     }
 }

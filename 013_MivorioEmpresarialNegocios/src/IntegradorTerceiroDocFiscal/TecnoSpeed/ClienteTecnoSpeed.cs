@@ -61,6 +61,8 @@ namespace IntegradorTerceiroDocFiscal.TecnoSpeed
 
         public RetornoDTo Emitir(ServicoDTo servico) => _cliente.Enviar(HttpMethod.Post, "nfse/servico", servico);
 
+        public RetornoDTo Consultar(string idServico) => _cliente.Enviar(HttpMethod.Get, "nfse/servico/" + Uri.EscapeDataString(idServico));
+
         public RetornoDTo Alterar(string idServico) => _cliente.Enviar(new HttpMethod("PATCH"), "nfse/servico/" + Uri.EscapeDataString(idServico));
     }
 }

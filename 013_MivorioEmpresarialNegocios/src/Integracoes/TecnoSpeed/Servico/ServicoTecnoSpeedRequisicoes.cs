@@ -13,11 +13,11 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed.Servico
         }
 
         /// <summary>
-        /// Consultar forwards to the client's Alterar method, not a query method.
+        /// Consultar forwards to the client's Consultar method.
         /// </summary>
         public RetornoDTo Consultar(string idServico)
         {
-            return _requisicoesServico.Alterar(idServico);
+            return _requisicoesServico.Consultar(idServico);
         }
 
         public RetornoDTo Alterar(string idServico)
