@@ -52,6 +52,7 @@ namespace Mivorio.Empresarial.Negocios.Lotes
         private void BuscarEstoqueLoteKardex(int codigoMaterial)
         {
             TotalEstoqueKardexLotes = LoteRepositorio.ObterTotalEstoqueLotesSaldoPositivo(codigoMaterial, CodigoEmpresa, CodigoFilial);
+            var todosLotes = TotalEstoqueKardexLotes;
 
             if (FaturamentoConfiguracao.BuscarLoteAutomaticamente == 0)
                 return;
@@ -71,13 +72,13 @@ namespace Mivorio.Empresarial.Negocios.Lotes
                     TotalEstoqueKardexLotes = lotes;
                     return;
                 }
-                // Filters the entry-dated set, so only lots with both dates survive this fallback.
-                TotalEstoqueKardexLotes = TotalEstoqueKardexLotes.Where(x => x.DataVencimento.HasValue);
+                // Takes the expiry-dated lots without an entry date from the full set.
+                TotalEstoqueKardexLotes = todosLotes.Where(x => x.DataVencimento.HasValue && !x.DataEntrada.HasValue);
             }
             else if (FaturamentoConfiguracao.BuscarLoteAutomaticamente == 2)
             {
-                // Mode 2 mirrors mode 1 with the dates swapped; the fallback keeps lots that have
-                // both dates.
+                // Mode 2 mirrors mode 1 with the dates swapped; the fallback keeps entry-dated lots
+                // without an expiry date.
                 TotalEstoqueKardexLotes = TotalEstoqueKardexLotes.Where(x => x.DataVencimento.HasValue);
 
                 var lotes = FiltarLotesEstoquePositivo(CalcularEstoqueLote(TotalEstoqueKardexLotes));
@@ -88,7 +89,7 @@ namespace Mivorio.Empresarial.Negocios.Lotes
                     return;
                 }
 
-                TotalEstoqueKardexLotes = TotalEstoqueKardexLotes.Where(x => x.DataEntrada.HasValue);
+                TotalEstoqueKardexLotes = todosLotes.Where(x => x.DataEntrada.HasValue && !x.DataVencimento.HasValue);
             }
         }
 
