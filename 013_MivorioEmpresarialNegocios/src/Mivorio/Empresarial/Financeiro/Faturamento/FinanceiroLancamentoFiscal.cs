@@ -207,9 +207,10 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                 codigoContaContabil,
                 valorLancamentoDiario);
 
-            // The saved entry's code is used for the accounting posting. The cost split instead
-            // reads lancamentoDiario.Codigo, which this call does not set here.
+            // The saved entry's code is used for the accounting posting. It is also written back
+            // onto the entity, because the cost split reads lancamentoDiario.Codigo.
             int codigoLancamentoDiario = _repositorioFinanceiro.CadastrarEntidade(lancamentoDiario);
+            lancamentoDiario.Codigo = codigoLancamentoDiario;
 
             GerarContabilizacaoLancamentoDiarioAVista(codigoLancamentoDiario);
             GerarDesdobramentoCustoLancamentoDiarioAVista(lancamentoDiario);
