@@ -261,7 +261,7 @@ namespace Mivorio.Empresarial.Negocios.Nfe
                         // build the group and its totals. Their positions must match how those
                         // members are declared.
                         dadosIbsEstadual = (item.AliquotaIbsEstadual, item.AliquotaIbsEstadual, item.ValorIbsEstadual, item.ValorIbsEstadual, item.AliquotaReducaoIbsEstadual, item.AliquotaEfetivaIbsEstadual, item.ValorIbsEstadual);
-                        dadosIbsMunicipal = (item.AliquotaIbsMunicipal, item.AliquotaIbsMunicipal, item.ValorIbsMunicipal, item.ValorIbsMunicipal, item.AliquotaReducaoIbsMunicipal, item.AliquotaEfetivaIbsMunicipal, item.ValorIbsEstadual);
+                        dadosIbsMunicipal = (item.AliquotaIbsMunicipal, item.AliquotaIbsMunicipal, item.ValorIbsMunicipal, item.ValorIbsMunicipal, item.AliquotaReducaoIbsMunicipal, item.AliquotaEfetivaIbsMunicipal, item.ValorIbsMunicipal);
                         dadosCbs = (item.AliquotaCbs, item.ValorCbs, item.AliquotaReducaoCbs, item.AliquotaEfetivaCbs, item.ValorCbs, item.ValorCbs, item.ValorCbs);
 
                         // A nature without a classification code skips the lookup and yields no
@@ -348,7 +348,7 @@ namespace Mivorio.Empresarial.Negocios.Nfe
                                     new XElement(nameSpace + "enderEmit",
                                         entidadeEmpresa.Endereco != null && entidadeEmpresa.Endereco != "" ? new XElement(nameSpace + "xLgr", entidadeEmpresa.Endereco) : null,
                                         entidadeEmpresa.NumeroEndereco != null ? new XElement(nameSpace + "nro", entidadeEmpresa.NumeroEndereco) : null,
-                                        new XElement(nameSpace + "xCpl", entidadeEmpresa.DescricaoComplemento),
+                                        !string.IsNullOrEmpty(entidadeEmpresa.DescricaoComplemento) ? new XElement(nameSpace + "xCpl", entidadeEmpresa.DescricaoComplemento) : null,
                                         new XElement(nameSpace + "xBairro", entidadeEmpresa.Bairro),
                                         new XElement(nameSpace + "cMun", cidadeEmpresa.CodigoRais),
                                         cidadeEmpresa.Nome != null ? new XElement(nameSpace + "xMun", cidadeEmpresa.Nome) : null,
@@ -361,7 +361,7 @@ namespace Mivorio.Empresarial.Negocios.Nfe
                                                     new XElement(nameSpace + "xNome", entidade.Nome),
                                                     entidade.NumeroCPFCNPJ.ToString().Replace(".", "").Replace("-", "").Replace("/", "").Length > 11 ? new XElement(nameSpace + "CNPJ", entidade.NumeroCPFCNPJ.ToString().Replace(".", "").Replace("-", "").Replace("/", "")) : new XElement(nameSpace + "CPF", entidade.NumeroCPFCNPJ.ToString().Replace(".", "").Replace("-", "").Replace("/", "")),
                                                     new XElement(nameSpace + "indIEDest", entidade.NumeroIndicadorInscricaoEstadual.ToString() == "3" ? "9" : entidade.NumeroIndicadorInscricaoEstadual.ToString()),
-                                                    new XElement(nameSpace + "IE", entidade.NumeroIndicadorInscricaoEstadual.ToString() == "3" ? null : entidade.InscricaoEstadual.ToString().Replace(".", "").Replace("-", "")),
+                                                    entidade.NumeroIndicadorInscricaoEstadual.ToString() == "3" ? null : new XElement(nameSpace + "IE", entidade.InscricaoEstadual.ToString().Replace(".", "").Replace("-", "")),
                                                     entidade.InscricaoMunicipal != null ? new XElement(nameSpace + "IM", entidade.InscricaoMunicipal) : null,
                                                     new XElement(nameSpace + "enderDest",
                                                         entidade.Endereco != null ? new XElement(nameSpace + "xLgr", entidade.Endereco) : null,
@@ -409,7 +409,7 @@ namespace Mivorio.Empresarial.Negocios.Nfe
                                     //preenche informações adicionais
                                     new XElement(nameSpace + "infAdic",
                                         infoFisco != "" ? new XElement(nameSpace + "infAdFisco", infoFisco) : null,
-                                        nf.Observacao != "" ? new XElement(nameSpace + "infCpl", nf.Observacao) : null
+                                        !string.IsNullOrEmpty(nf.Observacao) ? new XElement(nameSpace + "infCpl", nf.Observacao) : null
                                     ),
                                     new XElement(nameSpace + "gRespTec",
                                         new XElement(nameSpace + "CNPJ", "00000000000000"),
