@@ -56,7 +56,7 @@ namespace Mivorio.Empresarial.Negocios.Nfe
         private XElement PreencheDadosGCbsCredPres(NotaFiscalItens item, XNamespace nameSpace)
         {
             // pCredPres is always written as zero, which with the format above gives "0.00".
-            return new XElement(nameSpace + "gIBSCredPres",
+            return new XElement(nameSpace + "gCBSCredPres",
                 new XElement(nameSpace + "cCredPres", item.Codigo),
                 new XElement(nameSpace + "pCredPres", 0.ToString("N2").Replace(".", "").Replace(",", ".")));
         }
