@@ -315,6 +315,8 @@ namespace Mivorio.Empresarial.Negocios.ReformaTributaria
 
         private MaterialClassificacaoTributariaIbsCbs ObterMaterialClassificacaoTributaria(string codigoProduto, string tabela)
         {
+            _utilizaTributacaoIbsCbsProduto = false;
+
             if (string.IsNullOrWhiteSpace(codigoProduto))
                 return null;
 
@@ -1028,7 +1030,7 @@ namespace Mivorio.Empresarial.Negocios.ReformaTributaria
                 }
                 else if (!alteracaoManual && !_tabelasNotasEntradas.Contains(tabela))
                 {
-                    regraCalculo += $" + {valorBaseImpostoSeletivo.ToString().Replace(",", ".")}";
+                    regraCalculo = Regex.Replace(regraCalculo, @"\s*[+-]\s*ISNULL\(VL_IMPOSTO_SELETIVO, \s*0\)", "") + $" + {valorBaseImpostoSeletivo.ToString().Replace(",", ".")}";
                 }
             }
 
@@ -1078,7 +1080,7 @@ namespace Mivorio.Empresarial.Negocios.ReformaTributaria
                 var campoExiste = _repositorio.BuscarPorQuery<bool>($@"SELECT IIF(EXISTS (SELECT 1 FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = '{tabela}' AND COLUMN_NAME = '{params_}'), 1, 0);");
                 if (!campoExiste)
                 {
-                    regraCalculo = regraCalculo.Replace(params_, "0.00");
+                    regraCalculo = Regex.Replace(regraCalculo, $@"\b{Regex.Escape(params_)}\b", "0.00");
                 }
             }
 
