@@ -150,8 +150,8 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 CidadeCliente = nfe.NFe.Destinatario.xMun,
                 CepCliente = nfe.NFe.Destinatario.CEP,
                 InscricaoEstadualCliente = nfe.NFe.Destinatario.IE,
-                DDDCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) ? null : nfe.NFe.Destinatario.Fone.Substring(1, 2),
-                NumeroTelefoneCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) ? null : nfe.NFe.Destinatario.Fone.Substring(3),
+                DDDCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) || nfe.NFe.Destinatario.Fone.Length <= 2 ? null : nfe.NFe.Destinatario.Fone.Substring(0, 2),
+                NumeroTelefoneCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) || nfe.NFe.Destinatario.Fone.Length <= 2 ? null : nfe.NFe.Destinatario.Fone.Substring(2),
                 UfCliente = nfe.NFe.Destinatario.UF,
                 NumeroCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.nro) ? (Int32?)null : Convert.ToInt32(nfe.NFe.Destinatario.nro),
                 EnderecoCliente = nfe.NFe.Destinatario.xLgr,
@@ -162,8 +162,8 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 BairroEmitente = nfe.NFe.Emitente.xBairro,
                 CidadeEmitente = nfe.NFe.Emitente.xMun,
                 EnderecoEmitente = nfe.NFe.Emitente.xLgr,
-                DDDEmitente = string.IsNullOrEmpty(nfe.NFe.Emitente.Fone) ? null : nfe.NFe.Emitente.Fone.Substring(1, 2),
-                NumeroTelefoneEmitente = string.IsNullOrEmpty(nfe.NFe.Emitente.Fone) ? null : nfe.NFe.Emitente.Fone.Substring(3),
+                DDDEmitente = string.IsNullOrEmpty(nfe.NFe.Emitente.Fone) || nfe.NFe.Emitente.Fone.Length <= 2 ? null : nfe.NFe.Emitente.Fone.Substring(0, 2),
+                NumeroTelefoneEmitente = string.IsNullOrEmpty(nfe.NFe.Emitente.Fone) || nfe.NFe.Emitente.Fone.Length <= 2 ? null : nfe.NFe.Emitente.Fone.Substring(2),
                 InscricaoEstadualEmitente = nfe.NFe.Emitente.IE,
                 UfEmitente = nfe.NFe.Emitente.UF,
                 CepEmitente = nfe.NFe.Emitente.CEP,
@@ -239,9 +239,9 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
             // whatever code is used.
             var codigoProdutoNfe = _contexto.BuscarTodosRegistros<Empresa>(x => x.cdEmpresa == codigoEmpresa).FirstOrDefault().nrCodigoProdutoNfe;
 
-            // The CST/CSOSN and IPI locals are declared outside the loop and only overwritten when
-            // present. A product that lacks them inherits the previous product's values. When both
-            // CST and CSOSN are present, CSOSN wins.
+            // The CST/CSOSN local is declared outside the loop and only overwritten when
+            // present. A product that lacks it inherits the previous product's value. The IPI
+            // values fall back to zero when absent. When both CST and CSOSN are present, CSOSN wins.
             foreach (var produto in nfe.Produtos)
             {
                 if (produto.Icms.CST != null)
@@ -250,11 +250,9 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 if (produto.Icms.CSOSN != null)
                     situacaoTributaria = produto.Icms.CSOSN.ToString();
 
-                if (produto.Ipi.pIPI != null)
-                    aliquotaIpi = produto.Ipi.pIPI;
+                aliquotaIpi = produto.Ipi.pIPI ?? "0";
 
-                if (produto.Ipi.vIPI != null)
-                    valorIpi = produto.Ipi.vIPI;
+                valorIpi = produto.Ipi.vIPI ?? "0";
 
                 DadosMaterial material;
                 // A purely numeric cProd is looked up as a material code. Any other cProd is
@@ -310,9 +308,9 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
 
         private List<NfeDanfeItens> PopularNfseDanfeItensTemporaria(ImportarNFSe nfse, Int32 codigoLancamento, Int32 codigoUsuarioLogado)
         {
-            // This tries pt-BR first and falls back to the invariant culture only if pt-BR rejects
-            // the text. Blank or unparsable text yields 0 rather than an exception, so a missing
-            // tax value prints as zero.
+            // This tries pt-BR only when the text has a comma, and otherwise, or if pt-BR rejects
+            // the text, the invariant culture. Blank or unparsable text yields 0 rather than an
+            // exception, so a missing tax value prints as zero.
             decimal ConverterDecimal(string valor)
             {
                 if (string.IsNullOrWhiteSpace(valor))
@@ -320,7 +318,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
 
                 valor = valor.Trim();
 
-                if (decimal.TryParse(valor, NumberStyles.Any, new CultureInfo("pt-BR"), out decimal resultadoBr))
+                if (valor.Contains(",") && decimal.TryParse(valor, NumberStyles.Any, new CultureInfo("pt-BR"), out decimal resultadoBr))
                     return resultadoBr;
 
                 if (decimal.TryParse(valor, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal resultadoInvariant))
@@ -509,7 +507,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
 
                 valor = valor.Trim();
 
-                if (decimal.TryParse(valor, NumberStyles.Any, new CultureInfo("pt-BR"), out decimal resultadoBr))
+                if (valor.Contains(",") && decimal.TryParse(valor, NumberStyles.Any, new CultureInfo("pt-BR"), out decimal resultadoBr))
                     return resultadoBr;
 
                 if (decimal.TryParse(valor, NumberStyles.Any, CultureInfo.InvariantCulture, out decimal resultadoInvariant))
