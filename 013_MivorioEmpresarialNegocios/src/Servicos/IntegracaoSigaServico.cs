@@ -1072,9 +1072,9 @@ namespace Mivorio.Empresarial.Negocios.Servicos
 
         private long? ObterIdIntegracaoReceituario(List<ReceituarioTransmitido> listaReceituariosIntegrados, Receituario receituarioDto)
         {
-            // The transmission is matched by invoice code and origin only, so every material of
-            // that invoice resolves to the same id.
-            return listaReceituariosIntegrados?.FirstOrDefault(x => x.CodigoLancamento == receituarioDto.CodigoLancamento && x.Origem == receituarioDto.OrigemLancamento)?.CodigoTransmissao;
+            // The transmission is matched by invoice code, origin and prescription number, the
+            // same fields saved when it was recorded.
+            return listaReceituariosIntegrados?.FirstOrDefault(x => x.CodigoLancamento == receituarioDto.CodigoLancamento && x.Origem == receituarioDto.OrigemLancamento && x.CodigoReceituario == receituarioDto.NumeroReceituario)?.CodigoTransmissao;
         }
 
         private List<MovimentacaoAgrotoxicoTransmitido> ObterMovimentacoesAgrotoxicoTransmitidas(CancelarMovimentacaoAgrotoxicoSigaEnvioDto dto, List<ObterMovimentacaoAgrotoxicoIntegracao> listaMovimentacoesPendentesCancelamento)
