@@ -102,7 +102,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
         {
             foreach (var naturezaAlterada in naturezas.Where(x => x.IsAlterado).ToList())
             {
-                CmeContabilizacao contabilizacao = _cmeContabilizacaoRepositorio.ObterPorCodigo(naturezaAlterada.CodigoNatureza);
+                CmeContabilizacao contabilizacao = _cmeContabilizacaoRepositorio.ObterTodosPorFilial(codigoFilial).FirstOrDefault(x => x.CodigoCme == naturezaAlterada.CodigoNatureza);
 
                 // An existing link takes the submitted table value as sent.
                 if (contabilizacao != null)
