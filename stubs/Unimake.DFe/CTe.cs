@@ -40,7 +40,7 @@ namespace Unimake.Business.DFe.Xml.CTe
         public ProtCTe ProtCTe { get; set; }
     }
 
-    public class CteOSProc
+    public class CteOSProc : DocumentoProcessado
     {
         public DocumentoProcessado CTeOS { get; set; }
     }
@@ -50,7 +50,7 @@ namespace Unimake.Business.DFe.Xml.CTeSimp
 {
     public class RetCTeSimp : Unimake.Business.DFe.Xml.CTe.RetCTe { }
 
-    public class CteSimpProc
+    public class CteSimpProc : DocumentoProcessado
     {
         public DocumentoProcessado CTeSimp { get; set; }
     }

@@ -155,7 +155,7 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Cte
             // Distribution XML is built only for status 100 when a processed entry exists for the
             // key. Otherwise the field is an empty string, not null.
             var xmlDistribuicao = cStat == 100 && chCte != null && autorizacao.CteSimpProcResults.ContainsKey(chCte)
-                ? autorizacao.CteSimpProcResults[chCte].CTeSimp.GerarXML().OuterXml
+                ? autorizacao.CteSimpProcResults[chCte].GerarXML().OuterXml
                 : string.Empty;
 
             return new RetornoIteracaoCTeDTo
@@ -231,8 +231,8 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Cte
         }
 
         /// <summary>
-        /// Reader for the service-order kind. The distribution XML comes from the nested CTeOS
-        /// object.
+        /// Reader for the service-order kind. The distribution XML comes from the processed
+        /// CTeOS entry.
         /// </summary>
         private RetornoIteracaoCTeDTo PopulaRetornoIteracaoCTeOs(global::Unimake.Business.DFe.Servicos.CTeOS.Autorizacao autorizacao)
         {
@@ -264,7 +264,7 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Cte
             // Status 100 and a key present in CteOSProcResults are both required. Any other case
             // yields an empty string.
             var xmlDistribuicao = cStat == 100 && chCte != null && autorizacao.CteOSProcResults.ContainsKey(chCte)
-                ? autorizacao.CteOSProcResults[chCte].CTeOS.GerarXML().OuterXml
+                ? autorizacao.CteOSProcResults[chCte].GerarXML().OuterXml
                 : string.Empty;
 
             return new RetornoIteracaoCTeDTo
