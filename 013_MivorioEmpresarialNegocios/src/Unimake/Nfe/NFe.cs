@@ -141,7 +141,7 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Nfe
             autorizacao.RetConsSitNFes.Add(consultaProtocolo.Result);
             // Each entry overwrites xmlDistribuicao, so the last entry wins; it is empty unless
             // CStat is 100.
-            autorizacao.RetConsSitNFes.ForEach(retConsSitNFe => xmlDistribuicao = retConsSitNFe.ProtNFe.InfProt.CStat == 100 ? autorizacao.NfeProcResults[retConsSitNFe.ProtNFe.InfProt.ChNFe].GerarXML().OuterXml : "");
+            autorizacao.RetConsSitNFes.ForEach(retConsSitNFe => xmlDistribuicao = retConsSitNFe.ProtNFe?.InfProt?.CStat == 100 ? autorizacao.NfeProcResults[retConsSitNFe.ProtNFe.InfProt.ChNFe].GerarXML().OuterXml : "");
 
             var result = consultaProtocolo.Result;
 
@@ -153,7 +153,7 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Nfe
                 XmlDistribuicao = xmlDistribuicao,
                 XmlAssinado = autorizacao.ConteudoXMLAssinado.OuterXml,
                 ChNFe = result.ChNFe,
-                NProt = result.ProtNFe.InfProt.NProt,
+                NProt = result.ProtNFe?.InfProt?.NProt,
                 DhRecbto = DateTime.Parse(result.DhRecbtoField)
             };
         }
