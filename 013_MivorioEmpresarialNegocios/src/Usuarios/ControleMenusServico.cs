@@ -127,6 +127,7 @@ namespace Mivorio.Empresarial.Negocios.Usuarios
 
             _codigoUsuario = usuarioAux.Codigo;
             _codigoGrupo = usuarioAux.CodigoGrupo == null ? null : (int?)usuarioAux.CodigoGrupo;
+            BuscarNomesFormulariosBloqueados();
         }
     }
 }
