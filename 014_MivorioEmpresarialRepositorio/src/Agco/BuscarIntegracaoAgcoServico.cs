@@ -236,7 +236,7 @@ namespace Mivorio.Empresarial.Repositorio.Agco
             decimal retorno = _repositorioBase.BuscarPorQuery<decimal>($@" SELECT ISNULL(SUM(VL_LANCAMENTO),0) AS SALDO " +
                 $@" FROM SRE_BALANCETE " +
                 $@" WHERE NR_CONTA_VINCULADA_AGCO = { contaAgco } AND NR_DEPARTAMENTO_AGCO = { departamentoAgco }" +
-                $@" AND (DT_LANCAMENTO < CONVERT(DATETIME, '{ dataInicial }', 102))" +
+                $@" AND (DT_LANCAMENTO < CONVERT(DATETIME, '{ dataInicial:yyyy.MM.dd}', 102))" +
                 $@" AND CD_USUARIO = { _codigoUsuario }");
 
             return retorno;
@@ -246,7 +246,7 @@ namespace Mivorio.Empresarial.Repositorio.Agco
             decimal retorno = _repositorioBase.BuscarPorQuery<decimal>($@"SELECT ISNULL(SUM(VL_LANCAMENTO),0) AS SALDO " +
                 $@" FROM SRE_BALANCETE " +
                 $@" WHERE NR_CONTA_VINCULADA_AGCO = { contaAgco } AND NR_DEPARTAMENTO_AGCO = { departamentoAgco }" +
-                $@" AND (DT_LANCAMENTO < CONVERT(DATETIME, '{ dataInicial }', 102))" +
+                $@" AND (DT_LANCAMENTO < CONVERT(DATETIME, '{ dataInicial:yyyy.MM.dd}', 102))" +
                 $@" AND CD_USUARIO = { _codigoUsuario }");
 
             return retorno;
