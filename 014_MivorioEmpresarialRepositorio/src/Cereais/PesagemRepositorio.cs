@@ -230,9 +230,8 @@ namespace Mivorio.Empresarial.Repositorio.Cereais
             sqlComando.AppendLine("SELECT TOP 1 ");
             sqlComando.AppendLine("       CTD.CD_DESCONTO, ");
             sqlComando.AppendLine("       CTD.DS_DESCONTO, ");
-            // A null percentage produces an empty string here, which leaves an empty value in the
-            // SELECT list.
-            sqlComando.AppendLine("       " + percentualDescontoGrau.ToString().Replace(",", ".") + ", ");
+            // A null percentage is written as NULL in the SELECT list.
+            sqlComando.AppendLine("       " + (percentualDescontoGrau.HasValue ? percentualDescontoGrau.Value.ToString().Replace(",", ".") : "NULL") + ", ");
             sqlComando.AppendLine("       " + grauInformado.ToString().Replace(",", ".") + ", ");
             sqlComando.AppendLine("       0, ");
             // The ticket code is cast to long so it is written without decimals.
