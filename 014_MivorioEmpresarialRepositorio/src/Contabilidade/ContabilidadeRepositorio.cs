@@ -170,9 +170,16 @@ namespace Mivorio.Empresarial.Repositorio.Contabilidade
 
             sql.AppendLine($"WHERE {nomeTabela}.{campoLancamento} = {codigoLancamento} AND");
 
-            sql.AppendLine($"   IIF(TBL_CONTABIL_TABELA_CONTABIL_CONFIGURACAO.CD_TABELA_CONTABIL IS NOT NULL,");
-            sql.AppendLine($"       ISNULL({(credito ? "TBL_CONTABIL_TABELA_CONTABIL_CONFIGURACAO.CD_CONTA_CREDITO" : "TBL_CONTABIL_TABELA_CONTABIL_CONFIGURACAO.CD_CONTA_DEBITO")},{nomeTabelaMateriais}.CD_CONTA_CTB_APRAZO)");
-            sql.AppendLine($"      , {nomeTabelaMateriais}.CD_CONTA_CTB_APRAZO) {(campoLancamento == "CD_PDV" ? $"IN ({configuracao.CodigoContaCredito},{configuracao.CodigoContaDebito})" : "IS NOT NULL" )}");
+            if (campoLancamento == "CD_PDV")
+            {
+                sql.AppendLine($"   IIF(TBL_CONTABIL_TABELA_CONTABIL_CONFIGURACAO.CD_TABELA_CONTABIL IS NOT NULL,");
+                sql.AppendLine($"       ISNULL({(credito ? "TBL_CONTABIL_TABELA_CONTABIL_CONFIGURACAO.CD_CONTA_CREDITO" : "TBL_CONTABIL_TABELA_CONTABIL_CONFIGURACAO.CD_CONTA_DEBITO")},{nomeTabelaMateriais}.CD_CONTA_CTB_APRAZO)");
+                sql.AppendLine($"      , {nomeTabelaMateriais}.CD_CONTA_CTB_APRAZO) {(campoLancamento == "CD_PDV" ? $"IN ({configuracao.CodigoContaCredito},{configuracao.CodigoContaDebito})" : "IS NOT NULL" )}");
+            }
+            else
+            {
+                sql.AppendLine($"   {nomeTabelaMateriais}.CD_CONTA_CTB_APRAZO IS NOT NULL");
+            }
             sql.AppendLine($"GROUP BY {nomeTabelaMateriais}.CD_CONTA_CTB_APRAZO");
 
             if (campoLancamento == "CD_PDV") 
