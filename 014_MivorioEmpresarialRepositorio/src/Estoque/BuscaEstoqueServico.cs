@@ -172,7 +172,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
                 .Where(h => h.estoqueLoteKardex.CodigoFilial == codigoFilial)
                 .OrderBy(h => h.lotes.DataVencimento)
                 .GroupBy(h => h.estoqueLoteKardex.CodigoLote,
-                    h => h.estoqueLoteKardex).Where(grupo => grupo.Sum(x => x.NumeroEntrada) - grupo.Sum(x => x.NumeroSaida) > 0);
+                    h => h.estoqueLoteKardex).Where(grupo => grupo.Sum(x => x.NumeroEntrada) - grupo.Sum(x => x.NumeroSaida) > 0)
+                .OrderBy(grupo => _contexto.Lotes.Where(l => l.CodigoLote == grupo.Key).Select(l => l.DataVencimento).FirstOrDefault());
 
                 return lotes;
             }
@@ -190,7 +191,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
                 .Where(h => h.estoqueLoteKardex.CodigoFilial == codigoFilial)
                 .OrderBy(h => h.lotes.DataVencimentoSuspensaoTributos)
                 .GroupBy(h => h.estoqueLoteKardex.CodigoLote,
-                    h => h.estoqueLoteKardex).Where(grupo => grupo.Sum(x => x.NumeroEntrada) - grupo.Sum(x => x.NumeroSaida) > 0);
+                    h => h.estoqueLoteKardex).Where(grupo => grupo.Sum(x => x.NumeroEntrada) - grupo.Sum(x => x.NumeroSaida) > 0)
+                .OrderBy(grupo => _contexto.Lotes.Where(l => l.CodigoLote == grupo.Key).Select(l => l.DataVencimentoSuspensaoTributos).FirstOrDefault());
 
                 return lotes;
             }
@@ -216,7 +218,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
                 .Where(h => h.estoqueLoteKardex.CodigoFilial == codigoFilial)
                 .OrderBy(h => h.lotes.DataEntrada)
                 .GroupBy(h => h.estoqueLoteKardex.CodigoLote,
-                    h => h.estoqueLoteKardex).Where(grupo => grupo.Sum(x => x.NumeroEntrada) - grupo.Sum(x => x.NumeroSaida) > 0);
+                    h => h.estoqueLoteKardex).Where(grupo => grupo.Sum(x => x.NumeroEntrada) - grupo.Sum(x => x.NumeroSaida) > 0)
+                .OrderBy(grupo => _contexto.Lotes.Where(l => l.CodigoLote == grupo.Key).Select(l => l.DataEntrada).FirstOrDefault());
 
             return lotes;
         }
