@@ -53,12 +53,12 @@ namespace Mivorio.Empresarial.Repositorio.Estoque.Cadastros
 
         /// <summary>
         /// Materials flagged for web orders that apply to this filial. A null filial list counts as
-        /// all filiais, and otherwise the filial number is searched within the stored text.
+        /// all filiais, and otherwise the filial number is compared against each stored entry.
         /// </summary>
         public List<Material> BuscarTodosMateriaisIntegracaoMercos(int codigoFilial)
         {
             return _contexto.Materiais.Where(material => material.IntegracaoPedidoWeb)
-                                      .Where(material => material.CodigoFilialMaterial == null || material.CodigoFilialMaterial.Contains(codigoFilial.ToString()))
+                                      .Where(material => material.CodigoFilialMaterial == null || (";" + material.CodigoFilialMaterial.Replace(" ", "") + ";").Contains(string.Format(";{0};", codigoFilial)))
                                       .ToList();
         }
 
@@ -73,7 +73,7 @@ namespace Mivorio.Empresarial.Repositorio.Estoque.Cadastros
                     join integracao in _contexto.MateriaisIntegracoesApi on material.Codigo equals integracao.CodigoMaterial
                     where !material.IntegracaoPedidoWeb
                             && material.DataAtualizacao > integracao.DataIntegracao
-                            && (material.CodigoFilialMaterial == null || material.CodigoFilialMaterial.Contains(codigoFilial.ToString()))
+                            && (material.CodigoFilialMaterial == null || (";" + material.CodigoFilialMaterial.Replace(" ", "") + ";").Contains(string.Format(";{0};", codigoFilial)))
                     select material);
         }
 
@@ -384,6 +384,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque.Cadastros
 
             var lotePadraoFilial = ObterLotePadraoFilialMaterial(codigoProduto, codigoEmpresa, codigoFilial);
             var material = BuscarMaterial(codigoProduto);
+            if (material == null)
+                return 0;
             // The subgroup lot is always looked up, but it is used only when the material-level
             // lot is missing or not positive.
             var lotePadraoSubgrupo = ObterLotePadraoFilialSubGrupo(material.CodigoSubGrupo, codigoEmpresa, codigoFilial);

@@ -23,7 +23,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 
             return _configuracao.Contexto.BuscarTodosRegistros<Material>(material =>
                 material.IntegracaoPedidoWeb
-                && (material.CodigoFilialMaterial == null || material.CodigoFilialMaterial.Contains(filial))
+                && (material.CodigoFilialMaterial == null || (";" + material.CodigoFilialMaterial.Replace(" ", "") + ";").Contains(";" + filial + ";"))
                 && !integrados.Any(x => x.CodigoMaterial == material.Codigo && x.DataIntegracao >= material.DataAtualizacao));
         }
 
