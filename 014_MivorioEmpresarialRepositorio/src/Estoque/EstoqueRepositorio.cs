@@ -74,9 +74,9 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
         public void DeletarDadosTabelasRecalculoEstoque(string filtroKardex, string filtroDataKardex, int codigoMaterial)
         {
             var consulta = new StringBuilder();
-            consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_ESTOQUE WHERE {0} (CD_MATERIAL = {1}) AND {2}", filtroDataKardex != "" ? filtroDataKardex : "AND ", codigoMaterial, filtroKardex));
-            consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES WHERE {0} (CD_MATERIAL = {1}) AND {2}", filtroDataKardex != "" ? filtroDataKardex : "AND ", codigoMaterial, filtroKardex));
-            consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_ESTOQUE_ALMOXARIFADO WHERE {0} (CD_MATERIAL = {1}) AND {2}", filtroDataKardex != "" ? filtroDataKardex : "AND ", codigoMaterial, filtroKardex));
+            consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_ESTOQUE WHERE {0} (CD_MATERIAL = {1}) {2}", filtroDataKardex != "" ? filtroDataKardex + " AND " : "", codigoMaterial, filtroKardex != "" ? " AND " + filtroKardex : ""));
+            consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES WHERE {0} (CD_MATERIAL = {1}) {2}", filtroDataKardex != "" ? filtroDataKardex + " AND " : "", codigoMaterial, filtroKardex != "" ? " AND " + filtroKardex : ""));
+            consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_KARDEX_ESTOQUE_ALMOXARIFADO WHERE {0} (CD_MATERIAL = {1}) {2}", filtroDataKardex != "" ? filtroDataKardex + " AND " : "", codigoMaterial, filtroKardex != "" ? " AND " + filtroKardex : ""));
             consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_ESTOQUE_LOTES WHERE (CD_MATERIAL = {0}) ", codigoMaterial));
             consulta.AppendLine(string.Format("DELETE FROM DBO.TBL_MATERIAIS_ESTOQUE_ALMOXARIFADO WHERE (CD_MATERIAL = {0}) ", codigoMaterial));
             _repositorioBase.ExecutarComando(consulta.ToString());
@@ -104,8 +104,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(@"       TBL_COMPRAS_NOTAFISCAL_ENTRADA.CD_FILIAL As CodigoFilial,");
             consulta.AppendLine(@"       TBL_COMPRAS_NOTAFISCAL_ENTRADA_ITENS.CD_MATERIAL As CodigoMaterial,");
             consulta.AppendLine(@"       ISNULL(TBL_ATIVIDADE_FEDERAL.NR_CNAE_ANP , 0) AS MargemStCNAE,");
-            consulta.AppendLine(@"       NULL AS DS_REGRA_VALOR_COFINS_RETIDO As RegraValorCofinsRetido,");
-            consulta.AppendLine(@"       NULL AS DS_REGRA_VALOR_PIS_RETIDO As RegraValorPisRetido,");
+            consulta.AppendLine(@"       NULL As RegraValorCofinsRetido,");
+            consulta.AppendLine(@"       NULL As RegraValorPisRetido,");
             consulta.AppendLine(@"       TBL_CME.DS_REGRA_RECEITA_PIS_COFINS As RegraReceitaPisCofins,");
             consulta.AppendLine(@"       TBL_CME.DS_REGRA_BASE_PIS As RegraBasePis,");
             consulta.AppendLine(@"       TBL_CME.DS_REGRA_VALOR_PIS As RegraValorPis,");
@@ -120,8 +120,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(@"       TBL_MATERIAIS.VL_VALOR_PAUTA As ValorPauta,");
             consulta.AppendLine(@"       TBL_MATERIAIS.AL_PIS_DACON_ENTRADA As AliquotaPisDaconEntrada,");
             consulta.AppendLine(@"       TBL_MATERIAIS.AL_COFINS_DACON_ENTRADA As AliquotaCofinsDaconEntrada,");
-            consulta.AppendLine(@"       TBL_MATERIAIS.AL_PIS_DACON AS AL_PIS_DACON_SAIDA As AliquotaPisDaconSaida,");
-            consulta.AppendLine(@"       TBL_MATERIAIS.AL_COFINS_DACON AS AL_COFINS_DACON_SAIDA As AliquotaCofinsDaconSaida,");
+            consulta.AppendLine(@"       TBL_MATERIAIS.AL_PIS_DACON As AliquotaPisDaconSaida,");
+            consulta.AppendLine(@"       TBL_MATERIAIS.AL_COFINS_DACON As AliquotaCofinsDaconSaida,");
             consulta.AppendLine(@"       TBL_CME.X_ICMS_TOTAL_NF As IcmsTotalNf,");
             consulta.AppendLine(@"       TBL_MATERIAIS.PR_II As PorcentagemII,");
             consulta.AppendLine(@"       TBL_CME.DS_REGRA_VALOR_CREDITO_ICMS_ST As RegraValorCreditoIcmsSt,");
@@ -170,8 +170,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(@"       VL_VALOR_PAUTA As ValorPauta,");
             consulta.AppendLine(@"       AL_PIS_DACON_ENTRADA As AliquotaPisDaconEntrada,");
             consulta.AppendLine(@"       AL_COFINS_DACON_ENTRADA As AliquotaCofinsDaconEntrada,");
-            consulta.AppendLine(@"       TBL_MATERIAIS.AL_PIS_DACON AS AL_PIS_DACON_SAIDA As AliquotaPisDaconSaida,");
-            consulta.AppendLine(@"       TBL_MATERIAIS.AL_COFINS_DACON AS AL_COFINS_DACON_SAIDA As AliquotaCofinsDaconSaida,");
+            consulta.AppendLine(@"       TBL_MATERIAIS.AL_PIS_DACON As AliquotaPisDaconSaida,");
+            consulta.AppendLine(@"       TBL_MATERIAIS.AL_COFINS_DACON As AliquotaCofinsDaconSaida,");
             consulta.AppendLine(@"       X_ICMS_TOTAL_NF As IcmsTotalNf,");
             consulta.AppendLine(@"       PR_II As PorcentagemII,");
             consulta.AppendLine(@"       DS_REGRA_VALOR_CREDITO_ICMS_ST As RegraValorCreditoIcmsSt,");
@@ -223,7 +223,7 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(@"       CD_FILIAL As CodigoFilial");
             consulta.AppendLine(@"FROM   dbo.TBL_NOTAS_EMITIDAS_ITENS WITH (NOLOCK) INNER JOIN");
             consulta.AppendLine(@"       dbo.TBL_NOTAS_EMITIDAS WITH (NOLOCK) ON dbo.TBL_NOTAS_EMITIDAS_ITENS.CD_NOTA = dbo.TBL_NOTAS_EMITIDAS.CD_NOTA INNER JOIN");
-            consulta.AppendLine(@"       dbo.TBL_CME WITH (NOLOCK) ON dbo.TBL_NOTAS_EMITIDAS_ITENS.CD_CME = dbo.TBL_CME.CD_CME");
+            consulta.AppendLine(@"       dbo.TBL_CME WITH (NOLOCK) ON dbo.TBL_NOTAS_EMITIDAS_ITENS.CD_CME = dbo.TBL_CME.CD_CME INNER JOIN");
             consulta.AppendLine(@"       dbo.TBL_TIPO_DOCUMENTOS WITH (NOLOCK) ON dbo.TBL_NOTAS_EMITIDAS.CD_TIPODOCUMENTO = dbo.TBL_TIPO_DOCUMENTOS.CD_TIPODOCUMENTO");
             consulta.AppendLine(@"WHERE (dbo.TBL_TIPO_DOCUMENTOS.CD_OPERACAO = 1) AND (dbo.TBL_NOTAS_EMITIDAS.CD_STATUS = 2) AND " + filtro);
             return _repositorioBase.BuscarTodosPorQuery<DadosRecalculoEstoque>(consulta.ToString()).ToList();
@@ -476,7 +476,7 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(@"FROM  dbo.TBL_PDV WITH (NOLOCK) INNER JOIN");
             consulta.AppendLine(@"       dbo.TBL_PDV_ITENS WITH (NOLOCK) ON dbo.TBL_PDV.CD_PDV = dbo.TBL_PDV_ITENS.CD_PDV INNER JOIN");
             consulta.AppendLine(@"       dbo.TBL_MATERIAIS WITH (NOLOCK) ON dbo.TBL_PDV_ITENS.CD_MATERIAL = dbo.TBL_MATERIAIS.CD_MATERIAL ");
-            consulta.AppendLine(@"WHERE (dbo.TBL_PDV_ITENS.X_CANCELADO = 0) AND ");
+            consulta.AppendLine(@"WHERE ((dbo.TBL_PDV_ITENS.X_CANCELADO = 0) AND ");
             consulta.AppendLine(@"      (dbo.TBL_MATERIAIS.X_SERVICO = 0) AND ");
             consulta.AppendLine(@"	   (dbo.TBL_PDV.CD_STATUS = 2) AND ");
             consulta.AppendLine(@"	   (dbo.TBL_PDV.CD_PDV_STANDALONE IS NOT NULL) OR");
@@ -484,7 +484,7 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(@"	   (dbo.TBL_MATERIAIS.X_SERVICO = 0) AND ");
             consulta.AppendLine(@"	   (dbo.TBL_PDV.CD_STATUS IN (1, 2)) AND ");
             consulta.AppendLine(@"	   (dbo.TBL_PDV.CD_PDV_STANDALONE IS NULL) AND ");
-            consulta.AppendLine(@"      (dbo.TBL_PDV_ITENS.X_CANCELADO = 0) AND");
+            consulta.AppendLine(@"      (dbo.TBL_PDV_ITENS.X_CANCELADO = 0)) AND");
             consulta.AppendLine(@"      " + filtro);
             return _repositorioBase.BuscarTodosPorQuery<DadosRecalculoEstoque>(consulta.ToString()).ToList();
         }
@@ -641,7 +641,7 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
 
                 if (caracteristica)
                 {
-                    sql.AppendLine(@"INNER JOIN SEL_MATERIAIS_CARACTERISTICAS ON SEL_MATERIAIS_PESQUISA.CD_MATERIAL = SEL_MATERIAIS_CARACTERISTICAS.CD_MATERIAL");
+                    sql.AppendLine(@"INNER JOIN SEL_MATERIAIS_CARACTERISTICAS ON " + nomeView + ".CD_MATERIAL = SEL_MATERIAIS_CARACTERISTICAS.CD_MATERIAL");
                 }
 
                 sql.AppendLine(@" WHERE (" + filtros.Replace("CD_MATERIAL", nomeView + ".CD_MATERIAL") + ")");
@@ -717,8 +717,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
             consulta.AppendLine(") AS T WHERE");
 
             consulta.AppendLine(string.Format("    NOT EXISTS (SELECT DS_NR_SERIE FROM DBO.SEL_CONSULTA_ESTOQUE_SERIES_NOTAS_EMITIDAS_SAIDAS WHERE DS_NR_SERIE=T.NR_SERIE AND ( CD_STATUS = 2 ) AND (CD_MATERIAL = {0}) AND (CD_FILIAL = {1}))", codigoMaterial, codigoFilial));
-            consulta.AppendLine(string.Format("AND NOT EXISTS (SELECT DS_NR_SERIE FROM DBO.SEL_CONSULTA_ESTOQUE_SERIES_NOTAS_FATURAMENTO WHERE DS_NR_SERIE=T.NR_SERIE AND ( CD_STATUS = 2 ) AND (CD_MATERIAL = {0}) AND (CD_FILIAL = {1})", codigoMaterial, codigoFilial));
-            consulta.AppendLine(string.Format("AND NOT EXISTS (SELECT DS_NR_SERIE FROM DBO.SEL_CONSULTA_ESTOQUE_SERIES_ORDEM_PRODUCAO WHERE DS_NR_SERIE=T.NR_SERIE AND ( CD_STATUS = 2 ) AND (CD_MATERIAL = {0})) AND (CD_FILIAL = {1}))", codigoMaterial, codigoFilial));
+            consulta.AppendLine(string.Format("AND NOT EXISTS (SELECT DS_NR_SERIE FROM DBO.SEL_CONSULTA_ESTOQUE_SERIES_NOTAS_FATURAMENTO WHERE DS_NR_SERIE=T.NR_SERIE AND ( CD_STATUS = 2 ) AND (CD_MATERIAL = {0}) AND (CD_FILIAL = {1}))", codigoMaterial, codigoFilial));
+            consulta.AppendLine(string.Format("AND NOT EXISTS (SELECT DS_NR_SERIE FROM DBO.SEL_CONSULTA_ESTOQUE_SERIES_ORDEM_PRODUCAO WHERE DS_NR_SERIE=T.NR_SERIE AND ( CD_STATUS = 2 ) AND (CD_MATERIAL = {0}) AND (CD_FILIAL = {1}))", codigoMaterial, codigoFilial));
             consulta.AppendLine(string.Format("AND NOT EXISTS (SELECT NR_SERIE FROM DBO.TBL_REGISTRO_ARMAMENTO WHERE NR_SERIE=T.NR_SERIE AND (CD_MATERIAL = {0}) AND (CD_CLIENTE <> {1}))", codigoMaterial, codigoCliente));
 
             return consulta.ToString();
