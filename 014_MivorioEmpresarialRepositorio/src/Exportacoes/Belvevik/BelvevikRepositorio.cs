@@ -53,9 +53,9 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Belvevik
                 // An account used on either side appears once, because UNION removes duplicates.
                 stringQueryAux.AppendLine("       SELECT CD_CONTA_CREDITO AS CONTA");
                 stringQueryAux.AppendLine("       FROM TBL_CONTABIL_LANCAMENTOS_CTB ");
-                stringQueryAux.AppendLine("       INNER JOIN TBL_NOTAS_EMITIDAS ON TBL_CONTABIL_LANCAMENTOS_CTB.CD_LANCAMENTO = TBL_NOTAS_EMITIDAS.CD_NOTA");
-                stringQueryAux.AppendLine("        WHERE (CD_LANCAMENTO > 0)");
-                stringQueryAux.AppendLine($"            AND (TBL_NOTAS_EMITIDAS.CD_EMPRESA ={codigoEmpresa})");
+                stringQueryAux.AppendLine("       INNER JOIN TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS ON TBL_CONTABIL_LANCAMENTOS_CTB.CD_LANCAMENTO = TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA");
+                stringQueryAux.AppendLine("        WHERE (TBL_CONTABIL_LANCAMENTOS_CTB.CD_LANCAMENTO > 0)");
+                stringQueryAux.AppendLine($"            AND (TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_EMPRESA ={codigoEmpresa})");
                 stringQueryAux.AppendLine($"            AND (TBL_CONTABIL_LANCAMENTOS_CTB.CD_FILIAL = {codigoFilial})");
                 // Dates are written as yyyy-MM-dd and converted with style 102, so the text does
                 // not depend on the culture of the machine or the server. Only the date part is
@@ -67,9 +67,9 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Belvevik
                 stringQueryAux.AppendLine("            UNION");
                 stringQueryAux.AppendLine("            SELECT CD_CONTA_DEBITO AS CONTA");
                 stringQueryAux.AppendLine("       FROM TBL_CONTABIL_LANCAMENTOS_CTB ");
-                stringQueryAux.AppendLine("       INNER JOIN TBL_NOTAS_EMITIDAS ON TBL_CONTABIL_LANCAMENTOS_CTB.CD_LANCAMENTO = TBL_NOTAS_EMITIDAS.CD_NOTA");
-                stringQueryAux.AppendLine("        WHERE (CD_LANCAMENTO > 0)");
-                stringQueryAux.AppendLine($"            AND (TBL_NOTAS_EMITIDAS.CD_EMPRESA ={codigoEmpresa})");
+                stringQueryAux.AppendLine("       INNER JOIN TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS ON TBL_CONTABIL_LANCAMENTOS_CTB.CD_LANCAMENTO = TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_TRANSFERENCIA");
+                stringQueryAux.AppendLine("        WHERE (TBL_CONTABIL_LANCAMENTOS_CTB.CD_LANCAMENTO > 0)");
+                stringQueryAux.AppendLine($"            AND (TBL_FINANCEIRO_CONTA_CORRENTE_TRANSFERENCIAS.CD_EMPRESA ={codigoEmpresa})");
                 stringQueryAux.AppendLine($"            AND (TBL_CONTABIL_LANCAMENTOS_CTB.CD_FILIAL = {codigoFilial})");
                 stringQueryAux.AppendLine("            AND (TBL_CONTABIL_LANCAMENTOS_CTB.DT_LANCAMENTO BETWEEN CONVERT(DATETIME, '" + dataInicio.ToString("yyyy-MM-dd") + "', 102) AND CONVERT(DATETIME, '" + dataFinal.ToString("yyyy-MM-dd") + "', 102))");
 
@@ -983,8 +983,8 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Belvevik
             stringQuery.AppendLine("	TBL_CONTABIL_LANCAMENTOS_CTB.DT_LANCAMENTO AS DataEscrituracao,");
             stringQuery.AppendLine("	ISNULL(TBL_CONTABIL_LANCAMENTOS_CTB.NR_DOCUMENTO, '') AS NumeroDocumento,");
             stringQuery.AppendLine("	DS_HISTORICO AS Historico,");
-            stringQuery.AppendLine("	ISNULL(TBL_CONTABIL_PLANO_CONTAS_DEBITO.CD_CONTA_VINCULADA,TBL_CONTABIL_LANCAMENTOS_CTB.CD_CONTA_DEBITO) AS CodigoAcessoCredito,");
-            stringQuery.AppendLine("	ISNULL(TBL_CONTABIL_PLANO_CONTAS_CREDITO.CD_CONTA_VINCULADA,TBL_CONTABIL_LANCAMENTOS_CTB.CD_CONTA_CREDITO) AS CodigoAcessoDebito,");
+            stringQuery.AppendLine("	ISNULL(TBL_CONTABIL_PLANO_CONTAS_DEBITO.CD_CONTA_VINCULADA,TBL_CONTABIL_LANCAMENTOS_CTB.CD_CONTA_DEBITO) AS CodigoAcessoDebito,");
+            stringQuery.AppendLine("	ISNULL(TBL_CONTABIL_PLANO_CONTAS_CREDITO.CD_CONTA_VINCULADA,TBL_CONTABIL_LANCAMENTOS_CTB.CD_CONTA_CREDITO) AS CodigoAcessoCredito,");
             stringQuery.AppendLine("	VL_LANCAMENTO AS ValorLancamento,");
             stringQuery.AppendLine("	TBL_CONTABIL_PLANO_CONTAS_DEBITO.NR_CPFCNPJ AS TerceiroDebito,");
             stringQuery.AppendLine("	TBL_CONTABIL_PLANO_CONTAS_CREDITO.NR_CPFCNPJ AS TerceiroCredito");
