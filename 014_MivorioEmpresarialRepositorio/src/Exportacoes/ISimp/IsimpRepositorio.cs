@@ -35,8 +35,8 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.ISimp
 
             sb.AppendLine("SELECT TBL_ENTIDADES_DADOS_ADICIONAIS_FILIAIS.NR_REGISTRO_ANP AS AgenteReguladoInformante,");
             // The reference month and the operation date both come from the finalization date,
-            // while the WHERE filter uses DT_ENTRADA, so an order entered inside the range but
-            // finalized after it still appears.
+            // which the WHERE filter also uses, so each order appears in the period in which it
+            // was finalized.
             sb.AppendLine("\tTBL_ORDEM_PRODUCAO.DT_FINALIZACAO AS MesReferencia,");
             sb.AppendLine("\tTBL_MATERIAIS_DADOS_ADICIONAIS.CD_OPERACAO_PRODUCAO_ANP AS CodigoOperacao,");
             sb.AppendLine("\tTBL_ENTIDADES_DADOS_ADICIONAIS_FILIAIS.NR_INSTALACAO_ANP AS CodigoInstalacao1,");
@@ -99,7 +99,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.ISimp
             // The "s" format writes a sortable value such as 2024-01-31T00:00:00, which SQL Server
             // reads the same regardless of language settings; BETWEEN includes both ends, so a
             // final date at midnight leaves out the rest of that day.
-            sb.AppendLine($"   AND TBL_ORDEM_PRODUCAO.DT_ENTRADA BETWEEN '{dataInicio.ToString("s")}' AND '{dataFinal.ToString("s")}'");
+            sb.AppendLine($"   AND TBL_ORDEM_PRODUCAO.DT_FINALIZACAO BETWEEN '{dataInicio.ToString("s")}' AND '{dataFinal.ToString("s")}'");
             sb.AppendLine($"   AND TBL_ORDEM_PRODUCAO.CD_EMPRESA = {codigoEmpresa}");
             // With no branch given an empty line is appended and every branch of the company is
             // read; the leading AND only works because it follows the previous condition.
@@ -144,9 +144,9 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.ISimp
             sb.AppendLine("\tVL_CONVERSAO_UNIDADE_ISIMP AS ValorConversaoUnidadeIsimp,");
             sb.AppendLine("\tTBL_ORDEM_PRODUCAO_CONSUMO.NR_QUANTIDADE_APONTADA AS QuantidadeItem,");
             // Average unit cost is the pointed total divided by NR_QUANTIDADE_APONTADA, e.g.
-            // 150.00 over 3 gives 50.00 per unit; a row with zero quantity makes SQL Server raise
-            // a divide-by-zero error and the whole query fails.
-            sb.AppendLine("\t(TBL_ORDEM_PRODUCAO_CONSUMO.VL_CUSTO_TOTAL_QUANTIDADE_APONTADA / NR_QUANTIDADE_APONTADA) AS ValorUnitario");
+            // 150.00 over 3 gives 50.00 per unit; a row with zero quantity reports a unit value
+            // of 0.
+            sb.AppendLine("\tISNULL(TBL_ORDEM_PRODUCAO_CONSUMO.VL_CUSTO_TOTAL_QUANTIDADE_APONTADA / NULLIF(NR_QUANTIDADE_APONTADA, 0), 0) AS ValorUnitario");
 
             sb.AppendLine("FROM TBL_ORDEM_PRODUCAO");
             // One row per consumed material, so an order consuming several materials yields
@@ -164,7 +164,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.ISimp
             sb.AppendLine("LEFT JOIN TBL_ATIVIDADE_FEDERAL ON TBL_ATIVIDADE_FEDERAL.CD_ATIVIDADE_FEDERAL = TBL_ENTIDADES_NOTAS.CD_ATIVIDADE_FEDERAL");
 
             sb.AppendLine("WHERE TBL_ORDEM_PRODUCAO.CD_STATUS = 2");
-            sb.AppendLine($"   AND TBL_ORDEM_PRODUCAO.DT_ENTRADA BETWEEN '{dataInicio.ToString("s")}' AND '{dataFinal.ToString("s")}'");
+            sb.AppendLine($"   AND TBL_ORDEM_PRODUCAO.DT_FINALIZACAO BETWEEN '{dataInicio.ToString("s")}' AND '{dataFinal.ToString("s")}'");
             sb.AppendLine($"   AND TBL_ORDEM_PRODUCAO.CD_EMPRESA = {codigoEmpresa}");
             sb.AppendLine(codigoFilia is null ? "" : $"AND TBL_ORDEM_PRODUCAO.CD_FILIAL = {codigoFilia}");
 
