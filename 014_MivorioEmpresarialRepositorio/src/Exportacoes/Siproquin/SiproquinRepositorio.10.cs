@@ -236,8 +236,8 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             sbSql.AppendLine("    \tWHEN TBL_MATERIAIS_UNIDADE.CD_UNIDADE_MEDIDA_SIPROQUIM = 2 THEN 'K'");
             sbSql.AppendLine("    \tELSE ''");
             sbSql.AppendLine("    END AS UnidadeMedida");
-            // This query has no controlled-material filter, so every item on the listed invoices
-            // is returned.
+            // Only items whose material is flagged as controlled are returned. Other items on the
+            // listed invoices do not appear.
             sbSql.AppendLine("FROM TBL_NOTAS_FATURAMENTO_ITENS");
             sbSql.AppendLine("JOIN TBL_MATERIAIS");
             sbSql.AppendLine("\tON TBL_MATERIAIS.CD_MATERIAL = TBL_NOTAS_FATURAMENTO_ITENS.CD_MATERIAL");
@@ -248,6 +248,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             sbSql.AppendLine("JOIN TBL_MATERIAIS_UNIDADE");
             sbSql.AppendLine("\tON TBL_MATERIAIS_UNIDADE.CD_UNIDADE = TBL_MATERIAIS.CD_UNIDADE");
             sbSql.AppendLine($"WHERE TBL_NOTAS_FATURAMENTO_ITENS.CD_LANCAMENTO IN ({String.Join(", ", codigosNotas)})");
+            sbSql.AppendLine("      AND TBL_MATERIAIS.X_CONTROLADO = 1");
 
             return sbSql.ToString();
         }

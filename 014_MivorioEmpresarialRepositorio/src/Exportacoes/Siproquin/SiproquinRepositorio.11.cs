@@ -178,6 +178,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             sql.AppendLine("JOIN TBL_MATERIAIS_UNIDADE");
             sql.AppendLine("	ON TBL_MATERIAIS_UNIDADE.CD_UNIDADE = TBL_MATERIAIS.CD_UNIDADE");
             sql.AppendLine("WHERE TBL_NOTAS_EMITIDAS_ITENS.CD_NOTA IN (" + string.Join(", ", codigosNotas) + ")");
+            sql.AppendLine("      AND TBL_MATERIAIS.X_CONTROLADO = 1");
 
             return sql.ToString();
         }
