@@ -61,15 +61,15 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
         }
 
         /// <summary>
-        /// Returns a BETWEEN clause covering the whole calendar month of the given date. For
-        /// 2024-02-15 it gives '2024-02-01T00:00:00' to '2024-02-29T00:00:00'; the end bound is
-        /// midnight of the last day, so rows later on that day fall outside the range.
+        /// Returns a range clause covering the whole calendar month of the given date. For
+        /// 2024-02-15 it gives from '2024-02-01T00:00:00' up to, but excluding, '2024-03-01T00:00:00',
+        /// so rows at any time on the last day fall inside the range.
         /// </summary>
         private string FiltroDataBlocosSiproquim(string nomeCampo, DateTime data)
         {
             var dataInicio = new DateTime(data.Year, data.Month, 1);
-            var dataFim = new DateTime(data.Year, data.Month, DateTime.DaysInMonth(data.Year, data.Month));
-            return $"{nomeCampo} BETWEEN '{dataInicio:s}' AND '{dataFim:s}'";
+            var dataFim = dataInicio.AddMonths(1);
+            return $"({nomeCampo} >= '{dataInicio:s}' AND {nomeCampo} < '{dataFim:s}')";
         }
 
         /// <summary>
