@@ -52,9 +52,10 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
                 sql.AppendLine("	ON TBL_ORDEM_PRODUCAO_CONSUMO.CD_ENTRADA = TBL_ORDEM_PRODUCAO.CD_ENTRADA");
                 sql.AppendLine("JOIN TBL_MATERIAIS");
                 sql.AppendLine("	ON TBL_MATERIAIS.CD_MATERIAL = TBL_ORDEM_PRODUCAO_CONSUMO.CD_MATERIAL");
-                // The left join can repeat a consumption row once per formula line of the consumed
-                // material, which multiplies the reported quantity rows.
-                sql.AppendLine("LEFT JOIN TBL_MATERIAIS_FICHA_TECNICA");
+                // The left join takes a single formula row per consumed material, so each
+                // consumption row is reported once.
+                sql.AppendLine("LEFT JOIN (SELECT CD_MATERIAL, MIN(CD_MATERIAL_FICHA_TECNICA) AS CD_MATERIAL_FICHA_TECNICA");
+                sql.AppendLine("	FROM TBL_MATERIAIS_FICHA_TECNICA GROUP BY CD_MATERIAL) AS TBL_MATERIAIS_FICHA_TECNICA");
                 sql.AppendLine("	ON TBL_MATERIAIS_FICHA_TECNICA.CD_MATERIAL = TBL_MATERIAIS.CD_MATERIAL");
                 sql.AppendLine("JOIN TBL_MATERIAIS_UNIDADE");
                 sql.AppendLine("	ON TBL_MATERIAIS_UNIDADE.CD_UNIDADE = TBL_MATERIAIS.CD_UNIDADE");
@@ -138,7 +139,8 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             sql.AppendLine("	ON TBL_ORDEM_PRODUCAO_PRODUTO_PRODUZIDO.CD_ENTRADA = TBL_ORDEM_PRODUCAO.CD_ENTRADA");
             sql.AppendLine("JOIN TBL_MATERIAIS");
             sql.AppendLine("	ON TBL_MATERIAIS.CD_MATERIAL = TBL_ORDEM_PRODUCAO_PRODUTO_PRODUZIDO.CD_MATERIAL");
-            sql.AppendLine("LEFT JOIN TBL_MATERIAIS_FICHA_TECNICA");
+            sql.AppendLine("LEFT JOIN (SELECT CD_MATERIAL, MIN(CD_MATERIAL_FICHA_TECNICA) AS CD_MATERIAL_FICHA_TECNICA");
+            sql.AppendLine("	FROM TBL_MATERIAIS_FICHA_TECNICA GROUP BY CD_MATERIAL) AS TBL_MATERIAIS_FICHA_TECNICA");
             sql.AppendLine("	ON TBL_MATERIAIS_FICHA_TECNICA.CD_MATERIAL = TBL_MATERIAIS.CD_MATERIAL");
             sql.AppendLine("JOIN TBL_MATERIAIS_UNIDADE");
             sql.AppendLine("	ON TBL_MATERIAIS_UNIDADE.CD_UNIDADE = TBL_MATERIAIS.CD_UNIDADE");
@@ -317,7 +319,8 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             sql.AppendLine("	ON TBL_ORDEM_PRODUCAO_CONSUMO.CD_ENTRADA = TBL_ORDEM_PRODUCAO.CD_ENTRADA");
             sql.AppendLine("JOIN TBL_MATERIAIS");
             sql.AppendLine("	ON TBL_MATERIAIS.CD_MATERIAL = TBL_ORDEM_PRODUCAO_CONSUMO.CD_MATERIAL");
-            sql.AppendLine("LEFT JOIN TBL_MATERIAIS_FICHA_TECNICA");
+            sql.AppendLine("LEFT JOIN (SELECT CD_MATERIAL, MIN(CD_MATERIAL_FICHA_TECNICA) AS CD_MATERIAL_FICHA_TECNICA");
+            sql.AppendLine("	FROM TBL_MATERIAIS_FICHA_TECNICA GROUP BY CD_MATERIAL) AS TBL_MATERIAIS_FICHA_TECNICA");
             sql.AppendLine("	ON TBL_MATERIAIS_FICHA_TECNICA.CD_MATERIAL = TBL_MATERIAIS.CD_MATERIAL");
             sql.AppendLine("JOIN TBL_MATERIAIS_UNIDADE");
             sql.AppendLine("	ON TBL_MATERIAIS_UNIDADE.CD_UNIDADE = TBL_MATERIAIS.CD_UNIDADE");
