@@ -147,7 +147,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
                     var pAMZ = blocosAmz.FirstOrDefault(y => (x.CodigoArmazenamento == 2 || x.CodigoArmazenamento == 3) && y?.CodigoEnderecoEntrega == x?.CodigoEnderecoEntrega);
                     var pNF = blocosNf.FirstOrDefault(y => x.CodigoLancamento == y.CodigoLancamento);
                     // In C#, && binds tighter than ||.
-                    var pTER = blocosTer.FirstOrDefault(y => x.ResponsavelArmazenagem == "I" || x.ResponsavelArmazenagem == "T" && x.CodigoArmazenamento == y.CodigoEnderecoEntrega);
+                    var pTER = blocosTer.FirstOrDefault(y => (x.ResponsavelArmazenagem == "I" || x.ResponsavelArmazenagem == "T") && x.CodigoEnderecoEntrega == y.CodigoEnderecoEntrega);
 
                     if (pTRA != null)
                         x.ResponsavelPeloTransporteTRA = pTRA;
