@@ -28,7 +28,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
             return new DadosImpostoAgrupadoCfopAliquotaIcms
             {
                 AliquotaIcms = lancamentos.FirstOrDefault().AliquotaIcms,
-                AliquotaIcmsAntiga = lancamentos.FirstOrDefault().AliquotaIcms,
+                AliquotaIcmsAntiga = lancamentos.FirstOrDefault().AliquotaIcmsAntiga,
                 AliquotaFcp = lancamentos.FirstOrDefault().AliquotaFcp,
                 AliquotaFcpSt = lancamentos.FirstOrDefault().AliquotaFcpSt,
                 AliquotaIss = lancamentos.FirstOrDefault().AliquotaIss,
