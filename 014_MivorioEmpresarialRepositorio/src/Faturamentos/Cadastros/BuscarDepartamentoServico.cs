@@ -1,4 +1,6 @@
 using System.Linq;
+using LinqToDB;
+using LinqToDB.Data;
 using System.Text;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Cadastro;
@@ -20,14 +22,14 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Cadastros
 
         public IQueryable<DadosDepartamentoSaldo> BuscarDepartamentoSaldoDisponivelPorId(int codigoDepartamento)
         {
-            return _contexto.ExecutarComando<DadosDepartamentoSaldo>(SqlQueryBuscarDepartamentoSaldoDisponivelPorId(codigoDepartamento));
+            return _contexto.ObterTabela<Departamento>().DataContext.FromSql<DadosDepartamentoSaldo>(SqlQueryBuscarDepartamentoSaldoDisponivelPorId(codigoDepartamento), new DataParameter("ano", System.DateTime.Now.Year));
         }
 
         /// <summary>
         /// Both LEFT JOINs keep the department row when it has no detail or no orders, so the
         /// ISNULLs make a missing budget or no spending count as 0. Example: budget 1000 and orders
-        /// of 300 and 200 give ValorDisponivel 500. Only detail rows whose start month equals
-        /// today's month by the server clock are used, with no year check, and only orders with
+        /// of 300 and 200 give ValorDisponivel 500. Only detail rows whose start month and year equal
+        /// today's month and year by the server clock are used, and only orders with
         /// status code 2 dated within that detail's start and end dates count.
         /// </summary>
         private string SqlQueryBuscarDepartamentoSaldoDisponivelPorId(int codigoDepartamento)
@@ -41,6 +43,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Cadastros
                 .AppendLine("FROM TBL_DEPARTAMENTOS AS DEPARTAMENTO")
                 .AppendLine("LEFT JOIN TBL_DEPARTAMENTOS_DETALHAMENTO AS DETALHAMENTO ON DEPARTAMENTO.CD_DEPARTAMENTO = DETALHAMENTO.CD_DEPARTAMENTO")
                 .AppendLine($"AND MONTH(DETALHAMENTO.DT_INICIO) = {System.DateTime.Now.Month}")
+                .AppendLine("AND YEAR(DETALHAMENTO.DT_INICIO) = @ano")
                 .AppendLine("LEFT JOIN TBL_COMPRAS_ORDEM_COMPRA AS ORDEM_COMPRA ON DEPARTAMENTO.CD_DEPARTAMENTO = ORDEM_COMPRA.CD_DEPARTAMENTO")
                 .AppendLine("AND DETALHAMENTO.DT_INICIO <= ORDEM_COMPRA.DT_CADASTRO")
                 .AppendLine("AND DETALHAMENTO.DT_FINAL >= ORDEM_COMPRA.DT_CADASTRO")
