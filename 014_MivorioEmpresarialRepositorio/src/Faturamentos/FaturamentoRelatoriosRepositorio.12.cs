@@ -39,7 +39,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             CorrigirFiltros(ref filtro, "NOTAS", "CD_OBRA");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO", "CD_TIPO");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_CLASSIFICACAO");
-            CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO_ENTIDADE", "CD_TIPO");
+            CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO_ENTIDADE");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_GRUPO_ENTIDADE", "CD_GRUPO");
             CorrigirFiltros(ref filtro, "FORMAS_PAGAMENTO", "CD_FORMA_PAGAMENTO");
 

@@ -47,7 +47,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             CorrigirFiltros(ref filtro, "NOTAS", "CD_OBRA", null);
             CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO", "CD_TIPO");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_CLASSIFICACAO", null);
-            CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO_ENTIDADE", "CD_TIPO");
+            CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO_ENTIDADE", null);
             CorrigirFiltros(ref filtro, "NOTAS", "CD_GRUPO_ENTIDADE", null);
             CorrigirFiltros(ref filtro, "NOTAS", "CD_FORMA_PAGAMENTO", null);
             CorrigirFiltros(ref filtro, "NOTAS", "CD_TABELA_PRECO", null);
