@@ -10,7 +10,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
         {
             filtro = filtro.Replace("CD_LANCAMENTO", "NOTAS.CD_LANCAMENTO");
             filtro = filtro.Replace("CD_CARTEIRA", "NOTAS.CD_CARTEIRA");
-            filtro = filtro.Replace("CD_FORMA_PAGAMENTO", "FORMAS_PAGAMENTO.CD_FORMA_PAGAMENTO");
+            filtro = filtro.Replace("CD_FORMA_PAGAMENTO", "ISNULL(FORMAS_PAGAMENTO.CD_FORMA_PAGAMENTO, NOTAS.CD_FORMA_PAGAMENTO)");
 
             var sqlInserir = new System.Text.StringBuilder();
 

@@ -7,7 +7,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
         private string RetornarSqlInsercaoFaturamentoFormaPagamentoServico(string filtro, string dsFitroCompetencia)
         {
             filtro = filtro.Replace("CD_LANCAMENTO", @"SRE_REL_FATURAMENTO_SERVICOS.CD_LANCAMENTO");
-            filtro = filtro.Replace("CD_FORMA_PAGAMENTO", @"TBL_NOTAS_FATURAMENTO_FORMAS_PAGAMENTO.CD_FORMA_PAGAMENTO");
+            filtro = filtro.Replace("CD_FORMA_PAGAMENTO", @"ISNULL(TBL_NOTAS_FATURAMENTO_FORMAS_PAGAMENTO.CD_FORMA_PAGAMENTO, SRE_REL_FATURAMENTO_SERVICOS.CD_FORMA_PAGAMENTO)");
             filtro = filtro.Replace("CD_CARTEIRA", @"SRE_REL_FATURAMENTO_SERVICOS.CD_CARTEIRA");
             var strInsert = new StringBuilder();
             strInsert.AppendLine(
