@@ -72,7 +72,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
         {
             filtro = filtro.Replace("CD_LANCAMENTO", "NOTAS.CD_LANCAMENTO")
                                 .Replace("AND (CD_CLASSIFICACAO = ", "AND (NOTAS.CD_CLASSIFICACAO_ENTIDADE = ")
-                                .Replace("CD_CARTEIRA", "ISNULL(PARCELAS.CD_CARTEIRA, FORMAS_PAGAMENTO.CD_CARTEIRA)")
+                                .Replace("CD_CARTEIRA", "ISNULL(PARCELAS.CD_CARTEIRA, NOTAS.CD_CARTEIRA)")
                                 .Replace("CD_FORMA_PAGAMENTO", "ISNULL(FORMAS_PAGAMENTO.CD_FORMA_PAGAMENTO, NOTAS.CD_FORMA_PAGAMENTO)");
 
             var strSql = new System.Text.StringBuilder();
