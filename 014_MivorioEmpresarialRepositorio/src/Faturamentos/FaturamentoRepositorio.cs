@@ -151,8 +151,14 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
         public void AtualizarContasAReceberFaturamento(int codigoContasAReceber, string boletoId, string linkBoleto, int numeroParcela)
         {
             _repositorioBase.ExecutarComando("ALTER TABLE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS DISABLE TRIGGER TRG_TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS_REGATUALIZAR");
-            _repositorioBase.ExecutarComando(string.Format(@"UPDATE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS SET DS_LINK_BOLETO = '{0}' , CD_ID_PEDIDO_MUNDIPAGG = '{1}' WHERE CD_LANCAMENTO = {2} AND NR_PARCELA = {3}", EscaparTexto(linkBoleto), EscaparTexto(boletoId), codigoContasAReceber, numeroParcela));
-            _repositorioBase.ExecutarComando("ALTER TABLE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS ENABLE TRIGGER TRG_TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS_REGATUALIZAR");
+            try
+            {
+                _repositorioBase.ExecutarComando(string.Format(@"UPDATE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS SET DS_LINK_BOLETO = '{0}' , CD_ID_PEDIDO_MUNDIPAGG = '{1}' WHERE CD_LANCAMENTO = {2} AND NR_PARCELA = {3}", EscaparTexto(linkBoleto), EscaparTexto(boletoId), codigoContasAReceber, numeroParcela));
+            }
+            finally
+            {
+                _repositorioBase.ExecutarComando("ALTER TABLE TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS ENABLE TRIGGER TRG_TBL_FINANCEIRO_TITULOS_ARECEBER_PARCELAS_REGATUALIZAR");
+            }
         }
 
         /// <summary>
@@ -813,7 +819,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
 
         public List<FormaPagamento> ObterListaFormaPagamento(List<int> codigos, Enumeradores.TipoPagamento tipoPagamento)
         {
-            var idsFiltro = string.Join(" OR ", codigos.Select(x => string.Format("CD_FORMA_PAGAMENTO = {0}", x)));
+            var idsFiltro = codigos.Count > 0 ? "(" + string.Join(" OR ", codigos.Select(x => string.Format("CD_FORMA_PAGAMENTO = {0}", x))) + ")" : string.Empty;
             return _repositorioBase.BuscarTodosPorQueryGerador<FormaPagamento>(idsFiltro + " " + (codigos.Count > 0 ? "and" : string.Empty) + " " + RetornarFiltroFormaPagamento(tipoPagamento)).ToList();
         }
         
