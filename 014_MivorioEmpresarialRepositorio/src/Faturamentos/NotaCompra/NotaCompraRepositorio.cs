@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Text;
+using Dapper;
 using nMivorio.Utils;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Dominio.Entidades;
@@ -112,11 +113,11 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra
         {
             var sb = new StringBuilder();
             sb.AppendLine("UPDATE TBL_SERVICO_FORNECEDOR");
-            sb.AppendLine("SET CD_SERVICO_FORNECEDOR = " + codigoMaterialVinculado);
-            sb.AppendLine("WHERE CD_SERVICO = " + ConverterCodigo(codigoArquivo));
+            sb.AppendLine("SET CD_SERVICO_FORNECEDOR = @codigoServicoFornecedor");
+            sb.AppendLine("WHERE CD_SERVICO = " + codigoMaterialVinculado);
             sb.AppendLine("   AND CD_FORNECEDOR = " + codigoFornecedor);
 
-            bcd.Query(sb.ToString());
+            bcd.ExecutarComandoDireto(new CommandDefinition(sb.ToString(), new { codigoServicoFornecedor = System.Convert.ToInt32(codigoArquivo.RemoverCaracteresEspeciais()) }));
         }
 
         public void AtualizarNaturezaVinculada(int CodigoNaturezaVinculada, int codigoFornecedor, int codigoServico)
