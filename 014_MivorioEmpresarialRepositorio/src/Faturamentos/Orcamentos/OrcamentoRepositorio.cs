@@ -54,14 +54,14 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Orcamentos
 
             var sql = new StringBuilder();
 
-            // Header total with discounts taken off, minus the sum of cancelled item lines, with
-            // the sum of cancelled service lines then taken from that sum.
+            // Header total with discounts taken off, minus the sums of cancelled item lines and of
+            // cancelled service lines, each summed in its own subquery so neither is multiplied.
             sql.AppendLine("SELECT (T.VL_MATERIAIS + T.VL_SERVICOS + T.VL_IPI + T.VL_ICMS_SUBST + T.VL_FCP_ST + T.VL_FRETE + T.VL_OUTRAS - T.VL_DESCONTO_ITENS - T.VL_DESCONTO_SERVICOS) -");
-            sql.AppendLine("       (SUM(CASE WHEN I.X_CANCELADO = 1 THEN I.VL_TOTAL ELSE 0 END) -");
+            sql.AppendLine("       (SUM(CASE WHEN I.X_CANCELADO = 1 THEN I.VL_TOTAL ELSE 0 END) +");
             sql.AppendLine("       SUM(CASE WHEN S.X_CANCELADO = 1 THEN S.VL_TOTAL ELSE 0 END)) AS DIFERENCA");
             sql.AppendLine("FROM TBL_ORCAMENTOS T");
-            sql.AppendLine("LEFT JOIN DBO.TBL_ORCAMENTOS_ITENS I ON T.CD_ORCAMENTO = I.CD_ORCAMENTO");
-            sql.AppendLine("LEFT JOIN DBO.TBL_ORCAMENTOS_SERVICOS S ON T.CD_ORCAMENTO = S.CD_ORCAMENTO");
+            sql.AppendLine("LEFT JOIN (SELECT CD_ORCAMENTO, 1 AS X_CANCELADO, SUM(VL_TOTAL) AS VL_TOTAL FROM DBO.TBL_ORCAMENTOS_ITENS WHERE X_CANCELADO = 1 GROUP BY CD_ORCAMENTO) I ON T.CD_ORCAMENTO = I.CD_ORCAMENTO");
+            sql.AppendLine("LEFT JOIN (SELECT CD_ORCAMENTO, 1 AS X_CANCELADO, SUM(VL_TOTAL) AS VL_TOTAL FROM DBO.TBL_ORCAMENTOS_SERVICOS WHERE X_CANCELADO = 1 GROUP BY CD_ORCAMENTO) S ON T.CD_ORCAMENTO = S.CD_ORCAMENTO");
             sql.AppendLine("WHERE T.CD_ORCAMENTO = " + codigo.ToString(CultureInfo.InvariantCulture));
             // Grouping by the header columns lets the aggregated line sums sit beside the single
             // quote's own values.
@@ -163,10 +163,10 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Orcamentos
                               .Replace("@VL_VENDA", "MAT.VL_VENDA")
                               .Replace("@VL_VENDA_DOIS", "MAT.VL_VENDA_DOIS")
                               .Replace("@VL_MINIMO_VENDA", "MAT.VL_MINIMO_VENDA")
+                              .Replace("@NR_LUCRO_ESTIMADO_SUBGRUPO", "MATSUB.NR_LUCRO_ESTIMADO")
+                              .Replace("@NR_LUCRO_MINIMO_ESTIMADO_SUBGRUPO", "MATSUB.NR_LUCRO_MINIMO_ESTIMADO")
                               .Replace("@NR_LUCRO_ESTIMADO", "MAT.NR_LUCRO_ESTIMADO")
                               .Replace("@NR_LUCRO_MINIMO_ESTIMADO", "MAT.NR_LUCRO_MINIMO_ESTIMADO")
-                              .Replace("@NR_LUCRO_ESTIMADO_SUBGRUPO", "MATSUB.NR_LUCRO_ESTIMADO AS NR_LUCRO_ESTIMADO_SUBGRUPO")
-                              .Replace("@NR_LUCRO_MINIMO_ESTIMADO_SUBGRUPO", "MATSUB.NR_LUCRO_MINIMO_ESTIMADO AS NR_LUCRO_MINIMO_ESTIMADO_SUBGRUPO")
                               .Replace("@PR_CUSTO_ALOCADO_MARKUP", "MAT.PR_CUSTO_ALOCADO_MARKUP")
                               .Replace("@PR_DESPESA_ALOCADA_MARKUP", "MAT.PR_DESPESA_ALOCADA_MARKUP");
         }
