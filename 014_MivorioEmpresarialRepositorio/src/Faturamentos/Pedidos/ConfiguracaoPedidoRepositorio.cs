@@ -17,9 +17,9 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
 
         public bool IsProcessarImpostosApiEmpresarialServerApp(int codigoEmpresa, int codigoFilial)
         {
-            // A configuration row must exist for this company and branch; otherwise FirstOrDefault
-            // yields null and reading the flag throws.
-            var result = Tabela.FirstOrDefault(x => x.CodigoEmpresa == codigoEmpresa && x.CodigoFilial == codigoFilial).IsProcessarImpostosPedidosApiEmpresarialServerApp;
+            // A configuration row may not exist for this company and branch; in that case
+            // the flag is treated as false.
+            var result = Tabela.Where(x => x.CodigoEmpresa == codigoEmpresa && x.CodigoFilial == codigoFilial).Select(x => x.IsProcessarImpostosPedidosApiEmpresarialServerApp).FirstOrDefault();
 
             return result;
         }
