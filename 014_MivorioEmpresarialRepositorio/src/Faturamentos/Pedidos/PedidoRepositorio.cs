@@ -46,11 +46,13 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
 			// list.
 			var resultado = _contexto
 			.PedidosItensIntegracaoApi
+			.Where(x => _contexto.Pedidos.Any(p => p.Codigo == x.CodigoPedido && p.CodigoEmpresa == codigoEmpresa && p.CodigoFilial == codigoFilial))
 			.Select(x => new { x.CodigoNota, x.CodigoPedido, x.CodigoPedidoIntegrado, x.CodigoTipoPedidoIntegrado, x.CodigoItem, x.CodigoItemIntegrado, x.Quantidade })
 			.ToList()
 			.GroupBy(x => new { x.CodigoNota, x.CodigoPedido, x.CodigoPedidoIntegrado, x.CodigoTipoPedidoIntegrado })
 			.Select(g => new DadosPedidoIntegrado { CodigoNota = g.Key.CodigoNota, CodigoPedido = g.Key.CodigoPedido, CodigoPedidoIntegrado = g.Key.CodigoPedidoIntegrado, CodigoTipoPedidoIntegrado = g.Key.CodigoTipoPedidoIntegrado, Itens = g.Select(i => new DadosPedidoItemIntegrado { CodigoItem = i.CodigoItem, CodigoItemIntegrado = i.CodigoItemIntegrado, Quantidade = i.Quantidade }).ToList() })
 			.Concat(_contexto.PedidosItensIntegracaoApiServicos
+			.Where(x => _contexto.Pedidos.Any(p => p.Codigo == x.CodigoPedido && p.CodigoEmpresa == codigoEmpresa && p.CodigoFilial == codigoFilial))
 			.Select(x => new { x.CodigoNota, x.CodigoPedido, x.CodigoPedidoIntegrado, x.CodigoTipoPedidoIntegrado, x.CodigoItem, x.CodigoItemIntegrado, x.Quantidade })
 			.ToList()
 			.GroupBy(x => new { x.CodigoNota, x.CodigoPedido, x.CodigoPedidoIntegrado, x.CodigoTipoPedidoIntegrado })
