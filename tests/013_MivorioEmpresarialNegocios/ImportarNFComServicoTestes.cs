@@ -49,5 +49,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(99.90m, nota.Total.ValorTotalNota);
             Assert.Equal(0.65m, nota.Total.ValorPIS);
         }
+
+        [Fact]
+        public void LeNFComSemInfAdicComIcmsDaUfDestinoECbsTotal()
+        {
+            var xml = Xml
+                .Replace("<infAdic><infCpl>Linha 1</infCpl><infCpl>Linha 2</infCpl></infAdic>", "")
+                .Replace("<imposto>", "<imposto><ICMS00><CST>00</CST><vBC>99.90</vBC><pICMS>12.00</pICMS><vICMS>11.99</vICMS></ICMS00>" +
+                         "<ICMSUFDest><vBCUFDest>99.90</vBCUFDest><vFCPUFDest>1.00</vFCPUFDest><vICMSUFDest>7.99</vICMSUFDest><vICMSUFEmi>0.00</vICMSUFEmi></ICMSUFDest>")
+                .Replace("<vNF>99.90</vNF>", "<vNF>99.90</vNF><IBSCBSTot><vBCIBSCBS>99.90</vBCIBSCBS><gIBS><gIBSUF><vDif>0.00</vDif><vIBSUF>0.10</vIBSUF></gIBSUF>" +
+                         "<gIBSMun><vDif>0.00</vDif><vIBSMun>0.00</vIBSMun></gIBSMun><vIBS>0.10</vIBS></gIBS><gCBS><vDif>0.00</vDif><vCBS>0.90</vCBS></gCBS></IBSCBSTot>");
+            File.WriteAllText(Path.Combine(_pasta, "nota.xml"), xml);
+
+            var nota = Assert.Single(new ImportarNFComServico().ObterNFComImportar(_pasta));
+
+            Assert.Equal("", nota.Observacao);
+            var item = Assert.Single(nota.Itens);
+            Assert.Equal(11.99m, item.Impostos.ValorICMS);
+            Assert.Equal(7.99m, item.Impostos.ValorICMSUfDestino);
+            Assert.Equal(1.00m, item.Impostos.ValorFCPUfDestino);
+            Assert.Equal(0.90m, nota.Total.ValorCBS);
+        }
     }
 }

@@ -56,5 +56,44 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             Assert.Equal(250m, servico.ObterValorTotalProdutoLancamento());
         }
+
+        [Fact]
+        public void GerarParcelas_AcrescimoPercentualEValorFixo_SoOPercentualEntraNoTotal()
+        {
+            ConsultasTeste.UsarConsultas(sql =>
+                sql.Contains("TBL_ENTIDADES") ? ConsultasTeste.Linhas(new[] { "Codigo", "NumeroMelhorDiaVencimento", "NumeroMelhorDiaVirada" }, new object[] { 20, 0, 0 })
+                : sql.Contains("TBL_CONFIGURACOES_PEDIDOS") ? ConsultasTeste.Linhas(new[] { "ValidarMelhorDiaFormaPagamento", "GerarParcelasDataEntrega" }, new object[] { false, false })
+                : sql.Contains("TBL_NOTAS_FATURAMENTO_CONFIGURACOES") ? ConsultasTeste.Linhas(new[] { "UtilizarCarteiraFormaPagamento" }, new object[] { false })
+                // 2% per instalment takes precedence over the fixed 5.00, which is then not charged.
+                : sql.Contains("TBL_FINANCEIRO_FORMAS_PAGAMENTO") ? ConsultasTeste.Linhas(new[] { "Codigo", "PercentualAdicionalParcelas", "ValorAdicionalParcelas" }, new object[] { 4, 2m, 5m })
+                : sql.Contains("TBL_IMPOSTOS") ? ConsultasTeste.Linhas(new[] { "PercentualIRRFNotaFiscal" }, new object[] { 0m })
+                : new DataTable());
+
+            var pedido = new Pedido { Codigo = 7, CodigoEmpresa = 1, CodigoFilial = 1, CodigoEntidade = 20, CodigoCarteira = 3, Valor = 100m, DataEmissao = new DateTime(2026, 1, 5) };
+            var pagamento = new Pagamento { Codigo = 9, CodigoLancamento = 7, CodigoFormaPagamento = 4, TipoPagamento = TipoPagamento.APrazo, Valor = 100m };
+            var intervalos = new System.Collections.Generic.List<Mivorio.Empresarial.Entities.Financeiro.IntervaloFormaPagamento>
+            {
+                new Mivorio.Empresarial.Entities.Financeiro.IntervaloFormaPagamento { Item = 1, Dias = 30 },
+                new Mivorio.Empresarial.Entities.Financeiro.IntervaloFormaPagamento { Item = 2, Dias = 60 },
+            };
+
+            var parcelas = new PagamentoParcelas(OrigemPagamento.Pedido, pagamento, RepositorioBaseEmpresarial.ObterInstancia, pedido).GerarParcelasAutomaticamente(intervalos);
+
+            // 50.00 + 2% = 51.00 each.
+            Assert.Equal(new[] { 51m, 51m }, parcelas.Select(x => x.Valor));
+        }
+
+        [Fact]
+        public void RecalculoPagamentos_TresPagamentosIguais_SomamOTotalDoLancamento()
+        {
+            var pagamentos = Enumerable.Range(1, 3)
+                .Select(x => (IPagamento)new Pagamento { Codigo = x, TipoPagamento = TipoPagamento.Avista, Valor = 10m })
+                .ToList();
+
+            var recalculados = new RecalculoPagamentosLancamento(pagamentos, 100m).Recalcular();
+
+            // 33.33 each, with the leftover cent on the first payment.
+            Assert.Equal(new[] { 33.34m, 33.33m, 33.33m }, recalculados.Select(x => x.Valor));
+        }
     }
 }

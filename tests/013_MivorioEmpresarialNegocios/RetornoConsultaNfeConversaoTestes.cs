@@ -43,5 +43,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("342260000099999", consulta.NumeroProtocolo);
             Assert.Equal("Cancelamento - Pedido digitado em duplicidade", consulta.Motivo);
         }
+
+        private static string Evento(string tpEvento, string xEvento, string nProt) =>
+            "<procEventoNFe versao=\"1.00\"><evento versao=\"1.00\"><infEvento><chNFe>" + Chave + "</chNFe><tpEvento>" + tpEvento + "</tpEvento>" +
+            "</infEvento></evento><retEvento versao=\"1.00\"><infEvento><cStat>135</cStat><xMotivo>Evento registrado</xMotivo>" +
+            "<xEvento>" + xEvento + "</xEvento><nProt>" + nProt + "</nProt></infEvento></retEvento></procEventoNFe>";
+
+        [Fact]
+        public void CartaDeCorrecaoNaoCancelaENaoEscondeOCancelamentoSeguinte()
+        {
+            var soCarta = RetornoConsultaNfeConversaoServico.ParsearXml(Retorno(Evento("110110", "Carta de Correcao", "342260000011111")));
+
+            Assert.True(soCarta.EstaAutorizada());
+            Assert.False(soCarta.EstaCancelada());
+
+            var cartaECancelamento = RetornoConsultaNfeConversaoServico.ParsearXml(Retorno(
+                Evento("110110", "Carta de Correcao", "342260000011111") + Evento("110111", "Cancelamento", "342260000099999")));
+
+            Assert.True(cartaECancelamento.EstaCancelada());
+            Assert.Equal("101", cartaECancelamento.CodigoStatus);
+            Assert.Equal("342260000099999", cartaECancelamento.NumeroProtocolo);
+        }
     }
 }
