@@ -60,6 +60,25 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("100", leitor.ProtNFe.Informacoes.cStat);
         }
 
+        /// <summary>The same note with a service item taxed by ISSQN only, which has no ICMS group.</summary>
+        [Fact]
+        public void LeItemSemGrupoDeIcms()
+        {
+            var xml = NfeAutorizada();
+            XNamespace ns = "http://www.portalfiscal.inf.br/nfe";
+            xml.Descendants(ns + "dest").Single().AddAfterSelf(XElement.Parse(
+                "<det xmlns=\"http://www.portalfiscal.inf.br/nfe\" nItem=\"1\"><prod><cProd>10</cProd><xProd>INSTALACAO</xProd><NCM>00</NCM><CFOP>5933</CFOP>" +
+                "<uCom>UN</uCom><qCom>1.0000</qCom><vUnCom>20.00</vUnCom><vProd>20.00</vProd></prod>" +
+                "<imposto><ISSQN><vBC>20.00</vBC><vAliq>5.00</vAliq><vISSQN>1.00</vISSQN><cMunFG>4106902</cMunFG><cListServ>14.01</cListServ></ISSQN></imposto></det>"));
+
+            var leitor = new ImportarNFe();
+            leitor.LerXml(xml);
+
+            var produto = Assert.Single(leitor.Produtos);
+            Assert.Equal("INSTALACAO", produto.xProd);
+            Assert.Null(produto.Icms.orig);
+        }
+
         /// <summary>
         /// The temporary tables are cleared through the DBO schema and the logo is set by a T-SQL batch
         /// (DECLARE @logo), which PostgreSQL does not run: the rows written before it are checked.
