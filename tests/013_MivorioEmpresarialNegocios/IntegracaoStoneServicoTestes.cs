@@ -7,8 +7,11 @@ using Mivorio.Empresarial.Bibliotecas.Criptografias;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Faturamento;
+using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
+using Mivorio.Empresarial.Entities.PDV;
 using Mivorio.Empresarial.Negocios.Integracoes.Stone;
 using Mivorio.Mapper;
+using Mivorio.TEF.Entidades.Base;
 using Npgsql;
 using Xunit;
 
@@ -28,6 +31,18 @@ namespace Mivorio.Empresarial.Tests.Negocios
             {
                 new IntegracaoStoneServico(3, 4, new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL), 0, 7, OrigemPagamento.Faturamento).AtivacaoContaStone();
             }
+        }
+
+        private class Itens : IntegracaoStoneServicoBase
+        {
+            public Itens() : base(3, 4, new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL), 0, 7, OrigemPagamento.Faturamento) { }
+            public long Centavos(decimal valor) => PopularItensPedido(new NotaFiscal(), new DadosTransacao { Valor = valor })[0].Resultado;
+        }
+
+        private class ItensPdv : IntegracaoStonePdvServicoBase
+        {
+            public ItensPdv() : base(3, 4, new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL), 0, 7) { }
+            public long Centavos(decimal valor) => PopularItensPedido(new Pdv(), new DadosTransacao { Valor = valor })[0].Resultado;
         }
 
         private static void CriarConfiguracao()
@@ -85,6 +100,15 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 "PATCH /core/accounts/acc_9/stone-settings Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("sk_loja:")) + " amk_5 " +
                 "{\"stone_settings\":{\"stone_code\":\"123456789\",\"enabled\":true,\"integration_settings\":{\"payment_type\":\"direct_payment\",\"printer_integration_enabled\":false}}}"
             }, pedidos);
+        }
+
+        [Fact]
+        public void ValorDoPedidoVaiEmCentavos()
+        {
+            CriarConfiguracao();
+
+            Assert.Equal(new long[] { 1250, 1000, 1999 }, new[] { 12.5m, 10m, 19.99m }.Select(new Itens().Centavos));
+            Assert.Equal(new long[] { 1250, 1000, 1999 }, new[] { 12.5m, 10m, 19.99m }.Select(new ItensPdv().Centavos));
         }
     }
 }
