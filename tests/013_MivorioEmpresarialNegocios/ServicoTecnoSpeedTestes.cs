@@ -20,6 +20,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 var retorno = new ServicoTecnoSpeedRequisicoes().Emitir(new ServicoDTo());
                 return retorno.Sucesso + " " + retorno.Dados;
             }
+
+            public string Consultar(string idServico)
+            {
+                var retorno = new ServicoTecnoSpeedRequisicoes().Consultar(idServico);
+                return retorno.Sucesso + " " + retorno.Dados;
+            }
         }
 
         [Fact]
@@ -39,6 +45,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
                     Assert.Equal(new[] { "POST /api/nfse/servico <TECNOSPEED_TOKEN>" }, pedidos);
                     Assert.Equal("True {\"id\":\"S1\"}", retorno);
+                });
+        }
+
+        [Fact]
+        public void Consultar_PedeOServicoAoProvedorSemAlterarNada()
+        {
+            var pedidos = new List<string>();
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiTecnoSpeedTeste", $"http://127.0.0.1:{porta}/api"),
+                (pedido, corpo) =>
+                {
+                    pedidos.Add(pedido.HttpMethod + " " + pedido.Url.AbsolutePath);
+                    return Tuple.Create(200, "{\"id\":\"S1\",\"situacao\":\"CONCLUIDO\"}");
+                },
+                dominio =>
+                {
+                    var executor = (Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
+                    var retorno = executor.Consultar("S1");
+
+                    Assert.Equal(new[] { "GET /api/nfse/servico/S1" }, pedidos);
+                    Assert.Equal("True {\"id\":\"S1\",\"situacao\":\"CONCLUIDO\"}", retorno);
                 });
         }
     }
