@@ -23,5 +23,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(6m, calculo.PercentualIcmsVenda);
             Assert.Equal(25m, calculo.Soma);
         }
+
+        [Fact]
+        public void PercentuaisSomandoCemOuMaisNaoDaoPrecoDeVenda()
+        {
+            Assert.Equal(0m, new CalculoValorVendaServico { ValorCusto = 75m, PercentualDespesasFixas = 40m, PercentualLucroEstimado = 60m }.CalcularValorVenda());
+            Assert.Equal(0m, new CalculoValorVendaServico { ValorCusto = 75m, PercentualDespesasFixas = 40m, PercentualLucroEstimado = 70m }.CalcularValorVenda());
+        }
     }
 }

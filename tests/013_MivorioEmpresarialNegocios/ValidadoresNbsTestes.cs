@@ -38,6 +38,17 @@ namespace Mivorio.Empresarial.Tests.Negocios
         }
 
         [Fact]
+        public void GravarNbsSemDescricaoFalhaNaDescricao()
+        {
+            var dto = new GravarMaterialNbsEnvioDto { NumeroNbs = "101011100", DescricaoNbs = "Serviços de construção" };
+            Assert.True(new GravarMaterialNbsEnvioDtoValidator().Validate(dto).IsValid);
+
+            dto.DescricaoNbs = null;
+            var erro = Assert.Single(new GravarMaterialNbsEnvioDtoValidator().Validate(dto).Errors);
+            Assert.Equal("txt_DescricaoNbs", erro.ErrorCode);
+        }
+
+        [Fact]
         public void NbsPorEstadoSemDatasNemNumeroApontaCadaCampo()
         {
             var dto = new GravarMaterialNbsEstadoEnvioDto { CodigoMaterialNbs = 1, NumeroMaterialNbs = " ", CodigoEmpresa = 1, CodigoFilial = 1, CodigoEstado = 42 };
