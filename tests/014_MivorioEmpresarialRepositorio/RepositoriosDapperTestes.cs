@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Mivorio.Empresarial.DBO;
@@ -6,6 +7,8 @@ using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Contabilidade.Complementares;
 using Mivorio.Empresarial.Entities.Padroes;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
+using Mivorio.Empresarial.Repositorio.Faturamentos;
+using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Repositorio.FilialRepositorio;
 using Mivorio.Empresarial.Repositorio.Padroes;
 using Mivorio.Mapper;
@@ -87,6 +90,34 @@ namespace Mivorio.Empresarial.Tests.Repositorio
 
             Assert.Equal("Outra empresa", repositorio.ObterFilial(1, 2).NomeFilial);
             Assert.Equal(new[] { "Loja", "Outra empresa" }, repositorio.ObterFiliais(2).Select(f => f.NomeFilial).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void FormasDePagamentoPorCodigosSaoTodasDoTipoPedido()
+        {
+            CriarTabela<Mivorio.Empresarial.Entities.FormaPagamento>("TBL_FINANCEIRO_FORMAS_PAGAMENTO",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO (CD_FORMA_PAGAMENTO, CD_TIPO_PAGAMENTO) VALUES (1, 1)",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO (CD_FORMA_PAGAMENTO, CD_TIPO_PAGAMENTO) VALUES (2, 0)",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO (CD_FORMA_PAGAMENTO, CD_TIPO_PAGAMENTO) VALUES (3, 1)");
+
+            var formas = new FaturamentoRepositorio(NovoRepositorioBase())
+                .ObterListaFormaPagamento(new List<int> { 1, 2, 3 }, Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamento.Cheques);
+
+            Assert.Equal(new[] { 1, 3 }, formas.Select(f => f.Codigo).OrderBy(c => c).ToArray());
+        }
+
+        [Fact]
+        public void ServicoVinculadoGravaOCodigoDoArquivoNoServicoDoFornecedor()
+        {
+            CriarTabela<Mivorio.Empresarial.Entities.Entidades.ServicoFornecedor>("TBL_SERVICO_FORNECEDOR",
+                "INSERT INTO TBL_SERVICO_FORNECEDOR (CD_ID, CD_SERVICO, CD_FORNECEDOR, CD_SERVICO_FORNECEDOR) VALUES (1, 10, 5, 77)",
+                "INSERT INTO TBL_SERVICO_FORNECEDOR (CD_ID, CD_SERVICO, CD_FORNECEDOR, CD_SERVICO_FORNECEDOR) VALUES (2, 99, 5, 88)");
+            var repositorio = new NotaCompraRepositorio(NovoRepositorioBase());
+
+            repositorio.AtualizarServicoVinculado(10, 5, "99");
+
+            Assert.Equal(1, repositorio.ObterCodigoFornecedorVinculado(10, 5, "99"));
+            Assert.Equal(2, repositorio.ObterCodigoFornecedorVinculado(99, 5, "88"));
         }
     }
 }

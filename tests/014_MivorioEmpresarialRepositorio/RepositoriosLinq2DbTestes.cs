@@ -5,6 +5,7 @@ using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
+using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos;
 using Xunit;
@@ -65,6 +66,31 @@ namespace Mivorio.Empresarial.Tests.Repositorio
                 servico.InserirTabelaPrecoItem(new TabelaPrecoItem { CodigoTabelaPreco = 3, CodigoItem = servico.ObterProximoCodigoItemTabelaPrecoItem(3) + 1, CodigoMaterial = material });
 
             Assert.Equal(new[] { 1, 2 }, servico.BuscarTabelasPrecoItens(3).OrderBy(x => x.CodigoMaterial).Select(x => x.CodigoItem).ToArray());
+        }
+
+        [Fact]
+        public void ConfiguracaoPedidoSemRegistroNaoProcessaImpostos()
+        {
+            BancoTeste.RecriarTabela(new ConfiguracaoPedido { CodigoConfiguracao = 1, CodigoEmpresa = 1, CodigoFilial = 1, IsProcessarImpostosPedidosApiEmpresarialServerApp = true });
+            var repositorio = new ConfiguracaoPedidoRepositorio(_contexto);
+
+            Assert.True(repositorio.IsProcessarImpostosApiEmpresarialServerApp(1, 1));
+            Assert.False(repositorio.IsProcessarImpostosApiEmpresarialServerApp(1, 2));
+        }
+
+        [Fact]
+        public void PedidosIntegradosApiSaoSoOsDaEmpresaEFilial()
+        {
+            BancoTeste.Recriar<Pedido>();
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
+                db.Execute("INSERT INTO \"TBL_PEDIDOS\" (\"CD_PEDIDO\", \"CD_EMPRESA\", \"CD_FILIAL\") VALUES (1, 1, 1), (2, 2, 1)");
+            BancoTeste.RecriarTabela(new PedidoItemIntegradoApi { CodigoPedido = 1, CodigoPedidoIntegrado = 11, CodigoItem = 1, Quantidade = 1 },
+                new PedidoItemIntegradoApi { CodigoPedido = 2, CodigoPedidoIntegrado = 22, CodigoItem = 1, Quantidade = 1 });
+            BancoTeste.RecriarTabela(new PedidoServicoItemIntegradoApi { CodigoPedido = 2, CodigoPedidoIntegrado = 22, CodigoItem = 2, Quantidade = 1 });
+
+            var pedidos = new PedidoRepositorio(_contexto).BuscarTodosPedidosIntegracaoApi(1, 1);
+
+            Assert.Equal(new[] { 11L }, pedidos.Select(x => x.CodigoPedidoIntegrado).ToArray());
         }
     }
 }
