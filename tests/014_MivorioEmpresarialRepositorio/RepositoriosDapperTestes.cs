@@ -1,16 +1,22 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Contabilidade.Complementares;
+using Mivorio.Empresarial.Entities.Contabilidade.Enumeradores;
+using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Padroes;
+using Mivorio.Empresarial.Repositorio.Agco;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Repositorio.FilialRepositorio;
 using Mivorio.Empresarial.Repositorio.Padroes;
+using Mivorio.Empresarial.Tests.SpedFiscal;
 using Mivorio.Mapper;
 using Npgsql;
 using Xunit;
@@ -118,6 +124,60 @@ namespace Mivorio.Empresarial.Tests.Repositorio
 
             Assert.Equal(1, repositorio.ObterCodigoFornecedorVinculado(10, 5, "99"));
             Assert.Equal(2, repositorio.ObterCodigoFornecedorVinculado(99, 5, "88"));
+        }
+        private static void Executar(params string[] comandos)
+        {
+            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+            {
+                conexao.Open();
+                foreach (var sql in comandos)
+                    using (var comando = new NpgsqlCommand(sql, conexao))
+                        comando.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void ContabilidadeSomaOsItensDaNotaPelaContaDoMaterial()
+        {
+            Executar("DROP TABLE IF EXISTS TBL_NOTAS_FATURAMENTO_ITENS, TBL_MATERIAIS",
+                "CREATE TABLE TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO integer, CD_MATERIAL integer, VL_TOTAL numeric)",
+                "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL integer, CD_CONTA_CTB_APRAZO integer)",
+                "INSERT INTO TBL_MATERIAIS VALUES (1, 300), (2, 300), (3, NULL)",
+                "INSERT INTO TBL_NOTAS_FATURAMENTO_ITENS VALUES (5, 1, 10), (5, 2, 15.5), (5, 3, 7), (6, 1, 100)");
+
+            var totais = new ContabilidadeRepositorio(NovoRepositorioBase()).BuscarTotalProdutosPorContaContabil<NotaFiscalItem>(OrigemDadosContabeis.ProdutoServico, 5);
+
+            var total = Assert.Single(totais);
+            Assert.Equal(300, total.CodigoContaContabil);
+            Assert.Equal(25.5m, total.ValorTotal);
+        }
+
+        [Fact]
+        public void SaldoAnteriorAgcoEscreveADataNoEstilo102()
+        {
+            var consultas = new System.Collections.Generic.List<string>();
+            ConsultasTeste.UsarConsultas(sql =>
+            {
+                consultas.Add(sql);
+                return ConsultasTeste.Linhas(new[] { "SALDO" }, new object[] { 10m });
+            });
+            // The program runs in pt-BR (Bootstrapper).
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                var servico = new BuscarIntegracaoAgcoServico(null, 1, 1, 5);
+                servico.TotalValorLancamentosCreditoSaldoAnterior(new DateTime(2026, 3, 1), 10, 20);
+                servico.TotalValorLancamentosDebitoSaldoAnterior(new DateTime(2026, 3, 1), 10, 20);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
+            }
+
+            Assert.Equal(2, consultas.Count);
+            Assert.All(consultas, sql => Assert.Contains("DT_LANCAMENTO < CONVERT(DATETIME, '2026.03.01', 102)", sql));
         }
     }
 }

@@ -4,9 +4,13 @@ using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
+using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
+using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.Repositorio;
+using Mivorio.Empresarial.Repositorio.Estoque;
+using Mivorio.Empresarial.Repositorio.Estoque.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos;
 using Xunit;
 
@@ -91,6 +95,42 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             var pedidos = new PedidoRepositorio(_contexto).BuscarTodosPedidosIntegracaoApi(1, 1);
 
             Assert.Equal(new[] { 11L }, pedidos.Select(x => x.CodigoPedidoIntegrado).ToArray());
+        }
+
+        [Fact]
+        public void MateriaisDaFilialComparamCadaFilialDaLista()
+        {
+            BancoTeste.RecriarTabela(
+                new Material { Codigo = 1, IntegracaoPedidoWeb = true, CodigoFilialMaterial = "12" },
+                new Material { Codigo = 2, IntegracaoPedidoWeb = true, CodigoFilialMaterial = "1; 12" },
+                new Material { Codigo = 3, IntegracaoPedidoWeb = true });
+            BancoTeste.RecriarTabela<LotePadraoFilialMaterial>();
+            BancoTeste.RecriarTabela<LotePadraoFilialSubgrupo>();
+            var servico = new BuscaMaterialServico(_contexto);
+
+            Assert.Equal(new[] { 2, 3 }, servico.BuscarTodosMateriaisIntegracaoMercos(1).Select(x => x.Codigo).OrderBy(x => x).ToArray());
+            Assert.Equal(new[] { 1, 2, 3 }, servico.BuscarTodosMateriaisIntegracaoMercos(12).Select(x => x.Codigo).OrderBy(x => x).ToArray());
+            // A product code with no material has no default lot.
+            Assert.Equal(0, servico.OterCodigoLotePadrao(9, 1, 1));
+        }
+
+        [Fact]
+        public void LotesComSaldoSaemPeloVencimentoOuPelaEntrada()
+        {
+            BancoTeste.RecriarTabela<Empresa>();
+            BancoTeste.RecriarTabela(
+                new Lote { CodigoLote = 1, DataVencimento = new DateTime(2030, 6, 1), DataEntrada = new DateTime(2026, 2, 1), DataVencimentoSuspensaoTributos = new DateTime(2031, 1, 1) },
+                new Lote { CodigoLote = 2, DataVencimento = new DateTime(2030, 1, 1), DataEntrada = new DateTime(2026, 3, 1), DataVencimentoSuspensaoTributos = new DateTime(2031, 9, 1) },
+                new Lote { CodigoLote = 3, DataVencimento = new DateTime(2030, 3, 1), DataEntrada = new DateTime(2026, 1, 1), DataVencimentoSuspensaoTributos = new DateTime(2031, 5, 1) });
+            BancoTeste.RecriarTabela(new[] { 1, 2, 3 }.Select(lote => new MaterialKardexEstoqueLote
+                { CodigoLote = lote, CodigoMaterial = 7, CodigoEmpresa = 1, CodigoFilial = 1, NumeroEntrada = 5 }).ToArray());
+            var servico = new BuscaEstoqueServico(_contexto);
+
+            Assert.Equal(new[] { 2, 3, 1 }, servico.ObterEstoqueLotesKardexDataVencimento(7, 1, 1).Select(x => x.Key).ToArray());
+            Assert.Equal(new[] { 3, 1, 2 }, servico.ObterEstoqueLotesKardexDataEntrada(7, 1, 1).Select(x => x.Key).ToArray());
+            // A pharmaceutical company goes by the tax-suspension expiry.
+            BancoTeste.RecriarTabela(new Empresa { Codigo = 1, RamoAtividade = Mivorio.Empresarial.Entities.Empresa.Enum.RamoAtividade.Farmaceutico });
+            Assert.Equal(new[] { 1, 3, 2 }, servico.ObterEstoqueLotesKardexDataVencimento(7, 1, 1).Select(x => x.Key).ToArray());
         }
     }
 }
