@@ -31,6 +31,17 @@ namespace Mivorio.Empresarial.Tests
             return builder.Build();
         }
 
+        internal static void Executar(params string[] comandos)
+        {
+            using (var conexao = new NpgsqlConnection(ConnectionString))
+            {
+                conexao.Open();
+                foreach (var sql in comandos)
+                    using (var comando = new NpgsqlCommand(sql, conexao))
+                        comando.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>
         /// The table of T made anew by linq2db from its mapping, with the rows given. TabelaBase.Selecionar
         /// is screen state (skipped on insert and fetch), not a column of the real tables.

@@ -39,7 +39,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         {
             var cripto = new CriptografiaServico();
             var banco = new NpgsqlConnectionStringBuilder(BancoTeste.ConnectionString);
-            Executar(
+            BancoTeste.Executar(
                 "DROP TABLE IF EXISTS TBL_EMPRESAS_FILIAIS",
                 "CREATE TABLE TBL_EMPRESAS_FILIAIS(CD_EMPRESA int, CD_FILIAL int, CD_EMPRESA_MIVORIO int, CD_FILIAL_MIVORIO int)",
                 "CREATE TABLE IF NOT EXISTS TBL_EMPRESAS_INTEGRACAO_CONEXAO_TRIBUTARIO(CD_CONEXAO int, DS_CONEXAO varchar(60), DS_SERVIDOR varchar(60), DS_NOME_BANCO varchar(60), NR_PORTA int, DS_SENHA varchar(100), DS_USUARIO varchar(60))",
@@ -54,17 +54,6 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                 $"INSERT INTO TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO VALUES({Empresa}, {Filial}, {Empresa})");
 
             _dominio = BancoTeste.DominioEmpresarial("IntegracaoTributario", out _arquivo);
-        }
-
-        private static void Executar(params string[] comandos)
-        {
-            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-            {
-                conexao.Open();
-                foreach (var comando in comandos)
-                    using (var sql = new NpgsqlCommand(comando, conexao))
-                        sql.ExecuteNonQuery();
-            }
         }
 
         private static object[] LinhaFila()
@@ -137,7 +126,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         [Fact]
         public void Vendas_no_cartao_de_credito_do_dia_viram_um_titulo_a_receber_agrupado()
         {
-            Executar(
+            BancoTeste.Executar(
                 "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO " + string.Join(", ", new[] { "CARTAO_CREDITO", "CARTAO_DEBITO", "VALE_ALIMENTACAO",
                     "VALE_REFEICAO", "VALE_PRESENTE", "VALE_COMBUSTIVEL" }.Select(x => $"ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_DUPLICATA_{x} int")) +
                     ", ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_LANCAMENTO_SEM_DUPLICATA int, ADD COLUMN IF NOT EXISTS X_AGRUPAR_DUPLICATAS_CARTAO boolean" +
@@ -146,8 +135,8 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                 "CREATE TABLE LCTOFISSAI(CHAVELCTOFISSAI int, CODIGOEMPRESA int, DATALCTOFIS timestamp, VALORCONTABIL numeric(15,2), INDPAGTO int, MEIOPAGAMENTO int)",
                 "CREATE TABLE DUPLICATASAI(CHAVEDUPLICATASAI int, CHAVELCTOFISSAI int, CODIGOEMPRESA int)",
                 "CREATE TABLE DUPLICATASAIPARCELA(CHAVEDUPLICATASAI int, CODIGOEMPRESA int, DATAVENCIMENTO timestamp, VALORPARCELA numeric(15,2))");
-            Executar(FormasPagamentoComuns(9130).Concat(TitulosComuns("TBL_FINANCEIRO_TITULOS_ARECEBER", "CD_CLIENTE")).ToArray());
-            Executar(
+            BancoTeste.Executar(FormasPagamentoComuns(9130).Concat(TitulosComuns("TBL_FINANCEIRO_TITULOS_ARECEBER", "CD_CLIENTE")).ToArray());
+            BancoTeste.Executar(
                 $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_CARTAO_CREDITO = 9130, X_AGRUPAR_DUPLICATAS_CARTAO = true, X_IMPORTAR_LANCAMENTO_SEM_DUPLICATA = false WHERE CD_EMPRESA = {Empresa}",
                 "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO, CD_ENTIDADE_TEF, CD_CARTEIRA_PDV) VALUES(9130, 700, 8)",
                 // two credit card sales and one debit card sale (debit not configured) on the same day of the tax company 77
@@ -172,7 +161,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         private Executor NovoExecutor() =>
             (Executor)_dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
 
-        private static void CriarTitulosAPagar() => Executar(TitulosComuns("TBL_FINANCEIRO_TITULOS_APAGAR", "CD_FORNECEDOR"));
+        private static void CriarTitulosAPagar() => BancoTeste.Executar(TitulosComuns("TBL_FINANCEIRO_TITULOS_APAGAR", "CD_FORNECEDOR"));
 
         private static string Linhas(string sql)
         {
@@ -194,15 +183,15 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         public void Duplicata_de_entrada_vira_titulo_a_pagar_do_fornecedor_e_nova_execucao_so_atualiza_o_valor()
         {
             CriarTitulosAPagar();
-            Executar(
+            BancoTeste.Executar(
                 "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO ADD COLUMN IF NOT EXISTS CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR int",
                 "DROP TABLE IF EXISTS DUPLICATAENT, DUPLICATAENTPARCELA, PESSOA",
                 "CREATE TABLE DUPLICATAENT(CHAVEDUPLICATAENT int, NUMERODUPLICATAENT varchar(20), CODIGOEMPRESA int, CODIGOESTAB int, DATALCTOFIS date, DATAHORALCTOFIS timestamp, OBSERVDUPLICATA varchar(100), CODIGOPESSOA int)",
                 "CREATE TABLE DUPLICATAENTPARCELA(CODIGOEMPRESA int, CHAVEDUPLICATAENT int, NUMEROPARCELA varchar(3), DATAVENCIMENTO date, VALORPARCELA numeric(15,2))",
                 "CREATE TABLE PESSOA(CODIGOPESSOA int, INSCRFEDERAL varchar(20))",
                 $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_FORMA_PAGAMENTO_DUPLICATA_PAGAR = 9140 WHERE CD_EMPRESA = {Empresa}");
-            Executar(FormasPagamentoComuns(9140).Concat(TabelaComum("TBL_ENTIDADES", "CD_ENTIDADE int, NR_CPFCNPJ varchar(20)", "NR_CPFCNPJ = '11.222.333/0001-44'")).ToArray());
-            Executar(
+            BancoTeste.Executar(FormasPagamentoComuns(9140).Concat(TabelaComum("TBL_ENTIDADES", "CD_ENTIDADE int, NR_CPFCNPJ varchar(20)", "NR_CPFCNPJ = '11.222.333/0001-44'")).ToArray());
+            BancoTeste.Executar(
                 "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO(CD_FORMA_PAGAMENTO, CD_CARTEIRA_PDV) VALUES(9140, 6)",
                 "INSERT INTO PESSOA VALUES(15, '11.222.333/0001-44')",
                 "INSERT INTO TBL_ENTIDADES(CD_ENTIDADE, NR_CPFCNPJ) VALUES(9321, '11.222.333/0001-44')",
@@ -210,7 +199,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
                 "INSERT INTO DUPLICATAENTPARCELA VALUES(77, 500, '001', '2024-04-05', 60), (77, 500, '002', '2024-05-05', 40)");
 
             Assert.Equal(1, NovoExecutor().IntegrarDuplicatasPagar());
-            Executar("UPDATE DUPLICATAENTPARCELA SET VALORPARCELA = 50 WHERE NUMEROPARCELA = '002'");
+            BancoTeste.Executar("UPDATE DUPLICATAENTPARCELA SET VALORPARCELA = 50 WHERE NUMEROPARCELA = '002'");
             Assert.Equal(1, NovoExecutor().IntegrarDuplicatasPagar());
 
             Assert.Equal("9321;9140;6;1234;2;110.00;500;12",
@@ -225,7 +214,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoTributario
         {
             CriarTitulosAPagar();
             var grupos = new[] { "FEDERAL", "ESTADUAL", "MUNICIPAL", "SINDICAL", "GPS", "FGTS", "FOLHA" };
-            Executar(
+            BancoTeste.Executar(
                 "ALTER TABLE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO " + string.Join(", ", grupos.SelectMany(g => new[] { "ENTIDADE", "FORMA_PAGAMENTO", "CARTEIRA" }
                     .Select(c => $"ADD COLUMN IF NOT EXISTS CD_{c}_TRIBUTO_{g} int"))),
                 $"UPDATE TBL_EMPRESAS_CONFIGURACOES_INTEGRACAO SET CD_ENTIDADE_TRIBUTO_FEDERAL = 901, CD_FORMA_PAGAMENTO_TRIBUTO_FEDERAL = 41, CD_CARTEIRA_TRIBUTO_FEDERAL = 2, " +

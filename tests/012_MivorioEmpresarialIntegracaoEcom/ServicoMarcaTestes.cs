@@ -21,17 +21,6 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
 
         public ServicoMarcaTestes(LojaIntegradaTestes.ServidorTeste servidor) => _servidor = servidor;
 
-        private static void Executar(params string[] comandos)
-        {
-            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-            {
-                conexao.Open();
-                foreach (var sql in comandos)
-                    using (var comando = new NpgsqlCommand(sql, conexao))
-                        comando.ExecuteNonQuery();
-            }
-        }
-
         private static object Consultar(string sql)
         {
             using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
@@ -45,7 +34,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
         [Fact]
         public void ExecutarIntegracao_CadastraMarcaNaLojaEGravaCodigoExterno()
         {
-            Executar("DROP TABLE IF EXISTS TBL_MATERIAIS_MARCA",
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_MATERIAIS_MARCA",
                      "CREATE TABLE TBL_MATERIAIS_MARCA (CD_MARCA int, DS_MARCA varchar(60), DS_URL_ECOMMERCE varchar(200), DS_URL_IMAGEM varchar(200), CD_MARCA_ECOMMERCE bigint, DS_DESCRICAO_ECOMMERCE varchar(200), X_INTEGRAR_ECOMMERCE int, DT_ATUALIZACAO timestamp, CD_USUARIOAT int)",
                      "INSERT INTO TBL_MATERIAIS_MARCA (CD_MARCA, DS_MARCA, X_INTEGRAR_ECOMMERCE) VALUES (4, 'Marca Boa', 1), (5, 'Fora da Loja', 0)",
                      "DROP TABLE IF EXISTS TBL_EMPRESAS_ECOMMERCE_LOG_SUCESSO",

@@ -125,21 +125,10 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             Assert.Equal(1, repositorio.ObterCodigoFornecedorVinculado(10, 5, "99"));
             Assert.Equal(2, repositorio.ObterCodigoFornecedorVinculado(99, 5, "88"));
         }
-        private static void Executar(params string[] comandos)
-        {
-            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-            {
-                conexao.Open();
-                foreach (var sql in comandos)
-                    using (var comando = new NpgsqlCommand(sql, conexao))
-                        comando.ExecuteNonQuery();
-            }
-        }
-
         [Fact]
         public void ContabilidadeSomaOsItensDaNotaPelaContaDoMaterial()
         {
-            Executar("DROP TABLE IF EXISTS TBL_NOTAS_FATURAMENTO_ITENS, TBL_MATERIAIS",
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_NOTAS_FATURAMENTO_ITENS, TBL_MATERIAIS",
                 "CREATE TABLE TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO integer, CD_MATERIAL integer, VL_TOTAL numeric)",
                 "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL integer, CD_CONTA_CTB_APRAZO integer)",
                 "INSERT INTO TBL_MATERIAIS VALUES (1, 300), (2, 300), (3, NULL)",
