@@ -106,5 +106,68 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(new DateTime(2026, 3, diaCredito), titulo.DataCredito);
             Assert.Equal("06 - Liquidado", titulo.DescricaoIdentificacaoOcorrencia);
         }
+
+        /// <summary>
+        /// A document number with the instalment after a dash, and occurrence codes that one of the
+        /// two description tables lacks (5 is in neither, 9 only in the occurrence table): the
+        /// record is still read, its descriptions empty where the table has no entry.
+        /// </summary>
+        [Fact]
+        public void Inter400_DocumentoComTracoEOcorrenciaForaDasTabelas_LeORegistro()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "1"), (71, "00000012345"), (90, "05"), (98, "123-2"), (119, "100326"),
+                    (125, "0000000015000"), (160, "0000000015000"), (173, "160326"), (179, "CLIENTE")),
+                Registro(400, (1, "9")));
+
+            var titulo = Assert.Single(new RetornoInter400Servico(Repositorio(TipoDataBaixaTituloRetorno.DataCredito, "12345"), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.True(titulo.Localizado);
+            Assert.Equal("123", titulo.NumeroDocumento);
+            Assert.Equal(5, titulo.CodigoRetorno);
+            Assert.Equal(string.Empty, titulo.DescricaoIdentificacaoOcorrencia);
+            Assert.Equal(string.Empty, titulo.DescricaoPrimeiroMotivoOcorrencia);
+            Assert.Equal(new DateTime(2026, 3, 16), titulo.DataCredito);
+        }
+
+        [Fact]
+        public void JPMorgan400_BaixaDeTitulo_LeORegistroComADescricaoDaOcorrencia()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "1"), (63, "000000012345"), (87, "000000012345"), (109, "09"), (117, "0000055001"),
+                    (147, "100326"), (153, "0000000015000"), (296, "160326"), (325, "CLIENTE")),
+                Registro(400, (1, "9")));
+
+            var titulo = Assert.Single(new RetornoJPMorgan400Servico(Repositorio(TipoDataBaixaTituloRetorno.DataCredito, "12345"), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.Equal("09-Baixa de Titulo", titulo.DescricaoIdentificacaoOcorrencia);
+            Assert.Equal(string.Empty, titulo.DescricaoPrimeiroMotivoOcorrencia);
+        }
+
+        /// <summary>
+        /// The U segment gives the occurrence date (15/03) and the credit date (16/03): the
+        /// liquidation setting settles by the first, the credit setting by the second.
+        /// </summary>
+        [Theory]
+        [InlineData(TipoDataBaixaTituloRetorno.DataLiquidacao, 15)]
+        [InlineData(TipoDataBaixaTituloRetorno.DataCredito, 16)]
+        public void Sicoob240_Liquidacao_LevaADataDoConvenio(TipoDataBaixaTituloRetorno tipoData, int diaCredito)
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(240, (1, "75600000")),
+                Registro(240, (1, "75600013"), (9, "00001"), (14, "T"), (16, "06"), (38, "0000012345"), (48, "01"), (59, "000123001"),
+                    (74, "10032026"), (82, "000000000015000"), (199, "000000000000250")),
+                Registro(240, (1, "75600013"), (9, "00002"), (14, "U"), (16, "06"), (18, "000000000000400"), (33, "000000000000500"),
+                    (78, "000000000014900"), (138, "15032026"), (146, "16032026")),
+                Registro(240, (1, "75699999")));
+
+            var titulo = Assert.Single(new RetornoSicoob240Servico(Repositorio(tipoData, "12345"), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.True(titulo.Localizado);
+            Assert.Equal(149m, titulo.ValorPago);
+            Assert.Equal(new DateTime(2026, 3, diaCredito), titulo.DataCredito);
+        }
     }
 }
