@@ -88,5 +88,30 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.StartsWith("341" + "0001" + "5" + Brancos(9) + "000006", linhas[6]);
             Assert.StartsWith("341" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
         }
+
+        /// <summary>
+        /// A utility bill (form 11, an O segment) and an instalment whose form no list handles:
+        /// only the first is written, so only the first is flagged as sent.
+        /// </summary>
+        [Fact]
+        public void Sicoob_FormaSemSegmento_NaoMarcaAParcelaComoEnviada()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            string Insert(int codigo, string forma) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA, VL_DESCONTO_CALCULADO, VL_MULTA_CALCULADO) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'{forma}', '2026-03-10', '2026-03-10', 150.00, 0, 0)";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(31, "11"), Insert(32, "99"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer",
+                "INSERT INTO TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_ID, X_GEROU_DDA) VALUES (31, 0), (32, 0)");
+
+            new GeracaoDdaSicoobServico(new GeracaoDdaParametros { RepositorioBase = RepositoriosDapperTestes.NovoRepositorioBase(), DataHora = new DateTime(2026, 3, 5), FiltrosLancamentos = "" })
+                .GerarDda();
+
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
+                Assert.Equal(new[] { 1, 0 }, db.Query<int>("SELECT X_GEROU_DDA FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY CD_ID"));
+        }
     }
 }
