@@ -113,5 +113,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
             using (var db = new DataConnection(BancoTeste.Opcoes()))
                 Assert.Equal(new[] { 1, 0 }, db.Query<int>("SELECT X_GEROU_DDA FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY CD_ID"));
         }
+
+        /// <summary>
+        /// A utility bill given by its 48-digit line and no bar code: the J segment carries the four
+        /// 11-digit blocks without their check digits, the 44-digit bar code.
+        /// </summary>
+        [Fact]
+        public void Sicoob_ContaDeConsumoPelaLinhaDigitavel_SegmentoJLevaOCodigoDeBarras()
+        {
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA",
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DS_LINHA_DIGITAVEL, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA, VL_DESCONTO_CALCULADO, VL_MULTA_CALCULADO) " +
+                "VALUES (41, 41, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'COMPANHIA DE ENERGIA', '98.765.432/0001-10', " +
+                "'30', '81700000000-1 01093659970-2 41131079703-9 00143370831-8', '2026-03-10', '2026-03-10', 150.00, 0, 0)");
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
+
+            var linhas = Linhas(new GeracaoDdaSicoobServico(new GeracaoDdaParametros { RepositorioBase = RepositoriosDapperTestes.NovoRepositorioBase(), DataHora = new DateTime(2026, 3, 5), FiltrosLancamentos = "" })
+                .GerarDda().ToString());
+
+            Assert.Equal("81700000000" + "01093659970" + "41131079703" + "00143370831", linhas[2].Substring(17, 44));
+        }
     }
 }
