@@ -1,13 +1,22 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.Entities.Contabilidade.Complementares;
+using Mivorio.Empresarial.Entities.Contabilidade.Enumeradores;
+using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Padroes;
+using Mivorio.Empresarial.Repositorio.Agco;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
+using Mivorio.Empresarial.Repositorio.Faturamentos;
+using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Repositorio.FilialRepositorio;
 using Mivorio.Empresarial.Repositorio.Padroes;
+using Mivorio.Empresarial.Tests.SpedFiscal;
 using Mivorio.Mapper;
 using Npgsql;
 using Xunit;
@@ -87,6 +96,77 @@ namespace Mivorio.Empresarial.Tests.Repositorio
 
             Assert.Equal("Outra empresa", repositorio.ObterFilial(1, 2).NomeFilial);
             Assert.Equal(new[] { "Loja", "Outra empresa" }, repositorio.ObterFiliais(2).Select(f => f.NomeFilial).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void FormasDePagamentoPorCodigosSaoTodasDoTipoPedido()
+        {
+            CriarTabela<Mivorio.Empresarial.Entities.FormaPagamento>("TBL_FINANCEIRO_FORMAS_PAGAMENTO",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO (CD_FORMA_PAGAMENTO, CD_TIPO_PAGAMENTO) VALUES (1, 1)",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO (CD_FORMA_PAGAMENTO, CD_TIPO_PAGAMENTO) VALUES (2, 0)",
+                "INSERT INTO TBL_FINANCEIRO_FORMAS_PAGAMENTO (CD_FORMA_PAGAMENTO, CD_TIPO_PAGAMENTO) VALUES (3, 1)");
+
+            var formas = new FaturamentoRepositorio(NovoRepositorioBase())
+                .ObterListaFormaPagamento(new List<int> { 1, 2, 3 }, Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoPagamento.Cheques);
+
+            Assert.Equal(new[] { 1, 3 }, formas.Select(f => f.Codigo).OrderBy(c => c).ToArray());
+        }
+
+        [Fact]
+        public void ServicoVinculadoGravaOCodigoDoArquivoNoServicoDoFornecedor()
+        {
+            CriarTabela<Mivorio.Empresarial.Entities.Entidades.ServicoFornecedor>("TBL_SERVICO_FORNECEDOR",
+                "INSERT INTO TBL_SERVICO_FORNECEDOR (CD_ID, CD_SERVICO, CD_FORNECEDOR, CD_SERVICO_FORNECEDOR) VALUES (1, 10, 5, 77)",
+                "INSERT INTO TBL_SERVICO_FORNECEDOR (CD_ID, CD_SERVICO, CD_FORNECEDOR, CD_SERVICO_FORNECEDOR) VALUES (2, 99, 5, 88)");
+            var repositorio = new NotaCompraRepositorio(NovoRepositorioBase());
+
+            repositorio.AtualizarServicoVinculado(10, 5, "99");
+
+            Assert.Equal(1, repositorio.ObterCodigoFornecedorVinculado(10, 5, "99"));
+            Assert.Equal(2, repositorio.ObterCodigoFornecedorVinculado(99, 5, "88"));
+        }
+        [Fact]
+        public void ContabilidadeSomaOsItensDaNotaPelaContaDoMaterial()
+        {
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_NOTAS_FATURAMENTO_ITENS, TBL_MATERIAIS",
+                "CREATE TABLE TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO integer, CD_MATERIAL integer, VL_TOTAL numeric)",
+                "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL integer, CD_CONTA_CTB_APRAZO integer)",
+                "INSERT INTO TBL_MATERIAIS VALUES (1, 300), (2, 300), (3, NULL)",
+                "INSERT INTO TBL_NOTAS_FATURAMENTO_ITENS VALUES (5, 1, 10), (5, 2, 15.5), (5, 3, 7), (6, 1, 100)");
+
+            var totais = new ContabilidadeRepositorio(NovoRepositorioBase()).BuscarTotalProdutosPorContaContabil<NotaFiscalItem>(OrigemDadosContabeis.ProdutoServico, 5);
+
+            var total = Assert.Single(totais);
+            Assert.Equal(300, total.CodigoContaContabil);
+            Assert.Equal(25.5m, total.ValorTotal);
+        }
+
+        [Fact]
+        public void SaldoAnteriorAgcoEscreveADataNoEstilo102()
+        {
+            var consultas = new System.Collections.Generic.List<string>();
+            ConsultasTeste.UsarConsultas(sql =>
+            {
+                consultas.Add(sql);
+                return ConsultasTeste.Linhas(new[] { "SALDO" }, new object[] { 10m });
+            });
+            // The program runs in pt-BR (Bootstrapper).
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                var servico = new BuscarIntegracaoAgcoServico(null, 1, 1, 5);
+                servico.TotalValorLancamentosCreditoSaldoAnterior(new DateTime(2026, 3, 1), 10, 20);
+                servico.TotalValorLancamentosDebitoSaldoAnterior(new DateTime(2026, 3, 1), 10, 20);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
+            }
+
+            Assert.Equal(2, consultas.Count);
+            Assert.All(consultas, sql => Assert.Contains("DT_LANCAMENTO < CONVERT(DATETIME, '2026.03.01', 102)", sql));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             CorrigirFiltros(ref filtro, "NOTAS", "CD_OBRA");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO", "CD_TIPO");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_CLASSIFICACAO");
-            CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO_ENTIDADE", "CD_TIPO");
+            CorrigirFiltros(ref filtro, "NOTAS", "CD_TIPO_ENTIDADE");
             CorrigirFiltros(ref filtro, "NOTAS", "CD_GRUPO_ENTIDADE", "CD_GRUPO");
             CorrigirFiltros(ref filtro, "FORMAS_PAGAMENTO", "CD_FORMA_PAGAMENTO");
 
@@ -171,7 +171,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             sql.AppendLine("LEFT JOIN TBL_NOTAS_EMITIDAS_FORMAS_PAGAMENTO_CARTAO AS CARTOES ON CARTOES.CD_PAGAMENTO = FORMAS_PAGAMENTO.CD_PAGAMENTO");
             sql.AppendLine("LEFT JOIN TBL_NOTAS_EMITIDAS_PARCELAS AS PARCELAS ON PARCELAS.CD_PAGAMENTO = FORMAS_PAGAMENTO.CD_PAGAMENTO");
             sql.AppendLine("LEFT JOIN (SELECT NOTAS_SUB.CD_NOTA,");
-            sql.AppendLine("           SUM(ISNULL(PARCELAS_SUB.VL_PARCELA, FORMAS_PAGAMENTO_SUB.VL_VALOR)) AS TOTAL_PARCELA");
+            sql.AppendLine("           NULLIF(SUM(ISNULL(PARCELAS_SUB.VL_PARCELA, FORMAS_PAGAMENTO_SUB.VL_VALOR)), 0) AS TOTAL_PARCELA");
             sql.AppendLine("           FROM TBL_NOTAS_EMITIDAS AS NOTAS_SUB");
             sql.AppendLine("           LEFT JOIN TBL_NOTAS_EMITIDAS_FORMAS_PAGAMENTO AS FORMAS_PAGAMENTO_SUB ON FORMAS_PAGAMENTO_SUB.CD_LANCAMENTO = NOTAS_SUB.CD_NOTA");
             sql.AppendLine("           LEFT JOIN TBL_NOTAS_EMITIDAS_PARCELAS AS PARCELAS_SUB ON FORMAS_PAGAMENTO_SUB.CD_PAGAMENTO = PARCELAS_SUB.CD_PAGAMENTO");

@@ -57,7 +57,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                                                //3 – PIS/PASEP
             header.NumeroInscricaoEmpresa = $"{remessa.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf()}";
             header.CodigoConvenioBanco = ObterConvenioBancoDoBrasil(remessa);
-            header.CodigoAgenciaMantenedoraConta = remessa.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+            header.CodigoAgenciaMantenedoraConta = (remessa.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
             header.NumeroDigitoVerificadorAgencia = remessa.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
             header.NumeroContaCorrente = remessa.NumeroContaCorrenteEmpresa ?? "0";
             header.NumeroDigitoVerificadorConta = remessa.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";
@@ -154,9 +154,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 case "03":
                 case "05":
                 case "06":
+                case "10":
                 case "41":
                 case "43":
                 case "44":
+                case "45":
+                case "47":
                     segmento.Append(GerarSegmentoAB(remessa));
                     break;
                 case "30":
@@ -268,7 +271,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                         segmentoB.Logradouro = " ";
                         segmentoB.Numero = entidade.NumeroEndereco ?? 0;
                         segmentoB.Complemento = entidade.DescricaoComplemento ?? new string(' ', 1);
-                        segmentoB.Bairro = (entidade.Bairro.ToUpper() ?? new string(' ', 1)).RemoverAcentos();
+                        segmentoB.Bairro = (entidade.Bairro?.ToUpper() ?? new string(' ', 1)).RemoverAcentos();
                         segmentoB.Cidade = (cidade.Nome.ToUpper() ?? new string(' ', 1)).RemoverAcentos();
                         // This needs at least 5 digits once non-digits are stripped. The last 3
                         // digits become the complement. Example: "12345-678" gives "12345" and
@@ -297,9 +300,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
                 segmentoB.NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf();
                 segmentoB.Logradouro = " "; //A princípio não necessário para pagamentos na C/C (Bradesco, Itaú, Santander, Caxa, Bgn, Sicoob, etc.).
-                // This throws when the supplier number has no digits, because int.Parse is given
-                // an empty string.
-                segmentoB.Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor));
+                // A supplier number without digits is written as 0.
+                segmentoB.Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor), out var numeroFornecedor) ? numeroFornecedor : 0;
                 segmentoB.Complemento = " ";
                 segmentoB.Bairro = " ";
                 segmentoB.Cidade = " ";
@@ -332,8 +334,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         }
 
         /// <summary>
-        /// For phone keys, "55" is added unless it already appears in the first two digits, and a
-        /// "+" is always prefixed. Example: "(11) 98765-4321" becomes "+5511987654321". A CNPJ key
+        /// For phone keys, "55" is added unless the number is longer than a national one (11 digits)
+        /// and already starts with "55", and a "+" is always prefixed. Example: "(11) 98765-4321" becomes "+5511987654321". A CNPJ key
         /// is replaced by the beneficiary's unformatted document number.
         /// </summary>
         private string ObterChavePix(EntidadeChavePix dadosPix, string cpfCnpj)
@@ -342,7 +344,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                 case TipoChavePix.Telefone:
                     var telefone = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
-                    return $"+{(telefone.Substring(0, 2).Contains("55") ? "" : "55")}{telefone}";
+                    return $"+{(telefone.Length > 11 && telefone.StartsWith("55") ? "" : "55")}{telefone}";
                 case TipoChavePix.CpfCnpj:
                     return cpfCnpj;
                 default:

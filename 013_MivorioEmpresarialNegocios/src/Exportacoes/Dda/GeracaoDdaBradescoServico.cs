@@ -52,7 +52,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          header.TipoInscricaoEmpresa = "2";
          header.NumeroInscricaoEmpresa = string.Join("", _dadosDda.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf());
          header.CodigoConvenioBanco = _dadosDda.NumeroConvenioDda ?? " ";
-         header.CodigoAgenciaMantenedoraConta = _dadosDda.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+         header.CodigoAgenciaMantenedoraConta = (_dadosDda.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
          header.NumeroDigitoVerificadorAgencia = _dadosDda.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
          header.NumeroContaCorrente = _dadosDda.NumeroContaCorrenteEmpresa ?? "0";
          header.NumeroDigitoVerificadorConta = _dadosDda.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";
@@ -279,9 +279,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          segmentoB.TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf()));
          segmentoB.NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf();
          segmentoB.Logradouro = remessa.EnderecoEmpresa.ToUpper();
-         segmentoB.Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa));
+         segmentoB.Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa), out var numero) ? numero : 0;
          segmentoB.Complemento = remessa.ComplementoEmpresa ?? new string(' ', 1);
-         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa.ToUpper() ?? new string(' ', 1));
+         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa?.ToUpper() ?? new string(' ', 1));
          segmentoB.Cidade = UtilitarioTexto.RemoverAcentos(remessa.CidadeEmpresa.ToUpper() ?? new string(' ', 1));
          segmentoB.Cep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Substring(0, 5);
          segmentoB.ComplementoCep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa)
@@ -305,9 +305,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          segmentoB.TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf()));
          segmentoB.NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf();
          segmentoB.Logradouro = remessa.EnderecoEmpresa.ToUpper();
-         segmentoB.Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa));
+         segmentoB.Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroEmpresa), out var numero) ? numero : 0;
          segmentoB.Complemento = remessa.ComplementoEmpresa ?? new string(' ', 1);
-         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa.ToUpper() ?? new string(' ', 1));
+         segmentoB.Bairro = UtilitarioTexto.RemoverAcentos(remessa.BairroEmpresa?.ToUpper() ?? new string(' ', 1));
          segmentoB.Cidade = UtilitarioTexto.RemoverAcentos(remessa.CidadeEmpresa.ToUpper() ?? new string(' ', 1));
          segmentoB.Cep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Substring(0, 5);
          segmentoB.ComplementoCep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa)
@@ -326,7 +326,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          {
             case TipoChavePix.Telefone:
                var celular = dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
-               return $"+{(celular.Substring(0,2).Contains("55") ? "" : "55" )}{celular}";
+               return $"+{(celular.Length > 11 && celular.StartsWith("55") ? "" : "55" )}{celular}";
             case TipoChavePix.CpfCnpj:
                return dadosPix.DescricaoChave.RemoverPontosTracosParentesesBarra();
             default:

@@ -52,7 +52,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             header.NumeroInscricaoEmpresa = string.Concat(_dadosDda.NumeroCpfCnpjEmpresa.RemoverFormatacaoCnpjCpf());
             header.CodigoConvenioBanco = _dadosDda.NumeroConvenioDda ?? new string(' ', 1);
             // The branch is left-padded to five digits, so "123" becomes "00123".
-            header.CodigoAgenciaMantenedoraConta = _dadosDda.NumeroAgenciaEmpresa.PadLeft(5, '0').ToString();
+            header.CodigoAgenciaMantenedoraConta = (_dadosDda.NumeroAgenciaEmpresa ?? string.Empty).PadLeft(5, '0').ToString();
             header.NumeroDigitoVerificadorAgencia = _dadosDda.NumeroAgenciaDigitoVerificadorEmpresa ?? "0";
             header.NumeroContaCorrente = _dadosDda.NumeroContaCorrenteEmpresa ?? "0";
             header.NumeroDigitoVerificadorConta = _dadosDda.NumeroContaCorrenteDigitoVerificadorEmpresa ?? "0";
@@ -248,9 +248,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 TipoInscricao = int.Parse(ObterTipoIncricao(remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf())),
                 NumeroInscricao = remessa.NumeroCpfCnpjFornecedor.RemoverFormatacaoCnpjCpf(),
                 Logradouro = remessa.EnderecoFornecedor.ToUpper(),
-                Numero = int.Parse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor)),
+                Numero = int.TryParse(RemoverCaracteresAlfanumericos(remessa.NumeroFornecedor), out var numeroFornecedor) ? numeroFornecedor : 0,
                 Complemento = remessa.ComplementoEmpresa ?? new string(' ', 1),
-                Bairro = (remessa.BairroEmpresa.ToUpper() ?? new string(' ', 1)).RemoverAcentos(),
+                Bairro = (remessa.BairroEmpresa?.ToUpper() ?? new string(' ', 1)).RemoverAcentos(),
                 Cidade = (remessa.CidadeEmpresa.ToUpper() ?? new string(' ', 1)).RemoverAcentos(),
                 Cep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Substring(0, 5),
                 ComplementoCep = RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Substring(RemoverCaracteresAlfanumericos(remessa.CepEmpresa).Length - 3),

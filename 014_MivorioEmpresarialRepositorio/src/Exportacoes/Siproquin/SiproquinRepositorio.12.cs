@@ -55,20 +55,21 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
             sql.AppendLine("JOIN TBL_MATERIAIS_UNIDADE");
             sql.AppendLine("	ON TBL_MATERIAIS_UNIDADE.CD_UNIDADE = TBL_MATERIAIS.CD_UNIDADE");
             sql.AppendLine("WHERE TBL_NOTAS_EMITIDAS_ITENS.CD_NOTA IN (" + String.Join(", ", codigosNotas) + ")");
+            sql.AppendLine("      AND TBL_MATERIAIS.X_CONTROLADO = 1");
 
             return sql.ToString();
         }
 
         /// <summary>
-        /// Returns a BETWEEN clause covering the whole calendar month of the given date. For
-        /// 2024-02-15 it gives '2024-02-01T00:00:00' to '2024-02-29T00:00:00'; the end bound is
-        /// midnight of the last day, so rows later on that day fall outside the range.
+        /// Returns a range clause covering the whole calendar month of the given date. For
+        /// 2024-02-15 it gives from '2024-02-01T00:00:00' up to, but excluding, '2024-03-01T00:00:00',
+        /// so rows at any time on the last day fall inside the range.
         /// </summary>
         private string FiltroDataBlocosSiproquim(string nomeCampo, DateTime data)
         {
             var dataInicio = new DateTime(data.Year, data.Month, 1);
-            var dataFim = new DateTime(data.Year, data.Month, DateTime.DaysInMonth(data.Year, data.Month));
-            return $"{nomeCampo} BETWEEN '{dataInicio:s}' AND '{dataFim:s}'";
+            var dataFim = dataInicio.AddMonths(1);
+            return $"({nomeCampo} >= '{dataInicio:s}' AND {nomeCampo} < '{dataFim:s}')";
         }
 
         /// <summary>
