@@ -380,7 +380,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         public void AdicionarPagamentoCartao(PagamentoCartao pagamentoCartao)
         {
             CriarPagamento(pagamentoCartao);
-            var pagamentoCartaoId = _repositorioFinanceiro.CadastrarEntidade(_pagamentoCartao);
+            _repositorioFinanceiro.CadastrarEntidade(_pagamentoCartao);
         }
 
         /// <summary>

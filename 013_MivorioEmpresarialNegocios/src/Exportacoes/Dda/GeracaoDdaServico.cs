@@ -67,7 +67,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
             return
                 linhaDigitavel.Substring(0, 4) +
-                (linhaDigitavel.Length == 44 ? linhaDigitavel.Substring(32, 12) : linhaDigitavel.Substring(32, 15)) +
+                linhaDigitavel.Substring(32, 15) +
                 linhaDigitavel.Substring(4, 5) +
                 linhaDigitavel.Substring(10, 10) +
                 linhaDigitavel.Substring(21, 10);
