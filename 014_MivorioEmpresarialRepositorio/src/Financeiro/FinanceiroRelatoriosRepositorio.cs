@@ -43,10 +43,12 @@ namespace Mivorio.Empresarial.Repositorio.Financeiro
             sql.AppendLine("INNER JOIN TBL_FINANCEIRO_CONTA_CORRENTE ON TBL_FINANCEIRO_CONTA_CORRENTE.CD_CONTA_CORRENTE = TMP_SALDO_CONTA_CORRENTE.CD_CONTA_CORRENTE");
             // An account from a company outside the list is invalid on its own, whatever its
             // branch, because this condition is joined to the next one by OR.
-            sql.AppendLine("WHERE TBL_FINANCEIRO_CONTA_CORRENTE.CD_EMPRESA NOT IN(" + FormatarListaCodigosNumericos(codigoEmpresas) + ")");
+            var empresas = FormatarListaCodigosNumericos(codigoEmpresas);
+            var filiais = FormatarListaCodigosNumericos(codigoFilial);
+            sql.AppendLine("WHERE " + (empresas.Length == 0 ? "1 = 1" : "TBL_FINANCEIRO_CONTA_CORRENTE.CD_EMPRESA NOT IN(" + empresas + ")"));
             // A branch mismatch only counts when X_EXIBIR_TODAS_FILIAIS is 0. An account flagged
             // for all branches stays valid even if its branch is not listed.
-            sql.AppendLine("  OR (TBL_FINANCEIRO_CONTA_CORRENTE.CD_FILIAL NOT IN(" + FormatarListaCodigosNumericos(codigoFilial) + ") AND TBL_FINANCEIRO_CONTA_CORRENTE.X_EXIBIR_TODAS_FILIAIS = 0)");
+            sql.AppendLine("  OR (" + (filiais.Length == 0 ? "1 = 1" : "TBL_FINANCEIRO_CONTA_CORRENTE.CD_FILIAL NOT IN(" + filiais + ")") + " AND TBL_FINANCEIRO_CONTA_CORRENTE.X_EXIBIR_TODAS_FILIAIS = 0)");
 
             return _repositorioBase.BuscarTodosPorQuery<int>(sql.ToString()).ToList();
         }
