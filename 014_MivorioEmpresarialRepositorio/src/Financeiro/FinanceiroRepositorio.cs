@@ -160,7 +160,7 @@ namespace Mivorio.Empresarial.Repositorio.Financeiro
             sql.AppendLine("FROM dbo.TBL_FINANCEIRO_CONTA_CORRENTE");
             sql.AppendLine("INNER JOIN dbo.TMP_SALDO_CONTA_CORRENTE ON dbo.TBL_FINANCEIRO_CONTA_CORRENTE.CD_CONTA_CORRENTE = dbo.TMP_SALDO_CONTA_CORRENTE.CD_CONTA_CORRENTE");
             sql.AppendLine($"WHERE (TMP_SALDO_CONTA_CORRENTE.CD_USUARIO = {codigoUsuario})");
-            sql.AppendLine($"  AND (TMP_SALDO_CONTA_CORRENTE.CD_CONTA_CORRENTE = {codigoContaCorrente})");
+            sql.AppendLine($"  AND (TMP_SALDO_CONTA_CORRENTE.CD_CONTA_CORRENTE = {codigoContaCorrente?.ToString() ?? "NULL"})");
 
             retorno = _respositorioBase.BuscarPorQuery<decimal>(sql.ToString());
 
