@@ -230,7 +230,7 @@ namespace Mivorio.Empresarial.Repositorio.LGPD
             try
             {
                 var permiteNulo = PermiteNulos(dadosGridEntidade.CampoTabela, dadosGridEntidade.Tabela);
-                var tamanhoColuna = _repositorio.Executar($"SELECT COL_LENGTH('{EscaparTexto(dadosGridEntidade.Tabela)}', '{EscaparTexto(dadosGridEntidade.CampoTabela)}')");
+                var tamanhoColuna = _repositorio.Executar($"SELECT ISNULL(COLUMNPROPERTY(OBJECT_ID('{EscaparTexto(dadosGridEntidade.Tabela)}'), '{EscaparTexto(dadosGridEntidade.CampoTabela)}', 'CharMaxLength'), COL_LENGTH('{EscaparTexto(dadosGridEntidade.Tabela)}', '{EscaparTexto(dadosGridEntidade.CampoTabela)}'))");
                 string ColocarAEsquerda = "*";
                 // Names are delimited only after the escaped-text lookups above, which need the
                 // raw names inside string literals rather than brackets.
@@ -242,10 +242,10 @@ namespace Mivorio.Empresarial.Repositorio.LGPD
                 switch (dadosGridEntidade.TipoDado)
                 {
                     case TipoDadoLgpd.Varchar:
-                        // COL_LENGTH gives the column size in bytes, and PadLeft pads "*" to that
-                        // total width, so 20 gives twenty asterisks. A negative width makes
-                        // PadLeft throw, which the catch turns into false.
-                        _repositorio.ExecutarComando($"UPDATE DBO.{tabela} SET {campoTabela} = {(dadosGridEntidade.Obrigatorio || !permiteNulo ? "'"+ColocarAEsquerda.PadLeft(tamanhoColuna, '*')+"'" : "NULL")} WHERE CD_ENTIDADE = {dadosGridEntidade.CodigoEntidade}");
+                        // CharMaxLength gives the column size in characters, and PadLeft pads "*" to
+                        // that total width, so 20 gives twenty asterisks. A max column reports -1
+                        // and gets a single asterisk.
+                        _repositorio.ExecutarComando($"UPDATE DBO.{tabela} SET {campoTabela} = {(dadosGridEntidade.Obrigatorio || !permiteNulo ? "'"+ColocarAEsquerda.PadLeft(System.Math.Max(tamanhoColuna, 1), '*')+"'" : "NULL")} WHERE CD_ENTIDADE = {dadosGridEntidade.CodigoEntidade}");
                         break;
                     case TipoDadoLgpd.Bit:
                     case TipoDadoLgpd.Int:
@@ -278,14 +278,14 @@ namespace Mivorio.Empresarial.Repositorio.LGPD
 
             try
             {
-                var tamanhoColuna = _repositorio.Executar($"SELECT COL_LENGTH('{EscaparTexto(dadosGridEntidade.Tabela)}', '{EscaparTexto(dadosGridEntidade.CampoTabela)}')");
+                var tamanhoColuna = _repositorio.Executar($"SELECT ISNULL(COLUMNPROPERTY(OBJECT_ID('{EscaparTexto(dadosGridEntidade.Tabela)}'), '{EscaparTexto(dadosGridEntidade.CampoTabela)}', 'CharMaxLength'), COL_LENGTH('{EscaparTexto(dadosGridEntidade.Tabela)}', '{EscaparTexto(dadosGridEntidade.CampoTabela)}'))");
                 string ColocarAEsquerda = "*";
                 var tabela = DelimitarIdentificador(dadosGridEntidade.Tabela);
                 var campoTabela = DelimitarIdentificador(dadosGridEntidade.CampoTabela);
                 switch (dadosGridEntidade.TipoDado)
                 {
                     case TipoDadoLgpd.Varchar:
-                        _repositorio.ExecutarComando($"UPDATE DBO.{tabela} SET {campoTabela} = '{ColocarAEsquerda.PadLeft(tamanhoColuna, '*')}' WHERE CD_ENTIDADE = {dadosGridEntidade.CodigoEntidade}");
+                        _repositorio.ExecutarComando($"UPDATE DBO.{tabela} SET {campoTabela} = '{ColocarAEsquerda.PadLeft(System.Math.Max(tamanhoColuna, 1), '*')}' WHERE CD_ENTIDADE = {dadosGridEntidade.CodigoEntidade}");
                         break;
                     case TipoDadoLgpd.Bit:
                     case TipoDadoLgpd.Int:
