@@ -71,11 +71,10 @@ namespace Mivorio.Empresarial.Repositorio.Materiais
             sqlBuilder.AppendLine(String.Format("WHERE CD_ENTIDADE = {0}", codigoVendedor));
             sqlBuilder.AppendLine("    AND X_VENDEDOR = 1");
             // Matches the branch inside the semicolon-separated access list, or any salesperson
-            // with no list; the LIKE patterns are substring matches, so branch 1 also matches an
-            // entry such as ";12".
+            // with no list; the list is wrapped in semicolons so only a whole entry matches.
             sqlBuilder.AppendLine(String.Format("    AND (DS_FILIAIS_ACESSO IS NULL OR DS_FILIAIS_ACESSO = '{0}'", codigoFilial));
-            sqlBuilder.AppendLine(String.Format("         OR DS_FILIAIS_ACESSO LIKE '%;{0}%'", codigoFilial));
-            sqlBuilder.AppendLine(String.Format("         OR DS_FILIAIS_ACESSO LIKE '%{0};%')", codigoFilial));
+            sqlBuilder.AppendLine("         OR (';' + REPLACE(DS_FILIAIS_ACESSO, ' ', '') + ';')");
+            sqlBuilder.AppendLine(String.Format("  LIKE '%;{0};%')", codigoFilial));
             sqlBuilder.AppendLine("    AND (DS_FILIAL_ENTIDADE IS NULL OR DS_FILIAL_ENTIDADE LIKE ''");
             // Wrapping the list in semicolons and removing spaces lets an exact ";n;" match find
             // the first and last entries too.
