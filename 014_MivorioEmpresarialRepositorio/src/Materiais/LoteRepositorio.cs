@@ -69,6 +69,7 @@ namespace Mivorio.Empresarial.Repositorio.Materiais
             // The batch dates are selected, so they must also be grouped. Each batch has one date
             // pair, so this does not split its total.
             query.AppendLine("GROUP BY TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES.CD_LOTE, TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES.CD_MATERIAL, TBL_LOTES.DT_VENCIMENTO, TBL_LOTES.DT_ENTRADA");
+            query.AppendLine("HAVING ISNULL(SUM(TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES.NR_ENTRADA) - SUM(TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES.NR_SAIDA), 0) > 0");
             return RepositorioBaseEmpresarial.ObterInstancia.BuscarTodosPorQuery<TotalEstoqueKardexLote>(query.ToString());
         }
     }
