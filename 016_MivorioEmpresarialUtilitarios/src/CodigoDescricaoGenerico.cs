@@ -58,7 +58,7 @@ namespace Mivorio.Empresarial.Utilitarios
             {
                 new KeyValuePair<string, string> ("Visa", @"^4\d{12}(\d{3})?$"),
                 new KeyValuePair<string, string> ("MasterCard",@"^(5[1-5]\d{4}|677189)\d{10}$"),
-                new KeyValuePair<string, string> ("Elo",@"^4011|438935|45(1416|76)|50(4175|6699|67|90[4-7])|63(6297|6368)$"),
+                new KeyValuePair<string, string> ("Elo",@"^(?:4011|438935|45(1416|76)|50(4175|6699|67|90[4-7])|63(6297|6368))"),
                 new KeyValuePair<string, string> ("Amex",@"^3[47]\d{13}$"),
                 new KeyValuePair<string, string> ("HiperCard",@"^(606282\d{10}(\d{3})?)|(3841\d{15})$"),
                 new KeyValuePair<string, string> ("Maestro",@"^(?:5[0678]\d\d|6304|6390|67\d\d)\d{8,15}$")
@@ -293,6 +293,7 @@ namespace Mivorio.Empresarial.Utilitarios
                                 ? CompararValorObjetos(propriedadeObj.GetValue(objetoNovo), propriedadeObj.GetValue(objetoAntigo),
                                                        propriedadeObj.GetChildProperties()[0].ComponentType, divergencia)
                                 : (propriedadeObj.GetValue(objetoNovo) != propriedadeObj.GetValue(objetoAntigo)));
+                if (divergencia) break;
             }
 
             return divergencia;
@@ -414,7 +415,9 @@ namespace Mivorio.Empresarial.Utilitarios
     {
         public decimal ArredondamentoAbnt(decimal valor, int casasDecimais)
         {
-            string valorAsString = valor.ToString();
+            string valorAsString = valor.ToString(new System.Globalization.CultureInfo("pt-BR"));
+            if (valorAsString.IndexOf(",") < 0)
+                return valor;
             string valorPosVirgula = valorAsString.Substring(valorAsString.IndexOf(",") + 1);
 
             if (valorPosVirgula.Length <= casasDecimais)
@@ -439,7 +442,7 @@ namespace Mivorio.Empresarial.Utilitarios
                 if (retorna2Casas.Contains(casaDecimal.ToString()))
                     return resultado;
                 else if (retorna3Casas.Contains(casaDecimal.ToString()))
-                    return decimal.Parse(valor.ToString("0.00"));
+                    return Math.Round(valor, casasDecimais, MidpointRounding.AwayFromZero);
             }
 
             if (ultimoDigito5Decimais >= 5 || terceiraCasaDecimal >= 5)
@@ -447,10 +450,10 @@ namespace Mivorio.Empresarial.Utilitarios
                 if (terceiraCasaDecimal == 0)
                     return resultado;
                 else if (terceiraCasaDecimal != 0)
-                    return decimal.Parse(valor.ToString("0.00"));
+                    return Math.Round(valor, casasDecimais, MidpointRounding.AwayFromZero);
             }
             else if (ultimoDigito5Decimais == terceiraCasaDecimal)
-                return decimal.Parse(valor.ToString("0.00"));
+                return Math.Round(valor, casasDecimais, MidpointRounding.AwayFromZero);
 
             if (terceiraCasaDecimal < 5)
                 return resultado;
@@ -460,7 +463,7 @@ namespace Mivorio.Empresarial.Utilitarios
 
         public static decimal ArredondamentoAbnt2(decimal valor, int casasDecimais)
         {
-            string valorAsString = valor.ToString(string.Format("F{0}", casasDecimais + 1), System.Globalization.CultureInfo.InvariantCulture);
+            string valorAsString = valor.ToString(System.Globalization.CultureInfo.InvariantCulture);
             string[] partes = valorAsString.Split('.');
 
             string parteInteira = partes[0];
@@ -482,7 +485,7 @@ namespace Mivorio.Empresarial.Utilitarios
                 return resultadoTruncado;
 
             // 🎯 Se o dígito extra for 5 e o dígito anterior for PAR, o número permanece igual
-            if (digitoExtra == 5 && digitoDecimal % 2 == 0)
+            if (digitoExtra == 5 && digitoDecimal % 2 == 0 && parteDecimal.Substring(casasDecimais + 1).TrimEnd('0').Length == 0)
                 return resultadoTruncado;
 
             // 🎯 Se o dígito extra for 5 e o dígito anterior for ÍMPAR, ou se o dígito extra for maior que 5, arredonda para cima
