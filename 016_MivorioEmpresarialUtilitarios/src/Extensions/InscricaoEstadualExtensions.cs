@@ -166,7 +166,8 @@ public static class InscricaoEstadualExtensions
             return false;
 
         // The 8 base digits are read as a number to pick the range-dependent constants p and d.
-        int inscricao = int.Parse(semDigitoVerificador);
+        if (!int.TryParse(semDigitoVerificador, out int inscricao))
+            return false;
 
         int p = 0;
         int d = 0;
@@ -474,7 +475,8 @@ public static class InscricaoEstadualExtensions
                 return false;
 
             int digitoVerificador1 = UtilitarioMath.CalcularMod11(inscricaoEstadual[0..8], 9);
-            int digitoVerificador2 = int.Parse(inscricaoEstadual[8..9]);
+            if (!int.TryParse(inscricaoEstadual[8..9], out int digitoVerificador2))
+                return false;
 
             return digitoVerificador1 == digitoVerificador2;
         }
@@ -488,7 +490,8 @@ public static class InscricaoEstadualExtensions
                 return false;
 
             int digito1 = UtilitarioMath.CalcularMod11(inscricaoEstadual[..2] + inscricaoEstadual[4..10], 9);
-            int digito2 = int.Parse(inscricaoEstadual.Substring(10, 1));
+            if (!int.TryParse(inscricaoEstadual.Substring(10, 1), out int digito2))
+                return false;
 
             return digito1 == digito2;
         }
