@@ -81,6 +81,7 @@ namespace Mivorio.Empresarial.Utilitarios
                     var descricaoAttribute = field.GetCustomAttribute<DescriptionAttribute>();
                     if (descricaoAttribute != null)
                         return descricaoAttribute.Description;
+                    return field.Name;
                 }
 
                 // Caso não tenha [Description], tenta converter o valor para o nome do enum
