@@ -84,13 +84,14 @@ public class UtilitarioImagem
     }
 
     /// <summary>
-    /// Takes its width from the first image; with tamanhoImagem at zero the height is the sum of
-    /// all heights, for example pages of 1100 and 900 give 2000.
+    /// Vertically it takes its width from the first image; with tamanhoImagem at zero the height is the sum of
+    /// all heights, for example pages of 1100 and 900 give 2000. Horizontally the width is the sum of all widths
+    /// and, with tamanhoImagem at zero, the height is the tallest image's height.
     /// </summary>
     public static Bitmap MesclarImagens(List<Image> imagens, bool vertical, int tamanhoImagem = 0)
     {
         // An empty list throws here because imagens[0] is read.
-        var novaImagem = new Bitmap(imagens[0].Width, tamanhoImagem != 0 ? tamanhoImagem : imagens.Sum(z => z.Height));
+        var novaImagem = new Bitmap(vertical ? imagens[0].Width : imagens.Sum(z => z.Width), tamanhoImagem != 0 ? tamanhoImagem : (vertical ? imagens.Sum(z => z.Height) : imagens.Max(z => z.Height)));
         using (Graphics g = Graphics.FromImage(novaImagem))
         {
             g.DrawImage(imagens[0], 0, 0, imagens[0].Width, imagens[0].Height);
@@ -109,9 +110,11 @@ public class UtilitarioImagem
             }
             else
             {
-                imagens.ForEach(n =>
+                var larguraLocal = imagens[0].Width;
+                imagens.Skip(1).ToList().ForEach(n =>
                 {
-                    g.DrawImage(n, n.Width, 0, n.Width, n.Height);
+                    g.DrawImage(n, larguraLocal, 0, n.Width, n.Height);
+                    larguraLocal += n.Width;
                 });
             }
         }
@@ -147,6 +150,7 @@ public class UtilitarioImagem
         using var stream = File.OpenRead(path ?? "");
         byte[] buffer = new byte[stream.Length];
         stream.Read(buffer, 0, buffer.Length);
+        stream.Position = 0;
 
         // Only page 1 is converted, at 300 dpi.
         var result = Pdf2Png.Convert(stream, 1, 300);
