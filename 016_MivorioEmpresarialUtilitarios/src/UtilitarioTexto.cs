@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -85,9 +86,9 @@ public static class UtilitarioTexto
     /// <returns>Retorna o texto original de acordo com as alterações feitas.</returns>
     public static string AtualizarValorEmTextoDeCampoEspecifico(double novoValor, string textoOriginal, string campoPesquisado)
     {
-        // Formats with the current culture's N2 and then swaps separators, so in pt-BR 1.234,50
-        // becomes "1234.50".
-        string novoTexto = string.Format("{0} R$ {1:N2}", campoPesquisado, novoValor).Replace(".", "").Replace(",", ".");
+        // Formats with pt-BR's N2 and then swaps separators, so 1.234,50 becomes "1234.50" in any
+        // current culture.
+        string novoTexto = string.Format(new CultureInfo("pt-BR"), "{0} R$ {1:N2}", campoPesquisado, novoValor).Replace(".", "").Replace(",", ".");
         var indexText = textoOriginal.IndexOf(campoPesquisado);
         if (indexText == -1)
         {
@@ -98,12 +99,16 @@ public static class UtilitarioTexto
         var textoPesquisa = textoOriginal.Substring(indexText, tamanho);
         var regex = new Regex("[0-9]+(\\.[0-9]+)?");
         var match = regex.Match(textoPesquisa);
-        var valorEncontradoNaPesquisa = match.Value;
+        if (!match.Success)
+        {
+            return textoOriginal.Insert(indexText + campoPesquisado.Length, novoTexto.Substring(campoPesquisado.Length));
+        }
 
-        // Replaces every occurrence of the first number found after the field anywhere in the
-        // text, and writes it with double.ToString in the current culture, which is not the format
-        // used for the appended text.
-        return textoOriginal.Replace(valorEncontradoNaPesquisa, novoValor.ToString());
+        var posicaoValor = indexText + match.Index;
+
+        // Replaces only the first number found after the field, written with two decimals and a dot
+        // as in the appended text.
+        return textoOriginal.Remove(posicaoValor, match.Length).Insert(posicaoValor, novoValor.ToString("F2", CultureInfo.InvariantCulture));
     }
 
     /// <summary>
