@@ -27,13 +27,13 @@ namespace Mivorio.Empresarial.Utilitarios
                 funcao.Invoke();
 
                 //Realiza o processo de compactar
-                if (!File.Exists(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip"))
+                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 else
                 {
                     // An existing zip is deleted first, because CreateFromDirectory throws if the
                     // target file already exists.
-                    File.Delete(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip");
+                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 }
                     
@@ -61,11 +61,11 @@ namespace Mivorio.Empresarial.Utilitarios
                     Directory.CreateDirectory(caminhoArquivo + "\\" + nomePasta);
 
                 //Realiza o processo de compactar
-                if (!File.Exists(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip"))
+                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 else
                 {
-                    File.Delete(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip");
+                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 }
 
