@@ -29,13 +29,13 @@ namespace Mivorio.Empresarial.Utilitarios
 
                 // ZipFile.CreateFromDirectory throws if the destination file exists, so an
                 // existing zip is deleted first.
-                if (!File.Exists(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip"))
+                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
                 {
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 }
                 else
                 {
-                    File.Delete(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip");
+                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 }
 
@@ -64,13 +64,13 @@ namespace Mivorio.Empresarial.Utilitarios
                 }
 
                 // An existing zip is replaced because CreateFromDirectory does not overwrite.
-                if (!File.Exists(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip"))
+                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
                 {
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 }
                 else
                 {
-                    File.Delete(caminhoArquivo + "\\" + nomeArquivoCompactado + ".zip");
+                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                     ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
                 }
 
