@@ -98,11 +98,13 @@ namespace Mivorio.Empresarial.Utilitarios
         }
 
         /// <summary>
-        /// The list must hold at least one image; width comes from the first image only.
+        /// The list must hold at least one image; when vertical, width comes from the first image
+        /// only, otherwise it is the sum of all widths and, with tamanhoImagem at zero, the height
+        /// is that of the tallest image.
         /// </summary>
         public static Bitmap MesclarImagens(List<Image> imagens, bool vertical, int tamanhoImagem = 0)
         {
-            var retorno = new Bitmap(imagens[0].Width, tamanhoImagem != 0 ? tamanhoImagem : imagens.Sum(z => z.Height));
+            var retorno = new Bitmap(vertical ? imagens[0].Width : imagens.Sum(z => z.Width), tamanhoImagem != 0 ? tamanhoImagem : (vertical ? imagens.Sum(z => z.Height) : imagens.Max(z => z.Height)));
             using (Graphics g = Graphics.FromImage(retorno))
             {
                 g.DrawImage(imagens[0], 0, 0, imagens[0].Width, imagens[0].Height);
@@ -121,7 +123,8 @@ namespace Mivorio.Empresarial.Utilitarios
                 }
                 else
                 {
-                    imagens.ForEach(n => g.DrawImage(n, n.Width, 0, n.Width, n.Height));
+                    var largura = imagens[0].Width;
+                    imagens.Skip(1).ToList().ForEach(n => { g.DrawImage(n, largura, 0, n.Width, n.Height); largura += n.Width; });
 
                 }
             }
@@ -245,6 +248,7 @@ namespace Mivorio.Empresarial.Utilitarios
             {
                 byte[] buffer = new byte[pdfStream.Length];
                 pdfStream.Read(buffer, 0, buffer.Length);
+                pdfStream.Position = 0;
 
                 // Converts page 1 at 300 dpi.
                 byte[] imageByteArray = Freeware.Pdf2Png.Convert(pdfStream, 1, 300);
