@@ -3,6 +3,7 @@ namespace Mivorio.Empresarial.Utilitarios
     using LinqToDB.Mapping;
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.IO.Compression;
     using System.Linq;
@@ -119,10 +120,10 @@ namespace Mivorio.Empresarial.Utilitarios
         /// <returns>Texto convertido</returns>
         public static string ConverterArrayByteStringHexadecimal(byte[] dados)
         {
-            // Each byte uses "X" without padding, so 0x0A becomes "A", not "0A".
+            // Each byte uses two hex digits, so 0x0A becomes "0A".
             string textoConvertido = "0x";
 
-            dados.ToList().ForEach(x => textoConvertido += x.ToString("X"));
+            dados.ToList().ForEach(x => textoConvertido += x.ToString("X2"));
 
             return textoConvertido;
         }
@@ -139,7 +140,7 @@ namespace Mivorio.Empresarial.Utilitarios
             // With a culture using "." for thousands and "," for decimals, 1234.5 becomes "R$
             // 1234.50".
             string retornoAdicionar =
-                $"{campoPesquisado} R$ {novoValor:N2}"
+                $"{campoPesquisado} R$ {novoValor.ToString("N2", new CultureInfo("pt-BR"))}"
                     .Replace(".", "")
                     .Replace(",", ".");
 
@@ -154,10 +155,14 @@ namespace Mivorio.Empresarial.Utilitarios
             int valoresRestantes = textoOriginal.Length - indiceProcura;
 
             // The first number after the field name is taken, e.g. "Total R$ 10.50" gives "10.50".
-            string strNumero = Regex.Match(textoOriginal.Substring(indiceProcura, valoresRestantes), @"[0-9]+(\.[0-9]+)?").Value;
-            // Every occurrence of that number in the whole text is replaced, using the default
-            // ToString of novoValor.
-            return textoOriginal.Replace(strNumero, novoValor.ToString());
+            Match strNumero = Regex.Match(textoOriginal.Substring(indiceProcura, valoresRestantes), @"[0-9]+(\.[0-9]+)?");
+            if (!strNumero.Success)
+            {
+                return textoOriginal.Insert(indiceProcura + campoPesquisado.Length, retornoAdicionar.Substring(campoPesquisado.Length));
+            }
+            // Only that occurrence of the number is replaced, using novoValor with two decimals.
+            int indiceNumero = indiceProcura + strNumero.Index;
+            return textoOriginal.Remove(indiceNumero, strNumero.Length).Insert(indiceNumero, novoValor.ToString("F2", CultureInfo.InvariantCulture));
         }
 
         /// <summary>
