@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -15,6 +16,8 @@ using Mivorio.Empresarial.Repositorio.Contabilidade;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Repositorio.FilialRepositorio;
+using Mivorio.Empresarial.Repositorio.Financeiro;
+using Mivorio.Empresarial.Repositorio.Materiais;
 using Mivorio.Empresarial.Repositorio.Padroes;
 using Mivorio.Empresarial.Tests.SpedFiscal;
 using Mivorio.Mapper;
@@ -46,6 +49,26 @@ namespace Mivorio.Empresarial.Tests.Repositorio
                     using (var comando = new NpgsqlCommand(sql, conexao))
                         comando.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// The system's repository (also RepositorioBaseEmpresarial's) answering each T-SQL query with the
+        /// rows the stand-in gives for it, ISNULL and the dbo schema in its words; reset the instance after.
+        /// </summary>
+        private static IRepositorioBase RepositorioTSql()
+        {
+            ConsultasTeste.UsarConsultas(sql =>
+            {
+                var tabela = new DataTable();
+                using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
+                {
+                    conexao.Open();
+                    using (var leitor = new NpgsqlCommand(Regex.Replace(sql, @"ISNULL ?\(", "COALESCE(").Replace("dbo.", ""), conexao).ExecuteReader())
+                        tabela.Load(leitor);
+                }
+                return tabela;
+            });
+            return RepositorioBaseEmpresarial.ObterInstancia;
         }
 
         private static string TipoColuna(Type tipo)
@@ -139,6 +162,43 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             var total = Assert.Single(totais);
             Assert.Equal(300, total.CodigoContaContabil);
             Assert.Equal(25.5m, total.ValorTotal);
+        }
+
+        [Fact]
+        public void AberturaDeCaixaDeUsuarioSemContaCorrenteEZero()
+        {
+            CriarTabela<Mivorio.Empresarial.Dominio.Entidades.Usuario>("TBL_USUARIOS", "INSERT INTO TBL_USUARIOS (CD_CODUSUARIO) VALUES (5)");
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_CONTA_CORRENTE, TMP_SALDO_CONTA_CORRENTE",
+                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE (CD_CONTA_CORRENTE integer)",
+                "CREATE TABLE TMP_SALDO_CONTA_CORRENTE (CD_USUARIO integer, CD_CONTA_CORRENTE integer, VL_ENTRADA numeric, VL_SAIDA numeric)");
+            try
+            {
+                Assert.Equal(0m, new FinanceiroRepositorio(RepositorioTSql()).ObterValorAberturaCaixa(5));
+            }
+            finally
+            {
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
+            }
+        }
+
+        [Fact]
+        public void LotesComSaldoPositivoDeixamDeForaOLoteQueSaiuTodo()
+        {
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES, TBL_LOTES",
+                "CREATE TABLE TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES (CD_LOTE integer, CD_MATERIAL integer, CD_EMPRESA integer, CD_FILIAL integer, NR_ENTRADA numeric, NR_SAIDA numeric)",
+                "CREATE TABLE TBL_LOTES (CD_LOTE integer, DT_ENTRADA timestamp, DT_VENCIMENTO timestamp)",
+                "INSERT INTO TBL_MATERIAIS_KARDEX_ESTOQUE_LOTES VALUES (1, 7, 1, 1, 10, 0), (1, 7, 1, 1, 0, 4), (2, 7, 1, 1, 5, 0), (2, 7, 1, 1, 0, 5)");
+            RepositorioTSql();
+            try
+            {
+                var lote = Assert.Single(new LoteRepositorio().ObterTotalEstoqueLotesSaldoPositivo(7, 1, 1));
+                Assert.Equal(1, lote.CodigoLote);
+                Assert.Equal(6m, lote.Quantidade);
+            }
+            finally
+            {
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
+            }
         }
 
         [Fact]
