@@ -42,6 +42,23 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
         }
 
         [Fact]
+        public void ObjetosDiferentesNumaPropriedadeAnteriorSaoDivergentesMesmoComAUltimaIgual()
+        {
+            var antigo = new TerceiroLgpd { Codigo = 5, Nome = "Cooperativa A", Email = "a@coop.test" };
+            var novo = new TerceiroLgpd { Codigo = 5, Nome = "Cooperativa B", Email = "a@coop.test" };
+
+            Assert.True(UtilitarioObjeto.CompararValorObjetos(antigo, novo, typeof(TerceiroLgpd), true));
+        }
+
+        [Fact]
+        public void ArredondamentoAbntNaoMudaInteiroUsaAsCasasPedidasEArredondaCincoSeguidoDeOutrosDigitos()
+        {
+            Assert.Equal(200m, new RegrasCalculo().ArredondamentoAbnt(200m, 2));
+            Assert.Equal(1.245m, new RegrasCalculo().ArredondamentoAbnt(1.2451m, 3));
+            Assert.Equal(1.25m, RegrasCalculo.ArredondamentoAbnt2(1.2451m, 2));
+        }
+
+        [Fact]
         public void ArquivosGeradosNaPastaViramZipEAPastaSomeDepois()
         {
             using (var pasta = new PastaTemporaria())
