@@ -40,6 +40,13 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
         }
 
         [Fact]
+        public void AtualizarValorTrocaSoONumeroDoCampoComDuasCasas()
+        {
+            Assert.Equal("Total R$ 25.00; Frete R$ 10.00", UtilitarioTexto.AtualizarValorEmTextoDeCampoEspecifico(25, "Total R$ 10.00; Frete R$ 10.00", "Total"));
+            Assert.Equal("Frete R$ 10.00; Total R$ 25.00", UtilitariosTexto.AtualizarValorEmTextoDeCampoEspecifico(25, "Frete R$ 10.00; Total R$ 10.00", "Total"));
+        }
+
+        [Fact]
         public void TextoPerdeAcentosSimbolosEEspacosRepetidosMasGuardaOsIgnorados()
         {
             Assert.Equal("Sao Jose do Cedro SC", UtilitarioTexto.RemoverAcentos("  São José   do Cedro - SC "));
