@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using Mivorio.Empresarial.Utilitarios;
@@ -56,6 +57,27 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
             }
 
             Assert.Null(UtilitarioImagem.GerarCodigoBarrasFormato128(chave.Substring(1)));
+        }
+
+        [Fact]
+        public void ImagensMescladasNaHorizontalFicamLadoALado()
+        {
+            using (var vermelha = new Bitmap(10, 20))
+            using (var azul = new Bitmap(30, 10))
+            {
+                using (var g = Graphics.FromImage(vermelha)) g.Clear(Color.Red);
+                using (var g = Graphics.FromImage(azul)) g.Clear(Color.Blue);
+
+                // Both copies of the helper place the second image after the first, on a canvas as tall as the tallest.
+                foreach (var mesclada in new[] { UtilitarioImagem.MesclarImagens(new List<Image> { vermelha, azul }, false), UtilitariosImagem.MesclarImagens(new List<Image> { vermelha, azul }, false) })
+                    using (mesclada)
+                    {
+                        Assert.Equal(40, mesclada.Width);
+                        Assert.Equal(20, mesclada.Height);
+                        Assert.Equal(Color.Red.ToArgb(), mesclada.GetPixel(5, 15).ToArgb());
+                        Assert.Equal(Color.Blue.ToArgb(), mesclada.GetPixel(25, 5).ToArgb());
+                    }
+            }
         }
 
         [Fact]

@@ -79,5 +79,27 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
                 Assert.False(UtilitarioZip.ZiparArquivos(() => throw new IOException("disco cheio"), "Outra", "OutraCompactada", pasta.Caminho));
             }
         }
+
+        [Fact]
+        public void ZipDeMesmoNomeNaPastaDeTrabalhoEhSubstituidoComOCaminhoPadrao()
+        {
+            var pastaDeTrabalho = Directory.GetCurrentDirectory();
+            using (var pasta = new PastaTemporaria())
+            {
+                Directory.SetCurrentDirectory(pasta.Caminho);
+                try
+                {
+                    File.WriteAllText("DadosClienteLgpdCompactado.zip", "antigo");
+
+                    Assert.True(UtilitarioZip.ZiparArquivos(() => { }, "DadosClienteLgpd", "DadosClienteLgpdCompactado"));
+                    using (var zip = ZipFile.OpenRead("DadosClienteLgpdCompactado.zip"))
+                        Assert.Empty(zip.Entries);
+                }
+                finally
+                {
+                    Directory.SetCurrentDirectory(pastaDeTrabalho);
+                }
+            }
+        }
     }
 }
