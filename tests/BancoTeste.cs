@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using LinqToDB;
 using LinqToDB.Configuration;
@@ -29,6 +31,23 @@ namespace Mivorio.Empresarial.Tests
             var builder = new LinqToDbConnectionOptionsBuilder();
             builder.UseSqlServer(stringConexao);
             return builder.Build();
+        }
+
+        /// <summary>
+        /// The rows the PostgreSQL stand-in gives for the T-SQL (ISNULL, CONVERT(DATE, ...) and the dbo
+        /// schema in its words, the aliases quoted to keep their case); statements may be joined by ';'.
+        /// </summary>
+        internal static DataTable ConsultarTSql(string sql)
+        {
+            var tabela = new DataTable();
+            using (var conexao = new NpgsqlConnection(ConnectionString))
+            {
+                conexao.Open();
+                var postgres = Regex.Replace(Regex.Replace(sql, @"ISNULL ?\(", "COALESCE(").Replace("CONVERT(DATE,CURRENT_TIMESTAMP)", "CURRENT_DATE").Replace("dbo.", ""), @" as (\w+)", " as \"$1\"");
+                using (var leitor = new NpgsqlCommand(postgres, conexao).ExecuteReader())
+                    tabela.Load(leitor);
+            }
+            return tabela;
         }
 
         internal static void Executar(params string[] comandos)

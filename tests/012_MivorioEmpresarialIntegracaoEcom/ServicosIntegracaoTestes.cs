@@ -11,7 +11,6 @@ using Mivorio.Empresarial.IntegracaoEcommerce.IntegracaoAutomatizada;
 using Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao;
 using Mivorio.Empresarial.Tests.SpedFiscal;
 using Newtonsoft.Json.Linq;
-using Npgsql;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
@@ -28,22 +27,6 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
         {
             CodigoEmpresa = 1, CodigoFilial = 2, ChaveApi = "chave-api", ChaveAplicacao = "chave-app", ChaveApiNota = "chave-nota"
         };
-
-        /// <summary>
-        /// The rows the PostgreSQL stand-in gives for the T-SQL (ISNULL and CONVERT(DATE, ...) in its
-        /// words, the aliases quoted to keep their case); statements may be joined by ';'.
-        /// </summary>
-        private static DataTable NoPostgres(string sql)
-        {
-            var tabela = new DataTable();
-            using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-            {
-                conexao.Open();
-                using (var leitor = new NpgsqlCommand(Regex.Replace(sql.Replace("ISNULL(", "COALESCE(").Replace("CONVERT(DATE,CURRENT_TIMESTAMP)", "CURRENT_DATE"), @" as (\w+)", " as \"$1\""), conexao).ExecuteReader())
-                    tabela.Load(leitor);
-            }
-            return tabela;
-        }
 
         public class Executor : MarshalByRefObject
         {
@@ -78,13 +61,13 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
 
             public Tuple<string, string[]> Precos() => Executar(sql =>
                 sql.Contains(" as ValorCheio,") ? ConsultasTeste.Linhas(new[] { "ValorCheio", "ValorCusto", "CodigoExternoProduto", "CodigoProduto" }, new object[] { 59.9m, 30m, 123, 10 }, new object[] { 25m, 10m, 124, 11 }, new object[] { 8m, 4m, 125, 12 }) :
-                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoMaterial,") ? NoPostgres(sql) :
+                sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoMaterial,") ? BancoTeste.ConsultarTSql(sql) :
                 sql.StartsWith("SELECT TBL_MATERIAIS.CD_MATERIAL as CodigoProduto,") ? ConsultasTeste.Linhas(new[] { "CodigoProduto", "ValorPromocional", "CodigoPromocao" }, new object[] { 11, 19.9m, 8 }) :
                 new DataTable(),
                 () => new ServicoPreco(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog));
 
             public Tuple<string, string[]> ExportacaoPedidos() => Executar(sql =>
-                sql.StartsWith("SELECT TBL_PEDIDOS.CD_PEDIDO") ? NoPostgres(sql) :
+                sql.StartsWith("SELECT TBL_PEDIDOS.CD_PEDIDO") ? BancoTeste.ConsultarTSql(sql) :
                 sql.StartsWith("SELECT CD_PEDIDO_ECOMMERCE") ? ConsultasTeste.Linhas(new[] { "CD_PEDIDO_ECOMMERCE" }, new object[] { 77L }) :
                 new DataTable(),
                 () =>
@@ -129,7 +112,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
             // The insert in its "IF EXISTS(...) ... ELSE BEGIN <insert> END", run on the PostgreSQL stand-in.
             var insercao = comandos.Item2.Single(x => x.Contains("INSERT INTO TBL_MATERIAIS_ECOMMERCE_IMAGEM"));
             insercao = insercao.Substring(insercao.IndexOf("INSERT INTO"), insercao.LastIndexOf("END") - insercao.IndexOf("INSERT INTO"));
-            Assert.Equal((int)TipoImagem.PNG, NoPostgres("DROP TABLE IF EXISTS TBL_MATERIAIS_ECOMMERCE_IMAGEM; CREATE TABLE TBL_MATERIAIS_ECOMMERCE_IMAGEM (CD_MATERIAL int, CD_ITEM int, " +
+            Assert.Equal((int)TipoImagem.PNG, BancoTeste.ConsultarTSql("DROP TABLE IF EXISTS TBL_MATERIAIS_ECOMMERCE_IMAGEM; CREATE TABLE TBL_MATERIAIS_ECOMMERCE_IMAGEM (CD_MATERIAL int, CD_ITEM int, " +
                 "CD_IMAGEM_ECOMMERCE int, DS_URL_IMAGEM text, NR_TIPO_IMAGEM int, X_PRINCIPAL int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_USUARIO int, CD_USUARIOAT int); " +
                 insercao + "; SELECT NR_TIPO_IMAGEM FROM TBL_MATERIAIS_ECOMMERCE_IMAGEM").Rows.Cast<DataRow>().Single()[0]);
             Assert.Equal(6, (int)Corpo(pedidos, "PUT /v1/produto_estoque/4321")["quantidade_disponivel"]);
@@ -140,7 +123,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
         {
             var pedidos = new List<string>();
             // Promotion 7 is on category 20, which has product 10; product 12 is in category 21.
-            NoPostgres("DROP TABLE IF EXISTS TBL_PROMOCAO_ECOMMERCE, TBL_PROMOCAO_ECOMMERCE_ITENS, TBL_CATEGORIA_MATERIAL, TBL_MATERIAIS_CATEGORIAS, TBL_MATERIAIS; " +
+            BancoTeste.ConsultarTSql("DROP TABLE IF EXISTS TBL_PROMOCAO_ECOMMERCE, TBL_PROMOCAO_ECOMMERCE_ITENS, TBL_CATEGORIA_MATERIAL, TBL_MATERIAIS_CATEGORIAS, TBL_MATERIAIS; " +
                 "CREATE TABLE TBL_PROMOCAO_ECOMMERCE (CD_PROMOCAO int, DT_FIM timestamp); INSERT INTO TBL_PROMOCAO_ECOMMERCE VALUES (7, CURRENT_DATE + 30); " +
                 "CREATE TABLE TBL_PROMOCAO_ECOMMERCE_ITENS (CD_PROMOCAO int, CD_CATEGORIA int, VL_PROMOCIONAL numeric, PR_DESCONTO numeric); INSERT INTO TBL_PROMOCAO_ECOMMERCE_ITENS VALUES (7, 20, 49.9, NULL); " +
                 "CREATE TABLE TBL_CATEGORIA_MATERIAL (CD_CATEGORIA int); INSERT INTO TBL_CATEGORIA_MATERIAL VALUES (20), (21); " +
@@ -161,7 +144,7 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
             var pedidos = new List<string>();
             // Status 4 is cancelled in both tables: order 31 by its invoice, order 32 by itself;
             // order 33 (status 5) is not cancelled. Store order 77 is delivered.
-            NoPostgres("DROP TABLE IF EXISTS TBL_PEDIDOS, TBL_NOTAS_FATURAMENTO, TBL_PEDIDOS_ECOMMERCE; " +
+            BancoTeste.ConsultarTSql("DROP TABLE IF EXISTS TBL_PEDIDOS, TBL_NOTAS_FATURAMENTO, TBL_PEDIDOS_ECOMMERCE; " +
                 "CREATE TABLE TBL_PEDIDOS (CD_PEDIDO bigint, CD_STATUS int); INSERT INTO TBL_PEDIDOS VALUES (31, 2), (32, 4), (33, 5); " +
                 "CREATE TABLE TBL_NOTAS_FATURAMENTO (CD_PEDIDO bigint, CD_STATUS int); INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (31, 4), (32, 2), (33, 2); " +
                 "CREATE TABLE TBL_PEDIDOS_ECOMMERCE (CD_PEDIDO bigint, CD_SITUACAO_ECOMMERCE int); INSERT INTO TBL_PEDIDOS_ECOMMERCE VALUES (31, 4), (32, 4), (33, 4)");

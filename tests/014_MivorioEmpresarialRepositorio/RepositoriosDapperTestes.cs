@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -53,21 +52,11 @@ namespace Mivorio.Empresarial.Tests.Repositorio
 
         /// <summary>
         /// The system's repository (also RepositorioBaseEmpresarial's) answering each T-SQL query with the
-        /// rows the stand-in gives for it, ISNULL and the dbo schema in its words; reset the instance after.
+        /// rows BancoTeste.ConsultarTSql gives for it; reset the instance after.
         /// </summary>
         private static IRepositorioBase RepositorioTSql()
         {
-            ConsultasTeste.UsarConsultas(sql =>
-            {
-                var tabela = new DataTable();
-                using (var conexao = new NpgsqlConnection(BancoTeste.ConnectionString))
-                {
-                    conexao.Open();
-                    using (var leitor = new NpgsqlCommand(Regex.Replace(sql, @"ISNULL ?\(", "COALESCE(").Replace("dbo.", ""), conexao).ExecuteReader())
-                        tabela.Load(leitor);
-                }
-                return tabela;
-            });
+            ConsultasTeste.UsarConsultas(BancoTeste.ConsultarTSql);
             return RepositorioBaseEmpresarial.ObterInstancia;
         }
 
