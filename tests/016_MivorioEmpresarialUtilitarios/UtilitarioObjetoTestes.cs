@@ -42,6 +42,23 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
         }
 
         [Fact]
+        public void ObjetosDiferentesNumaPropriedadeAnteriorSaoDivergentesMesmoComAUltimaIgual()
+        {
+            var antigo = new TerceiroLgpd { Codigo = 5, Nome = "Cooperativa A", Email = "a@coop.test" };
+            var novo = new TerceiroLgpd { Codigo = 5, Nome = "Cooperativa B", Email = "a@coop.test" };
+
+            Assert.True(UtilitarioObjeto.CompararValorObjetos(antigo, novo, typeof(TerceiroLgpd), true));
+        }
+
+        [Fact]
+        public void ArredondamentoAbntNaoMudaInteiroUsaAsCasasPedidasEArredondaCincoSeguidoDeOutrosDigitos()
+        {
+            Assert.Equal(200m, new RegrasCalculo().ArredondamentoAbnt(200m, 2));
+            Assert.Equal(1.245m, new RegrasCalculo().ArredondamentoAbnt(1.2451m, 3));
+            Assert.Equal(1.25m, RegrasCalculo.ArredondamentoAbnt2(1.2451m, 2));
+        }
+
+        [Fact]
         public void ArquivosGeradosNaPastaViramZipEAPastaSomeDepois()
         {
             using (var pasta = new PastaTemporaria())
@@ -60,6 +77,28 @@ namespace Mivorio.Empresarial.Tests.Utilitarios
                     Assert.Equal(new[] { "cadastro.json", "historico.pdf" }, zip.Entries.Select(e => e.FullName).OrderBy(n => n).ToArray());
 
                 Assert.False(UtilitarioZip.ZiparArquivos(() => throw new IOException("disco cheio"), "Outra", "OutraCompactada", pasta.Caminho));
+            }
+        }
+
+        [Fact]
+        public void ZipDeMesmoNomeNaPastaDeTrabalhoEhSubstituidoComOCaminhoPadrao()
+        {
+            var pastaDeTrabalho = Directory.GetCurrentDirectory();
+            using (var pasta = new PastaTemporaria())
+            {
+                Directory.SetCurrentDirectory(pasta.Caminho);
+                try
+                {
+                    File.WriteAllText("DadosClienteLgpdCompactado.zip", "antigo");
+
+                    Assert.True(UtilitarioZip.ZiparArquivos(() => { }, "DadosClienteLgpd", "DadosClienteLgpdCompactado"));
+                    using (var zip = ZipFile.OpenRead("DadosClienteLgpdCompactado.zip"))
+                        Assert.Empty(zip.Entries);
+                }
+                finally
+                {
+                    Directory.SetCurrentDirectory(pastaDeTrabalho);
+                }
             }
         }
     }
