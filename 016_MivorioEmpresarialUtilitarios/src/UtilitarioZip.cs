@@ -27,14 +27,15 @@ namespace Mivorio.Empresarial.Utilitarios
                 funcao.Invoke();
 
                 //Realiza o processo de compactar
-                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                var arquivoZip = (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip";
+                if (!File.Exists(arquivoZip))
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 else
                 {
                     // An existing zip is deleted first, because CreateFromDirectory throws if the
                     // target file already exists.
-                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                    File.Delete(arquivoZip);
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 }
                     
                 //Deleta o diretório que gerou os arquivos compactados
@@ -61,12 +62,13 @@ namespace Mivorio.Empresarial.Utilitarios
                     Directory.CreateDirectory(caminhoArquivo + "\\" + nomePasta);
 
                 //Realiza o processo de compactar
-                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                var arquivoZip = (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip";
+                if (!File.Exists(arquivoZip))
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 else
                 {
-                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                    File.Delete(arquivoZip);
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 }
 
                 //Deleta o diretório que gerou os arquivos compactados

@@ -29,14 +29,15 @@ namespace Mivorio.Empresarial.Utilitarios
 
                 // ZipFile.CreateFromDirectory throws if the destination file exists, so an
                 // existing zip is deleted first.
-                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
+                var arquivoZip = (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip";
+                if (!File.Exists(arquivoZip))
                 {
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 }
                 else
                 {
-                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                    File.Delete(arquivoZip);
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 }
 
                 // The source folder is removed recursively once the zip is written.
@@ -64,14 +65,15 @@ namespace Mivorio.Empresarial.Utilitarios
                 }
 
                 // An existing zip is replaced because CreateFromDirectory does not overwrite.
-                if (!File.Exists((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip"))
+                var arquivoZip = (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip";
+                if (!File.Exists(arquivoZip))
                 {
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 }
                 else
                 {
-                    File.Delete((!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
-                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, (!string.IsNullOrEmpty(caminhoArquivo) ? caminhoArquivo + "\\" : "") + nomeArquivoCompactado + ".zip");
+                    File.Delete(arquivoZip);
+                    ZipFile.CreateFromDirectory(caminhoArquivo + "\\" + nomePasta, arquivoZip);
                 }
 
                 Directory.Delete(caminhoArquivo + "\\" + nomePasta, true);
