@@ -116,7 +116,7 @@ namespace Mivorio.Empresarial.IntegracaoTributario
             dataAtual = dataInicial &&  dataAtual <= DateTime.MinValue ? DateTime.Now : dataAtual;
             dataAtual = dataInicial ? dataAtual.AddDays(-1) : dataAtual;
 
-            return horaIntegracao != null ? (DateTime?)dataAtual.AddHours(horaIntegracao.Value.Hours).AddMinutes(horaIntegracao.Value.Minutes).AddSeconds(horaIntegracao.Value.Seconds) : null;
+            return horaIntegracao != null ? dataAtual.AddHours(horaIntegracao.Value.Hours).AddMinutes(horaIntegracao.Value.Minutes).AddSeconds(horaIntegracao.Value.Seconds) : null;
         }
 
         private void InicializarListaIntegracoesNaoPermitidas()
