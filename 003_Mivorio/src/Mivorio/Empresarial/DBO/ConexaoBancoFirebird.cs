@@ -293,7 +293,7 @@ namespace Mivorio.Empresarial.DBO
             // ObterTipoBanco disagree with the existing connection, and the casts in CriarComando
             // then fail.
             if (_conexao == null)
-                _conexao = ObterTipoBanco() == TipoBanco.PostgreSQL ? (IDbConnection)new NpgsqlConnection(RetornarStringConexao()) : new FbConnection(RetornarStringConexao());
+                _conexao = ObterTipoBanco() == TipoBanco.PostgreSQL ? new NpgsqlConnection(RetornarStringConexao()) : new FbConnection(RetornarStringConexao());
 
             if (_conexao.State == ConnectionState.Closed)
                 _conexao.Open();

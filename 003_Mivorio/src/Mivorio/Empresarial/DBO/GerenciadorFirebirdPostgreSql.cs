@@ -371,7 +371,7 @@ namespace Mivorio.Empresarial.DBO
         {
             if (_conexao == null)
             {
-                _conexao = ObterTipoBanco() == TipoBanco.PostgreSQL ? new NpgsqlConnection(RetornarStringConexao()) : (IDbConnection)new FbConnection(RetornarStringConexao());
+                _conexao = ObterTipoBanco() == TipoBanco.PostgreSQL ? new NpgsqlConnection(RetornarStringConexao()) : new FbConnection(RetornarStringConexao());
             }
 
             if (_conexao.State == ConnectionState.Closed)
