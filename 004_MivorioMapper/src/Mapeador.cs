@@ -36,33 +36,33 @@ namespace Mivorio.Mapper
             }
 
 			// Cria uma lista com os campos e propriedades do objeto de origem
-			List<dynamic> camposDestino = new List<dynamic>();
+			List<dynamic> camposOrigem = new List<dynamic>();
 
 			// Adiciona os campos na lista conforme seu tipo
-			camposDestino.AddRange(classeOrigem?.GetType().GetFields());
+			camposOrigem.AddRange(classeOrigem?.GetType().GetFields());
 			// Members are read from the runtime type of the source, so members of derived types
 			// are matched too.
-			camposDestino.AddRange(classeOrigem?.GetType().GetProperties());
+			camposOrigem.AddRange(classeOrigem?.GetType().GetProperties());
 
 			// Campos e propriedades do objeto de retorno
 			var camposRetorno = (retorno.GetType().GetFields() as IEnumerable<dynamic>)?.Concat(retorno.GetType().GetProperties() as IEnumerable<dynamic>);
 
 			// Relaciona cada campo do retorno ao campo de origem de mesmo nome
-			var corpo = camposRetorno.Select(x => new Tuple<dynamic, dynamic>(x, camposDestino.FirstOrDefault(y => y.Name == x.Name)))
+			var camposCorrespondentes = camposRetorno.Select(x => new Tuple<dynamic, dynamic>(x, camposOrigem.FirstOrDefault(y => y.Name == x.Name)))
 				.Where(x => x.Item2 != null);
 
 			// Realizar o mapeamento dos dados
-			foreach (var x in corpo)
+			foreach (var x in camposCorrespondentes)
 			{
 				// A marker on the target member wins over one on the source. A marker that returns
 				// null falls through to the next option, so a marker can never write null.
 				try
 				{
 					// Campo ou propriedade de origem
-					var _tipo = x.Item2;
+					var campoOrigem = x.Item2;
 
 					// Pega o valor da origem baseado no tipo
-					var retornoOrigem = _tipo?.GetValue(classeOrigem);
+					var retornoOrigem = campoOrigem?.GetValue(classeOrigem);
 
 					// Pega o atributo de conversoes na propriedade (Objeto de destino)
 					var conversoes = Enumerable.FirstOrDefault(x.Item1?.GetCustomAttributes(typeof(ConversaoSet), true));
