@@ -588,9 +588,7 @@ namespace Mivorio.Empresarial.DBO
                 {
                     OpenConnection();
 
-                    var retorno = ConexaoBanco.Query<int>(query + "; select cast(scope_identity() as int)", transaction: sqlTransaction).First();
-
-                    return retorno;
+                    return ConexaoBanco.Query<int>(query + "; select cast(scope_identity() as int)", transaction: sqlTransaction).First();
                 }
                 catch (InvalidOperationException ex) when (ex.Message.Contains("Já existe um DataReader aberto"))
                 {
