@@ -42,8 +42,8 @@ namespace Mivorio.Mapper.Base
         {
             if (_tipoRestricao != TipoRestricao.Normal)
             {
-                var teste = _restricaoFuncional.Match(dado);
-                return teste.Groups[1].Value;
+                var correspondencia = _restricaoFuncional.Match(dado);
+                return correspondencia.Groups[1].Value;
             }
             // Normal mode removes every occurrence of the restriction text, not just a leading
             // one; e.g. "ID42" with "ID" gives "42".
