@@ -5,7 +5,7 @@ namespace Mivorio.ArquivosBancarios.Bancos.JPMorgan.Entidade
 {
     /// <summary>
     /// Detail record of a JPMorgan CNAB 400 collection return (record type 1 at column 1), laid
-    /// out as the remittance of part 011 (DetalheRemessaJPMorgan) is. Amounts 11 + 2 decimals,
+    /// out as the remittance (DetalheRemessaJPMorgan) is. Amounts 11 + 2 decimals,
     /// dates DDMMAA.
     /// </summary>
     [IdentificacaoRegistro(1, "1")]
