@@ -62,7 +62,7 @@ namespace Mivorio.Empresarial.Negocios.CIOT
             var idOperacao = dfe.Result.IdOperacaoTransporte;
             if (dfe.Result.Temp != null || string.IsNullOrWhiteSpace(idOperacao))
             {
-                AdicionarErro(dfe.Result.Temp != null ? (string)dfe.Result.Temp.Message : "Não foi possível gerar o Id de Operação de Transporte.");
+                AdicionarErro(dfe.Result.Temp != null ? dfe.Result.Temp.Message : "Não foi possível gerar o Id de Operação de Transporte.");
                 return Response(string.Empty);
             }
 

@@ -219,7 +219,7 @@ namespace Mivorio.Empresarial.Negocios.Cadastros
             // The cast to int? is needed because CodigoClassificacao is nullable. Entities without
             // a classification therefore never match, and the method returns null for them.
             var entidadeClassificacao = (from w in _contexto.EntidadesClassificacao
-                from entidade in entidades.Where(x => (int?)w.Codigo == x.CodigoClassificacao)
+                from entidade in entidades.Where(x => w.Codigo == x.CodigoClassificacao)
                 select new { entidade, w });
 
             return entidadeClassificacao.Where(x => x.entidade.Codigo == codigoEntidade)
@@ -393,9 +393,9 @@ namespace Mivorio.Empresarial.Negocios.Cadastros
 
 
             return (from x in @join
-                    where ((long)x.entidade.Codigo == codigoCliente &&
+                    where (x.entidade.Codigo == codigoCliente &&
                            _contexto.EntidadeIntegracoesApi.Any(w => w.CodigoEntidade == x.entidade.Codigo &&
-                           w.CodigoEntidadeApi == (long?)codigoEntidadeApi)
+                           w.CodigoEntidadeApi == codigoEntidadeApi)
                            )
                     select x.formaPamanetoApi);
         }

@@ -42,9 +42,9 @@ namespace Mivorio.Empresarial.Negocios.Cadastros
                 entidades = entidades.Where(x => x.Ativo);
 
             return entidades.ToList().Select(entidade => PopularBuscarTodasEntidadesApi(entidade,
-                _contexto.ClienteSegmentosIntegracaoApi.FirstOrDefault(x => x.CodigoFilial == codigoFilial && !x.Excluido && (int?)x.CodigoGrupoEntidade == entidade.CodigoGrupo),
+                _contexto.ClienteSegmentosIntegracaoApi.FirstOrDefault(x => x.CodigoFilial == codigoFilial && !x.Excluido && x.CodigoGrupoEntidade == entidade.CodigoGrupo),
                 entidade.Cidades,
-                _contexto.EntidadesClassificacao.Where(x => (int?)x.Codigo == entidade.CodigoClassificacao).Select(x => x.Classificacao).FirstOrDefault())).ToList();
+                _contexto.EntidadesClassificacao.Where(x => x.Codigo == entidade.CodigoClassificacao).Select(x => x.Classificacao).FirstOrDefault())).ToList();
         }
     }
 }

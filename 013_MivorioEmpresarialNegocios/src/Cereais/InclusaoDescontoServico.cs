@@ -19,7 +19,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais
         public InclusaoDescontoServico(IRepositorioBase repositorio, int codigoTicketPesagem, int codigoFilial)
         {
             _repositorioPesagem = new PesagemRepositorio(repositorio);
-            _ticketPesagem = _repositorioPesagem.ObterTicketPesagem((double) codigoTicketPesagem);
+            _ticketPesagem = _repositorioPesagem.ObterTicketPesagem(codigoTicketPesagem);
             _codigoFilial = codigoFilial;
         }
 

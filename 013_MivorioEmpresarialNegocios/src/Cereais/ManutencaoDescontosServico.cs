@@ -31,7 +31,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais
             _repositorioPesagem = new PesagemRepositorio(repositorio);
             _repositorioMaterial = new MaterialRepositorio(repositorio);
             _repositorioEntidade = new EntidadeRepositorio(repositorio);
-            TicketPesagem = _repositorioPesagem.ObterTicketPesagem((double)codigoTicketPesagem);
+            TicketPesagem = _repositorioPesagem.ObterTicketPesagem(codigoTicketPesagem);
 
             if (TicketPesagem != null)
                 ObterDependencias(codigoFilial);

@@ -381,7 +381,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
             {
                 // Sum over decimal? skips nulls, so a null Quantidade adds nothing. A balance
                 // above the total quantity matches no branch and leaves the status unchanged.
-                decimal? somaSaldo = itensOrdensCompra.Where(x => x.CodigoOrdemCompra == ordemCompra.CodigoOrdemCompra).Sum(x => x.QuantidadeSaldo.HasValue ? x.QuantidadeSaldo : (decimal?)x.Quantidade);
+                decimal? somaSaldo = itensOrdensCompra.Where(x => x.CodigoOrdemCompra == ordemCompra.CodigoOrdemCompra).Sum(x => x.QuantidadeSaldo.HasValue ? x.QuantidadeSaldo : x.Quantidade);
                 decimal? somaQuantidade = itensOrdensCompra.Where(x => x.CodigoOrdemCompra == ordemCompra.CodigoOrdemCompra).Sum(x => x.Quantidade);
 
                 if (somaSaldo == 0)
@@ -595,7 +595,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
                     else if (impostoVariacao != null)
                     {
                         entidade.CodigoImpostoRetidoIRRF = impostoVariacao.Codigo;
-                        entidade.ValorVariacaoIRRF = (decimal)impostoVariacao.ValorVariacaoImposto;
+                        entidade.ValorVariacaoIRRF = impostoVariacao.ValorVariacaoImposto;
                     }
 
                     if (impostoRetido.CodigoImpostoRetidoPIS != 0 && impostoRetido.ValorVariacaoPIS != 0)
@@ -606,7 +606,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
                     else if (impostoVariacao != null)
                     {
                         entidade.CodigoImpostoRetidoPIS = impostoVariacao.Codigo;
-                        entidade.ValorVariacaoPIS = (decimal)impostoVariacao.ValorVariacaoImposto;
+                        entidade.ValorVariacaoPIS = impostoVariacao.ValorVariacaoImposto;
                     }
 
                     if (impostoRetido.CodigoImpostoRetidoCofins != 0 && impostoRetido.ValorVariacaoCofins != 0)
@@ -617,7 +617,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
                     else if (impostoVariacao != null)
                     {
                         entidade.CodigoImpostoRetidoCofins = impostoVariacao.Codigo;
-                        entidade.ValorVariacaoCofins = (decimal)impostoVariacao.ValorVariacaoImposto;
+                        entidade.ValorVariacaoCofins = impostoVariacao.ValorVariacaoImposto;
                     }
 
                     if (impostoRetido.CodigoImpostoRetidoCSLL != 0 && impostoRetido.ValorVariacaoCSLL != 0)
@@ -628,7 +628,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
                     else if (impostoVariacao != null)
                     {
                         entidade.CodigoImpostoRetidoCSLL = impostoVariacao.Codigo;
-                        entidade.ValorVariacaoCSLL = (decimal)impostoVariacao.ValorVariacaoImposto;
+                        entidade.ValorVariacaoCSLL = impostoVariacao.ValorVariacaoImposto;
                     }
 
                     // Inserts when no record existed for this invoice, and updates otherwise.
@@ -786,7 +786,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
 
             ordensCompraItens = ordensCompraItens
                .OrderBy(x => x.CodigoMaterial)
-               .ThenBy(x => x.QuantidadeSaldo.HasValue ? x.QuantidadeSaldo : (decimal?)x.Quantidade)
+               .ThenBy(x => x.QuantidadeSaldo.HasValue ? x.QuantidadeSaldo : x.Quantidade)
                .ToList();
 
             foreach (NotaCompraItens itemNota in notaCompraItens)
@@ -985,7 +985,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
 
             return ordemCompraItem.CodigoUnidadeConversao ?? _contexto.BuscarTodosRegistros<MaterialFornecedor>(x =>
                        x.CodigoMaterial == ordemCompraItem.CodigoMaterial && x.CodigoFornecedor == notaCompra.CodigoEntidade
-                   ).Select(y => (int?)y.CodigoUnidadeConversao).FirstOrDefault();
+                   ).Select(y => y.CodigoUnidadeConversao).FirstOrDefault();
         }
 
         private int? BuscarCodigoFatorConversaoNotaCompra(int codigoLancamentoNotaEntrada, NotaCompraItens ordemCompraItem)
@@ -994,7 +994,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
 
             return ordemCompraItem.CodigoUnidadeConversao ?? _contexto.BuscarTodosRegistros<MaterialFornecedor>(x =>
                        x.CodigoMaterial == ordemCompraItem.CodigoMaterial && x.CodigoFornecedor == notaCompra.CodigoEntidade
-                   ).Select(y => (int?)y.CodigoUnidadeConversao).FirstOrDefault();
+                   ).Select(y => y.CodigoUnidadeConversao).FirstOrDefault();
         }
 
         /// <summary>
@@ -1039,7 +1039,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
         {
             ordemCompraItens = ordemCompraItens
                 .OrderBy(x => x.CodigoMaterial)
-                .ThenBy(x => x.QuantidadeSaldo.HasValue ? x.QuantidadeSaldo : (decimal?)x.Quantidade)
+                .ThenBy(x => x.QuantidadeSaldo.HasValue ? x.QuantidadeSaldo : x.Quantidade)
                 .ToList();
 
             foreach (OrdemCompraItem ordemItens in ordemCompraItens)

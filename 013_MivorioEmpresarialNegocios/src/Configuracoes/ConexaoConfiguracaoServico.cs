@@ -105,7 +105,7 @@ namespace Mivorio.Empresarial.Negocios.Configuracoes
         }
         private int? TratarCodigoCaixa(string codigoCaixa)
         {
-            return (codigoCaixa == String.Empty || codigoCaixa == null) ? null : (int?)int.Parse(codigoCaixa);
+            return (codigoCaixa == String.Empty || codigoCaixa == null) ? null : int.Parse(codigoCaixa);
         }
         /// <summary>
         /// Writes an empty &lt;config&gt; root so that loading and appending have a document

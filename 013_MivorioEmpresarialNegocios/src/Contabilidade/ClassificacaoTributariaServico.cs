@@ -19,7 +19,7 @@ namespace Mivorio.Empresarial.Negocios.Contabilidade
         public ClassificacaoTributariaServico(BancoContexto contexto)
         {
             _contexto = contexto;
-            _buscaEntidadeServico = new Cadastros.BuscaEntidadeServico((BancoContextoBase)contexto);
+            _buscaEntidadeServico = new Cadastros.BuscaEntidadeServico(contexto);
         }
 
         public ClassificacaoTributaria ObterClassificacaoTributaria(string codigoCme)

@@ -31,7 +31,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque
         {
             // Convert.ToInt32 and Convert.ToDecimal use the current culture, so the decimal
             // separator in the file must match the culture of the machine running the import.
-            return string.IsNullOrWhiteSpace(valor) ? (int?)null : Convert.ToInt32(valor.Trim());
+            return string.IsNullOrWhiteSpace(valor) ? null : Convert.ToInt32(valor.Trim());
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 itens = itens.Where(x => x.CodigoGrade == codigoGrade.Value);
 
             itens = codigoClassificacao == 0
-                ? itens.Where(x => (int?)x.CodigoClassificacao == null)
+                ? itens.Where(x => x.CodigoClassificacao == null)
                 : itens.Where(x => x.CodigoClassificacao == codigoClassificacao);
 
             var dados = (from item in itens

@@ -125,7 +125,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento {
             // A positive suggested percentage replaces any discount entered. For example, a value
             // of 200 at 5% gives 10. Otherwise the existing discount is kept.
             if (validarFormaPagamento.FormaPagamento.PercentualDescontoSugerido > decimal.Zero)
-                return ((ILancamentoBase)validarFormaPagamento.Lancamento).Valor * (validarFormaPagamento.FormaPagamento.PercentualDescontoSugerido / 100M);
+                return validarFormaPagamento.Lancamento.Valor * (validarFormaPagamento.FormaPagamento.PercentualDescontoSugerido / 100M);
             return validarFormaPagamento.Lancamento.ValorDesconto;
         }
         public int VerificarDescontoFormaPagamento(int codigoFormaPagamento) {

@@ -297,13 +297,13 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 DescricaoUnidade = _materialRepositorio.ObterMaterialUnidade(material.CodigoUnidade).Abreviatura,
                 DescricaoCme = cme.Descricao,
                 InformacaoAdicionalNfe = informacaoAdicional,
-                Quantidade = (decimal)ticketPesagem.NumeroPesoLiquido,
+                Quantidade = ticketPesagem.NumeroPesoLiquido,
                 ValorUnitario = ticketPesagem.ValorUnitario,
                 ValorTotal = ticketPesagem.Valor,
                 DataCadastro = DateTime.Now,
                 DataAtualizacao = DateTime.Now,
                 CodigoLote = ticketPesagem.CodigoLote,
-                NumeroQuantidadeEntregue = (decimal)(empresaFilial.ControleEntrega == 1 ? ticketPesagem.NumeroPesoLiquido : 0),
+                NumeroQuantidadeEntregue = (empresaFilial.ControleEntrega == 1 ? ticketPesagem.NumeroPesoLiquido : 0),
                 AliquotaIpi = material.AliquotaIpi,
                 AliquotaIcms = tributacaoCereal != null ? tributacaoCereal.AliquotaIcms : 0,
                 AliquotaPis = tributacaoCereal != null ? tributacaoCereal.AliquotaPis : 0,
@@ -871,7 +871,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 CodigoUsuario = codigoUsuarioLogado,
                 TipoNfe = Convert.ToInt32(nfe.NFe.TpNF),
                 NumeroSerie = nfe.NFe.Serie,
-                CodigoCliente = string.IsNullOrEmpty(nfe.NFe.cCliente) ? (int?)null : Convert.ToInt32(nfe.NFe.cCliente),
+                CodigoCliente = string.IsNullOrEmpty(nfe.NFe.cCliente) ? null : Convert.ToInt32(nfe.NFe.cCliente),
                 CPFCNPJCliente =
                     string.IsNullOrEmpty(nfe.NFe.Destinatario.CNPJ)
                         ? nfe.NFe.Destinatario.CPF
@@ -887,7 +887,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                         : nfe.NFe.Destinatario.Fone.Substring(1, 2),
                 NumeroTelefoneCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) ? null : nfe.NFe.Destinatario.Fone.Substring(3),
                 UfCliente = nfe.NFe.Destinatario.UF,
-                NumeroCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.nro) ? (int?)null : Convert.ToInt32(nfe.NFe.Destinatario.nro),
+                NumeroCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.nro) ? null : Convert.ToInt32(nfe.NFe.Destinatario.nro),
                 EnderecoCliente = nfe.NFe.Destinatario.xLgr,
                 Cliente = nfe.NFe.Destinatario.xNome,
                 Emitente = nfe.NFe.Emitente.xNome,

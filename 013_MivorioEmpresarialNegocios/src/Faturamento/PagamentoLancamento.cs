@@ -307,7 +307,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
         private void CriarNovoPagamento<TPagamento>(Pagamento pagamento) where TPagamento : IPagamento, new()
         {
-            _pagamento = (IPagamento)pagamento.Mapear<TPagamento, Pagamento>(null);
+            _pagamento = pagamento.Mapear<TPagamento, Pagamento>(null);
         }
 
         private TPagamentoCartao CriarNovoPagamentoCartao<TPagamentoCartao>(PagamentoCartao pagamentoCartao) where TPagamentoCartao : IPagamentoCartao, new()

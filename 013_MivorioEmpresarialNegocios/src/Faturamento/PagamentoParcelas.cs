@@ -136,7 +136,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
         {
             // Delivery date is used only when the configuration asks for it and the entry has one;
             // otherwise the emission date, which must then be present.
-            return _repositorioFaturamento.ObterConfiguracoesEntrega<T>((lancamentoEntrega as ILancamento).CodigoEmpresa, (lancamentoEntrega as ILancamento).CodigoFilial).GerarParcelasDataEntrega && lancamentoEntrega.DataEntrega.HasValue ? lancamentoEntrega.DataEntrega.Value : _lancamento.DataEmissao.Value;
+            return _repositorioFaturamento.ObterConfiguracoesEntrega<T>(lancamentoEntrega.CodigoEmpresa, lancamentoEntrega.CodigoFilial).GerarParcelasDataEntrega && lancamentoEntrega.DataEntrega.HasValue ? lancamentoEntrega.DataEntrega.Value : _lancamento.DataEmissao.Value;
         }
 
         private decimal CalcularValorDescontosImpostos(IPagamento pagamento, FormaPagamento formaPagamento)
@@ -233,7 +233,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 listaParcelas.Add(new PagamentoParcela
                 {
                     CodigoCarteira = formaPagamento.CodigoCarteira,
-                    CodigoLancamento = (_lancamento as IMovimentacao).Codigo,
+                    CodigoLancamento = _lancamento.Codigo,
                     NumeroParcela = intervalo.Item,
                     CodigoPagamento = _pagamento.Codigo,
                     CodigoUsuarioAtualizou = _pagamento.CodigoUsuarioAtualizou,

@@ -86,7 +86,7 @@ namespace Mivorio.Empresarial.Negocios.Financeiro
                 CodigoServico = codigoMaterialVinculado,
                 CodigoServicoFornecedor =
                     !string.IsNullOrEmpty(codigoMateriaArquivoTxt)
-                        ? (int?)
+                        ?
                         Convert.ToInt32(codigoMateriaArquivoTxt.RemoverCaracteresEspeciais())
                         : null,
                 DescricaoFornecedor =

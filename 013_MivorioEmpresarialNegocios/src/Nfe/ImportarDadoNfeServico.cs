@@ -69,9 +69,9 @@ namespace Mivorio.Empresarial.Negocios.Nfe
 
             if (resultado.ExistingValue)
             {
-                // The notification's value is cast through object to the concrete list type; any
+                // The notification's value is cast to the concrete list type; any
                 // other payload type throws InvalidCastException here.
-                var listaRegistros = (List<Registro>)(object)resultado.Value;
+                var listaRegistros = (List<Registro>)resultado.Value;
 
                 // An empty or null result counts as an error, so callers never receive an empty
                 // list from this path.

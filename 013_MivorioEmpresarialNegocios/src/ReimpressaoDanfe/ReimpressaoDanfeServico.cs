@@ -142,7 +142,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 CodigoUsuario = codigoUsuarioLogado,
                 TipoNfe = Convert.ToInt32(nfe.NFe.TpNF),
                 NumeroSerie = nfe.NFe.Serie,
-                CodigoCliente = String.IsNullOrEmpty(nfe.NFe.cCliente) ? (Int32?)null : Convert.ToInt32(nfe.NFe.cCliente),
+                CodigoCliente = String.IsNullOrEmpty(nfe.NFe.cCliente) ? null : Convert.ToInt32(nfe.NFe.cCliente),
                 CPFCNPJCliente = String.IsNullOrEmpty(nfe.NFe.Destinatario.CNPJ) ? nfe.NFe.Destinatario.CPF : nfe.NFe.Destinatario.CNPJ,
                 CodigoMunicipioServico = string.IsNullOrEmpty(nfe.NFe.Destinatario.cMun) ? 0 : Convert.ToInt32(nfe.NFe.Destinatario.cMun),
                 BairroCliente = nfe.NFe.Destinatario.xBairro,
@@ -153,7 +153,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 DDDCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) || nfe.NFe.Destinatario.Fone.Length <= 2 ? null : nfe.NFe.Destinatario.Fone.Substring(0, 2),
                 NumeroTelefoneCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.Fone) || nfe.NFe.Destinatario.Fone.Length <= 2 ? null : nfe.NFe.Destinatario.Fone.Substring(2),
                 UfCliente = nfe.NFe.Destinatario.UF,
-                NumeroCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.nro) ? (Int32?)null : Convert.ToInt32(nfe.NFe.Destinatario.nro),
+                NumeroCliente = string.IsNullOrEmpty(nfe.NFe.Destinatario.nro) ? null : Convert.ToInt32(nfe.NFe.Destinatario.nro),
                 EnderecoCliente = nfe.NFe.Destinatario.xLgr,
                 Cliente = nfe.NFe.Destinatario.xNome,
                 Emitente = nfe.NFe.Emitente.xNome,
@@ -521,7 +521,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
             int? ToNullableInt(string valor)
             {
                 return string.IsNullOrWhiteSpace(valor)
-                    ? (int?)null
+                    ? null
                     : Convert.ToInt32(valor);
             }
 
@@ -530,7 +530,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 if (DateTime.TryParse(valor, out DateTime resultado))
                     return resultado;
 
-                return (DateTime?)null;
+                return null;
             }
 
             // This first tries date and time joined by a space, then the date alone. A blank date
@@ -538,7 +538,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
             DateTime? ToNullableDateTime(string data, string hora)
             {
                 if (string.IsNullOrWhiteSpace(data))
-                    return (DateTime?)null;
+                    return null;
 
                 if (DateTime.TryParse(data + " " + hora, out DateTime resultado))
                     return resultado;
@@ -546,7 +546,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 if (DateTime.TryParse(data, out resultado))
                     return resultado;
 
-                return (DateTime?)null;
+                return null;
             }
 
             // CNPJ is preferred, and CPF is used when CNPJ is blank. When both are blank, no
@@ -574,7 +574,7 @@ namespace Mivorio.Empresarial.Negocios.ReimpressaoDanfe
                 TipoNfe = 0,
                 CodigoOperacao = 0,
                 CodigoCliente = string.IsNullOrWhiteSpace(nfse.NFSe?.cCliente)
-                    ? (int?)null
+                    ? null
                     : Convert.ToInt32(nfse.NFSe.cCliente),
                 CPFCNPJCliente = FormatarCpfCnpj(cpfCnpjTomador),
                 Cliente = nfse.NFSe?.Tomador?.RazaoSocial ?? string.Empty,

@@ -191,7 +191,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                 case EImportarDadosPublicosPessoaJuridica.Numero:
                     // The digits-only value decides whether a number exists. Text such as "S/N"
                     // has no digits, so the field is stored as null rather than zero.
-                    entidade.NumeroEndereco = item.Value.GetNumber().ToInt() > 0 ? item.Value.ToInt() : (int?)null;
+                    entidade.NumeroEndereco = item.Value.GetNumber().ToInt() > 0 ? item.Value.ToInt() : null;
                     break;
                 case EImportarDadosPublicosPessoaJuridica.Complemento:
                     // ";" and ":" are turned into spaces before special characters are removed.

@@ -432,7 +432,7 @@ namespace Mivorio.Empresarial.Negocios.Servicos
                     IdUnidadeArea = indicacaoUso?.IdUnidadeArea ?? diagnostico.UnidadeMedidaArea.ToInt(),
                     Area = diagnostico.Area.ToDecimal(),
                     NumeroAplicacoes = (int)Math.Round(diagnostico.QuantidadeAdquirida),
-                    Quantidade = (decimal)diagnostico.NumeroQuantidadeConsumida,
+                    Quantidade = diagnostico.NumeroQuantidadeConsumida,
                     ManejoIntegradoPragas = DefinirLimiteCaracteres(diagnostico.Orientacao, 850),
                     EpocaAplicacao = DefinirLimiteCaracteres(diagnostico.ModalidadeEpoca, 200), 
                     Observacao = DefinirLimiteCaracteres(diagnostico.Outros, 850),

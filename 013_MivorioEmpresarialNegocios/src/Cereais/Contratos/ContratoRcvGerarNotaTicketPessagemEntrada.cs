@@ -88,7 +88,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
             int _serie;
             // A numeric referenced series wins over the operation's default series; a non-numeric
             // or null series falls back to CodigoSeriePadraoNf.
-            _nota.CodigoSerie = int.TryParse(NotaFiscalReferenciada.Serie, out _serie) ? (int?)int.Parse(NotaFiscalReferenciada.Serie) : _operacao.CodigoSeriePadraoNf;
+            _nota.CodigoSerie = int.TryParse(NotaFiscalReferenciada.Serie, out _serie) ? int.Parse(NotaFiscalReferenciada.Serie) : _operacao.CodigoSeriePadraoNf;
 
             _nota.CodigoCarteira = _ticketPesagem.CodigoCarteira ?? 0;
             _nota.CodigoFormaPagamento = _ticketPesagem.CodigoFormaPagamento ?? 0;
@@ -142,7 +142,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
                 Cme = _cme.Descricao,
                 InformacaoAdicionalNfe = "",
                 AliquotaFunrual = _ticketPesagem.AliqiotaFunrural,
-                Quantidade = (decimal)_ticketPesagem.NumeroPesoLiquido,
+                Quantidade = _ticketPesagem.NumeroPesoLiquido,
                 ValorUnitario = _ticketPesagem.ValorUnitario,
                 ValorTotal = _ticketPesagem.Valor,
                 ValorRoyaltie = _ticketPesagem.ValorRoyaltie,
@@ -202,7 +202,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
         /// </summary>
         public decimal ObterCalculoSenar(decimal valorTotalItem)
         {
-            return _contrato.AliquotaSenar > 0 ? (decimal)(valorTotalItem * _contrato.AliquotaSenar / 100) : 0;
+            return _contrato.AliquotaSenar > 0 ? (valorTotalItem * _contrato.AliquotaSenar / 100) : 0;
         }
         public string GerarObservacaoNota(TicketPesagem ticket)
         {

@@ -73,7 +73,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
                 CodigoEmpresa = _ticketPesagem.CodigoEmpresa,
                 CodigoEntidade = _ticketPesagem.CodigoEntidade,
                 CodigoTransportador = _ticketPesagem.CodigoTransportador,
-                Status = (EStatusLancamento) Mivorio.Empresarial.Utilitarios.Enums.Faturamento.EStatusLancamento.Confirmado,
+                Status = Mivorio.Empresarial.Utilitarios.Enums.Faturamento.EStatusLancamento.Confirmado,
                 StatusNfe = 1,
                 CodigoSerie = _operacao.CodigoSeriePadraoNf
             };
@@ -98,11 +98,11 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
             _nota.ValorSenar = _cme.Senar ? ObterCalculoSenar(_ticketPesagem.Valor) : 0;
             _nota.Valor = _ticketPesagem.Valor;
             // Gross and net weights are converted to decimal; Quantidade repeats the net weight.
-            _nota.ValorPesoBruto = (decimal)_ticketPesagem.NumeroPesoTotal;
-            _nota.ValorPesoLiquido = (decimal)_ticketPesagem.NumeroPesoLiquido;
+            _nota.ValorPesoBruto = _ticketPesagem.NumeroPesoTotal;
+            _nota.ValorPesoLiquido = _ticketPesagem.NumeroPesoLiquido;
             _nota.Marca = _ticketPesagem.Marca;
             _nota.Especie = _ticketPesagem.Especie;
-            _nota.Quantidade = (decimal)_ticketPesagem.NumeroPesoLiquido;
+            _nota.Quantidade = _ticketPesagem.NumeroPesoLiquido;
             // Contract freight is charged only when the ticket's operation is the contract's
             // purchase operation; otherwise it is 0.
             _nota.ValorFrete = _contrato.CodigoOperacaoCompra == _ticketPesagem.CodigoOperacao ? _contrato.ValorFrete : 0;
@@ -138,7 +138,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
                 Cme = _cme.Descricao,
                 InformacaoAdicionalNfe = "",
                 AliquotaFunrual = _ticketPesagem.AliqiotaFunrural,
-                Quantidade = (decimal)_ticketPesagem.NumeroPesoLiquido,
+                Quantidade = _ticketPesagem.NumeroPesoLiquido,
                 ValorUnitario = _ticketPesagem.ValorUnitario,
                 ValorTotal = _ticketPesagem.Valor,
                 ValorRoyaltie = _ticketPesagem.ValorRoyaltie,
@@ -194,7 +194,7 @@ namespace Mivorio.Empresarial.Negocios.Cereais.Contratos
         /// </summary>
         public decimal ObterCalculoSenar(decimal valorTotalItem)
         {
-            return _contrato.AliquotaSenar > 0 ? (decimal)(valorTotalItem * _contrato.AliquotaSenar / 100) : 0;
+            return _contrato.AliquotaSenar > 0 ? (valorTotalItem * _contrato.AliquotaSenar / 100) : 0;
         }
         public string GerarObservacaoNota(TicketPesagem ticket)
         {

@@ -358,7 +358,7 @@ namespace Mivorio.Empresarial.Negocios.Estoque.RecalculoEstoque
             {
                 // The subgroup is loaded only when filtering by group, because only that condition
                 // reads SubGrupo.CodigoGrupo.
-                carregarSubGrupo = tabela => tabela.LoadWith(material => material.SubGrupo) as IQueryable<Material>;
+                carregarSubGrupo = tabela => tabela.LoadWith(material => material.SubGrupo);
             }
 
             var codigosMateriais = await repositorio.BuscarProjecaoAsync<Material, int>(

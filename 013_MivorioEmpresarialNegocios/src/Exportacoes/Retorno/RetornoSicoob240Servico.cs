@@ -309,7 +309,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
                 {
                     // The instalment number goes through Convert.ToInt16, so values above 32767
                     // overflow and throw.
-                    bdParceladoCodigoBarras = this.BuscarDadosTitulo(codigoLancamento, (int)Convert.ToInt16(tituloRetorno.NumeroParcela.Trim()));
+                    bdParceladoCodigoBarras = this.BuscarDadosTitulo(codigoLancamento, Convert.ToInt16(tituloRetorno.NumeroParcela.Trim()));
 
                 }
                 Dictionary<int, string> dictionary = this.RetornarCodigoComplementoMovimentoT();
@@ -333,7 +333,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
                 }
                 // For a title that was not located, the filter uses the default CodigoLancamento
                 // and NumeroParcela of a new DadosTituloBaixaRetorno.
-                TituloReceberBaixa titulo = ((RepositorioBasico)this._repositorioFinanceiro).ObterEntidade<TituloReceberBaixa>(
+                TituloReceberBaixa titulo = this._repositorioFinanceiro.ObterEntidade<TituloReceberBaixa>(
                     $"CD_LANCAMENTO = {bdParceladoCodigoBarras.CodigoLancamento} AND NR_PARCELA = {bdParceladoCodigoBarras.NumeroParcela}");
 
                 bdParceladoCodigoBarras.CodigoRetorno = registroU.CodigoMovimentacao;

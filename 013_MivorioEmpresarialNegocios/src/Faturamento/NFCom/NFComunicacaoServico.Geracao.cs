@@ -76,7 +76,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                         new XElement(nameSpace + "vOutro", Formatar(nota.ValorOutras)),
                         new XElement(nameSpace + "vNF", Formatar(nota.Valor)),
                         _configuracaoPadraoSistema.UtilizaSchemasReformaTributaria
-                            ? PreencheDadosIbsCbsTot(itensNota.Select(i => new[] { i.ValorBaseIbsEstadual, i.ValorIbsEstadual, i.ValorIbsMunicipal, i.ValorCbs, (decimal?)i.ValorEstornoIbs, i.ValorEstornoCbs }))
+                            ? PreencheDadosIbsCbsTot(itensNota.Select(i => new[] { i.ValorBaseIbsEstadual, i.ValorIbsEstadual, i.ValorIbsMunicipal, i.ValorCbs, i.ValorEstornoIbs, i.ValorEstornoCbs }))
                             : null,
                         _configuracaoPadraoSistema.UtilizaSchemasReformaTributaria ? new XElement(nameSpace + "vTotDFe", Formatar(nota.Valor)) : null),
                     new XElement(nameSpace + "infAdic",
@@ -289,7 +289,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
         private XElement PreencheDadosIbsCbsTot(NotaFiscal notaFiscal, List<NotaFiscalItens> itens)
         {
-            return PreencheDadosIbsCbsTot(itens.Select(i => new[] { i.ValorBaseIbsEstadual, i.ValorIbsEstadual, i.ValorIbsMunicipal, i.ValorCbs, (decimal?)i.ValorEstornoIbs, i.ValorEstornoCbs }));
+            return PreencheDadosIbsCbsTot(itens.Select(i => new[] { i.ValorBaseIbsEstadual, i.ValorIbsEstadual, i.ValorIbsMunicipal, i.ValorCbs, i.ValorEstornoIbs, i.ValorEstornoCbs }));
         }
 
         /// <summary>

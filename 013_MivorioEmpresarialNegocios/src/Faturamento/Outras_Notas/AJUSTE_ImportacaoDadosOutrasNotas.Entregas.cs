@@ -89,7 +89,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
 			// flowchart entry is missing; only the last flowchart entry is used.
 			if (pedido == null || lancamento == null || empresaFluxoGrama == null)
 				return textoRetorno.ToString();
-			var configura = (bool)RepositorioBaseEmpresarial.ObterInstancia
+			var configura = RepositorioBaseEmpresarial.ObterInstancia
 					  .BuscarPorQuery<bool>($"SELECT X_EXPORTAR_CODIGO_PEDIDO_OBS_NF FROM SEL_CONFIGURACOES_PEDIDOS WHERE CD_FILIAL = {pedido.CodigoFilial} AND CD_EMPRESA = {pedido.CodigoEmpresa}");
 			var validarTexto = ValidarStatusImportacaoPedidos(empresaFluxoGrama, pedido, textoRetorno, importacaoParcial, atualizarStatusPedido);
 

@@ -81,10 +81,10 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
                 DataCadastro = DateTime.Now,
                 CodigoUsuarioAtualizou = (Lancamento as IEntidadeBase).CodigoUsuarioAtualizou,
                 CodigoUsuario = (Lancamento as IEntidadeBase).CodigoUsuario,
-                CodigoLancamento = ((IMovimentacao)Lancamento).Codigo,
+                CodigoLancamento = Lancamento.Codigo,
                 CodigoFormaPagamento = Lancamento.CodigoFormaPagamento,
-                Valor = ((ILancamentoBase)Lancamento).Valor,
-                CodigoCarteira = ((ILancamentoCarteira)Lancamento).CodigoCarteira,
+                Valor = Lancamento.Valor,
+                CodigoCarteira = Lancamento.CodigoCarteira,
                 UtilizouFormaPagamentoCabecalho = true,
             };
         }
@@ -119,7 +119,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
                     sb.AppendLine("    GROUP BY CD_ORCAMENTO");
                     sb.AppendLine(") AS SERVICO_TOTAL ON LANCAMENTO.CD_ORCAMENTO = SERVICO_TOTAL.CD_ORCAMENTO");
 
-                    sb.AppendLine($"WHERE LANCAMENTO.CD_ORCAMENTO = {((IMovimentacao)Lancamento).Codigo}");
+                    sb.AppendLine($"WHERE LANCAMENTO.CD_ORCAMENTO = {Lancamento.Codigo}");
 
                     return _repositorioBase.BuscarPorQuery<decimal>(sb.ToString());
 
@@ -141,7 +141,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
                     sb.AppendLine("    GROUP BY CD_PEDIDO");
                     sb.AppendLine(") AS SERVICO_TOTAL ON LANCAMENTO.CD_PEDIDO = SERVICO_TOTAL.CD_PEDIDO");
 
-                    sb.AppendLine($"WHERE LANCAMENTO.CD_PEDIDO = {((IMovimentacao)Lancamento).Codigo}");
+                    sb.AppendLine($"WHERE LANCAMENTO.CD_PEDIDO = {Lancamento.Codigo}");
 
                     return _repositorioBase.BuscarPorQuery<decimal>(sb.ToString());
 
@@ -163,7 +163,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
                     sb.AppendLine("    GROUP BY CD_NOTA");
                     sb.AppendLine(") AS SERVICO_TOTAL ON LANCAMENTO.CD_NOTA = SERVICO_TOTAL.CD_NOTA");
 
-                    sb.AppendLine($"WHERE LANCAMENTO.CD_NOTA = {((IMovimentacao)Lancamento).Codigo}");
+                    sb.AppendLine($"WHERE LANCAMENTO.CD_NOTA = {Lancamento.Codigo}");
 
                     return _repositorioBase.BuscarPorQuery<decimal>(sb.ToString());
 
@@ -186,7 +186,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
                     sb.AppendLine("    GROUP BY CD_LANCAMENTO");
                     sb.AppendLine(") AS SERVICO_TOTAL ON LANCAMENTO.CD_LANCAMENTO = SERVICO_TOTAL.CD_LANCAMENTO");
 
-                    sb.AppendLine($"WHERE LANCAMENTO.CD_LANCAMENTO = {((IMovimentacao)Lancamento).Codigo}");
+                    sb.AppendLine($"WHERE LANCAMENTO.CD_LANCAMENTO = {Lancamento.Codigo}");
 
                     return _repositorioBase.BuscarPorQuery<decimal>(sb.ToString());
 
@@ -208,7 +208,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
                     sb.AppendLine("    GROUP BY CD_ORDEM");
                     sb.AppendLine(") AS SERVICO_TOTAL ON LANCAMENTO.CD_ORDEM = SERVICO_TOTAL.CD_ORDEM");
 
-                    sb.AppendLine($"WHERE LANCAMENTO.CD_ORDEM = {((IMovimentacao)Lancamento).Codigo}");
+                    sb.AppendLine($"WHERE LANCAMENTO.CD_ORDEM = {Lancamento.Codigo}");
 
                     return _repositorioBase.BuscarPorQuery<decimal>(sb.ToString());
 
@@ -251,7 +251,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Pagamentos
             // Each payment found is loaded again by its code through PagamentoLancamento, so its
             // linked child records come along as well.
             new FaturamentoRepositorio(_repositorioBase)
-               .BuscarPagamentos(_origem, _tipoPagamento, ((IMovimentacao)Lancamento).Codigo)
+               .BuscarPagamentos(_origem, _tipoPagamento, Lancamento.Codigo)
                 .ForEach(x =>
                 {
                     _pagamentos.Add(new PagamentoLancamento(_origem, _repositorioBase, x.Codigo));

@@ -75,11 +75,11 @@ namespace Mivorio.Empresarial.IntegracaoSyn.Servicos
                         CodigoEmpresa = filtros.CodigoEmpresa,
                         CodigoFilial = filtros.CodigoFilial,
                         CodigoLancamento = registro.Codigo,
-                        NumeroDocumento = long.TryParse(registro.NumeroDocumento, out var numero) ? numero : (long?)null,
+                        NumeroDocumento = long.TryParse(registro.NumeroDocumento, out var numero) ? numero : null,
                         CodigoOrigem = registro.Origem,
                         DescricaoOrigemFiscal = descricao,
                         DescricaoOrigemTabela = _tabela,
-                        NumeroSerie = int.TryParse(registro.Serie, out var serie) ? serie : (int?)null,
+                        NumeroSerie = int.TryParse(registro.Serie, out var serie) ? serie : null,
                         DataIntegracao = DateTime.Now,
                         IdIntegracaoSyn = idSyn
                     });

@@ -58,7 +58,7 @@ namespace Mivorio.Empresarial.Negocios.Unimake.Nfe
                 XMotivo = infEvento?.XMotivo ?? string.Empty,
                 ChDCe = infEvento?.ChDCe,
                 NProt = infEvento?.NProt,
-                DhRecbto = string.IsNullOrWhiteSpace(infEvento?.DhRegEventoField) ? (DateTime?)null : DateTime.Parse(infEvento.DhRegEventoField),
+                DhRecbto = string.IsNullOrWhiteSpace(infEvento?.DhRegEventoField) ? null : DateTime.Parse(infEvento.DhRegEventoField),
                 TpAmb = (int?)infEvento?.TpAmb ?? 0,
                 VerAplic = infEvento?.VerAplic,
                 XmlAssinado = evento.ConteudoXMLAssinado?.OuterXml,

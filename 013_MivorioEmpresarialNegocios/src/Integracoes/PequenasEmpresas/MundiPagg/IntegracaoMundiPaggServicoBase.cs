@@ -44,7 +44,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
            NossoNumero = dadosContasAReceberFaturamento.NossoNumero.ToString(),
            NumeroParcela = dadosContasAReceberFaturamento.NumeroParcela,
            ValorJuro = 0,
-           ValorPago = (decimal)webHook.ValorPago,
+           ValorPago = webHook.ValorPago,
            ValorParcelaOriginalTiuloAgrupado = dadosContasAReceberFaturamento.ValorParcela,
            ValorSaldo = tituloReceberParcela.ValorSaldo,
            ValorTitulo = tituloReceberParcela.Valor

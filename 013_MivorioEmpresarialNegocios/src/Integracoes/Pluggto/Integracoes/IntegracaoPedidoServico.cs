@@ -48,7 +48,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 				// is not final; with no such record the id passed is null.
 				var listaPedidoPluggTo = BuscarListaPedidoPluggTo(
 					BuscarListaPedidoBaixados()
-						.Where(x => !codigosStatusFinalizados.Contains((int)x.CodigoStatusEmpresarial))
+						.Where(x => !codigosStatusFinalizados.Contains(x.CodigoStatusEmpresarial))
 						?.FirstOrDefault()
 						?.CodigoPedidoPluggTo
 				);

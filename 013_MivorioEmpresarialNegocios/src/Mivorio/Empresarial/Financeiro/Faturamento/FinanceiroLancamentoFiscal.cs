@@ -99,8 +99,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                            Observacao = _lancamentoFiscal.Observacao,
                                            NumeroDocumento = _lancamentoFiscal.NumeroDocumento,
                                            ValorEntrada = valorLancamentoDiario - CalcularValorDescontosImpostos(valorLancamentoDiario, formaPagamento),
-                                           CodigoNotaFaturamento = _origemPagamento != OrigemPagamento.NotaFiscal ? null : (int?)_lancamentoFiscal.Codigo,
-                                           CodigoOutrasNotas = _origemPagamento != OrigemPagamento.OutrasNotas ? null : (int?)_lancamentoFiscal.Codigo
+                                           CodigoNotaFaturamento = _origemPagamento != OrigemPagamento.NotaFiscal ? null : _lancamentoFiscal.Codigo,
+                                           CodigoOutrasNotas = _origemPagamento != OrigemPagamento.OutrasNotas ? null : _lancamentoFiscal.Codigo
                                        };
 
             return lancamentoDiario;
@@ -133,7 +133,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                           DataCadastro = DateTime.Now,
                                           CodigoContaGerencial =
                                               dadosDesdobramento.CodigoContaGerencial == null
-                                                  ? (int?)null
+                                                  ? null
                                                   : dadosDesdobramento.CodigoContaGerencial,
                                           CodigoItem = 1
                                       };
@@ -277,7 +277,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                         CodigoEntidade = formaPagamento.GerarContasReceberEntidadeTefNotaFiscal ? (int)formaPagamento.CodigoEntidadeTEF : _lancamentoFiscal.CodigoEntidade,
                                         CodigoHistorico = _configuracoesFinanceiro.CodigoHistorioContasReceber,
                                         CodigoConvenio = convenio,
-                                        CodigoFuncionario = (convenio > 0 && _cliente.CodigoConvenioEmpresa > 0) ? (int?)_cliente.Codigo : null,
+                                        CodigoFuncionario = (convenio > 0 && _cliente.CodigoConvenioEmpresa > 0) ? _cliente.Codigo : null,
                                         CodigoVendedor = _lancamentoFiscal.CodigoVendedor,
                                         CodigoCarteira = _configuracoesFaturamento.UtilizarCarteiraFormaPagamento && formaPagamento.CodigoCarteira != null ? (int)formaPagamento.CodigoCarteira : _lancamentoFiscal.CodigoCarteira,
                                         CodigoFormaPagamento = formaPagamento.Codigo,
@@ -297,8 +297,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                         DescricaoEspecie = _serie?.Especie,
                                         MovimentaLimiteCredito = movimentarLimiteCredito,
                                         DataCompetencia = _origemPagamento != OrigemPagamento.NotaFiscal ? null : (_lancamentoFiscal as NotaFiscal).DataCompetencia,
-                                        CodigoNotaFaturamento = _origemPagamento != OrigemPagamento.OutrasNotas ? (int?)_lancamentoFiscal.Codigo : null,
-                                        CodigoOutrasNotas = _origemPagamento != OrigemPagamento.NotaFiscal ? (int?)_lancamentoFiscal.Codigo : (int?)null,
+                                        CodigoNotaFaturamento = _origemPagamento != OrigemPagamento.OutrasNotas ? _lancamentoFiscal.Codigo : null,
+                                        CodigoOutrasNotas = _origemPagamento != OrigemPagamento.NotaFiscal ? _lancamentoFiscal.Codigo : null,
                                         DataAtualizacao = DateTime.Now,
                                         DataCadastro = DateTime.Now
                                     };
@@ -324,8 +324,8 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                            ValorSaida = tituloReceber.Valor * (quantidadeParcelas != null ? _repositorioFinanceiro.BuscarPercetualAdministradoraTefFormaPagamento(formaPagamento.Codigo, (int)quantidadeParcelas) : formaPagamento.PercentualAdministradoraCartao) / 100,
                                            ContaCorrenteSaida = _empresa.CodigoContaContabilTarifaTef,
                                            Referente = "TARIFA TEF",
-                                           CodigoNotaFaturamento = _origemPagamento != OrigemPagamento.NotaFiscal ? null : (int?)_lancamentoFiscal.Codigo,
-                                           CodigoOutrasNotas = _origemPagamento != OrigemPagamento.OutrasNotas ? null : (int?)_lancamentoFiscal.Codigo
+                                           CodigoNotaFaturamento = _origemPagamento != OrigemPagamento.NotaFiscal ? null : _lancamentoFiscal.Codigo,
+                                           CodigoOutrasNotas = _origemPagamento != OrigemPagamento.OutrasNotas ? null : _lancamentoFiscal.Codigo
                                        };
             return lancamentoDiario;
         }
@@ -374,7 +374,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                 DataCadastro = DateTime.Now,
                 CodigoContaGerencial = 
                     _empresa.CodigoContaGerencialTarifaTef <= 0
-                        ? (int?)null
+                        ? null
                         : _empresa.CodigoContaGerencialTarifaTef,
                 CodigoItem = 1
             };
