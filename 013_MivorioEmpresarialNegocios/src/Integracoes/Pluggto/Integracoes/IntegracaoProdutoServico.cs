@@ -336,16 +336,16 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 
         private static EOriginProduct BuscarValidarOrigem(Material material)
         {
-            // CodigoOrigem is cast to EOrigemMaterial and matched by raw value; codes 0, 3, 5 and
+            // CodigoOrigem is cast to EOrigemMaterial and matched by member; codes 0, 3, 5 and
             // 8, and any unlisted value, all map to National, so a new origin code will silently
             // be sent as National until it gets its own arm.
             return (EOrigemMaterial)material.CodigoOrigem switch
             {
-                (EOrigemMaterial)0 or (EOrigemMaterial)3 or (EOrigemMaterial)5 or (EOrigemMaterial)8 => EOriginProduct.National,
-                (EOrigemMaterial)1 => EOriginProduct.Estrageira_ImportacaoDireta,
-                (EOrigemMaterial)2 => EOriginProduct.Estrageira_MercadoInterno,
-                (EOrigemMaterial)4 => EOriginProduct.Nacional_ConteudoAcima_40,
-                (EOrigemMaterial)6 or (EOrigemMaterial)7 => EOriginProduct.Estrageira_ImportacaoDireta_SemSimilarNacional,
+                EOrigemMaterial.Nacional or EOrigemMaterial.NacionalConteudoImportacaoSuperiorQuarentaPorCento or EOrigemMaterial.NacionalConteudoImportacaoInferiorQuarentaPorCento or EOrigemMaterial.NacionalConteudoImportacaoSuperiorSetentaPorCento => EOriginProduct.National,
+                EOrigemMaterial.EstrangeiraDireta => EOriginProduct.Estrageira_ImportacaoDireta,
+                EOrigemMaterial.EstrangeiraMercadoInterno => EOriginProduct.Estrageira_MercadoInterno,
+                EOrigemMaterial.NacionalConformidadeProcessosProdutivos => EOriginProduct.Nacional_ConteudoAcima_40,
+                EOrigemMaterial.EstrangeiraImportacaoDireta or EOrigemMaterial.EstrangeiraMercadoInternoCAMEX => EOriginProduct.Estrageira_ImportacaoDireta_SemSimilarNacional,
                 _ => EOriginProduct.National,
             };
         }
