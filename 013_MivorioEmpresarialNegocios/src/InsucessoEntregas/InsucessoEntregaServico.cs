@@ -58,7 +58,7 @@ namespace Mivorio.Empresarial.Negocios.InsucessoEntregas
 
                 // Only motive 4 carries a free-text justification; a null justification becomes an
                 // empty element rather than being left out.
-                if(((InsucessoEntregaTransmissao)evento).TipoMotivo == 4)
+                if(((InsucessoEntregaTransmissao)evento).TipoMotivo == (int)EMotivoInsucessoEntrega.Outros)
                 {
                     // Inside a Transmissao event, the element order (date, motive, justification,
                     // hash) is the order in which they appear in detEvento.
@@ -135,7 +135,7 @@ namespace Mivorio.Empresarial.Negocios.InsucessoEntregas
                      new XElement(ns + "nProt", insucessoEntregaCte.NumeroProtocoloCTe),
                      new XElement(ns + "dhTentativaEntrega", insucessoEntregaCte.DataHoraTentativaEntrega.ToString("yyyy-MM-ddTHH:mm:sszzz")),
                      new XElement(ns + "tpMotivo", insucessoEntregaCte.TipoMotivo),
-                     insucessoEntregaCte.TipoMotivo == 4 ? new XElement(ns + "xJustMotivo", insucessoEntregaCte.JustificativaMotivo ?? "") : null,
+                     insucessoEntregaCte.TipoMotivo == (int)EMotivoInsucessoEntrega.Outros ? new XElement(ns + "xJustMotivo", insucessoEntregaCte.JustificativaMotivo ?? "") : null,
                      new XElement(ns + "hashTentativaEntrega", insucessoEntregaCte.HashTentativaEntrega),
                      new XElement(ns + "infEntrega", new XElement(ns + "chNFe", evento.ChaveNFe))
                   )
