@@ -90,18 +90,14 @@ namespace Mivorio.Empresarial.Negocios.CIOT
             // Non-positive ids are treated as not found without querying the repository.
             if (id <= 0) return null;
 
-            var ciot = _ciotConfiguracoesRepositorio.ObterPorId(id);
-
-            return ciot;
+            return _ciotConfiguracoesRepositorio.ObterPorId(id);
         }
 
         private CiotConfiguracoes ObterConfiguracaoPorFilial(long codigoFilial)
         {
             if (codigoFilial <= 0) return null;
 
-            var ciot = _ciotConfiguracoesRepositorio.ObterPorFilial(codigoFilial);
-
-            return ciot;
+            return _ciotConfiguracoesRepositorio.ObterPorFilial(codigoFilial);
         }
 
         private void ValidarRegistroLocalizado(long? id)

@@ -94,16 +94,12 @@ namespace Mivorio.Empresarial.Negocios.CIOT
         {
             if (id <= 0) return null;
 
-            var ciot = _ciotContratantesRepositorio.ObterPorId(id);
-
-            return ciot;
+            return _ciotContratantesRepositorio.ObterPorId(id);
         }
 
         private List<CiotContratantes> ObterTodosContratantes(long ciotId)
         {
-            var ciots = _ciotContratantesRepositorio.ObterPorCiot(ciotId);
-
-            return ciots;
+            return _ciotContratantesRepositorio.ObterPorCiot(ciotId);
         }
 
         private void ValidarRegistroLocalizado(long? id)

@@ -81,8 +81,7 @@ namespace Mivorio.Empresarial.Negocios.Cadastros
         {
             // "Most recent" here means the highest Codigo, not the latest registration date. The
             // result is null when the table is empty.
-            var resultado = _contexto.Entidades.OrderByDescending(entidade => entidade.Codigo).FirstOrDefault();
-            return resultado;
+            return _contexto.Entidades.OrderByDescending(entidade => entidade.Codigo).FirstOrDefault();
         }
 
         /// <summary>

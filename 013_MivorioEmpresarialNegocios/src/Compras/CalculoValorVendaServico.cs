@@ -49,8 +49,7 @@ namespace Mivorio.Empresarial.Negocios.Compras
                 return 0;
             _fator = (100 - Soma) / 100;
 
-            var valorRetorno = ValorCusto / _fator;
-            return valorRetorno;
+            return ValorCusto / _fator;
         }
 
         #endregion

@@ -75,8 +75,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
         private decimal RetornaValorPromocional(long codigoMaterial, DateTime data, int codigoFormaPagamento)
         {
-            var valorPromocional = _repositorioMaterial.ObterValorMaterialPromocionalAtivoFormaPagamento(codigoMaterial, data, codigoFormaPagamento);
-            return valorPromocional;
+            return _repositorioMaterial.ObterValorMaterialPromocionalAtivoFormaPagamento(codigoMaterial, data, codigoFormaPagamento);
         }
 
         private decimal RetornoValorMaterial(long codigoMaterial, String codigoCarteira)

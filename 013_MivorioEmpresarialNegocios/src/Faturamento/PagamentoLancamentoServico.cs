@@ -144,8 +144,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
 
         public new int AdicionarNovoPagamento(Pagamento pagamento)
         {
-            var codigoPagamento = base.AdicionarNovoPagamento(pagamento);
-            return codigoPagamento;
+            return base.AdicionarNovoPagamento(pagamento);
         }
 
         public decimal CalcularValorRestante(decimal valorDigitadoAPagar = 0)

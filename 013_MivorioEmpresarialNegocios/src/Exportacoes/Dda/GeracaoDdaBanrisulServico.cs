@@ -380,8 +380,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 var linhaDigitavel = ObterSomenteNumeros(remessa.LinhaDigitavel);
                 // The free field is rebuilt from the typed line by skipping the digits at indexes
                 // 9, 20 and 31. Those same positions are read as check digits below.
-                var campoLivre = linhaDigitavel.Substring(4, 5) + linhaDigitavel.Substring(10, 10) + linhaDigitavel.Substring(21, 10);
-                return campoLivre;
+                return linhaDigitavel.Substring(4, 5) + linhaDigitavel.Substring(10, 10) + linhaDigitavel.Substring(21, 10);
             }
             else
             {
@@ -394,8 +393,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             if (linhaDigitavel == null) return "0";
 
             linhaDigitavel = ObterSomenteNumeros(linhaDigitavel);
-            var digitoVerificador = linhaDigitavel.Substring(9, 1) + linhaDigitavel.Substring(20, 1) + linhaDigitavel.Substring(31, 1);
-            return digitoVerificador;
+            return linhaDigitavel.Substring(9, 1) + linhaDigitavel.Substring(20, 1) + linhaDigitavel.Substring(31, 1);
         }
 
         private int BuscarFormaLancamento(DadosFinanceiroDdaRemessa remessa)

@@ -644,9 +644,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             var numeroDoBanco = dadosDda.NumeroBancoEmpresa.ToInt().ToString().PadLeft(4, '0');
             var numeroDaAgencia = dadosDda.NumeroAgenciaEmpresa.ToInt().ToString().PadLeft(4, '0');
             var numeroConvenio = dadosDda.NumeroConvenioDda.ToLongNew().ToString().PadLeft(12, '0');
-            var codigo = numeroDoBanco + numeroDaAgencia + numeroConvenio;
-
-            return codigo;
+            return numeroDoBanco + numeroDaAgencia + numeroConvenio;
         }
 
         /// <summary>
@@ -731,9 +729,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         /// </summary>
         private string RemoverCaracteresAlfanumericos(string texto)
         {
-            var concat = string.Join("", Regex.Split(texto, @"[^\d]"));
-
-            return concat;
+            return string.Join("", Regex.Split(texto, @"[^\d]"));
         }
 
         /// <summary>
@@ -770,9 +766,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
         private string RemoverLetras(string texto)
         {
-            var concat = string.Join("", Regex.Split(texto, @"[^\d]"));
-
-            return concat;
+            return string.Join("", Regex.Split(texto, @"[^\d]"));
         }
 
         /// <summary>

@@ -660,9 +660,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.DCe {
             // A remainder of 0 or 1 always yields "0". Otherwise the digit is 11 minus the
             // remainder, so a weighted sum of 105 gives 105 % 11 = 6 and a digit of 5, while a sum
             // of 100 gives a remainder of 1 and a digit of "0".
-            var dv = (resto == 0 || resto == 1) ? "0" : (11 - resto).ToString();
-
-            return dv;
+            return (resto == 0 || resto == 1) ? "0" : (11 - resto).ToString();
         }
 
         /// <summary>

@@ -78,9 +78,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 			var xDadosLote = GerarDadosXml(chave, nota, ambiente, horaServidor, notasReferenciadas);
 
 			// The generated invoice element becomes the root of a new document.
-			var xDadosServicos = new XDocument(xDadosLote);
-
-			return xDadosServicos;
+			return new XDocument(xDadosLote);
 		}
 
 		private Empresa ObterEmpresa()

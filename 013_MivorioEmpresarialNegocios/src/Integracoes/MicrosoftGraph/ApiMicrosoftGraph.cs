@@ -25,9 +25,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.MicrosoftGraph
         {
             // "me" sends as the token owner, so the mailbox used depends on whose token was passed
             // in.
-            var resposta = await _clienteRest.PostAsync($"me/microsoft.graph.sendMail", null, body);
-
-            return resposta;
+            return await _clienteRest.PostAsync($"me/microsoft.graph.sendMail", null, body);
         }
 
         private void ConfigurarClienteRest(string token)
