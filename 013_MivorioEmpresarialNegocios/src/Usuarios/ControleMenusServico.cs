@@ -57,9 +57,9 @@ namespace Mivorio.Empresarial.Negocios.Usuarios
         private void TratarSeparadoresSubMenu(ref ToolStripMenuItem subMenu)
         {
             var index = subMenu.Owner.Items.IndexOf(subMenu);
-            var anteriorPsrasdor = index > 0 ? subMenu.Owner.Items[index - 1] as ToolStripSeparator : null;
+            var separadorAnterior = index > 0 ? subMenu.Owner.Items[index - 1] as ToolStripSeparator : null;
 
-            if (index <= 0 || anteriorPsrasdor == null)
+            if (index <= 0 || separadorAnterior == null)
                 return;
 
             if (index == subMenu.Owner.Items.Count - 1 || subMenu.Owner.Items[index + 1] is ToolStripSeparator)
