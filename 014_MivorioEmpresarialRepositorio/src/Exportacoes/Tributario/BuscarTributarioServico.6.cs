@@ -1,6 +1,0 @@
-namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
-{
-    public partial class BuscarTributarioServico
-    {
-    }
-}
