@@ -24,23 +24,19 @@ namespace Mivorio.Empresarial.Repositorio.Cadastros
             return _contexto.EntidadeDadosAssinantes.Where(x => x.CodigoEntidade == codigoEntidade).Select(dadosAssinante => dadosAssinante).FirstOrDefault();
         }
 
-        /// <summary>
-        /// The write methods require the context to be a BancoContextoBaseMetodos; otherwise the
-        /// cast throws InvalidCastException.
-        /// </summary>
         public void InserirDadosAssinante(EntidadeDadosAssinante dados)
         {
-            ((BancoContextoBaseMetodos)_contexto).Inserir(dados);
+            _contexto.Inserir(dados);
         }
 
         public void AtualizarDadosAssinante(EntidadeDadosAssinante dados)
         {
-            ((BancoContextoBaseMetodos)_contexto).Atualizar(dados);
+            _contexto.Atualizar(dados);
         }
 
         public void ExcluirDadosAssinante(EntidadeDadosAssinante dados)
         {
-            ((BancoContextoBaseMetodos)_contexto).Deletar(dados);
+            _contexto.Deletar(dados);
         }
 
     }

@@ -37,12 +37,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
                 .Where(promocoes => promocoes.Excluido == false)
                 .FirstOrDefault();
         
-        /// <summary>
-        /// The cast throws InvalidCastException if the injected context is not a
-        /// BancoContextoBaseMetodos.
-        /// </summary>
-        public void InserirPromocaoIntegracaoApi(MaterialPromocaoApi entidade) => ((BancoContextoBaseMetodos)_contexto).Inserir(entidade);
+        public void InserirPromocaoIntegracaoApi(MaterialPromocaoApi entidade) => _contexto.Inserir(entidade);
 
-        public void AtualizarPromocaoIntegracaoApi(MaterialPromocaoApi entidade) => ((BancoContextoBaseMetodos)_contexto).Atualizar(entidade);
+        public void AtualizarPromocaoIntegracaoApi(MaterialPromocaoApi entidade) => _contexto.Atualizar(entidade);
     }
 }

@@ -134,7 +134,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.OutrasNotas
         /// </summary>
         /// <param name="codigoNota">Código da nota (Se_NOTAS_EMITIDAS.CD_NOTA)</param>
         /// <returns></returns>
-        public Entidade ObterEntidadeNota(int codigoNota) => (Entidade)_repositorioBase.BuscarPorQuery<Entidade>(new GeradorSql().GerarSqlSelecaoControles<Entidade>() + $"WHERE CD_NOTA = {codigoNota}");
+        public Entidade ObterEntidadeNota(int codigoNota) => _repositorioBase.BuscarPorQuery<Entidade>(new GeradorSql().GerarSqlSelecaoControles<Entidade>() + $"WHERE CD_NOTA = {codigoNota}");
 
         /// <summary>
         /// Verficar a quantidade de itens da nota
