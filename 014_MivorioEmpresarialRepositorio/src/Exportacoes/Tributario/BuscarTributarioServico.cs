@@ -47,7 +47,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
             // InvalidOperationException when the invoice has no emission date. A null FCP-ST rate
             // becomes zero. ValorIcmsSt folds in the ST adjustment: for example, 120.00 of ST with
             // a -20.00 adjustment gives 100.00.
-            var aux = new DadosImpostoAgrupadoCfopAliquotaIcms()
+            return new DadosImpostoAgrupadoCfopAliquotaIcms()
             {
                 AliquotaIcms = natureza.CreditaIcms ? item.AliquotaIcms : decimal.Zero,
                 AliquotaFcp = item.PorcentagemFcp,
@@ -88,7 +88,6 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 ValorTotal = item.ValorTotal,
             };
             // A new record is built on every call; nothing is cached or shared between items.
-            return aux;
         }
 
     }
