@@ -240,9 +240,8 @@ namespace Mivorio.Empresarial.Repositorio.Estoque
 
         public IQueryable<Lote> ObterLote(int codigoLote)
         {
-            var lote = _contexto.Lotes
+            return _contexto.Lotes
                 .Where(lote => lote.CodigoLote == codigoLote);
-            return lote;
         }
     }
 }

@@ -220,8 +220,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             // The numbering is shared by other issued notes and sales invoices of the same
             // company. Example: if the highest is 7 in other notes and 4 in invoices, this returns
             // 8. With no numbered items it returns 1.
-            var valorMaior = Math.Max(sequencialArmamentoOutrasNotas, sequencialArmamentoNotaFiscal) + 1;
-            return valorMaior;
+            return Math.Max(sequencialArmamentoOutrasNotas, sequencialArmamentoNotaFiscal) + 1;
         }
 
         public List<UnidadeProdutivaCliente> ObterDadosUnidadeProdutivaCliente(int codigoCliente)

@@ -89,8 +89,7 @@ namespace Mivorio.Empresarial.Repositorio.Filiais
                 // row and updated in place.
                 if (dados.CodigoId == 0)
                 {
-                    var ultimoId = _contexto.InserirERetornarId(dados);
-                    return ultimoId;   
+                    return _contexto.InserirERetornarId(dados);
                 }
 
                 _contexto.Atualizar(dados);

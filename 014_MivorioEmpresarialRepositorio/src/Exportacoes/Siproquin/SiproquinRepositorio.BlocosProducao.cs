@@ -167,9 +167,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Siproquin
 
         public IEnumerable<UtilizacaoProducaoUP> ObterBlocoUtilizacaoProducaoUP(ParametrosExportacao parametros)
         {
-            var produtosProduzidos = _repositoriBase.BuscarTodosPorQuery<UtilizacaoProducaoUP>(ObterSQLBlocoUP(parametros));
-
-            return produtosProduzidos;
+            return _repositoriBase.BuscarTodosPorQuery<UtilizacaoProducaoUP>(ObterSQLBlocoUP(parametros));
         }
 
         public IEnumerable<FabricacaoFB> ObterBlocoFabricacaoFB(ParametrosExportacao parametros)

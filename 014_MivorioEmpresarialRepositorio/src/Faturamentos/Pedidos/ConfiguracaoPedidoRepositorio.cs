@@ -19,16 +19,12 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
         {
             // A configuration row may not exist for this company and branch; in that case
             // the flag is treated as false.
-            var result = Tabela.Where(x => x.CodigoEmpresa == codigoEmpresa && x.CodigoFilial == codigoFilial).Select(x => x.IsProcessarImpostosPedidosApiEmpresarialServerApp).FirstOrDefault();
-
-            return result;
+            return Tabela.Where(x => x.CodigoEmpresa == codigoEmpresa && x.CodigoFilial == codigoFilial).Select(x => x.IsProcessarImpostosPedidosApiEmpresarialServerApp).FirstOrDefault();
         }
 
         public Task<List<ConfiguracaoPedido>> ObterRegistrosAsync()
         {
-            var result = Tabela.ToListAsync();
-
-            return result;
+            return Tabela.ToListAsync();
         }
     }
 }

@@ -65,9 +65,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
         {
             // There is no ordering, so with several orders of this type any one may come back.
             // Returns null when none match.
-            var pedido = Tabela.FirstOrDefault(x => x.CodigoTipoPedido == tipoPedido);
-
-            return pedido;
+            return Tabela.FirstOrDefault(x => x.CodigoTipoPedido == tipoPedido);
         }
     }
 }
