@@ -6,6 +6,7 @@ using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Entities.Faturamento.Pedidos;
+using Mivorio.Empresarial.Utilitarios.Enums.Faturamento;
 using ConfiguracaoPedido = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.ConfiguracaoPedido;
 using PedidoItem = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.PedidoItem;
 using PedidoItemNumeroSerie = Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos.PedidoItemNumeroSerie;
@@ -81,13 +82,13 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
             var faturamentoNotaFiscal =
             from pb in baixadosNotaFiscal
             join notaFiscalFaturada in _contexto.NotasSaida on pb.pedido.Codigo equals notaFiscalFaturada.CodigoPedido
-            where (int)notaFiscalFaturada.Status == 2 && notaFiscalFaturada.DataEmissao != null && notaFiscalFaturada.ChaveEletronica != null
+            where notaFiscalFaturada.Status == EStatusLancamento.Valido && notaFiscalFaturada.DataEmissao != null && notaFiscalFaturada.ChaveEletronica != null
             select new {pb.pedido, pb.baixado, DataEmissao = notaFiscalFaturada.DataEmissao.Value, Chave = notaFiscalFaturada.ChaveEletronica};
 
             var faturamentoOutraNotaEmitida =
             from pb in baixadosNotaFiscal
             join notaFiscalEmitida in _contexto.OutrasNotas on pb.pedido.Codigo equals notaFiscalEmitida.CodigoPedido
-            where (int)notaFiscalEmitida.Status == 2 && notaFiscalEmitida.DataEmissao != null && notaFiscalEmitida.NumeroChaveNfe != null
+            where notaFiscalEmitida.Status == EStatusLancamento.Valido && notaFiscalEmitida.DataEmissao != null && notaFiscalEmitida.NumeroChaveNfe != null
             select new {pb.pedido, pb.baixado, DataEmissao = notaFiscalEmitida.DataEmissao.Value, Chave = notaFiscalEmitida.NumeroChaveNfe};
 
             // Both invoice kinds are concatenated without deduplication. An order linked to both
