@@ -384,7 +384,7 @@ namespace Mivorio.Empresarial
             {
                 var valoresCampos = string.Join("", _tabelaDados.Fields.Cast<Field>().Where(campoValidar => campoValidar.Name != _nomeCampoMD5).Select(campoValidar => campoValidar.Value.ToString()).ToList());
                 var md5Comparar = Criptografia.GerarCodigoMD5(valoresCampos, _gap);
-                if (!object.Equals((object)_tabelaDados.Fields[_nomeCampoMD5].Value, md5Comparar))
+                if (!object.Equals(_tabelaDados.Fields[_nomeCampoMD5].Value, md5Comparar))
                 {
                     _tabelaDados.Fields[_nomeCampoMD5].Value = md5Comparar;
                     _tabelaDados.Update();
@@ -407,7 +407,7 @@ namespace Mivorio.Empresarial
                     valoresCampos = string.Join("", _tabelaDados.Fields.Cast<Field>().Where(campoValidar => campoValidar.Name != _nomeCampoMD5).Select(campoValidar => campoValidar.Value.ToString()).ToList());
                     if (campoMD5NaoEncontrado || Criptografia.GerarCodigoMD5(valoresCampos, _gap) != _tabelaDados.Fields[_nomeCampoMD5].Value.ToString())
                     {
-                        alteracoesEncontradas.Add((tipo)(object)_tabelaDados.Fields[nomeCampoRetorno].Value);
+                        alteracoesEncontradas.Add((tipo)_tabelaDados.Fields[nomeCampoRetorno].Value);
                     }
                     _tabelaDados.MoveNext();
                 }

@@ -289,7 +289,7 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
                 {
                     // The next free item number for the bill installment: MAX + 1, or 1 when there
                     // are no write-offs yet, counting those already built in this batch.
-                    var maiorItem = Math.Max(ObterItemMaximoTituloParcela(titulo.CodigoLancamento, titulo.NumeroParcela), titulosBaixar.Where(baixa => baixa.CodigoLancamento == titulo.CodigoLancamento && baixa.NumeroParcela == titulo.NumeroParcela).Select(baixa => (int)baixa.CodigoItem + 1).DefaultIfEmpty(0).Max());
+                    var maiorItem = Math.Max(ObterItemMaximoTituloParcela(titulo.CodigoLancamento, titulo.NumeroParcela), titulosBaixar.Where(baixa => baixa.CodigoLancamento == titulo.CodigoLancamento && baixa.NumeroParcela == titulo.NumeroParcela).Select(baixa => baixa.CodigoItem + 1).DefaultIfEmpty(0).Max());
                     // The movement currency wins. The bill currency is used only when the movement
                     // has none.
                     var codigoMoeda = (movimentacao.CodigoMoeda != null) ? movimentacao.CodigoMoeda : titulo.CodigoMoeda;
@@ -820,7 +820,7 @@ namespace Mivorio.Empresarial.Servico.AcertoFinanceiro
             consultaContaCorrente.Append($"      CD_EMPRESA = {_acertoFinanceiro.CodigoEmpresa}  AND");
             // The advance flag column is picked by operation type: client for receivables,
             // supplier for payables.
-            consultaContaCorrente.Append($"      X_ADTO_{((int)_acertoFinanceiro.TipoOperacao == (int)TipoOperacaoAcertoFinanceiro.Receber ? "CLIENTE" : "FORNECEDOR")} = 1");
+            consultaContaCorrente.Append($"      X_ADTO_{(_acertoFinanceiro.TipoOperacao == TipoOperacaoAcertoFinanceiro.Receber ? "CLIENTE" : "FORNECEDOR")} = 1");
 
             try
             {

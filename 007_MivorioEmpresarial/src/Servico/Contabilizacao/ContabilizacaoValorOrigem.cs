@@ -52,8 +52,8 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
 
             return valores.Where(x => x.Valor > 0).Select(x => new Dominio.Entidades.Contabilizacao.Contabilizacao
             {
-                CodigoContaContabilCredito = _tipoContaContabil == TipoContaContabil.Credito ? x.CodigoContaContabil : (int?)null,
-                CodigoContaContabilDebito = _tipoContaContabil == TipoContaContabil.Debito ? x.CodigoContaContabil : (int?)null,
+                CodigoContaContabilCredito = _tipoContaContabil == TipoContaContabil.Credito ? x.CodigoContaContabil : null,
+                CodigoContaContabilDebito = _tipoContaContabil == TipoContaContabil.Debito ? x.CodigoContaContabil : null,
                 CodigoHistoricoContabil = configuracao.CodigoHistoricoContabil,
                 DataLancamento = lancamento.DataLancamento,
                 DescricaoHistoricoContabil = configuracao.DescricaoHistoricoContabil,
