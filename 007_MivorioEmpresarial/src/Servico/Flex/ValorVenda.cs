@@ -883,7 +883,7 @@ namespace Mivorio.Empresarial.Servico.Flex
 				// A positive percentage applies with any method. A negative one applies only when
 				// the method value is 0. Returns the index amount alone, for example 100 * (-10 /
 				// 100) = -10.
-				if (_dadosLancamento.MetodoCalculoIndiceVenda.Value == 0 || _dadosLancamento.PercentualIndiceVenda > decimal.Zero)
+				if (_dadosLancamento.MetodoCalculoIndiceVenda.Value == MetodoCalculoIndiceVenda.ValorUnitario || _dadosLancamento.PercentualIndiceVenda > decimal.Zero)
 				{
 					return valorVendaProduto * (_dadosLancamento.PercentualIndiceVenda / 100);
 				}
