@@ -23,8 +23,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas.ConsultasBlocoK
 
         public IEnumerable<RegistroK292> ObterBlocoK292(string filtroJoin)
         {
-            var registrosBlocoK292 = RepositorioBaseEmpresarial.ObterInstancia.BuscarTodosPorQuery<RegistroK292>(ObterSQLBlocoK292());
-            return registrosBlocoK292;
+            return RepositorioBaseEmpresarial.ObterInstancia.BuscarTodosPorQuery<RegistroK292>(ObterSQLBlocoK292());
         }
 
         /// <summary>
