@@ -23,7 +23,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
 
             // The payment type rule matches the purchase queries: types 1 and 2 take the
             // deferred-payment debit column, and the credit side always takes the expense account.
-            if (codigoTipoPagamento == 1 || codigoTipoPagamento == 2)
+            if (codigoTipoPagamento == (int)TiposPagamentoNfeSaida.Prazo || codigoTipoPagamento == (int)TiposPagamentoNfeSaida.PrazoFaturado)
             {
                 nomeCampo = _tipoContaContabil == TipoContaContabil.Debito ? "CD_CONTA_CTB_APRAZO" : "CD_CONTA_CONTABIL_DESPESA";
 

@@ -19,7 +19,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             // Payment type codes 1 and 2 pick the deferred credit column; any other code,
             // including the cash default, picks the plain credit column. The debit side reads the
             // same column for every payment type.
-            if (codigoTipoPagamento == 1 || codigoTipoPagamento == 2)
+            if (codigoTipoPagamento == (int)Enumerador.TiposPagamentoNfeSaida.Prazo || codigoTipoPagamento == (int)Enumerador.TiposPagamentoNfeSaida.PrazoFaturado)
                 coluna = _tipoContaContabil == Enumerador.TipoContaContabil.Credito ? "CD_CONTA_CTB_APRAZO" : "CD_CONTA_CONTABIL_DEBITO";
             else
                 coluna = _tipoContaContabil == Enumerador.TipoContaContabil.Credito ? "CD_CONTA_CTB" : "CD_CONTA_CONTABIL_DEBITO";
