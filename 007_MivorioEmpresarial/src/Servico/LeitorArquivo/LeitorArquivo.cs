@@ -174,7 +174,7 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
 
             // The split pieces are then passed through ObterCampoFormatado, so the attribute's
             // PosicaoInicial and Tamanho apply within each column, not within the whole line.
-            var tst = linha.Split(';');
+            var colunas = linha.Split(';');
             
                 foreach (PropertyInfo propriedade in registro.GetType().GetProperties())
                 {
@@ -187,108 +187,108 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
                             string valorCampo = "";
                             if (propriedade.Name.ToString() == "TipoRegistro")
                             {
-                                valorCampo = ObterCampoFormatado(tst[0].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[0].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NumeroNFTS")
                             {
-                                valorCampo = ObterCampoFormatado(tst[1].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[1].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "DataEmissao")
                             {
                                 // Dates take the first 10 characters raw and skip date formatting.
                                 // A column shorter than 10 characters throws, and the property
                                 // keeps its default value.
-                                valorCampo = tst[2].Substring(0, 10).ToString();
+                                valorCampo = colunas[2].Substring(0, 10).ToString();
                             }
                             if (propriedade.Name.ToString() == "TipoDocumento")
                             {
-                                valorCampo = ObterCampoFormatado(tst[3].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[3].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "Serie")
                             {
-                                valorCampo = ObterCampoFormatado(tst[4].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[4].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NumeroDocumento")
                             {
-                                valorCampo = ObterCampoFormatado(tst[5].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[5].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "DataEmissaoItem")
                             {
-                                valorCampo = tst[6].Substring(0, 10).ToString();
+                                valorCampo = colunas[6].Substring(0, 10).ToString();
                             }
                             if (propriedade.Name.ToString() == "InscricaoMunicipalTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[7].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[7].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TipoCpfCnpjTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[8].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[8].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CnpjTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[9].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[9].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NomeTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[10].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[10].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TipoEnderecoTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[11].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[11].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "EnderecoTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[12].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[12].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NumeroTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[13].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[13].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "ComplementoTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[14].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[14].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "BairroTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[15].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[15].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CidadeTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[16].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[16].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "UFTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[17].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[17].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CepTomador")
                             {
                                 // Removes the '-' and '.' separators from the postal code before
                                 // padding and trimming.
-                                valorCampo = ObterCampoFormatado(tst[18].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[18].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "EmailTomador")
                             {
-                                valorCampo = ObterCampoFormatado(tst[19].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[19].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "RegimeTributacao")
                             {
-                                valorCampo = ObterCampoFormatado(tst[20].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[20].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TributacaoServico")
                             {
-                                valorCampo = ObterCampoFormatado(tst[21].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[21].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "DataCancelamento")
                             {
-                                valorCampo = tst[22].Substring(0, 10).ToString();
+                                valorCampo = colunas[22].Substring(0, 10).ToString();
                             }
                             if (propriedade.Name.ToString() == "NumeroGuia")
                             {
-                                valorCampo = ObterCampoFormatado(tst[23].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[23].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "DataQuitacaoGuiaVinculada")
                             {
-                                valorCampo = tst[24].Substring(0, 10).ToString();
+                                valorCampo = colunas[24].Substring(0, 10).ToString();
                             }
                             if (propriedade.Name.ToString() == "ValorUnitario")
                             {
@@ -297,132 +297,132 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
                                 // becomes "123456", and the decimal point is restored only if
                                 // NumeroCasasDecimaisAdicionarSeparador is set. A value written
                                 // without cents loses its scale.
-                                valorCampo = ObterCampoFormatado(tst[25].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[25].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "ValorDeducoes")
                             {
-                                valorCampo = ObterCampoFormatado(tst[26].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[26].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CodigoServicoArquivo")
                             {
-                                valorCampo = ObterCampoFormatado(tst[27].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[27].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CodigoSubItem")
                             {
-                                valorCampo = ObterCampoFormatado(tst[28].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[28].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "AliquotaISS")
                             {
-                                valorCampo = ObterCampoFormatado(tst[29].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[29].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "ValorISS")
                             {
-                                valorCampo = ObterCampoFormatado(tst[30].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[30].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "ISSRetido")
                             {
-                                valorCampo = ObterCampoFormatado(tst[31].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[31].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TipoCpfCnpj")
                             {
-                                valorCampo = ObterCampoFormatado(tst[32].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[32].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CnpjFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[33].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[33].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "InscricaoMunicipal")
                             {
-                                valorCampo = ObterCampoFormatado(tst[34].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[34].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NomeFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[35].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[35].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TipoEndereco")
                             {
-                                valorCampo = ObterCampoFormatado(tst[36].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[36].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "EnderecoFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[37].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[37].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NumeroFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[38].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[38].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "ComplementoFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[39].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[39].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "BairroFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[40].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[40].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CidadeFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[41].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[41].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "UFFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[42].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[42].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CepFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[43].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[43].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "EmailFornecedor")
                             {
-                                valorCampo = ObterCampoFormatado(tst[44].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[44].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TipoNFTS")
                             {
-                                valorCampo = ObterCampoFormatado(tst[45].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[45].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "DataPagamento")
                             {
-                                valorCampo = tst[46].Substring(0, 10).ToString();
+                                valorCampo = colunas[46].Substring(0, 10).ToString();
                             }
                             if (propriedade.Name.ToString() == "NumeroNFTSSubstituta")
                             {
-                                valorCampo = ObterCampoFormatado(tst[47].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[47].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "ISSRecolhidoPorGuia")
                             {
-                                valorCampo = ObterCampoFormatado(tst[48].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[48].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "TipoCpfCnpjIntermediario")
                             {
-                                valorCampo = ObterCampoFormatado(tst[49].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[49].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CnpjFornecedorIntermediário")
                             {
-                                valorCampo = ObterCampoFormatado(tst[50].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[50].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "InscricaoMunicipalIntermediário")
                             {
-                                valorCampo = ObterCampoFormatado(tst[51].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[51].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "NomeIntermediario")
                             {
-                                valorCampo = ObterCampoFormatado(tst[52].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[52].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "RepassePlanoSaude")
                             {
-                                valorCampo = ObterCampoFormatado(tst[53].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[53].ToString(), tipoCampo);
                             }
                             // Column 54 is never read in this layout.
                             if (propriedade.Name.ToString() == "MatriculaObra")
                             {
-                                valorCampo = ObterCampoFormatado(tst[55].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[55].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "CampoReservado")
                             {
-                                valorCampo = ObterCampoFormatado(tst[56].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[56].ToString(), tipoCampo);
                             }
                             if (propriedade.Name.ToString() == "Observacao")
                             {
-                                valorCampo = ObterCampoFormatado(tst[57].ToString(), tipoCampo);
+                                valorCampo = ObterCampoFormatado(colunas[57].ToString(), tipoCampo);
                             }
 
                             // An empty result, whether the column was blank or no branch matched
@@ -455,7 +455,7 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
         private T ObterRegistroCSVV4(string linha)
         {
             T registro = new T();
-            var tst = linha.Split(';');
+            var colunas = linha.Split(';');
 
             foreach (PropertyInfo propriedade in registro.GetType().GetProperties())
             {
@@ -468,235 +468,235 @@ namespace Mivorio.Empresarial.Servico.LeitorArquivo
                         string valorCampo = "";
                         if (propriedade.Name.ToString() == "TipoRegistro")
                         {
-                            valorCampo = ObterCampoFormatado(tst[0].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[0].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NumeroNFTS")
                         {
-                            valorCampo = ObterCampoFormatado(tst[6].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[6].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "DataEmissao")
                         {
-                            valorCampo = tst[7].Substring(0, 10).ToString();
+                            valorCampo = colunas[7].Substring(0, 10).ToString();
                         }
                         if (propriedade.Name.ToString() == "TipoDocumento")
                         {
-                            valorCampo = ObterCampoFormatado(tst[4].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[4].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "Serie")
                         {
-                            valorCampo = ObterCampoFormatado(tst[5].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[5].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NumeroDocumento")
                         {
-                            valorCampo = ObterCampoFormatado(tst[1].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[1].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "DataEmissaoItem")
                         {
-                            valorCampo = tst[7].Substring(0, 10).ToString();
+                            valorCampo = colunas[7].Substring(0, 10).ToString();
                         }
                         if (propriedade.Name.ToString() == "InscricaoMunicipalTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[35].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[35].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TipoCpfCnpjTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[33].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[33].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CnpjTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[34].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[34].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NomeTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[37].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[37].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TipoEnderecoTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[38].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[38].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "EnderecoTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[39].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[39].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NumeroTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[40].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[40].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "ComplementoTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[41].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[41].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "BairroTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[42].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[42].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CidadeTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[43].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[43].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "UFTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[44].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[44].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CepTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[45].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[45].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "EmailTomador")
                         {
-                            valorCampo = ObterCampoFormatado(tst[46].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[46].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "RegimeTributacao")
                         {
-                            valorCampo = ObterCampoFormatado(tst[21].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[21].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TributacaoServico")
                         {
-                            valorCampo = ObterCampoFormatado(tst[22].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[22].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "DataCancelamento")
                         {
-                            valorCampo = tst[23].Substring(0, 10).ToString();
+                            valorCampo = colunas[23].Substring(0, 10).ToString();
                         }
                         if (propriedade.Name.ToString() == "NumeroGuia")
                         {
-                            valorCampo = ObterCampoFormatado(tst[24].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[24].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "DataQuitacaoGuiaVinculada")
                         {
-                            valorCampo = tst[25].Substring(0, 10).ToString();
+                            valorCampo = colunas[25].Substring(0, 10).ToString();
                         }
                         if (propriedade.Name.ToString() == "ValorUnitario")
                         {
-                            valorCampo = ObterCampoFormatado(tst[26].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[26].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "ValorDeducoes")
                         {
-                            valorCampo = ObterCampoFormatado(tst[27].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[27].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CodigoServicoArquivo")
                         {
-                            valorCampo = ObterCampoFormatado(tst[28].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[28].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CodigoSubItem")
                         {
-                            valorCampo = ObterCampoFormatado(tst[28].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[28].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "AliquotaISS")
                         {
-                            valorCampo = ObterCampoFormatado(tst[29].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[29].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "ValorISS")
                         {
-                            valorCampo = ObterCampoFormatado(tst[30].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[30].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "ISSRetido")
                         {
                             // Column 31 is never read in this layout.
-                            valorCampo = ObterCampoFormatado(tst[32].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[32].Replace(",", "").Replace(".", "").ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TipoCpfCnpj")
                         {
-                            valorCampo = ObterCampoFormatado(tst[33].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[33].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CnpjFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[34].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[34].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "InscricaoMunicipal")
                         {
-                            valorCampo = ObterCampoFormatado(tst[35].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[35].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NomeFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[37].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[37].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TipoEndereco")
                         {
-                            valorCampo = ObterCampoFormatado(tst[38].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[38].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "EnderecoFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[39].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[39].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NumeroFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[40].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[40].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "ComplementoFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[41].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[41].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "BairroFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[42].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[42].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CidadeFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[43].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[43].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "UFFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[44].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[44].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CepFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[45].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[45].Replace("-", "").Replace(".", "").ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "EmailFornecedor")
                         {
-                            valorCampo = ObterCampoFormatado(tst[46].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[46].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TipoNFTS")
                         {
-                            valorCampo = ObterCampoFormatado(tst[4].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[4].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "DataPagamento")
                         {
-                            valorCampo = tst[25].Substring(0, 10).ToString();
+                            valorCampo = colunas[25].Substring(0, 10).ToString();
                         }
                         if (propriedade.Name.ToString() == "NumeroNFTSSubstituta")
                         {
-                            valorCampo = ObterCampoFormatado(tst[47].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[47].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "ISSRecolhidoPorGuia")
                         {
-                            valorCampo = ObterCampoFormatado(tst[48].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[48].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "TipoCpfCnpjIntermediario")
                         {
-                            valorCampo = ObterCampoFormatado(tst[50].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[50].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CnpjFornecedorIntermediário")
                         {
-                            valorCampo = ObterCampoFormatado(tst[51].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[51].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "InscricaoMunicipalIntermediário")
                         {
-                            valorCampo = ObterCampoFormatado(tst[52].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[52].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "NomeIntermediario")
                         {
-                            valorCampo = ObterCampoFormatado(tst[53].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[53].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "RepassePlanoSaude")
                         {
-                            valorCampo = ObterCampoFormatado(tst[54].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[54].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "MatriculaObra")
                         {
                             // These indexes go up to 72. A row with fewer columns throws
                             // IndexOutOfRange, so those fields stay at their defaults while the
                             // rest of the row is still filled.
-                            valorCampo = ObterCampoFormatado(tst[64].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[64].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "CampoReservado")   
                         {
-                            valorCampo = ObterCampoFormatado(tst[71].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[71].ToString(), tipoCampo);
                         }
                         if (propriedade.Name.ToString() == "Observacao")
                         {
-                            valorCampo = ObterCampoFormatado(tst[72].ToString(), tipoCampo);
+                            valorCampo = ObterCampoFormatado(colunas[72].ToString(), tipoCampo);
                         }
 
 
