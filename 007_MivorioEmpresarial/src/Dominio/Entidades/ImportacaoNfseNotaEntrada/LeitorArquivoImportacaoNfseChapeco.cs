@@ -118,8 +118,8 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 
         private void ObterDadosServicoNfse(XmlDocument xmlDoc, ref ArquivoImportacaoNfseChapeco arquivoImportacaoNfse, string nameSpace, XmlNamespaceManager gerenciadorNameSpace)
         {
-            var temp = xmlDoc.SelectSingleNode($"//{nameSpace}:InfDeclaracaoPrestacaoServico", gerenciadorNameSpace);
-            if (temp != null)
+            var noDeclaracaoPrestacaoServico = xmlDoc.SelectSingleNode($"//{nameSpace}:InfDeclaracaoPrestacaoServico", gerenciadorNameSpace);
+            if (noDeclaracaoPrestacaoServico != null)
             {
                 // Checks that InfDeclaracaoPrestacaoServico exists but then searches the whole
                 // document for Servico. If that is missing, this throws a NullReferenceException.
@@ -141,10 +141,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 
         private void ObterTotaisNfse(XmlDocument xmlDoc, ref ArquivoImportacaoNfseChapeco arquivoImportacaoNfse, string nameSpace, XmlNamespaceManager gerenciadorNameSpace)
         {
-            var temp = xmlDoc.SelectSingleNode($"//{nameSpace}:Servico", gerenciadorNameSpace);
-            if (temp != null)
+            var noInformacoesServico = xmlDoc.SelectSingleNode($"//{nameSpace}:Servico", gerenciadorNameSpace);
+            if (noInformacoesServico != null)
             {
-                var issRetido = temp.SelectSingleNode($"{nameSpace}:IssRetido", gerenciadorNameSpace);
+                var issRetido = noInformacoesServico.SelectSingleNode($"{nameSpace}:IssRetido", gerenciadorNameSpace);
 
                 if (issRetido != null)
                 {
@@ -153,7 +153,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 
                 // The "//" makes this search the whole document, not just under Servico. If no
                 // Valores node exists, the loop throws.
-                var valores = temp.SelectSingleNode($"//{nameSpace}:Valores", gerenciadorNameSpace);
+                var valores = noInformacoesServico.SelectSingleNode($"//{nameSpace}:Valores", gerenciadorNameSpace);
                 foreach (XmlNode value in valores.ChildNodes)
                 {
                     if (value.Name == "Aliquota")
@@ -178,10 +178,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades.ImportacaoNfseNotaEntrada
 
         private void ObterInformacoesFornecedor(XmlDocument xmlDoc, ref ArquivoImportacaoNfseChapeco arquivoImportacaoNfse, string nameSpace, XmlNamespaceManager gerenciadorNameSpace)
         {
-            var temp = xmlDoc.SelectSingleNode($"//{nameSpace}:PrestadorServico", gerenciadorNameSpace);
-            if (temp != null)
+            var noPrestadorServico = xmlDoc.SelectSingleNode($"//{nameSpace}:PrestadorServico", gerenciadorNameSpace);
+            if (noPrestadorServico != null)
             {
-                foreach (XmlNode value in temp.ChildNodes)
+                foreach (XmlNode value in noPrestadorServico.ChildNodes)
                 {
                     if (value.Name == "IdentificacaoPrestador")
                     {
