@@ -44,7 +44,7 @@ public static class UtilitarioTexto
                 // as their uppercase plain letter, so 'Á' becomes 'A'.
                 textoSemAcentos += (ignorarCaracteres is not null && ignorarCaracteres.Contains(x.ToString().ToLower()[0]))
                 || !_simbolosEspeciais.Keys.Contains(x
-            .ToString().ToLower()[0]) ? (char?)x : TratarCaracterEspecial(x);
+            .ToString().ToLower()[0]) ? x : TratarCaracterEspecial(x);
             });
         }
 

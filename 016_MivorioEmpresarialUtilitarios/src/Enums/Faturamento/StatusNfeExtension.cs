@@ -9,7 +9,7 @@ namespace Mivorio.Empresarial.Utilitarios.Enums.Faturamento
         /// A status is a rejection when its enum member carries RejeicaoAttribute. A value with no
         /// named member makes GetField return null and throws.
         /// </summary>
-        public static bool IsRejeicao(this EStatusNfe status) => ((EStatusNfe)status).GetType()
+        public static bool IsRejeicao(this EStatusNfe status) => status.GetType()
                 .GetField(status.ToString())
                 .GetCustomAttributes(typeof(RejeicaoAttribute), false).Any();
     }
