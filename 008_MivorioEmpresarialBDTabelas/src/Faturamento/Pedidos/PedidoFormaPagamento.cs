@@ -93,9 +93,7 @@ namespace Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos
             if (Parcelas == null) Parcelas = new List<IPagamentoParcela>(new List<PagamentoParcelaPedido>()
                 .Cast<IPagamentoParcela>());
 
-            // If Mapeador returns an object that does not implement IPagamentoParcela, this cast
-            // throws InvalidCastException.
-            Parcelas.Add((IPagamentoParcela)Mapeador.Mapear<PagamentoParcelaPedido, object>(parcela, null));
+            Parcelas.Add(Mapeador.Mapear<PagamentoParcelaPedido, object>(parcela, null));
         }
     }
 }

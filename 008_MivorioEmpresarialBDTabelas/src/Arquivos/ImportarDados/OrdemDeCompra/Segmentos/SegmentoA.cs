@@ -46,7 +46,7 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
 
             return new SegmentoA
             {
-                CodigoFornecedor = int.TryParse(partes[1], out var codigoFornecedor) ? codigoFornecedor : (int?)null,
+                CodigoFornecedor = int.TryParse(partes[1], out var codigoFornecedor) ? codigoFornecedor : null,
                 RazaoSocial = partes[2].Trim(),
                 NomeFantasia = partes[3].Trim(),
                 CpfCnpj = partes[4].Trim(),

@@ -38,12 +38,12 @@ namespace Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Se
 
             return new SegmentoB
             {
-                CodigoMaterial = int.TryParse(partes[1], out var code) ? code : (int?)null,
-                CodigoSubGrupo = int.TryParse(partes[2], out var cs) ? cs : (int?)null,
+                CodigoMaterial = int.TryParse(partes[1], out var code) ? code : null,
+                CodigoSubGrupo = int.TryParse(partes[2], out var cs) ? cs : null,
                 DescricaoProduto = partes[3].Trim(),
                 SiglaUnidade = partes[4].Trim(),
                 ValorVenda = decimal.TryParse(partes[5].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var vv) ? vv : 0m,
-                CodigoTipoItem = int.TryParse(partes[6], out var ti) ? ti : (int?)null,
+                CodigoTipoItem = int.TryParse(partes[6], out var ti) ? ti : null,
                 CodigoNcm = partes[7].Trim(),
                 CodigoBarras = string.IsNullOrWhiteSpace(partes[8]) ? null : partes[8].Trim(),
                 PesoBruto = decimal.TryParse(partes[9].Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture, out var pb) ? pb : 0m,
