@@ -125,8 +125,8 @@ public static class UtilitarioTexto
 
         var simbolo = new Regex(@"[^\d]");
         var dadoSemSimbolo = simbolo.Replace(dado.ToString(), "");
-        var maridoSimbolo = !string.IsNullOrEmpty(dadoSemSimbolo);
-        var result = Convert.ToInt32(maridoSimbolo ? dadoSemSimbolo : "0");
+        var temDigitos = !string.IsNullOrEmpty(dadoSemSimbolo);
+        var result = Convert.ToInt32(temDigitos ? dadoSemSimbolo : "0");
         return result;
     }
 
@@ -235,8 +235,8 @@ public static class UtilitarioTexto
 
         // The rounding difference goes to one share so the shares always add up to totalRateio
         // exactly, for example 100 over 1,1,1 at 2 places gives 33.33, 33.33 and 33.34.
-        var totalAClarear = result.Sum();
-        var resto = totalRateio - totalAClarear;
+        var totalDistribuido = result.Sum();
+        var resto = totalRateio - totalDistribuido;
 
         if (resto != 0)
         {
