@@ -199,8 +199,7 @@ public class UtilitarioImagem
     public static byte[] GerarQRCodeBytes(string dados, int tamanho = 400, ENivelCorrecaoQrCode nivelCorrecao = ENivelCorrecaoQrCode.Baixo, string charset = "")
     {
         var imagemConvertida = new ImageConverter();
-        var imagemBytes = (byte[])imagemConvertida.ConvertTo(GerarQRCode(dados, tamanho, nivelCorrecao, charset), typeof(byte[]));
-        return imagemBytes;
+        return (byte[])imagemConvertida.ConvertTo(GerarQRCode(dados, tamanho, nivelCorrecao, charset), typeof(byte[]));
     }
 
     /// <summary>

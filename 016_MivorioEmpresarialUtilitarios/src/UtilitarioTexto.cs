@@ -126,8 +126,7 @@ public static class UtilitarioTexto
         var simbolo = new Regex(@"[^\d]");
         var dadoSemSimbolo = simbolo.Replace(dado.ToString(), "");
         var temDigitos = !string.IsNullOrEmpty(dadoSemSimbolo);
-        var result = Convert.ToInt32(temDigitos ? dadoSemSimbolo : "0");
-        return result;
+        return Convert.ToInt32(temDigitos ? dadoSemSimbolo : "0");
     }
 
     public static string RemoverNaoNumericos(string texto)
@@ -149,8 +148,7 @@ public static class UtilitarioTexto
     public static string RetornarApenasTexto<T>(this T dado)
     {
         var simbolo = new Regex(@"[^\da-zA-Z]");
-        var dadoSemSimbolo = simbolo.Replace(dado.ToString(), "");
-        return dadoSemSimbolo;
+        return simbolo.Replace(dado.ToString(), "");
     }
 
     public static string RemoverFormatacaoCnpjCpf(this string cpfCnpj)
@@ -291,8 +289,7 @@ public static class UtilitarioTexto
         {
             // DataTable.Compute evaluates the text as an ADO.NET expression; any failure is
             // rewrapped along with the final expression.
-            var result = Convert.ToDecimal(new DataTable().Compute(expressaoFormatada, string.Empty));
-            return result;
+            return Convert.ToDecimal(new DataTable().Compute(expressaoFormatada, string.Empty));
         }
         catch (Exception ex)
         {
