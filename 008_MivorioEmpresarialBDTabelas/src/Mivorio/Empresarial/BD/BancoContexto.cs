@@ -280,9 +280,7 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
             if (predicate != null) query = query.Where(predicate);
 
             // No cancellation token is passed, so this query cannot be cancelled.
-            var resultado = await query.Select(selector).ToListAsync();
-
-            return resultado;
+            return await query.Select(selector).ToListAsync();
         }
 
         public async Task<IEnumerable<T>> BuscarTodosRegistrosAsync<T>(
@@ -299,9 +297,7 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
         {
             var query = _conexao.GetTable<T>().Where(predicate);
 
-            var resultado = await query.ToListAsync(cancellationToken);
-
-            return resultado;
+            return await query.ToListAsync(cancellationToken);
         }
 
         public override async Task<List<T>> BuscarTodosRegistrosAsync<T>(
@@ -309,9 +305,7 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
         {
             var query = _conexao.GetTable<T>();
 
-            var resultado = await query.ToListAsync(cancellationToken);
-
-            return resultado;
+            return await query.ToListAsync(cancellationToken);
         }
 
         public override async Task<T> BuscarUmRegistroAsync<T>(
@@ -330,9 +324,7 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
                     query = query.LoadWith(include);
             }
 
-            var resultado = await query.FirstOrDefaultAsync(cancellationToken) ?? default(T);
-
-            return resultado;
+            return await query.FirstOrDefaultAsync(cancellationToken) ?? default(T);
         }
 
         public override async Task<int> DeletarAsync<T>(
@@ -396,8 +388,7 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
             if (primaryKeyValue == null || primaryKeyValue.Equals(0) || primaryKeyValue.Equals(0L))
             {
                 // Inserir o objeto e retornar o ID gerado
-                var insertedId = await InserirERetornarIdAsync(objeto, cancellationToken);
-                return insertedId;
+                return await InserirERetornarIdAsync(objeto, cancellationToken);
             }
 
             // Convert.ToInt64 accepts any IConvertible key, but it throws for a Guid, and it does
