@@ -84,7 +84,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
             _utilizarTroco = new FinanceiroRepositorio(repositorio).ObterConfiguracao(codigoEmpresa, codigoFilial)?.PermiteTroco ?? false;
             // The document total is captured once. Later edits to the document are not seen by the
             // change calculations.
-            _valorTotalNota = ((ILancamentoBase) Pagamento.RetornarLancamento()).Valor;
+            _valorTotalNota = Pagamento.RetornarLancamento().Valor;
             _repositorioEmpresa = new EmpresaRepositorio(repositorio);
             if (_conversaoValorMoedaServico == null)
             {
@@ -220,7 +220,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
                 // A saved line (code > 0) shows its stored value. A new line suggests the
                 // remaining balance: the document value minus what the other lines already paid,
                 // rounded to two places.
-                return Pagamento.RetornarPagamento().Codigo > 0 ? Pagamento.RetornarPagamento().Valor : Convert.ToDecimal((((ILancamentoBase)Pagamento.RetornarLancamento()).Valor - Pagamento.ObterValorTotalPagamentosEfetuados()).ToString("N2"));
+                return Pagamento.RetornarPagamento().Codigo > 0 ? Pagamento.RetornarPagamento().Valor : Convert.ToDecimal((Pagamento.RetornarLancamento().Valor - Pagamento.ObterValorTotalPagamentosEfetuados()).ToString("N2"));
             }
             set
             {
@@ -336,7 +336,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
             pagamento.Valor = _utilizarTroco ? CalcularValorAVista(valorPago, valorPagamento) : valorPagamento;
             pagamento.DataAtualizacao = DateTime.Now;
             // Zero means no currency was chosen and is stored as null.
-            pagamento.CodigoMoeda = _moedaAtual.Codigo == 0 ? (int?)null : _moedaAtual.Codigo;
+            pagamento.CodigoMoeda = _moedaAtual.Codigo == 0 ? null : _moedaAtual.Codigo;
             pagamento.ValorMoeda = ValorMoeda;
             pagamento.ValorTroco = _utilizarTroco ? CalcularValorTroco(valorPago, valorPagamento) : 0.00M;
             
@@ -481,7 +481,7 @@ namespace Mivorio.Empresarial.Design.ViewModels
         {
             List<IPagamento> pagamentosFiltrados = new List<IPagamento>();
             var pagamentoExc = Pagamento.RetornarPagamento();
-            var listaPagamentos = Pagamento.BuscarPagamentos(TipoPagamento.Outros, ((IMovimentacao)Pagamento.RetornarLancamento()).Codigo);
+            var listaPagamentos = Pagamento.BuscarPagamentos(TipoPagamento.Outros, Pagamento.RetornarLancamento().Codigo);
 
             listaPagamentos.Where(x => x.Codigo != Pagamento.RetornarPagamento().Codigo).ToList().ForEach(x => pagamentosFiltrados.Add(x));
 

@@ -369,7 +369,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.ConsultaDadosLgpd
                     "DadosClienteLgpd", AppDomain.CurrentDomain.BaseDirectory+"\\DadosClienteLgpd", false,
                     new[] { "CodigoEntidade", "Selecionado", "CampoTabela", "Tabela", "TipoDado", "Obrigatorio", "EntidadeTerceiros" });
                 UtilitarioExcel.GerarXlsx(selecionados.Count > 0 ? selecionados : _consultaDadosResultado._dadosGridEntidades,
-                    "DadosClienteLgpd", AppDomain.CurrentDomain.BaseDirectory + "\\DadosClienteLgpd", (string[])null);
+                    "DadosClienteLgpd", AppDomain.CurrentDomain.BaseDirectory + "\\DadosClienteLgpd", null);
             }
             catch (Exception e)
             {

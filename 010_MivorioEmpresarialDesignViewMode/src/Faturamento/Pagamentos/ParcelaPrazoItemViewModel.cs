@@ -238,7 +238,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.Pagamentos
             // digits that differs from the current wallet's name.
             if ((context.EventArgs as KeyEventArgs).Key == Key.Enter || (context.EventArgs as KeyEventArgs).Key == Key.Tab)
             {
-                var codigoPesquisa = ((System.Windows.Controls.TextBox)(context.Source as Controles.AutoCompleteTextBox)).Text.Trim();
+                var codigoPesquisa = (context.Source as Controles.AutoCompleteTextBox).Text.Trim();
 
                 if (string.IsNullOrEmpty(codigoPesquisa) || codigoPesquisa == _carteiraAtual?.Descricao || codigoPesquisa.Any(x => !char.IsDigit(x))) return;
 

@@ -198,7 +198,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
         {
             // Accepts only a plain RoutedEventArgs with an index of 0 or above; the index is then turned
             // from zero-based to one-based.
-            if (_opcaoSelecionada >= 0 && ((object)context.EventArgs).GetType() == typeof(RoutedEventArgs))
+            if (_opcaoSelecionada >= 0 && context.EventArgs.GetType() == typeof(RoutedEventArgs))
             {
                 _opcaoSelecionada++;
                 TryClose();

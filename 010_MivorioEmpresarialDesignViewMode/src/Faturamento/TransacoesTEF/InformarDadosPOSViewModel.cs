@@ -192,7 +192,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF
         {
             if (((KeyEventArgs)context.EventArgs).Key == Key.Return || ((KeyEventArgs)context.EventArgs).Key == Key.Tab)
             {
-                string nome = ((TextBox)((AutoCompleteTextBox)context.Source)).Text;
+                string nome = ((AutoCompleteTextBox)context.Source).Text;
                 if (nome == "" || nome.AsEnumerable().Any(x => !Char.IsDigit(x)))
                 {
                     if (_bandeiraSelecionada != null && nome != _bandeiraSelecionada.Nome)

@@ -213,7 +213,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
             conferenciaCaixa.DataAtualizacao = DateTime.Now;
             conferenciaCaixa.DataCadastro = DateTime.Now;
             conferenciaCaixa.CodigoCaixa = _codigoCaixa;
-            conferenciaCaixa.CodigoCarteira = codigoCarteira == 0 ? (int?) null : codigoCarteira;
+            conferenciaCaixa.CodigoCarteira = codigoCarteira == 0 ? null : codigoCarteira;
             conferenciaCaixa.UtilizaConferenciaCega = VisibilidadeCampoExcluir;
 
             return conferenciaCaixa;
@@ -261,8 +261,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
                         CodigoCaixa = _codigoCaixa,
                         DataAtualizacao = DateTime.Now,
                         DataCadastro = DateTime.Now,
-                        CodigoCarteira = a.FirstOrDefault()?.CodigoCarteira == 0 ? (int?)null : a.FirstOrDefault()?.CodigoCarteira,
-                        CodigoMoeda = a.FirstOrDefault()?.CodigoMoeda == 0 ? (int?)null : a.FirstOrDefault()?.CodigoMoeda,
+                        CodigoCarteira = a.FirstOrDefault()?.CodigoCarteira == 0 ? null : a.FirstOrDefault()?.CodigoCarteira,
+                        CodigoMoeda = a.FirstOrDefault()?.CodigoMoeda == 0 ? null : a.FirstOrDefault()?.CodigoMoeda,
                         FaltaSobra = 0 - a.Sum(i => i.ValorEntrada - i.ValorSaida),
                         ValorGaveta = 0,
                         ValorMoeda = 0,

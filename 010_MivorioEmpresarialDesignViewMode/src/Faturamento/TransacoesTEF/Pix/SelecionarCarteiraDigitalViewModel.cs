@@ -152,7 +152,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Faturamento.TransacoesTEF.Pix
             if ((context.EventArgs as System.Windows.Input.KeyEventArgs).Key == Key.Return ||
                 (context.EventArgs as System.Windows.Input.KeyEventArgs).Key == Key.Tab)
             {
-                string textoBuscado = ((System.Windows.Controls.TextBox)((Controles.AutoCompleteTextBox)context.Source)).Text;
+                string textoBuscado = ((Controles.AutoCompleteTextBox)context.Source).Text;
 
                 if (textoBuscado != string.Empty)
                 {
