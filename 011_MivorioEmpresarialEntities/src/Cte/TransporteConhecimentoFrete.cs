@@ -551,7 +551,7 @@ namespace Mivorio.Empresarial.Entities.Cte
 
             // The cast assumes the mapper returns an object implementing IPagamentoParcela. If it
             // does not, the cast throws InvalidCastException and nothing is added.
-            Parcelas.Add((IPagamentoParcela)Mapeador.Mapear<TransportesConhecimentoFreteParcelas, object>(parcela, null));
+            Parcelas.Add(Mapeador.Mapear<TransportesConhecimentoFreteParcelas, object>(parcela, null));
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.NotaFiscal
 
             // The explicit cast throws if the mapper returns something that is not an
             // IPagamentoParcela.
-            Parcelas.Add((IPagamentoParcela)Mapeador.Mapear<PagamentoParcelaNotaFiscal, object>(parcela, null));
+            Parcelas.Add(Mapeador.Mapear<PagamentoParcelaNotaFiscal, object>(parcela, null));
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.OrdemServico
 
             // The instalment is mapped into a new PagamentoParcelaOrdemServico, so the list holds
             // that concrete type whatever type the caller passes in.
-            Parcelas.Add((IPagamentoParcela)Mapeador.Mapear<PagamentoParcelaOrdemServico, object>(parcela, null));
+            Parcelas.Add(Mapeador.Mapear<PagamentoParcelaOrdemServico, object>(parcela, null));
         }
     }
 }

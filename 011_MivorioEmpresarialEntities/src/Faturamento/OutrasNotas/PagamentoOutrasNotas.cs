@@ -144,7 +144,7 @@ namespace Mivorio.Empresarial.Entities.Faturamento.OutrasNotas
             // The mapper copies the values into a new PagamentoParcelaOutrasNotas instead of
             // storing the caller's object. Later changes to the argument do not reach the stored
             // instalment.
-            Parcelas.Add((IPagamentoParcela)Mapeador.Mapear<PagamentoParcelaOutrasNotas, object>(parcela, null));
+            Parcelas.Add(Mapeador.Mapear<PagamentoParcelaOutrasNotas, object>(parcela, null));
         }
 
         
