@@ -65,7 +65,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
                 {
                     // With CodigoExterno set the product is updated, otherwise created; only
                     // updates get their description cleaned.
-                    produtosIntegrados.Add(produto.CodigoExterno.HasValue ? ((IOperacao<Produto>)ApiEcommerce.OperacoesProduto).Alterar(PrepararDescricao(produto)) : ((IOperacao<Produto>)ApiEcommerce.OperacoesProduto).Cadastrar(produto));
+                    produtosIntegrados.Add(produto.CodigoExterno.HasValue ? ApiEcommerce.OperacoesProduto.Alterar(PrepararDescricao(produto)) : ApiEcommerce.OperacoesProduto.Cadastrar(produto));
                 }
                 catch (ExcecaoEcommerce exception)
                 {
