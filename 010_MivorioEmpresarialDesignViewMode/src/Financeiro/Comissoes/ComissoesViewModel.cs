@@ -284,15 +284,15 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.Comissoes
                 return;
             }
 
-            var local = _repositorioEntidade.ObterEntidade(codigo);
-            if (local == null)
+            var entidade = _repositorioEntidade.ObterEntidade(codigo);
+            if (entidade == null)
             {
                 NomeCliente = "";
                 Notificador.ObterInstancia.ShowWarning("Cliente não encontrado!");
                 return;
             }
 
-            NomeCliente = local.Nome;
+            NomeCliente = entidade.Nome;
 
             // Raised again so a bound field can refresh its display once the name has been loaded.
             NotifyOfPropertyChange(() => CodigoCliente);
@@ -323,15 +323,15 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.Comissoes
                 return;
             }
 
-            var local = _repositorioEntidade.ObterEntidade(codigo);
-            if (local == null)
+            var entidade = _repositorioEntidade.ObterEntidade(codigo);
+            if (entidade == null)
             {
                 NomeVendedor = "";
                 Notificador.ObterInstancia.ShowWarning("Vendedor não encontrado!");
                 return;
             }
 
-            NomeVendedor = local.Nome;
+            NomeVendedor = entidade.Nome;
 
             NotifyOfPropertyChange(() => CodigoVendedor);
 
@@ -342,37 +342,37 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.Comissoes
 
         public void PesquisarCliente()
         {
-            var local = new List<ColunaGenerica>()
+            var colunas = new List<ColunaGenerica>()
             {
                 new ColunaGenerica() { Cabecalho="", NomePropriedade = "Selecionar", LaguraColuna = 50 },
                 new ColunaGenerica() { Cabecalho="Código", NomePropriedade = "Codigo", LaguraColuna = 120 },
                 new ColunaGenerica() { Cabecalho="Nome", NomePropriedade = "Nome", LaguraColuna = 0 }}
                 .ToList();
 
-            var local2 = EfetuarPesquisa(local, _repositorioEntidade.ObterClientes(), "Pesquisa de Cliente", filtroPrincipal: "Codigo");
+            var itensSelecionados = EfetuarPesquisa(colunas, _repositorioEntidade.ObterClientes(), "Pesquisa de Cliente", filtroPrincipal: "Codigo");
             // Only the first selected row is used; setting CodigoCliente here already triggers
             // lookup and search.
-            CodigoCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
-            NomeCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Nome).FirstOrDefault() : "";
-            _filtros.CodigoCliente = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
+            CodigoCliente = itensSelecionados != null ? itensSelecionados.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
+            NomeCliente = itensSelecionados != null ? itensSelecionados.Select((BDTabelas.Entidade x) => x.Nome).FirstOrDefault() : "";
+            _filtros.CodigoCliente = itensSelecionados != null ? itensSelecionados.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
 
         }
 
         public void PesquisarVendedor()
         {
-            var local = new List<ColunaGenerica>()
+            var colunas = new List<ColunaGenerica>()
             {
                 new ColunaGenerica() { Cabecalho="", NomePropriedade = "Selecionar", LaguraColuna = 50 },
                 new ColunaGenerica() { Cabecalho="Código", NomePropriedade = "Codigo", LaguraColuna = 120 },
                 new ColunaGenerica() { Cabecalho="Nome", NomePropriedade = "Nome", LaguraColuna = 0 }}
                 .ToList();
 
-            var local2 = EfetuarPesquisa(local, _repositorioEntidade.ObterVendedores(), "Pesquisa de Vendedores", filtroPrincipal: "Codigo");
+            var itensSelecionados = EfetuarPesquisa(colunas, _repositorioEntidade.ObterVendedores(), "Pesquisa de Vendedores", filtroPrincipal: "Codigo");
             // Same first-row rule as for clients; the setter runs the lookup and search
             // before the name is assigned below.
-            CodigoVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
-            NomeVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Nome).FirstOrDefault() : "";
-            _filtros.CodigoVendedor = local2 != null ? local2.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
+            CodigoVendedor = itensSelecionados != null ? itensSelecionados.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
+            NomeVendedor = itensSelecionados != null ? itensSelecionados.Select((BDTabelas.Entidade x) => x.Nome).FirstOrDefault() : "";
+            _filtros.CodigoVendedor = itensSelecionados != null ? itensSelecionados.Select((BDTabelas.Entidade x) => x.Codigo).FirstOrDefault() : 0;
         }
 
         private void DadosTipoData(string tipoData)
