@@ -66,8 +66,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
             };
             // The "dados" list in the response is turned back into JSON text and then read again
             // as a typed list. The dynamic variable makes the deserialize call bind at run time.
-            dynamic teste = RealizarRequisicaoRest<RespostaPesquisaMultipla>(ServicosApi.PesquisaProdutos, parametrosConsulta, new Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada()).DadosPesquisados.ToString();
-            return JsonConvert.DeserializeObject<List<Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>>(teste);
+            dynamic produtos = RealizarRequisicaoRest<RespostaPesquisaMultipla>(ServicosApi.PesquisaProdutos, parametrosConsulta, new Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada()).DadosPesquisados.ToString();
+            return JsonConvert.DeserializeObject<List<Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>>(produtos);
         }
 
         /// <summary>
@@ -78,8 +78,8 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
         {
             // No query parameters are sent, so the URL is the bare "produto/" resource, the same
             // one used by the filtered search.
-            dynamic teste = RealizarRequisicaoRest<RespostaPesquisaMultipla>(ServicosApi.PesquisaTodosProdutos, null, new Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada()).DadosPesquisados.ToString();
-            return JsonConvert.DeserializeObject<List<Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>>(teste);
+            dynamic produtos = RealizarRequisicaoRest<RespostaPesquisaMultipla>(ServicosApi.PesquisaTodosProdutos, null, new Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada()).DadosPesquisados.ToString();
+            return JsonConvert.DeserializeObject<List<Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>>(produtos);
         }
         #endregion
 
@@ -247,9 +247,9 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Operacoes
 
             // The id travels inside a throwaway entity, because the URL builder reads
             // CodigoExterno from a ProdutoLojaIntegrada in order to form "produto/{id}/".
-            Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada teste = RealizarRequisicaoRest<Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>(ServicosApi.PesquisaDetalhadaProduto, parametrosConsulta, new Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada() { CodigoExterno = codigoItem });
+            Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada produto = RealizarRequisicaoRest<Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>(ServicosApi.PesquisaDetalhadaProduto, parametrosConsulta, new Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada() { CodigoExterno = codigoItem });
 
-            return teste.Mapear<Produto, Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>();
+            return produto.Mapear<Produto, Integradores.LojaIntegrada.Entidades.ProdutoLojaIntegrada>();
         }
 
         #endregion
