@@ -106,11 +106,10 @@ namespace Mivorio.Empresarial.Design.ViewModels
             {
                 // For a posted entry, the currency is taken from the line, then from the payment
                 // method's default, then from the invoice.
-                var codigoMoeda = Pagamento.RetornarPagamento().CodigoMoeda ??
+                return Pagamento.RetornarPagamento().CodigoMoeda ??
                                   new FinanceiroRepositorio(_repositorio).ObterFormaPagamento(Pagamento.RetornarPagamento()
                                           .CodigoFormaPagamento)
                                       ?.CodigoMoeda ?? (Pagamento.RetornarLancamento() as NotaFiscal).CodigoMoeda;
-                return codigoMoeda;
             }
 
             return Pagamento.RetornarPagamento().CodigoMoeda;
