@@ -335,15 +335,15 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
 
             //Filtros por status
 
-            if (TipoFiltroStatus == 1)
+            if (TipoFiltroStatus == (int)StatusHistoricoCaixa.Aberto)
             {
                 stbFiltro.AppendLine("AND DT_ABERTURA IS NOT NULL AND DT_FECHAMENTO IS NULL AND DT_CONFERENCIA_SUPERVISOR IS NULL");
             }
-            if (TipoFiltroStatus == 2)
+            if (TipoFiltroStatus == (int)StatusHistoricoCaixa.Fechado)
             {
                 stbFiltro.AppendLine("AND DT_FECHAMENTO IS NOT NULL AND DT_CONFERENCIA_SUPERVISOR IS NULL");
             }
-            if (TipoFiltroStatus == 3)
+            if (TipoFiltroStatus == (int)StatusHistoricoCaixa.Conferido)
             {
                 stbFiltro.AppendLine("AND DT_CONFERENCIA_SUPERVISOR IS NOT NULL");
             }
