@@ -496,11 +496,11 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
             var retorno = string.Empty;
             if (movimento is MovimentacaoCaixa movimentocaixa)
             {
-                if (movimentocaixa.CodigoOrigemDados == 14)//Venda NF
+                if (movimentocaixa.CodigoOrigemDados == (int)OrigemDados.NotaFiscal)//Venda NF
                     retorno = $"NF Venda {movimentocaixa.NumeroDocumento}";
                 if (movimentocaixa.CodigoOrigemDados == 0)
                     retorno = $"Contas a Receber {movimentocaixa.NumeroDocumento}";
-                if (movimentocaixa.CodigoOrigemDados == 15)
+                if (movimentocaixa.CodigoOrigemDados == (int)OrigemDados.OutrasNotas)
                     retorno = $"Outras NF {movimentocaixa.NumeroDocumento}";
                 if (movimentocaixa.CodigoOrigemDados == 17)//Venda PDV
                     retorno = $"Venda PDV {movimentocaixa.NumeroDocumento}";
@@ -509,9 +509,9 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
             else if (movimento is LancamentoDiario lancamentoDiario)
             {
                 var numeroNota = lancamentoDiario.CodigoOrigemDados != 0 ? lancamentoDiario.NumeroDocumento : lancamentoDiario.Codigo.ToString();
-                if (lancamentoDiario.CodigoOrigemDados == 14)//Venda NF
+                if (lancamentoDiario.CodigoOrigemDados == (int)OrigemDados.NotaFiscal)//Venda NF
                     retorno = $"NF Venda {numeroNota}";
-                if (lancamentoDiario.CodigoOrigemDados == 15)
+                if (lancamentoDiario.CodigoOrigemDados == (int)OrigemDados.OutrasNotas)
                     retorno = $"Outras NF {numeroNota}";
                 if (lancamentoDiario.CodigoOrigemDados == 0)
                     retorno = $"Lançamento Diário {numeroNota}";
