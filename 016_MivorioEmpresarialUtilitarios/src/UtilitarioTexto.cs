@@ -44,7 +44,7 @@ public static class UtilitarioTexto
                 // as their uppercase plain letter, so 'Á' becomes 'A'.
                 textoSemAcentos += (ignorarCaracteres is not null && ignorarCaracteres.Contains(x.ToString().ToLower()[0]))
                 || !_simbolosEspeciais.Keys.Contains(x
-            .ToString().ToLower()[0]) ? (char?)x : TratarCaracterEspecial(x);
+            .ToString().ToLower()[0]) ? x : TratarCaracterEspecial(x);
             });
         }
 
@@ -125,9 +125,8 @@ public static class UtilitarioTexto
 
         var simbolo = new Regex(@"[^\d]");
         var dadoSemSimbolo = simbolo.Replace(dado.ToString(), "");
-        var maridoSimbolo = !string.IsNullOrEmpty(dadoSemSimbolo);
-        var result = Convert.ToInt32(maridoSimbolo ? dadoSemSimbolo : "0");
-        return result;
+        var temDigitos = !string.IsNullOrEmpty(dadoSemSimbolo);
+        return Convert.ToInt32(temDigitos ? dadoSemSimbolo : "0");
     }
 
     public static string RemoverNaoNumericos(string texto)
@@ -149,8 +148,7 @@ public static class UtilitarioTexto
     public static string RetornarApenasTexto<T>(this T dado)
     {
         var simbolo = new Regex(@"[^\da-zA-Z]");
-        var dadoSemSimbolo = simbolo.Replace(dado.ToString(), "");
-        return dadoSemSimbolo;
+        return simbolo.Replace(dado.ToString(), "");
     }
 
     public static string RemoverFormatacaoCnpjCpf(this string cpfCnpj)
@@ -235,8 +233,8 @@ public static class UtilitarioTexto
 
         // The rounding difference goes to one share so the shares always add up to totalRateio
         // exactly, for example 100 over 1,1,1 at 2 places gives 33.33, 33.33 and 33.34.
-        var totalAClarear = result.Sum();
-        var resto = totalRateio - totalAClarear;
+        var totalDistribuido = result.Sum();
+        var resto = totalRateio - totalDistribuido;
 
         if (resto != 0)
         {
@@ -291,8 +289,7 @@ public static class UtilitarioTexto
         {
             // DataTable.Compute evaluates the text as an ADO.NET expression; any failure is
             // rewrapped along with the final expression.
-            var result = Convert.ToDecimal(new DataTable().Compute(expressaoFormatada, string.Empty));
-            return result;
+            return Convert.ToDecimal(new DataTable().Compute(expressaoFormatada, string.Empty));
         }
         catch (Exception ex)
         {
