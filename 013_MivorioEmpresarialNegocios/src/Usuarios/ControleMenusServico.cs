@@ -126,7 +126,7 @@ namespace Mivorio.Empresarial.Negocios.Usuarios
                 throw new SenhaInvalidaExcecao();
 
             _codigoUsuario = usuarioAux.Codigo;
-            _codigoGrupo = usuarioAux.CodigoGrupo == null ? null : usuarioAux.CodigoGrupo;
+            _codigoGrupo = usuarioAux.CodigoGrupo;
             BuscarNomesFormulariosBloqueados();
         }
     }
