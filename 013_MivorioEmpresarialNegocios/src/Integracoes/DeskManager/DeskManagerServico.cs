@@ -49,17 +49,20 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.DeskManager
 
         /// <summary>
         /// A new helpdesk user uses the user's name as both first and last name and gets fixed
-        /// department and location codes.
+        /// department and location codes. The password is random for each user: the user enters
+        /// the helpdesk through the route URL, never with it.
         /// </summary>
         private CadastroUsuario PopularCadastroUsuario(int codigoCliente, UsuarioEntidade usuario)
         {
+            var senha = Guid.NewGuid().ToString("N");
+
             CadastroUsuario cadastroUsuario = new CadastroUsuario()
             {
                 DadosCadastroUsuario = new DadosCadastroUsuario()
                 {
                     CodCliente = codigoCliente.ToString(),
-                    Senha = "SENHA_PADRAO_PLACEHOLDER",
-                    ConfirmaSenha = "SENHA_PADRAO_PLACEHOLDER",
+                    Senha = senha,
+                    ConfirmaSenha = senha,
                     Email = usuario.Email,
                     Nome = usuario.NomeUsuario,
                     Sobrenome = usuario.NomeUsuario,
