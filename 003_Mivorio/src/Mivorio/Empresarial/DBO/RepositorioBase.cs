@@ -645,6 +645,8 @@ namespace Mivorio.Empresarial.DBO
 
             command.Connection = ConexaoBanco;
 
+            command.Transaction = sqlTransaction;
+
             command.CommandText = comandoSQL;
 
             command.CommandTimeout = 0;
@@ -667,6 +669,8 @@ namespace Mivorio.Empresarial.DBO
 
             command.Connection = ConexaoBanco;
 
+            command.Transaction = sqlTransaction;
+
             command.CommandText = comandoSQL;
 
             command.CommandTimeout = 0;
@@ -688,6 +692,8 @@ namespace Mivorio.Empresarial.DBO
             var command = ConexaoBanco.CreateCommand();
 
             command.Connection = ConexaoBanco;
+
+            command.Transaction = sqlTransaction;
 
             command.CommandText = comandoSQL;
 
