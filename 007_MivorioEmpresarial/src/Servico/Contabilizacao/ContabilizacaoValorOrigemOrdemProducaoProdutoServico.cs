@@ -153,15 +153,14 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
             sbSql.AppendLine($@"   AND MATERIAIS.{campoContaContabil} IS NOT NULL ");
             sbSql.AppendLine($@" WHERE TBL_ORDEM_PRODUCAO_CONSUMO.CD_ENTRADA = {_codigoLancamento} ");
             sbSql.AppendLine($@") AS TEMP2 ");
-            // The UPDATE ... FROM has no join condition, so every account row in #TEMP receives
-            // the same totals from the one row in #TEMP2. With two accounts, each one shows the
-            // full consumption cost.
-            sbSql.AppendLine($@"UPDATE #Temp SET VL_PRODUTOS =  #TEMP2.VL_PRODUTOS FROM #TEMP2 ");
-            sbSql.AppendLine($@"UPDATE #Temp SET VL_CUSTO_MEDIO =  #TEMP2.VL_CUSTO_MEDIO FROM #TEMP2 ");
-            sbSql.AppendLine($@"UPDATE #Temp SET VL_CUSTO_TOTAL_QUANTIDADE_APONTADA =  #TEMP2.VL_CUSTO_TOTAL_QUANTIDADE_APONTADA FROM #TEMP2 ");
-            sbSql.AppendLine($@"UPDATE #Temp SET VL_CUSTO_TOTAL_QUANTIDADE_FT =  #TEMP2.VL_CUSTO_TOTAL_QUANTIDADE_FT FROM #TEMP2 ");
-            sbSql.AppendLine($@"UPDATE #Temp SET NR_QUANTIDADE_FT =  #TEMP2.NR_QUANTIDADE_FT FROM #TEMP2 ");
-            sbSql.AppendLine($@"UPDATE #Temp SET NR_QUANTIDADE_APONTADA =  #TEMP2.NR_QUANTIDADE_APONTADA FROM #TEMP2 ");
+            // The one row in #TEMP2 holds the whole order's consumption, so only the first account
+            // row in #TEMP receives it; the other accounts keep zero and the cost is posted once.
+            sbSql.AppendLine($@"UPDATE #Temp SET VL_PRODUTOS =  #TEMP2.VL_PRODUTOS FROM #TEMP2 WHERE #Temp.CD_CONTA_CONTABIL = (SELECT MIN(CD_CONTA_CONTABIL) FROM #Temp) ");
+            sbSql.AppendLine($@"UPDATE #Temp SET VL_CUSTO_MEDIO =  #TEMP2.VL_CUSTO_MEDIO FROM #TEMP2 WHERE #Temp.CD_CONTA_CONTABIL = (SELECT MIN(CD_CONTA_CONTABIL) FROM #Temp) ");
+            sbSql.AppendLine($@"UPDATE #Temp SET VL_CUSTO_TOTAL_QUANTIDADE_APONTADA =  #TEMP2.VL_CUSTO_TOTAL_QUANTIDADE_APONTADA FROM #TEMP2 WHERE #Temp.CD_CONTA_CONTABIL = (SELECT MIN(CD_CONTA_CONTABIL) FROM #Temp) ");
+            sbSql.AppendLine($@"UPDATE #Temp SET VL_CUSTO_TOTAL_QUANTIDADE_FT =  #TEMP2.VL_CUSTO_TOTAL_QUANTIDADE_FT FROM #TEMP2 WHERE #Temp.CD_CONTA_CONTABIL = (SELECT MIN(CD_CONTA_CONTABIL) FROM #Temp) ");
+            sbSql.AppendLine($@"UPDATE #Temp SET NR_QUANTIDADE_FT =  #TEMP2.NR_QUANTIDADE_FT FROM #TEMP2 WHERE #Temp.CD_CONTA_CONTABIL = (SELECT MIN(CD_CONTA_CONTABIL) FROM #Temp) ");
+            sbSql.AppendLine($@"UPDATE #Temp SET NR_QUANTIDADE_APONTADA =  #TEMP2.NR_QUANTIDADE_APONTADA FROM #TEMP2 WHERE #Temp.CD_CONTA_CONTABIL = (SELECT MIN(CD_CONTA_CONTABIL) FROM #Temp) ");
             // CD_USUARIO and CD_ENTRADA are literals taken from this instance. Columns missing
             // from this list, such as VL_ICMS, do not take values from #TEMP.
             sbSql.AppendLine($@"INSERT INTO TMP_CONTABILIZACAO_ORDEM_PRODUCAO ([CD_CONTA_CONTABIL], [CD_USUARIO], [CD_ENTRADA]       , [VL_IRRF_RETIDO], [VL_ISS], [VL_ISS_RETIDO], [VL_PIS], [VL_PIS_RETIDO], [VL_FRETE], [VL_FRETEAP], [VL_FRETE_FOB], [VL_SEGURO], [VL_DESCONTO_ITEM], [VL_DESCONTO_RATEADO], [VL_PRODUTOS], [VL_PRODUTOS_SERVICOS], [VL_SERVICOS], [VL_TOTAL], [VL_DESCONTO_RATEADO_ITENS], [VL_DESCONTO_ITENS], [VL_FRETENF], [VL_FCP_ICMS], [VL_FCP_ST], [VL_DESPESAS_ACESSORIAS], [VL_ISENTAS_ICMS], [VL_CUSTO_MEDIO], [VL_UNITARIO_CUSTO_CONSUMO], [VL_TOTAL_CUSTO_CONSUMO], [NR_QUANTIDADE_PRODUZIDA], [NR_QUANTIDADE_SOLICITADA], [VL_CUSTO_TOTAL_QUANTIDADE_APONTADA], [VL_CUSTO_TOTAL_QUANTIDADE_FT], [NR_QUANTIDADE_FT], [NR_QUANTIDADE_APONTADA], [VL_OUTRAS])");
