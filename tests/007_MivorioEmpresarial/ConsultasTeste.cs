@@ -1,7 +1,10 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.SpedFiscal.Consultas;
+using Xunit;
 
 namespace Mivorio.Empresarial.Tests.SpedFiscal
 {
@@ -76,6 +79,43 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
                 public IDataReader ExecuteReader(CommandBehavior behavior) => ExecuteReader();
                 public object ExecuteScalar() => throw new NotSupportedException();
                 public void Prepare() { }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Os totais do B440 somados por participante e operação, a consulta das outras notas rodada
+    /// no PostgreSQL e as demais sem linhas.
+    /// </summary>
+    public class ConsultasBlocoBTestes
+    {
+        [Fact]
+        public void B440DasOutrasNotasLevaOParticipanteDaNota()
+        {
+            BancoTeste.Executar(
+                "DROP TABLE IF EXISTS TBL_NOTAS_EMITIDAS, TBL_NOTAS_EMITIDAS_ITENS, TBL_MATERIAIS, TBL_TIPO_DOCUMENTOS",
+                "CREATE TABLE TBL_NOTAS_EMITIDAS (CD_NOTA int, CD_EMPRESA int, CD_ENTIDADE int, CD_TIPODOCUMENTO int)",
+                "CREATE TABLE TBL_NOTAS_EMITIDAS_ITENS (CD_NOTA int, CD_MATERIAL int, VL_TOTAL numeric)",
+                "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL int, X_SERVICO int)",
+                "CREATE TABLE TBL_TIPO_DOCUMENTOS (CD_TIPODOCUMENTO int, CD_OPERACAO int)",
+                "CREATE OR REPLACE FUNCTION IIF(boolean, int, int) RETURNS int AS 'SELECT CASE WHEN $1 THEN $2 ELSE $3 END' LANGUAGE SQL",
+                "INSERT INTO TBL_NOTAS_EMITIDAS VALUES (1, 1, 40, 2)",
+                "INSERT INTO TBL_NOTAS_EMITIDAS_ITENS VALUES (1, 9, 100)",
+                "INSERT INTO TBL_MATERIAIS VALUES (9, 1)",
+                "INSERT INTO TBL_TIPO_DOCUMENTOS VALUES (2, 2)");
+            var semLinhas = ConsultasTeste.Tabela(("IND_OPER", typeof(int)), ("COD_PART", typeof(int)), ("VL_CONT_RT", typeof(decimal)));
+            ConsultasTeste.UsarConsultas(sql => sql.Contains("TBL_NOTAS_EMITIDAS") ? BancoTeste.ConsultarTSql(sql) : semLinhas);
+            try
+            {
+                var b440 = new ConsultasBlocoBRegistroB440().ConsultarTotalizadoresRetidosNotasRegistroB440("CD_EMPRESA = 1").Single();
+
+                // O serviço da nota vai para a entidade da nota, não para um participante 0.
+                Assert.Equal(40, b440.COD_PART);
+                Assert.Equal(100m, b440.VL_CONT_RT);
+            }
+            finally
+            {
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
             }
         }
     }

@@ -123,6 +123,7 @@ namespace Mivorio.Empresarial.SpedFiscal.Consultas
 
             str.AppendLine("SELECT    ");
             str.AppendLine("	IIF(TBL_TIPO_DOCUMENTOS.CD_OPERACAO = 1, 0, 1) AS IND_OPER, ");
+            str.AppendLine("	TBL_NOTAS_EMITIDAS.CD_ENTIDADE AS COD_PART, ");
             str.AppendLine("	ISNULL(TBL_NOTAS_EMITIDAS_ITENS.VL_TOTAL, 0) AS VL_CONT_RT,   ");
             str.AppendLine("	0 AS VL_BC_ISS_RT,   ");
             str.AppendLine("	0 AS VL_ISS_RT  ");
