@@ -50,5 +50,12 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
         {
             Assert.Equal("VL_TOTAL+0-0", new ContabilizacaoRegraRequisicao().ObterRegra("@VL_TOTAL+@VL_OUTRAS_ADICAO-@VL_OUTRAS_DEDUCOES_BAIXA"));
         }
+
+        [Fact]
+        public void ItensDaRequisicaoZeramODescontoDaBaixa()
+        {
+            // "@VL_DESCONTO" não corta "@VL_DESCONTO_BAIXA" em VL_DESCONTO_RATEADO_BAIXA.
+            Assert.Equal("VL_PRODUTOS_SERVICOS-0", new ContabilizacaoRegraRequisicaoItens().ObterRegra("@VL_TOTAL_ITEM_PRODUTOS_SERVICOS-@VL_DESCONTO_BAIXA"));
+        }
     }
 }

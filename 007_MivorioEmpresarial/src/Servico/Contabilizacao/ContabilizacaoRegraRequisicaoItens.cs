@@ -8,9 +8,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
         protected override string ObterRegraAjustada(string regra)
         {
             return regra.Replace("@VL_ADUANEIRO", "0")
+                        .Replace("@VL_DESCONTO_BAIXA", "0")
                         .Replace("@VL_DESCONTO_RATEADO", "VL_DESCONTO_RATEADO")
                         .Replace("@VL_DESCONTO", "VL_DESCONTO_RATEADO")
-                        .Replace("@VL_DESCONTO_BAIXA", "0")
                         .Replace("@VL_FRETE_AP", "0")
                         .Replace("@VL_FRETE_NF", "@VL_FRETE")
                         .Replace("@VL_IOF", "0")
