@@ -183,6 +183,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades
             stbRetorno.AppendLine("\t   DS_EMAIL AS Email,");
             stbRetorno.AppendLine("\t   DS_ENTIDADE_DIGITADA AS EntidadeDigitada,");
             stbRetorno.AppendLine("\t   DS_IMPOSTOS AS Impostos,");
+            stbRetorno.AppendLine("\t   DS_MD5_DT_EMISSAO AS Md5DtEmissao,");
+            stbRetorno.AppendLine("\t   DS_MD5_INTEGRIDADE AS Md5Integridade,");
+            stbRetorno.AppendLine("\t   DS_MD5_NR_DAV_GERENCIAL AS Md5NrDavGerencial,");
+            stbRetorno.AppendLine("\t   DS_MD5_VL_TOTAL AS Md5VlTotal,");
             stbRetorno.AppendLine("\t   DS_MOTIVO_NAO_AUTORIZACAO AS MotivoNaoAutorizacao,");
             stbRetorno.AppendLine("\t   DS_OBS AS Obs,");
             stbRetorno.AppendLine("\t   DS_VALIDADE AS Validade,");
