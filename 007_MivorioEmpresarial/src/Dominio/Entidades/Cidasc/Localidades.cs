@@ -36,7 +36,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades.Cidasc
 
         [Display(Order = 3)]
         [DisplayName("Localidade")]
-        [JsonProperty("nmlocalidade ")]
+        [JsonProperty("nmlocalidade")]
         public string nmlocalidade { get; set; }
     }
 
