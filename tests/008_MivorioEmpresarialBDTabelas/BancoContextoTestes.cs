@@ -6,6 +6,7 @@ using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Segmentos;
+using Mivorio.Empresarial.BD.Tabelas.Compras;
 using Mivorio.Empresarial.BD.Tabelas.Filiais;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
 using Xunit;
@@ -166,6 +167,17 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
 
             Assert.Equal(new[] { 12.50m, 1.5m, 1.2m }, new[] { material.ValorVenda, material.PesoBruto, material.PesoLiquido });
             Assert.Equal(new[] { 2.5m, 31.25m }, new[] { item.NumeroQuantidade, item.ValorTotal });
+        }
+
+        [Fact]
+        public void RegraDoImpostoRetidoLidaPelaPropriedadeDoSeuImposto()
+        {
+            BancoTeste.Recriar<DadosRegraImpostoRetidoNotaEntradaDto>();
+            BancoTeste.Executar("INSERT INTO \"DadosRegraImpostoRetidoNotaEntradaDto\" (\"DS_REGRA_BASE_CALCULO_PIS_RETIDO\", \"DS_REGRA_BASE_CALCULO_IRRF_RETIDO\") VALUES ('@VL_PIS', '@VL_IRRF')");
+
+            var regras = _contexto.ExecutarComando<DadosRegraImpostoRetidoNotaEntradaDto>("SELECT * FROM \"DadosRegraImpostoRetidoNotaEntradaDto\"").ToList().Single();
+
+            Assert.Equal("@VL_PIS", regras.DescricaoRegraBaseCalculoPisRetido);
         }
     }
 }

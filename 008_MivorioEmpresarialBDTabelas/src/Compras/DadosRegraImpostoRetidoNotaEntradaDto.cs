@@ -53,28 +53,25 @@ namespace Mivorio.Empresarial.BD.Tabelas.Compras
         public int CodigoId { get; set; }
 
         /// <summary>
-        /// The rule texts bind by column, not by property name. For example, column INSS fills
-        /// DescricaoRegraBaseCalculoIssRetido and column COFINS fills
-        /// DescricaoRegraBaseCalculoImpostoRetido. Code that reads these must go by the Column
-        /// attribute.
+        /// The rule texts, one per withheld tax, each property named after the tax of its column.
         /// </summary>
         [Column(Name = "DS_REGRA_BASE_CALCULO_CSLL_RETIDO")]
         public string DescricaoRegraBaseCalculoCsllRetido { get; set; }
 
         [Column(Name = "DS_REGRA_BASE_CALCULO_INSS_RETIDO")]
-        public string DescricaoRegraBaseCalculoIssRetido { get; set; }
+        public string DescricaoRegraBaseCalculoInssRetido { get; set; }
 
         [Column(Name = "DS_REGRA_BASE_CALCULO_ISS_RETIDO")]
-        public string DescricaoRegraBaseCalculoIrrfRetido { get; set; }
+        public string DescricaoRegraBaseCalculoIssRetido { get; set; }
 
         [Column(Name = "DS_REGRA_BASE_CALCULO_IRRF_RETIDO")]
-        public string DescricaoRegraBaseCalculoPisRetido { get; set; }
+        public string DescricaoRegraBaseCalculoIrrfRetido { get; set; }
 
         [Column(Name = "DS_REGRA_BASE_CALCULO_PIS_RETIDO")]
-        public string DescricaoRegraBaseCalculoCofinsRetido { get; set; }
+        public string DescricaoRegraBaseCalculoPisRetido { get; set; }
 
         [Column(Name = "DS_REGRA_BASE_CALCULO_COFINS_RETIDO")]
-        public string DescricaoRegraBaseCalculoImpostoRetido { get; set; }
+        public string DescricaoRegraBaseCalculoCofinsRetido { get; set; }
 
         /// <summary>
         /// Must be non-null in the source; a null cannot be stored in a bool.
