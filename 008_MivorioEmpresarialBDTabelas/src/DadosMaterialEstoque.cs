@@ -18,9 +18,8 @@ namespace Mivorio.Empresarial.BD.Tabelas
         [Column(Name = "NR_ESTOQUE_DISPONIVEL")] public decimal NumeroEstoqueDisponivel { get; set; }
         [Column(Name = "CD_NCM")] public int CodigoNcm { get; set; }
         /// <summary>
-        /// Average cost is mapped as int, so any fractional part in the view is lost or fails on
-        /// read.
+        /// Average cost is a money value, read with its cents.
         /// </summary>
-        [Column(Name = "VL_CUSTO_MEDIO")] public int ValorCustoMedio { get; set; }
+        [Column(Name = "VL_CUSTO_MEDIO")] public decimal ValorCustoMedio { get; set; }
     }
 }

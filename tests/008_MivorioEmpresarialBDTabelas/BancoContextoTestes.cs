@@ -179,5 +179,15 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
 
             Assert.Equal("@VL_PIS", regras.DescricaoRegraBaseCalculoPisRetido);
         }
+
+        [Fact]
+        public void EstoqueLeOCustoMedioComCentavos()
+        {
+            BancoTeste.Recriar<DadosMaterialEstoque>();
+            BancoTeste.Executar("ALTER TABLE \"SEL_MATERIAIS_ESTOQUE\" ALTER COLUMN \"VL_CUSTO_MEDIO\" TYPE numeric",
+                "INSERT INTO \"SEL_MATERIAIS_ESTOQUE\" (\"CD_MATERIAL\", \"VL_CUSTO_MEDIO\") VALUES (9, 12.34)");
+
+            Assert.Equal(12.34m, _contexto.DadosMateriaisEstoque.Single(e => e.CodigoMaterial == 9).ValorCustoMedio);
+        }
     }
 }
