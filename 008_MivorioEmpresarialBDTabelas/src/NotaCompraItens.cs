@@ -366,15 +366,14 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public decimal? ValorIbsMunicipal { get; set; }
 
         /// <summary>
-        /// This and the other deferral and regular amounts for IBS and CBS are double, while their
-        /// rates and bases are nullable decimal. Arithmetic mixing them needs an explicit cast, and
-        /// a NULL in these columns cannot be represented.
+        /// This and the other deferral and regular amounts for IBS and CBS are nullable decimal,
+        /// like their rates and bases.
         /// </summary>
         [Column(Name = "VL_DIFERIMENTO_IBS_MUNICIPAL")]
-        public double ValorDiferimentoIbsMunicipal { get; set; }
+        public decimal? ValorDiferimentoIbsMunicipal { get; set; }
 
         [Column(Name = "VL_IBS_MUNICIPAL_REGULAR")]
-        public double ValorRegularIbsMunicipal { get; set; }
+        public decimal? ValorRegularIbsMunicipal { get; set; }
 
         [Column(Name = "AL_IBS_ESTADUAL")]
         public decimal? AliquotaIbsEstadual { get; set; }
@@ -398,10 +397,10 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public decimal? ValorIbsEstadual { get; set; }
 
         [Column(Name = "VL_DIFERIMENTO_IBS_ESTADUAL")]
-        public double ValorDiferimentoIbsEstadual { get; set; }
+        public decimal? ValorDiferimentoIbsEstadual { get; set; }
 
         [Column(Name = "VL_IBS_ESTADUAL_REGULAR")]
-        public double ValorRegularIbsEstadual { get; set; }
+        public decimal? ValorRegularIbsEstadual { get; set; }
 
         [Column(Name = "AL_CBS")]
         public decimal? AliquotaCbs { get; set; }
@@ -425,10 +424,10 @@ namespace Mivorio.Empresarial.BD.Tabelas
         public decimal? ValorCbs { get; set; }
 
         [Column(Name = "VL_DIFERIMENTO_CBS")]
-        public double ValorDiferimentoCbs { get; set; }
+        public decimal? ValorDiferimentoCbs { get; set; }
 
         [Column(Name = "VL_CBS_REGULAR")]
-        public double ValorRegularCbs { get; set; }
+        public decimal? ValorRegularCbs { get; set; }
 
         /// <summary>
         /// Stored as strings, so leading zeros in the codes are preserved.

@@ -189,5 +189,14 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
 
             Assert.Equal(12.34m, _contexto.DadosMateriaisEstoque.Single(e => e.CodigoMaterial == 9).ValorCustoMedio);
         }
+
+        [Fact]
+        public void ItemDaNotaDeCompraLeODiferimentoCbsNuloComoNulo()
+        {
+            BancoTeste.Recriar<NotaCompraItens>();
+            BancoTeste.Executar("INSERT INTO \"TBL_COMPRAS_NOTAFISCAL_ENTRADA_ITENS\" (\"CD_ENTRADA\", \"CD_ITEM\", \"CD_ID\") VALUES (3, 1, 1)");
+
+            Assert.Null(_contexto.BuscarTodosRegistros<NotaCompraItens>(i => i.CodigoEntrada == 3).Single().ValorDiferimentoCbs);
+        }
     }
 }
