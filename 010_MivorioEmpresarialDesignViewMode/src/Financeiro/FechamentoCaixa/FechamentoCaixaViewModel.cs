@@ -155,7 +155,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Financeiro.FechamentoCaixa
         {
             if (_historicoCaixa != null)
             {
-                _repositorioFinanceiro.ObterEntidades<ConferenciaCaixa>($"CD_CAIXA = {_historicoCaixa.Codigo} AND X_CONFERENCIA_CEGA = {VisibilidadeMovimentacoes.GetHashCode()}").ToList().ForEach(x => _repositorioFinanceiro.ExcluirEntidade<ConferenciaCaixa>(x));
+                _repositorioFinanceiro.ObterEntidades<ConferenciaCaixa>($"CD_CAIXA = {_historicoCaixa.Codigo} AND X_CONFERENCIA_CEGA = 0").ToList().ForEach(x => _repositorioFinanceiro.ExcluirEntidade<ConferenciaCaixa>(x));
                 GravarMovimentacoesConferenciaCaixa();
             }
         }
