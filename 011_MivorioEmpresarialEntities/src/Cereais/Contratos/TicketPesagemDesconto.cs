@@ -51,7 +51,7 @@ namespace Mivorio.Empresarial.Entities.Cereais.Contratos
         /// Atributo que carrega o valor do desconto
         /// </summary>
         [Column(Name = "VL_DESCONTO")]
-        public int ValorDesconto { get; set; }
+        public decimal ValorDesconto { get; set; }
 
         /// <summary>
         /// Atributo que carrega a origem do desconto false para desconto manual
