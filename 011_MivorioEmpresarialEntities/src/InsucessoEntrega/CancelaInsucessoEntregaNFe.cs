@@ -6,6 +6,6 @@ namespace Mivorio.Empresarial.Entities.InsucessoEntrega
     /// </summary>
     public class CancelaInsucessoEntregaNFe : InsucessoEntregaBase
     {
-        public int NumeroProtocoloEvento { get; set; }
+        public string NumeroProtocoloEvento { get; set; }
     }
 }
