@@ -6,10 +6,10 @@ using System.Data.Linq.Mapping;
 namespace Mivorio.Empresarial.Entities
 {
     /// <summary>
-    /// Order line item. It maps to TBL_PEDIDOS, the same table name used by Pedido. It declares no
+    /// Order line item. It maps to TBL_PEDIDOS_ITENS, the same table name used by PedidoItem. It declares no
     /// IsPrimaryKey column, and CodigoPedido plus CodigoItem identify the line.
     /// </summary>
-    [Table(Name = "TBL_PEDIDOS")]
+    [Table(Name = "TBL_PEDIDOS_ITENS")]
     public class ProdutoPedido : IEntidadeBase
     {
         [Column(Name = "CD_PEDIDO")]
