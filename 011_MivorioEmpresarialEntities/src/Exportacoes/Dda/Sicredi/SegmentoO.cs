@@ -11,7 +11,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
         #region Campos
 
         [ValorTexto(Indice = 1, PosicaoInicial = 1, PosicaoFinal = 4)]
-        public string NumeroBanco { get; } = "758";
+        public string NumeroBanco { get; } = "748";
 
         [ValorNumerico(Indice = 2, PosicaoInicial = 4, PosicaoFinal = 8, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int NumeroLote { get; } = 1;
