@@ -129,8 +129,8 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos
         public string BeneficiarioNome { get; set; }
 
         /// <summary>
-        /// This block is right-padded, so a short value is followed by zeros, unlike the
-        /// left-padded payer and payee fields above. The name field is padded with '0', not spaces.
+        /// This block is padded like the payer and payee fields above: the number is zero-filled on
+        /// the left and the name is filled with spaces on the right.
         /// </summary>
         [ValorNumerico(
               Indice = 15,
