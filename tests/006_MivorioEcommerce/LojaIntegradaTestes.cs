@@ -266,6 +266,24 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
         }
 
         [Fact]
+        public void OperacoesAtribuidas_SaoAsUsadasNasRequisicoes()
+        {
+            var servidor = _servidor.Responder(Tuple.Create(200, "{\"id\": 4, \"codigo\": \"pedido_pago\", \"nome\": \"Pedido Pago\"}"));
+            servidor.Executar(api =>
+            {
+                api.OperacoesPedido = new IntegradorApi(TipoIntegrador.LojaIntegrada, new List<ChaveApi>
+                {
+                    new ChaveApi { Chave = "outra-api", Tipo = TipoChave.ApiKey },
+                    new ChaveApi { Chave = "outra-app", Tipo = TipoChave.ApiToken },
+                    new ChaveApi { Chave = "outra-nota", Tipo = TipoChave.ApiTokenNota }
+                }).OperacoesPedido;
+                return api.OperacoesPedido.AlterarSituacao(1, "pedido_pago");
+            });
+
+            Assert.Equal("outra-api", servidor.Requisicoes.Single().Consulta["chave_api"]);
+        }
+
+        [Fact]
         public void ChaveFaltando_RecusaIntegrador()
         {
             var erro = Assert.Throws<ExcecaoEcommerce>(() => new IntegradorApi(TipoIntegrador.LojaIntegrada, new List<ChaveApi>

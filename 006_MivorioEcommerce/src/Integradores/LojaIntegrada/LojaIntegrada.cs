@@ -14,55 +14,69 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada
 
         private string _chaveAplicacao;
 
+        private IOperacoesCategoria _operacoesCategoria;
+        private IOperacoesMarca _operacoesMarca;
+        private IOperacoesGrade _operacoesGrade;
+        private IOperacoesProduto _operacoesProduto;
+        private IOperacoesSeo _operacoesSEO;
+        private IOperacoesGrupo _operacoesGrupo;
+        private IOperacoesBanco _operacoesBanco;
+        private IOperacoesPedido _operacoesPedido;
+        private IOperacoesCliente _operacoesCliente;
+        private IOperacoesHistoricoPedido _operacoesHistoricoPedido;
+        private IOperacoesSituacaoPedido _operacoesSituacaoPedido;
+        private IOperacoesFormaEnvio _operacoesFormaEnvio;
+        private IOperacoesFormaPagamento _operacoesFormaPagamento;
+
         public IOperacoesCategoria OperacoesCategoria
         {
-            // Each access builds a new handler from the keys stored by the constructor, so no
-            // handler instance is shared between callers. The other handler getters below follow
-            // the same pattern.
-            get => new OperacoesCategoria(_chaveApi, _chaveAplicacao);
-            set => OperacoesCategoria = value;
+            // Until a handler is assigned, each access builds a new one from the keys stored by the
+            // constructor, so no handler instance is shared between callers; an assigned handler is
+            // returned as is. The other handler properties below follow the same pattern.
+            get => _operacoesCategoria ?? new OperacoesCategoria(_chaveApi, _chaveAplicacao);
+            set => _operacoesCategoria = value;
         }
 
         public IOperacoesMarca OperacoesMarca 
         {
-            get => new OperacoesMarca(_chaveApi, _chaveAplicacao);
-            set => OperacoesMarca = value;
+            get => _operacoesMarca ?? new OperacoesMarca(_chaveApi, _chaveAplicacao);
+            set => _operacoesMarca = value;
         }
 
         public IOperacoesGrade OperacoesGrade
         {
-            get => new OperacoesGrade(_chaveApi, _chaveAplicacao);
-            set => OperacoesGrade = value;
+            get => _operacoesGrade ?? new OperacoesGrade(_chaveApi, _chaveAplicacao);
+            set => _operacoesGrade = value;
         }
 
         public IOperacoesProduto OperacoesProduto
         {
-            get => new OperacoesProduto(_chaveApi, _chaveAplicacao);
-            set => OperacoesProduto = value;
+            get => _operacoesProduto ?? new OperacoesProduto(_chaveApi, _chaveAplicacao);
+            set => _operacoesProduto = value;
         }
 
         public IOperacoesSeo OperacoesSEO
         {
-            get => new OperacoesSeo(_chaveApi, _chaveAplicacao);
-            set => OperacoesSEO = value;
+            get => _operacoesSEO ?? new OperacoesSeo(_chaveApi, _chaveAplicacao);
+            set => _operacoesSEO = value;
         }
 
         public IOperacoesGrupo OperacoesGrupo
         {
-            get =>  new OperacoesGrupo(_chaveApi, _chaveAplicacao);
-            set => OperacoesGrupo = value;
+            get => _operacoesGrupo ?? new OperacoesGrupo(_chaveApi, _chaveAplicacao);
+            set => _operacoesGrupo = value;
         }
 
         public IOperacoesBanco OperacoesBanco
         {
-            get => new OperacoesBanco(_chaveApi, _chaveAplicacao);
-            set => OperacoesBanco = value;
+            get => _operacoesBanco ?? new OperacoesBanco(_chaveApi, _chaveAplicacao);
+            set => _operacoesBanco = value;
         }
 
         public IOperacoesPedido OperacoesPedido
         {
-            get => new OperacoesPedido(_chaveApi, _chaveAplicacao);
-            set => OperacoesPedido = value;
+            get => _operacoesPedido ?? new OperacoesPedido(_chaveApi, _chaveAplicacao);
+            set => _operacoesPedido = value;
         }
 
         public IOperacoesCodigoHtml OperacoesCodigoHtml
@@ -74,34 +88,34 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada
 
         public IOperacoesCliente OperacoesCliente
         {
-            get => new OperacoesCliente(_chaveApi, _chaveAplicacao);
-            set => OperacoesCliente = value;
+            get => _operacoesCliente ?? new OperacoesCliente(_chaveApi, _chaveAplicacao);
+            set => _operacoesCliente = value;
         }
 
         public IOperacoesHistoricoPedido OperacoesHistoricoPedido
         {
             // The order-history contract is served by the class that handles the history of order
             // status.
-            get => new OperacoesHistoricoSituacaoPedido(_chaveApi, _chaveAplicacao);
-            set => OperacoesHistoricoPedido = value;
+            get => _operacoesHistoricoPedido ?? new OperacoesHistoricoSituacaoPedido(_chaveApi, _chaveAplicacao);
+            set => _operacoesHistoricoPedido = value;
         }
 
         public IOperacoesSituacaoPedido OperacoesSituacaoPedido
         {
-            get => new OperacoesSituacaoPedido(_chaveApi, _chaveAplicacao);
-            set => OperacoesSituacaoPedido = value;
+            get => _operacoesSituacaoPedido ?? new OperacoesSituacaoPedido(_chaveApi, _chaveAplicacao);
+            set => _operacoesSituacaoPedido = value;
         }
 
         public IOperacoesFormaEnvio OperacoesFormaEnvio
         {
-            get => new OperacoesFormaEnvio(_chaveApi, _chaveAplicacao);
-            set => OperacoesFormaEnvio = value;
+            get => _operacoesFormaEnvio ?? new OperacoesFormaEnvio(_chaveApi, _chaveAplicacao);
+            set => _operacoesFormaEnvio = value;
         }
 
         public IOperacoesFormaPagamento OperacoesFormaPagamento
         {
-            get => new OperacoesFormaPagamento(_chaveApi, _chaveAplicacao);
-            set => OperacoesFormaPagamento = value;
+            get => _operacoesFormaPagamento ?? new OperacoesFormaPagamento(_chaveApi, _chaveAplicacao);
+            set => _operacoesFormaPagamento = value;
         }
 
         #endregion
