@@ -6,6 +6,7 @@ using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
 using Mivorio.Empresarial.BD.Tabelas;
 using Mivorio.Empresarial.BD.Tabelas.Arquivos.ImportarDados.OrdemDeCompra.Segmentos;
+using Mivorio.Empresarial.BD.Tabelas.Compras;
 using Mivorio.Empresarial.BD.Tabelas.Filiais;
 using Mivorio.Empresarial.BD.Tabelas.Contabilidade;
 using Xunit;
@@ -166,6 +167,36 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
 
             Assert.Equal(new[] { 12.50m, 1.5m, 1.2m }, new[] { material.ValorVenda, material.PesoBruto, material.PesoLiquido });
             Assert.Equal(new[] { 2.5m, 31.25m }, new[] { item.NumeroQuantidade, item.ValorTotal });
+        }
+
+        [Fact]
+        public void RegraDoImpostoRetidoLidaPelaPropriedadeDoSeuImposto()
+        {
+            BancoTeste.Recriar<DadosRegraImpostoRetidoNotaEntradaDto>();
+            BancoTeste.Executar("INSERT INTO \"DadosRegraImpostoRetidoNotaEntradaDto\" (\"DS_REGRA_BASE_CALCULO_PIS_RETIDO\", \"DS_REGRA_BASE_CALCULO_IRRF_RETIDO\") VALUES ('@VL_PIS', '@VL_IRRF')");
+
+            var regras = _contexto.ExecutarComando<DadosRegraImpostoRetidoNotaEntradaDto>("SELECT * FROM \"DadosRegraImpostoRetidoNotaEntradaDto\"").ToList().Single();
+
+            Assert.Equal("@VL_PIS", regras.DescricaoRegraBaseCalculoPisRetido);
+        }
+
+        [Fact]
+        public void EstoqueLeOCustoMedioComCentavos()
+        {
+            BancoTeste.Recriar<DadosMaterialEstoque>();
+            BancoTeste.Executar("ALTER TABLE \"SEL_MATERIAIS_ESTOQUE\" ALTER COLUMN \"VL_CUSTO_MEDIO\" TYPE numeric",
+                "INSERT INTO \"SEL_MATERIAIS_ESTOQUE\" (\"CD_MATERIAL\", \"VL_CUSTO_MEDIO\") VALUES (9, 12.34)");
+
+            Assert.Equal(12.34m, _contexto.DadosMateriaisEstoque.Single(e => e.CodigoMaterial == 9).ValorCustoMedio);
+        }
+
+        [Fact]
+        public void ItemDaNotaDeCompraLeODiferimentoCbsNuloComoNulo()
+        {
+            BancoTeste.Recriar<NotaCompraItens>();
+            BancoTeste.Executar("INSERT INTO \"TBL_COMPRAS_NOTAFISCAL_ENTRADA_ITENS\" (\"CD_ENTRADA\", \"CD_ITEM\", \"CD_ID\") VALUES (3, 1, 1)");
+
+            Assert.Null(_contexto.BuscarTodosRegistros<NotaCompraItens>(i => i.CodigoEntrada == 3).Single().ValorDiferimentoCbs);
         }
     }
 }
