@@ -88,6 +88,16 @@ namespace Mivorio.Empresarial.Tests.DBO
         }
 
         [Fact]
+        public void InserirUsaODialetoDoProprioBancoComOutroRepositorioSqlServerCriadoDepois()
+        {
+            using (var repositorio = new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL))
+            using (new RepositorioBase("Server=127.0.0.1;Database=Empresarial;User Id=sa;Password=x", TipoBanco.SqlServer))
+            {
+                Assert.Equal(1, repositorio.Inserir(NovoScript("/*1*/A", "26.8.0.0", true)));
+            }
+        }
+
+        [Fact]
         public void GerenciadorPostgreSqlLeDataComBarrasComoDiaMesAno()
         {
             var gerenciador = new GerenciadorFirebirdPostgreSql { Descricao = "PG_TRIBUTARIO" };

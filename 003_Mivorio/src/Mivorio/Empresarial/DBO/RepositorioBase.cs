@@ -135,6 +135,9 @@ namespace Mivorio.Empresarial.DBO
 
         private void OpenConnection()
         {
+            // The dialect of DapperExtensions is global: each use takes that of this repository's database.
+            DapperExtensions.DapperExtensions.SqlDialect = _tipoBanco == TipoBanco.PostgreSQL ? (ISqlDialect)new PostgreSqlDialect() : new SqlServerDialect();
+
             if (ConexaoBanco.State == ConnectionState.Closed && ConexaoBanco.State != ConnectionState.Open)
             {
                 ConexaoBanco.Open();
