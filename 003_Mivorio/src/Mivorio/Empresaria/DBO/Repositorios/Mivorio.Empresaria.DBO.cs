@@ -23,16 +23,23 @@ namespace Mivorio.Empresaria.DBO.Repositorios
         {
             var rs = new Recordset();
             rs.Open(query, _conexaoBanco, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockReadOnly);
-            if (rs.RecordCount > 0)
-            { 
-                if (typeof(T).IsPrimitive || typeof(T) == typeof(decimal))
-                {
-                    var valor = rs.Fields.Cast<Field>().First().Value;
-                    return (T) (dynamic) valor;
-                }    
-                return MapearEntidade<T>(rs);
+            try
+            {
+                if (rs.RecordCount > 0)
+                { 
+                    if (typeof(T).IsPrimitive || typeof(T) == typeof(decimal))
+                    {
+                        var valor = rs.Fields.Cast<Field>().First().Value;
+                        return (T) (dynamic) valor;
+                    }    
+                    return MapearEntidade<T>(rs);
+                }
+                return default(T);
             }
-            return default(T);
+            finally
+            {
+                rs.Close();
+            }
         }
 
         private bool VerificarValorValido(dynamic valor)
@@ -125,6 +132,7 @@ namespace Mivorio.Empresaria.DBO.Repositorios
                 yield return MapearEntidade<T>(tabela);
                 tabela.MoveNext();
             }
+            tabela.Close();
         }
 
         public IEnumerable<T> BuscarTodosPorQueryGerador<T>(string filtro)
