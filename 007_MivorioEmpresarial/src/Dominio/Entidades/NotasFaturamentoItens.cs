@@ -99,10 +99,10 @@ namespace Mivorio.Empresarial.Dominio.Entidades
         public int alIpi { get; set; }
 
         [Column(Name = "AL_PIS")]
-        public int alPis { get; set; }
+        public decimal alPis { get; set; }
 
         [Column(Name = "AL_COFINS")]
-        public int alCofins { get; set; }
+        public decimal alCofins { get; set; }
 
         [Column(Name = "PR_REDUCAO")]
         public int prReducao { get; set; }

@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Mivorio.Empresarial.DBO;
+using Mivorio.Empresarial.DBO.Enumeradoes;
+using Mivorio.Empresarial.Dominio.Entidades;
+using Xunit;
+
+namespace Mivorio.Empresarial.Tests.Dominio.Entidades
+{
+    /// <summary>
+    /// An invoice item read by the repository with the entity's own select (NOLOCK left out), from a
+    /// table with the columns it names, all numeric.
+    /// </summary>
+    public class NotasFaturamentoItensTestes
+    {
+        [Fact]
+        public void AliquotasDePisECofinsMantemAsCasasDecimais()
+        {
+            var sql = NotasFaturamentoItens.ObterSQL().Replace("WITH (NOLOCK)", "");
+            var colunas = Regex.Matches(sql, @"(\w+) AS \w+").Cast<Match>().Select(m => m.Groups[1].Value + " numeric");
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_NOTAS_FATURAMENTO_ITENS",
+                $"CREATE TABLE TBL_NOTAS_FATURAMENTO_ITENS ({string.Join(", ", colunas)})",
+                "INSERT INTO TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO, AL_PIS, AL_COFINS) VALUES (1, 1.65, 7.6)");
+
+            using (var repositorio = new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL))
+            {
+                var item = repositorio.BuscarTodosPorQuery<NotasFaturamentoItens>(sql).Single();
+
+                // The standard non-cumulative rates, not cut to whole numbers.
+                Assert.Equal(1.65m, item.alPis);
+                Assert.Equal(7.6m, item.alCofins);
+            }
+        }
+    }
+}
