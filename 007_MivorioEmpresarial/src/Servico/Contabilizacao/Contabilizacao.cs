@@ -454,6 +454,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
                 _utilizarDataImpostoRetido = IsUtilizarDataImpostoRetido(lancamento.CodigoEmpresa);
 
                 var listaCodigoTabelaContabil = new List<Int32>();
+                // Each document starts in header mode; a mode set for an earlier one does not carry over.
+                _contabilizacaoLancamentoItens = false;
+                _contabilizacaoNaturezaEstoque = false;
 
                 // Order of precedence: the document's own table when it has a multiple
                 // configuration, then the tables on its items, then the stock nature tables.
