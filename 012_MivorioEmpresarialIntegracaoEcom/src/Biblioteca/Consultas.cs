@@ -18,9 +18,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.Biblioteca
 
             query.AppendLine("UPDATE TBL_EMPRESAS_ECOMMERCE_LOG_ERROS");
             query.AppendLine("   SET X_RESOLVIDA = 1,");
-            // The date is formatted with the current culture, so the text the database receives
-            // depends on the server's settings.
-            query.AppendLine(String.Format("       DT_ATUALIZACAO = '{0}',", DateTime.Now));
+            query.AppendLine(String.Format("       DT_ATUALIZACAO = '{0:s}',", DateTime.Now));
             query.AppendLine(String.Format("       CD_USUARIOAT = {0}",codigoUsuario));
             query.AppendLine(" WHERE CD_CODIGO in (" + String.Join(",", codigosLogs) + ")");
 
