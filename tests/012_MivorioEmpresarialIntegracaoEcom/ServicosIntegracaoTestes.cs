@@ -66,6 +66,21 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
                 new DataTable(),
                 () => new ServicoPreco(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog));
 
+            /// <summary>The price codes that the ended-promotion query gives on the PostgreSQL stand-in.</summary>
+            public Tuple<string, string[]> PromocoesAcabadas()
+            {
+                var codigos = new List<string>();
+                var execucao = Executar(sql =>
+                {
+                    if (!sql.StartsWith("SELECT  CD_PRECO_ECOMMERCE as CodigoExterno")) return new DataTable();
+                    var linhas = BancoTeste.ConsultarTSql(sql);
+                    codigos.AddRange(linhas.Rows.Cast<DataRow>().Select(x => x[0].ToString()));
+                    return linhas;
+                },
+                () => new ServicoPreco(RepositorioBaseEmpresarial.ObterInstancia, Configuracao, 9).ExecutarIntegracao(OpcaoIntegracao.SemRegistrosLog));
+                return Tuple.Create(execucao.Item1, codigos.ToArray());
+            }
+
             public Tuple<string, string[]> ExportacaoPedidos() => Executar(sql =>
                 sql.StartsWith("SELECT TBL_PEDIDOS.CD_PEDIDO") ? BancoTeste.ConsultarTSql(sql) :
                 sql.StartsWith("SELECT CD_PEDIDO_ECOMMERCE") ? ConsultasTeste.Linhas(new[] { "CD_PEDIDO_ECOMMERCE" }, new object[] { 77L }) :
@@ -136,6 +151,24 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
             Assert.Equal(19.9m, (decimal?)Corpo(pedidos, "PUT /v1/produto_preco/124")["promocional"]);
             Assert.Null((decimal?)Corpo(pedidos, "PUT /v1/produto_preco/125")["promocional"]);
             Assert.Contains(comandos, x => x.StartsWith("UPDATE TBL_PROMOCAO_ECOMMERCE") && x.Contains("CD_PROMOCAO in(7,8,0)"));
+        }
+
+        [Fact]
+        public void PromocaoAcabadaDaCategoriaDevolveSoOsPrecosDaCategoria()
+        {
+            // Promotion 7 on category 20 ended yesterday: product 10 (price code 310) is in it,
+            // product 12 (price code 312) is in category 21.
+            BancoTeste.ConsultarTSql("DROP TABLE IF EXISTS TBL_PROMOCAO_ECOMMERCE, TBL_PROMOCAO_ECOMMERCE_ITENS, TBL_CATEGORIA_MATERIAL, TBL_MATERIAIS_CATEGORIAS, TBL_MATERIAIS_ECOMMERCE, TBL_MATERIAIS_SUBGRUPO, TBL_MATERIAIS; " +
+                "CREATE TABLE TBL_PROMOCAO_ECOMMERCE (CD_PROMOCAO int, DT_FIM timestamp, DT_INTEGRACAO timestamp); INSERT INTO TBL_PROMOCAO_ECOMMERCE VALUES (7, CURRENT_DATE - 1, NULL); " +
+                "CREATE TABLE TBL_PROMOCAO_ECOMMERCE_ITENS (CD_PROMOCAO int, CD_CATEGORIA int, CD_SUBGRUPO int, CD_MATERIAL int); INSERT INTO TBL_PROMOCAO_ECOMMERCE_ITENS VALUES (7, 20, NULL, NULL); " +
+                "CREATE TABLE TBL_CATEGORIA_MATERIAL (CD_CATEGORIA int); INSERT INTO TBL_CATEGORIA_MATERIAL VALUES (20), (21); " +
+                "CREATE TABLE TBL_MATERIAIS_CATEGORIAS (CD_MATERIAL int, CD_CATEGORIA int); INSERT INTO TBL_MATERIAIS_CATEGORIAS VALUES (10, 20), (12, 21); " +
+                "CREATE TABLE TBL_MATERIAIS_ECOMMERCE (CD_MATERIAL int, CD_PRECO_ECOMMERCE int); INSERT INTO TBL_MATERIAIS_ECOMMERCE VALUES (10, 310), (12, 312); " +
+                "CREATE TABLE TBL_MATERIAIS_SUBGRUPO (CD_SUBGRUPO int); CREATE TABLE TBL_MATERIAIS (CD_MATERIAL int, CD_SUBGRUPO int)");
+
+            var codigos = Executar(executor => executor.PromocoesAcabadas(), caminho => Tuple.Create(200, "{\"id\": 1}"), new List<string>()).Item2;
+
+            Assert.Equal(new[] { "310" }, codigos);
         }
 
         [Fact]
