@@ -8,6 +8,7 @@ using Mivorio.Empresarial.BD.Tabelas.Estoque;
 using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
+using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Repositorio.Estoque;
 using Mivorio.Empresarial.Repositorio.Estoque.Cadastros;
@@ -95,6 +96,20 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             var pedidos = new PedidoRepositorio(_contexto).BuscarTodosPedidosIntegracaoApi(1, 1);
 
             Assert.Equal(new[] { 11L }, pedidos.Select(x => x.CodigoPedidoIntegrado).ToArray());
+        }
+
+        [Fact]
+        public void PedidosDeStatusAlteradoSaoSoOsDoStatusPedido()
+        {
+            BancoTeste.Recriar<Pedido>();
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
+                db.Execute("INSERT INTO \"TBL_PEDIDOS\" (\"CD_PEDIDO\", \"CD_STATUS\") VALUES (1, 3), (2, 4)");
+            BancoTeste.RecriarTabela(new[] { 1, 2 }.Select(pedido => new PedidoBaixadoMercos { CodigoEmpresa = 1, CodigoFilial = 1, CodigoPedidoEmpresarial = pedido,
+                CodigoPedidoMercos = 10 + pedido, CodigoStatusEmpresarial = 1, NumeroPlataformaIntegracao = Mivorio.Empresarial.BD.Enumeradores.ETipoPlataformaIntegracao.Mercos }).ToArray());
+            var repositorio = new PedidoRepositorio(_contexto);
+
+            Assert.Equal(new[] { 12L }, repositorio.QueryPedidosStatusAlteradoMercos(1, 1, 4).Select(x => x.CodigoPedidoMercos).ToArray());
+            Assert.Equal(new[] { 11L, 12L }, repositorio.QueryPedidosStatusAlteradoMercos(1, 1).Select(x => x.CodigoPedidoMercos).OrderBy(x => x).ToArray());
         }
 
         [Fact]

@@ -260,7 +260,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
         /// runs. It uses the same status-change rule as the invoice lookup. The result is not a
         /// loaded entity: only three fields are filled, and CodigoStatusEmpresarial holds the
         /// order's current status. Passing this object to AtualizarPedidoBaixadoMercos writes the
-        /// other columns with default values.
+        /// other columns with default values. A statusFiltro keeps only the orders now in that status.
         /// </summary>
         public IQueryable<PedidoBaixadoMercos> QueryPedidosStatusAlteradoMercos(int codigoEmpresa, int codigoFilial, int? statusFiltro = null)
         {
@@ -270,7 +270,8 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos
             where baixado.CodigoEmpresa == codigoEmpresa &&
                     baixado.CodigoFilial == codigoFilial &&
                     baixado.NumeroPlataformaIntegracao != Enumeradores.ETipoPlataformaIntegracao.Nenhum &&
-                    baixado.CodigoStatusEmpresarial != pedido.CodigoStatus
+                    baixado.CodigoStatusEmpresarial != pedido.CodigoStatus &&
+                    (statusFiltro == null || pedido.CodigoStatus == statusFiltro)
             select new PedidoBaixadoMercos()
             {
                 CodigoPedidoEmpresarial = baixado.CodigoPedidoEmpresarial,
