@@ -41,7 +41,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
 
             // ICMS rate is kept only when the operation nature credits ICMS; the FCP rate and the
             // ICMS base and value are copied whether or not it credits. Servico is true for
-            // NotaFiscalItens, the goods type, so it is not true for service lines. ValorContabil
+            // NotaFiscalServico lines only, as in the ICMS record. ValorContabil
             // passes the ST flag as true when the nature credits ICMS-ST or the company's
             // RamoAtividade is Pessoal, while ValorContabilAntigo always passes true for goods, so
             // the two can differ. ICMS-ST adds the line's ST value to its ST adjustment, e.g.
@@ -78,7 +78,7 @@ namespace Mivorio.Empresarial.Repositorio.Exportacoes.Tributario
                 formaPagamento.DescricaoExtensaoContabilFormaPagamento,
                 NumeroTipoEmpresa = empresa.RamoAtividade,
                 NumeroTipoImpostoIntegrado = natureza.NumeroTipoImpostoIntegracao,
-                Servico = item is NotaFiscalItens,
+                Servico = item is NotaFiscalServico,
                 ValorBaseIcms = item is NotaFiscalItens ? ((NotaFiscalItens)item).ValorBaseIcms : 0.00M,
                 ValorBaseIss = item is NotaFiscalServico ? (decimal)item.ValorBaseCalculoIss : 0.00M,
                 ValorContabil = item is NotaFiscalItens ? CalcularValorContabil(item, natureza.CreditaIcmsSt || empresa.RamoAtividade == RamoAtividade.Pessoal) : CalcularValorContabil(item),
