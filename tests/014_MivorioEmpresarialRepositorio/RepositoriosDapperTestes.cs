@@ -12,6 +12,7 @@ using Mivorio.Empresarial.Entities.Faturamento.NotaFiscal;
 using Mivorio.Empresarial.Entities.Padroes;
 using Mivorio.Empresarial.Repositorio.Agco;
 using Mivorio.Empresarial.Repositorio.Contabilidade;
+using Mivorio.Empresarial.Repositorio.Danfe;
 using Mivorio.Empresarial.Repositorio.Faturamentos;
 using Mivorio.Empresarial.Repositorio.Faturamentos.NotaCompra;
 using Mivorio.Empresarial.Repositorio.FilialRepositorio;
@@ -188,6 +189,38 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             {
                 RepositorioBaseEmpresarial.InjetarInstancia(null);
             }
+        }
+
+        [Fact]
+        public void DanfeDaNotaDeVendaCopiaAInscricaoEstadualInteira()
+        {
+            ConsultasTeste.UsarConsultas(sql =>
+            {
+                // The view with the columns the insert reads (codes and the number are integers), the
+                // temporary table with those it names; T-SQL's string + is PostgreSQL's ||.
+                var colunas = Regex.Matches(sql.Substring(sql.IndexOf("SELECT")), @"\b[A-Za-z]+_[A-Z_]+\b").Cast<Match>().Select(m => m.Value.ToUpper())
+                    .Where(c => !c.StartsWith("SRE_") && !c.StartsWith("TBL_")).Distinct();
+                BancoTeste.Executar("DROP TABLE IF EXISTS TMP_NFE_DANFE, SRE_NFE_FATURAMENTO_DANFE, TBL_NOTAS_FATURAMENTO, TBL_LOG_EXPORTACAO_ARQUIVOS",
+                    "CREATE TABLE TMP_NFE_DANFE (" + Regex.Match(sql, @"TMP_NFE_DANFE\(([^)]*)\)").Groups[1].Value.Replace(",", " text,") + " text)",
+                    "CREATE TABLE SRE_NFE_FATURAMENTO_DANFE (" + string.Join(", ", colunas.Select(c => c + (c.StartsWith("CD_") || c == "NR_DOCUMENTO" ? " integer" : " text"))) + ")",
+                    "CREATE TABLE TBL_NOTAS_FATURAMENTO (CD_LANCAMENTO integer, CD_STATUS_NFSE integer)",
+                    "CREATE TABLE TBL_LOG_EXPORTACAO_ARQUIVOS (CD_LANCAMENTO integer, X_NOTA_FISCAL integer)",
+                    "CREATE OR REPLACE FUNCTION iif(boolean, anyelement, anyelement) RETURNS anyelement AS 'SELECT CASE WHEN $1 THEN $2 ELSE $3 END' LANGUAGE SQL",
+                    "CREATE OR REPLACE FUNCTION len(text) RETURNS integer AS 'SELECT length(rtrim($1))' LANGUAGE SQL",
+                    "INSERT INTO SRE_NFE_FATURAMENTO_DANFE (CD_LANCAMENTO, CD_STATUS, NR_DOCUMENTO, CD_STATUS_NFE_RETORNO, DT_EMISSAO, NR_IE_CLIENTE) VALUES (7, 2, 100, 100, '2026-03-10', '9023456781')",
+                    "INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (7, 0)");
+                return BancoTeste.ConsultarTSql(sql.Replace("DBO.", "").Replace("'') + ISNULL", "'') || ISNULL"));
+            });
+            try
+            {
+                new DanfeRepositorio(RepositorioBaseEmpresarial.ObterInstancia).InserirDadosDanfeNotaFiscal(5, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31));
+            }
+            finally
+            {
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
+            }
+
+            Assert.Equal("9023456781", BancoTeste.ConsultarTSql("SELECT NR_IE_CLIENTE FROM TMP_NFE_DANFE WHERE CD_USUARIO = '5'").Rows[0][0]);
         }
 
         [Fact]
