@@ -126,11 +126,10 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                 // remainder counts as free.
                 quantidadeVenda = ObterEstoqueUtilizadoEmVendas(item.CodigoMaterial, item.CodigoLote);
 
-                // The request is also subtracted on the right side, so a lot is taken in full once
-                // the request is at least half of its free balance. Example: stock 10, open sales
-                // 2 and request 5 gives 5 >= 3, so all 8 free units are taken and the remaining
-                // request drops to -3, which ends the loop on the next pass.
-                if (quantidadeInformada >= (item.NumeroEstoque - quantidadeVenda - quantidadeInformada))
+                // A lot is taken in full only when the request covers its whole free balance.
+                // Example: stock 10, open sales 2 and request 5 gives 5 < 8, so 5 units are taken
+                // and the request is used up.
+                if (quantidadeInformada >= (item.NumeroEstoque - quantidadeVenda))
                 {
                     // Stores the lot's free balance (stock minus open sales), and that value is
                     // what the remaining request is then reduced by.
