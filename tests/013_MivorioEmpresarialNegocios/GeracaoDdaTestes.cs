@@ -71,6 +71,33 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.StartsWith("085" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
         }
 
+        /// <summary>
+        /// The same slip of 150.00 (bank 341, factor 1000, free field 1 to 25) given once by its bar
+        /// code and once by its typed line: both J segments carry the 10-digit amount 0000015000.
+        /// </summary>
+        [Fact]
+        public void Banrisul_BoletoPeloCodigoDeBarrasEPelaLinhaDigitavel_SegmentoJLevaOValor()
+        {
+            string Insert(int codigo, string coluna, string valor) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                $"DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, {coluna}, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'341', '20', '{valor}', '2026-03-10', '2026-03-10', 150.00)";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA",
+                Insert(51, "DS_CODIGO_BARRA", "34191" + "1000" + "0000015000" + "1234567890123456789012345"),
+                Insert(52, "DS_LINHA_DIGITAVEL", "34191.23454 67890.123453 67890.123451 1 10000000015000"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 1)");
+
+            var linhas = Linhas(new GeracaoDdaBanrisulServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5), 1, "")
+                .GerarDda().ToString());
+
+            Assert.Equal("0000015000", linhas[2].Substring(26, 10));
+            Assert.Equal("0000015000", linhas[4].Substring(26, 10));
+        }
+
         [Fact]
         public void ItauArquivoUnico_DoisBoletos_TrailerDoArquivoContaAsLinhas()
         {

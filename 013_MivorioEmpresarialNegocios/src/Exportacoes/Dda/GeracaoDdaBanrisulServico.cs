@@ -249,7 +249,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 CodigoBancoDestino = ObterNumeroBancoDestino(remessa),
                 FatorVencimento = ObterSomenteNumeros(remessa.CodigoBarras)?.Substring(5, 4) ?? ObterSomenteNumeros(remessa.LinhaDigitavel)?.Substring(33, 4) ?? "0",
                 DigitoVerificadorCodigoBarra = ObterSomenteNumeros(remessa.CodigoBarras)?.Substring(4, 1) ?? ObterSomenteNumeros(remessa.LinhaDigitavel)?.Substring(32, 1) ?? "0",
-                ValorCodigoBarra = ObterSomenteNumeros(remessa.CodigoBarras)?.Substring(10, 10) ?? ObterSomenteNumeros(remessa.LinhaDigitavel)?.Substring(38, 9) ?? "0",
+                ValorCodigoBarra = ObterSomenteNumeros(remessa.CodigoBarras)?.Substring(9, 10) ?? ObterSomenteNumeros(remessa.LinhaDigitavel)?.Substring(37, 10) ?? "0",
                 CampoLivreCodigoBarra = ObetrCampoLivreCodigoBarra(remessa),
                 IdentificacaoBeneficiario = ObterSomenteNumeros(ObterTipoIncricao(UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjFornecedor)) + remessa.NumeroCpfCnpjFornecedor),
                 IdentificacaoPagador = ObterSomenteNumeros(ObterTipoIncricao(UtilitarioTexto.RemoverFormatacaoCnpjCpf(remessa.NumeroCpfCnpjEmpresa)) + remessa.NumeroCpfCnpjEmpresa),
