@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda;
 using Mivorio.Empresarial.Entities.Financeiro;
+using Mivorio.Empresarial.Negocios;
 using Mivorio.Empresarial.Negocios.Exportacoes.Dda;
 using Mivorio.Empresarial.Tests.Repositorio;
 using Xunit;
@@ -114,6 +117,65 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(8, linhas.Length);
             Assert.StartsWith("341" + "0001" + "5" + Brancos(9) + "000006", linhas[6]);
             Assert.StartsWith("341" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
+        }
+
+        /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>
+        public class ExecutorSafra : MarshalByRefObject
+        {
+            public string GerarDda(int codigo)
+            {
+                IoC.IniciarInstanciasPadroes();
+                DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+                RepositorioBaseEmpresarial.InjetarInstancia(RepositoriosDapperTestes.NovoRepositorioBase());
+                return new GeracaoDdaSafraServico(RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { codigo }, 1).GerarDda().ToString();
+            }
+        }
+
+        /// <summary>
+        /// A transfer (form 01) writes an A and a B segment: the B segment carries the supplier's
+        /// complement, district, city, CEP and state, not the paying company's.
+        /// </summary>
+        [Fact]
+        public void Safra_Transferencia_SegmentoBLevaOEnderecoDoFornecedor()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var remessa = Remessa(61, 150m);
+            remessa.DescricaoFormaPagamentoDda = "01";
+            remessa.BairroEmpresa = "CENTRO";
+            remessa.EnderecoFornecedor = "AV PAULISTA";
+            remessa.NumeroFornecedor = "900";
+            remessa.ComplementoFornecedor = "CONJ 12";
+            remessa.DescricaoBairroFornecedor = "BELA VISTA";
+            remessa.CidadeFornecedor = "SAO PAULO";
+            remessa.CepFornecedor = "01310-100";
+            remessa.UfFornecedor = "SP";
+            remessa.NumeroDocumento = "123";
+            BancoTeste.RecriarTabela(remessa);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS, TBL_ANALISE_CREDITO_CONTAS, TBL_FINANCEIRO_CONTA_CORRENTE_BACEN",
+                "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_LANCAMENTO integer, CD_ID_CONTA_ANALISE_CREDITO_DDA integer)",
+                "CREATE TABLE TBL_ANALISE_CREDITO_CONTAS (CD_ID integer, CD_BACEN integer)",
+                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE_BACEN (CD_BACEN integer, NR_BANCO text)");
+
+            string texto;
+            var dominio = BancoTeste.DominioEmpresarial(nameof(GeracaoDdaTestes), out var configuracao);
+            try
+            {
+                texto = ((ExecutorSafra)dominio.CreateInstanceAndUnwrap(typeof(ExecutorSafra).Assembly.FullName, typeof(ExecutorSafra).FullName)).GerarDda(61);
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(configuracao);
+            }
+
+            var segmentoB = Linhas(texto)[3];
+            Assert.Equal("B", segmentoB.Substring(13, 1));
+            Assert.Equal("CONJ 12", segmentoB.Substring(67, 15).Trim());
+            Assert.Equal("BELA VISTA", segmentoB.Substring(82, 15).Trim());
+            Assert.Equal("SAO PAULO", segmentoB.Substring(97, 20).Trim());
+            Assert.Equal("01310100SP", segmentoB.Substring(117, 10));
         }
 
         /// <summary>
