@@ -23,6 +23,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
         }
 
         /// <summary>
+        /// No pending slip for the agreement: the file holds only the header, numbered 1, with no
+        /// agreement number, and the trailer, numbered 2.
+        /// </summary>
+        [Fact]
+        public void Uniprime_SemBoletosPendentes_SoCabecalhoETrailer()
+        {
+            ConsultasTeste.UsarConsultas(sql => sql.Contains("TBL_EMPRESAS")
+                ? ConsultasTeste.Linhas(new[] { "Codigo", "Nome" }, new object[] { 1, "MIVORIO LTDA" })
+                : ConsultasTeste.Tabela(("CodigoLancamento", typeof(int))));
+
+            var linhas = new GeracaoRemessaUniprimeServico(RepositorioBaseEmpresarial.ObterInstancia, 1, 3).GerarRemessa()
+                .Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(2, linhas.Length);
+            Assert.Equal(new string('0', 20), linhas[0].Substring(26, 20));
+            Assert.EndsWith("000001", linhas[0]);
+            Assert.EndsWith("000002", linhas[1]);
+        }
+
+        /// <summary>
         /// Slips 12 and 13 selected out of 1, 12 and 13. Slip 12: balance 12.50, a 2% fine on 100.00
         /// sent as a value. Slip 13: 1% interest and no fine, payer with an unformatted CNPJ.
         /// </summary>

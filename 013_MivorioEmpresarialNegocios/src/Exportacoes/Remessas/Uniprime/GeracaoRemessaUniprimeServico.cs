@@ -43,7 +43,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Remessas.Uniprime
         {
             return new HeaderRemessaUniprime
             {
-                CodigoEmpresa = _boletosRemessas.FirstOrDefault().NumeroConvenio,
+                CodigoEmpresa = _boletosRemessas.FirstOrDefault()?.NumeroConvenio ?? 0,
                 NomeEmpresa = _empresa.Nome,
                 DataGravacaoArquivo = DateTime.Now,
                 NumeroSequencialRegistro = numeroRegistroSequencial++            
