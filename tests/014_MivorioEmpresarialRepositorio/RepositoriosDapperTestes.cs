@@ -19,6 +19,7 @@ using Mivorio.Empresarial.Repositorio.FilialRepositorio;
 using Mivorio.Empresarial.Repositorio.Financeiro;
 using Mivorio.Empresarial.Repositorio.Materiais;
 using Mivorio.Empresarial.Repositorio.Padroes;
+using Mivorio.Empresarial.Repositorio.Relatorios;
 using Mivorio.Empresarial.Tests.SpedFiscal;
 using Mivorio.Mapper;
 using Npgsql;
@@ -152,6 +153,26 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             var total = Assert.Single(totais);
             Assert.Equal(300, total.CodigoContaContabil);
             Assert.Equal(25.5m, total.ValorTotal);
+        }
+
+        [Fact]
+        public void SaidasDoEstoqueCdoDividemPeloIndiceComoAsEntradas()
+        {
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_NOTAS_FATURAMENTO_ITENS, TBL_NOTAS_FATURAMENTO, TBL_MATERIAIS",
+                "CREATE OR REPLACE FUNCTION month(timestamp) RETURNS int AS 'SELECT EXTRACT(MONTH FROM $1)::int' LANGUAGE SQL",
+                "CREATE OR REPLACE FUNCTION year(timestamp) RETURNS int AS 'SELECT EXTRACT(YEAR FROM $1)::int' LANGUAGE SQL",
+                "CREATE TABLE TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO integer, CD_MATERIAL integer, NR_QUANTIDADE numeric)",
+                "CREATE TABLE TBL_NOTAS_FATURAMENTO (CD_LANCAMENTO integer, CD_STATUS integer, DT_EMISSAO timestamp)",
+                "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL integer, CD_NCM text, NR_INDICE numeric)",
+                "INSERT INTO TBL_MATERIAIS VALUES (1, '10063021', 60)",
+                "INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (5, 2, '2026-03-10')",
+                "INSERT INTO TBL_NOTAS_FATURAMENTO_ITENS VALUES (5, 1, 1200)");
+
+            var saidas = new RelatorioEstoqueCdoRepositorio(NovoRepositorioBase(), 3, 2026).RetornarValorSaldoSaidas(
+                Mivorio.Empresarial.Entities.Faturamento.Enumeradores.TipoDestinoMovimentacao.Todos, new List<string> { "10063021" });
+
+            // 1200 kg sold of a material with index 60 are 20 sacks, the unit of the entry and return queries.
+            Assert.Equal(20m, saidas);
         }
 
         [Fact]

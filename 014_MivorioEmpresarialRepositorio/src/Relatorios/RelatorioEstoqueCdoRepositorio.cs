@@ -148,10 +148,10 @@ namespace Mivorio.Empresarial.Repositorio.Relatorios
         public decimal RetornarValorSaldoSaidas(TipoDestinoMovimentacao tipoDestinoMovimentacao, List<string> ncms, int? valorIndiceFixo = null, bool ignorarIndice = false)
         {
             var query = new StringBuilder();
-            // Sales multiply by the index, while entries and returns divide by it. With quantity
-            // 120 and index 60, this gives 7200 here, but 120/60 = 2 in the entry query. When
-            // ignorarIndice is set, the raw quantity is summed.
-            var indice = ignorarIndice ? "" : "*" + (valorIndiceFixo == null ? "TBL_MATERIAIS.NR_INDICE" : valorIndiceFixo.ToString());
+            // Sales divide by the index, like entries and returns. With quantity 120 and index 60,
+            // this gives 120/60 = 2, as in the entry query. When ignorarIndice is set, the raw
+            // quantity is summed.
+            var indice = ignorarIndice ? "" : "/" + (valorIndiceFixo == null ? "TBL_MATERIAIS.NR_INDICE" : valorIndiceFixo.ToString());
             query.AppendLine("SELECT SUM(TBL_NOTAS_FATURAMENTO_ITENS.NR_QUANTIDADE" + indice + ")");
             query.AppendLine("FROM TBL_NOTAS_FATURAMENTO_ITENS");
             query.AppendLine("INNER JOIN TBL_MATERIAIS ON TBL_MATERIAIS.CD_MATERIAL = TBL_NOTAS_FATURAMENTO_ITENS.CD_MATERIAL");
