@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
@@ -9,10 +12,13 @@ using Mivorio.Empresarial.BD.Tabelas.Estoque.TabelaPreco;
 using Mivorio.Empresarial.BD.Tabelas.Faturamento.Pedidos;
 using Mivorio.Empresarial.BD.Tabelas.Materiais;
 using Mivorio.Empresarial.BD.Tabelas.MercosMobile;
+using Mivorio.Empresarial.BD.Tabelas.ServerApp;
 using Mivorio.Empresarial.Repositorio;
 using Mivorio.Empresarial.Repositorio.Estoque;
 using Mivorio.Empresarial.Repositorio.Estoque.Cadastros;
 using Mivorio.Empresarial.Repositorio.Faturamentos.Pedidos;
+using Mivorio.Empresarial.Repositorio.ServerApp;
+using Npgsql;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.Repositorio
@@ -146,6 +152,36 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             // A pharmaceutical company goes by the tax-suspension expiry.
             BancoTeste.RecriarTabela(new Empresa { Codigo = 1, RamoAtividade = Mivorio.Empresarial.Entities.Empresa.Enum.RamoAtividade.Farmaceutico });
             Assert.Equal(new[] { 1, 3, 2 }, servico.ObterEstoqueLotesKardexDataVencimento(7, 1, 1).Select(x => x.Key).ToArray());
+        }
+
+        [Fact]
+        public void HashDaVersaoGravadoEmPtBrConfereNaMaquinaDeOutraCultura()
+        {
+            // SqlClient reads the catalog, which names the local copy, from the same string (default port).
+            var pg = new NpgsqlConnectionStringBuilder(BancoTeste.ConnectionString);
+            var copiaLocal = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "MivorioEmpresarial", pg.Database + ".sec");
+            BancoTeste.RecriarTabela(new ConfiguracoesServerApp { Codigo = 1, Versao = "2.1.0", DataAtualizacaoSistema = new DateTime(2026, 3, 1, 10, 0, 0) });
+            BancoTeste.Executar("CREATE SCHEMA IF NOT EXISTS sys",
+                "CREATE OR REPLACE VIEW sys.tables AS SELECT oid AS object_id, relname AS name FROM pg_class",
+                "CREATE OR REPLACE VIEW sys.columns AS SELECT attrelid AS object_id, attname AS name FROM pg_attribute");
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes($"Server={pg.Host};User Id={pg.Username};Password={pg.Password};Database={pg.Database}")))
+            {
+                var servico = new BuscarServerAppServico(contexto);
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+                    servico.AtualizarConfiguracoesServerAppHash(servico.ObterConfiguracao());
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+
+                    Assert.True(servico.VersaoEstaConsistente("2.1.0"));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = cultura;
+                    File.Delete(copiaLocal);
+                }
+            }
         }
     }
 }

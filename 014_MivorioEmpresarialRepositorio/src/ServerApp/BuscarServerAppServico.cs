@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -163,10 +164,10 @@ namespace Mivorio.Empresarial.Repositorio.ServerApp
         {
             if (string.IsNullOrWhiteSpace(versao)) return string.Empty;
 
-            // The date is formatted with the current culture, so the same record hashes
-            // differently under another regional setting. Example: version " 2.1.0 " is trimmed to
-            // "2.1.0", then joined with the date text and the salt.
-            var conteudoParaHash = $"{versao.Trim()}{data}{Resources.SALT}";
+            // The date is always formatted as pt-BR, the program's culture, so every machine
+            // hashes the same record alike and hashes already stored still match. Example: version
+            // " 2.1.0 " is trimmed to "2.1.0", then joined with the date text and the salt.
+            var conteudoParaHash = $"{versao.Trim()}{data.ToString(CultureInfo.GetCultureInfo("pt-BR"))}{Resources.SALT}";
 
             using (var sha256 = SHA256.Create())
             {
