@@ -158,7 +158,7 @@ namespace Mivorio.Empresarial.UpdateDB.Services
                         ProgressChanged?.Invoke(Convert.ToInt32(Math.Min((i * 100.00d) / total, 100)));
 
                         // Ignorar comandos utilizados para log/visualização
-                        if (item.StartsWith("PRINT") || item.StartsWith("IF @@ERROR"))
+                        if (commandBase.StartsWith("PRINT") || commandBase.StartsWith("IF @@ERROR"))
                         {
                             continue;
                         }
