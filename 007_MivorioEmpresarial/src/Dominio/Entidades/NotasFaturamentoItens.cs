@@ -87,16 +87,16 @@ namespace Mivorio.Empresarial.Dominio.Entidades
         /// ObterSQL. The property name is the one Dapper matches against.
         /// </summary>
         [Column(Name = "Al_ICMS")]
-        public int alIcms { get; set; }
+        public decimal alIcms { get; set; }
 
         [Column(Name = "Al_ICMS_SUBST")]
-        public int alIcmsSubst { get; set; }
+        public decimal alIcmsSubst { get; set; }
 
         [Column(Name = "AL_MARGEM_SUBST")]
         public int alMargemSubst { get; set; }
 
         [Column(Name = "AL_IPI")]
-        public int alIpi { get; set; }
+        public decimal alIpi { get; set; }
 
         [Column(Name = "AL_PIS")]
         public decimal alPis { get; set; }
@@ -105,7 +105,7 @@ namespace Mivorio.Empresarial.Dominio.Entidades
         public decimal alCofins { get; set; }
 
         [Column(Name = "PR_REDUCAO")]
-        public int prReducao { get; set; }
+        public decimal prReducao { get; set; }
 
         [Column(Name = "PR_COMISSAO")]
         public int prComissao { get; set; }
