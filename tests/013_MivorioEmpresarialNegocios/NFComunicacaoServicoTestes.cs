@@ -1,8 +1,12 @@
 using System;
+using System.Dynamic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Xml;
+using System.Xml.Linq;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
@@ -80,6 +84,24 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 Assert.Equal(Evento,
                     db.Query<string>("SELECT convert_from(\"IM_XML_CANCELAMENTO\", 'UTF8') FROM \"TBL_NOTAS_EMITIDAS\"").Single());
             }
+        }
+
+        [Theory]
+        [InlineData("PreecherDadosGDifIbsMunicipal")]
+        [InlineData("PreecherDadosGDifCbs")]
+        public void DiferimentoDeOutrasNotasTrazPDifEVDifLadoALadoNoGDif(string metodo)
+        {
+            var servico = (NFComunicacaoServico)FormatterServices.GetUninitializedObject(typeof(NFComunicacaoServico));
+            typeof(NFComunicacaoServico).GetField("nameSpace", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(servico, (XNamespace)"http://www.portalfiscal.inf.br/nfcom");
+            dynamic dados = new ExpandoObject();
+            dados.AliquotaDiferimento = (decimal?)10m;
+            dados.ValorDiferimento = (decimal?)5m;
+
+            var gDif = (XElement)typeof(NFComunicacaoServico).GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(OutrasNotasItens), typeof(object) }, null)
+                .Invoke(servico, new object[] { new OutrasNotasItens(), dados });
+
+            Assert.Equal("gDif", gDif.Name.LocalName);
+            Assert.Equal(new[] { "pDif", "vDif" }, gDif.Elements().Select(e => e.Name.LocalName));
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             // N2 uses the current culture, so the two Replace calls assume a dot for groups and a
             // comma for decimals: 1234.5 gives "1.234,50", then "1234,50", then "1234.50". If the
             // value is null, the element is written empty.
-            return new XElement(nameSpace + "pDif", dadosDiferimento.AliquotaDiferimento?.ToString("N2")?.Replace(".", "")?.Replace(",", "."), new XElement(nameSpace + "vDif", dadosDiferimento.ValorDiferimento?.ToString("N2")?.Replace(".", "")?.Replace(",", ".")));
+            return new XElement(nameSpace + "gDif", new XElement(nameSpace + "pDif", dadosDiferimento.AliquotaDiferimento?.ToString("N2")?.Replace(".", "")?.Replace(",", ".")), new XElement(nameSpace + "vDif", dadosDiferimento.ValorDiferimento?.ToString("N2")?.Replace(".", "")?.Replace(",", ".")));
         }
 
         /// <summary>

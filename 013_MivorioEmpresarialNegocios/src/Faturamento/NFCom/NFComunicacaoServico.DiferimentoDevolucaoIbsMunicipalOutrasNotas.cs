@@ -20,8 +20,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             var pDif = dadosDiferimento.AliquotaDiferimento?.ToString("N2").Replace(".", "").Replace(",", ".");
             var vDif = dadosDiferimento.ValorDiferimento?.ToString("N2").Replace(".", "").Replace(",", ".");
 
-            // vDif is nested inside the pDif element, not emitted as a sibling.
-            return new XElement(nameSpace + "pDif", pDif,
+            // pDif and vDif are siblings inside the gDif group.
+            return new XElement(nameSpace + "gDif",
+                new XElement(nameSpace + "pDif", pDif),
                 new XElement(nameSpace + "vDif", vDif)
             );
         }
