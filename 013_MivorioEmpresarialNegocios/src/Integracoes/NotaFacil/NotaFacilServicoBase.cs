@@ -385,7 +385,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
                 CodigoAtividade = servico.ItemListaServico.Length > 25 ? servico.ItemListaServico.Substring(0,25) : servico.ItemListaServico,
                 DescricaoAtividade = servico.DescricaoAtividade.Length > 255 ? servico.DescricaoAtividade.Substring(0,255) : servico.DescricaoAtividade,
                 Quantidade = servico.Quantidade,
-                ValorUnitario = servico.ValorServico,
+                ValorUnitario = servico.ValorServico / servico.Quantidade,
                 ValorIss = servico.ValorIss,
                 ValorTotal = servico.ValorServico - servico.ValorDescontoItem - servico.ValorDescontoRateado
             };
