@@ -136,7 +136,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
             // ignored.
             var codigoBoletos = _financeiroRepositorio.ObterTitulosAReceberParcelaIds(webhooks.Select(b => b.CodigoBoleto).ToList());
 
-            var titulosReceber = _financeiroRepositorio.ObterTitulosAReceber(codigoBoletos.Select(x => x.Codigo).ToList());
+            var titulosReceber = _financeiroRepositorio.ObterTitulosAReceber(codigoBoletos.Select(x => x.CodigoTituloReceber).ToList());
 
             // Each installment's title is found again by code and its invoice code is used. A
             // missing invoice code becomes 0 through GetValueOrDefault.
@@ -148,10 +148,10 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
                 _financeiroRepositorio.CadastrarEntidade(PopularDadosFinanceiroBoletosRetorno(
                     _faturamentoRepositorio.ObterDadosContasAReceber(parcela.CodigoTituloReceber, parcela.NumeroParcela),
                     parcela,
-                    _faturamentoRepositorio.ObterNotaFiscal(titulosReceber.Find(x => x.Codigo == parcela.Codigo).CodigoNotaFaturamento.GetValueOrDefault()),
+                    _faturamentoRepositorio.ObterNotaFiscal(titulosReceber.Find(x => x.Codigo == parcela.CodigoTituloReceber).CodigoNotaFaturamento.GetValueOrDefault()),
                     this._codigoUsuario,
                     webhooks.Find(x => x.CodigoBoleto == parcela.PedidoMundipaggId?.ToString()),
-                    _financeiroRepositorio.ObterEntidade<Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal>(string.Format("CD_LANCAMENTO = {0} AND NR_PARCELA = {1}", titulosReceber.Find(x => x.Codigo == parcela.Codigo).CodigoNotaFaturamento.GetValueOrDefault(), parcela.NumeroParcela))));
+                    _financeiroRepositorio.ObterEntidade<Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal>(string.Format("CD_LANCAMENTO = {0} AND NR_PARCELA = {1}", titulosReceber.Find(x => x.Codigo == parcela.CodigoTituloReceber).CodigoNotaFaturamento.GetValueOrDefault(), parcela.NumeroParcela))));
             });
         }
     }
