@@ -139,16 +139,19 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
             var titulosReceber = _financeiroRepositorio.ObterTitulosAReceber(codigoBoletos.Select(x => x.CodigoTituloReceber).ToList());
 
             // Each installment's title is found again by code and its invoice code is used. A
-            // missing invoice code becomes 0 through GetValueOrDefault.
+            // missing invoice code becomes 0 through GetValueOrDefault; a title issued without an
+            // invoice gives the record its own document number and customer instead.
             codigoBoletos.ForEach(parcela =>
             {
+                var tituloReceber = titulosReceber.Find(x => x.Codigo == parcela.CodigoTituloReceber);
                 // The notification is matched through IdPedidoMundipagg. The installment payment
                 // is looked up with a filter that has the invoice code and installment number
                 // inserted into it.
                 _financeiroRepositorio.CadastrarEntidade(PopularDadosFinanceiroBoletosRetorno(
                     _faturamentoRepositorio.ObterDadosContasAReceber(parcela.CodigoTituloReceber, parcela.NumeroParcela),
                     parcela,
-                    _faturamentoRepositorio.ObterNotaFiscal(titulosReceber.Find(x => x.Codigo == parcela.CodigoTituloReceber).CodigoNotaFaturamento.GetValueOrDefault()),
+                    _faturamentoRepositorio.ObterNotaFiscal(tituloReceber.CodigoNotaFaturamento.GetValueOrDefault())
+                        ?? new Entities.Faturamento.NotaFiscal.NotaFiscal { NumeroDocumento = tituloReceber.NumeroDocumento, CodigoEntidade = tituloReceber.CodigoEntidade },
                     this._codigoUsuario,
                     webhooks.Find(x => x.CodigoBoleto == parcela.PedidoMundipaggId?.ToString()),
                     _financeiroRepositorio.ObterEntidade<Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal>(string.Format("CD_LANCAMENTO = {0} AND NR_PARCELA = {1}", titulosReceber.Find(x => x.Codigo == parcela.CodigoTituloReceber).CodigoNotaFaturamento.GetValueOrDefault(), parcela.NumeroParcela))));
