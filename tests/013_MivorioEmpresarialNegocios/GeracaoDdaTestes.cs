@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
+using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Dda;
 using Mivorio.Empresarial.Entities.Financeiro;
+using Mivorio.Empresarial.Negocios;
 using Mivorio.Empresarial.Negocios.Exportacoes.Dda;
 using Mivorio.Empresarial.Tests.Repositorio;
 using Xunit;
@@ -71,6 +74,33 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.StartsWith("085" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
         }
 
+        /// <summary>
+        /// The same slip of 150.00 (bank 341, factor 1000, free field 1 to 25) given once by its bar
+        /// code and once by its typed line: both J segments carry the 10-digit amount 0000015000.
+        /// </summary>
+        [Fact]
+        public void Banrisul_BoletoPeloCodigoDeBarrasEPelaLinhaDigitavel_SegmentoJLevaOValor()
+        {
+            string Insert(int codigo, string coluna, string valor) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                $"DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, {coluna}, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'341', '20', '{valor}', '2026-03-10', '2026-03-10', 150.00)";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA",
+                Insert(51, "DS_CODIGO_BARRA", "34191" + "1000" + "0000015000" + "1234567890123456789012345"),
+                Insert(52, "DS_LINHA_DIGITAVEL", "34191.23454 67890.123453 67890.123451 1 10000000015000"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 1)");
+
+            var linhas = Linhas(new GeracaoDdaBanrisulServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5), 1, "")
+                .GerarDda().ToString());
+
+            Assert.Equal("0000015000", linhas[2].Substring(26, 10));
+            Assert.Equal("0000015000", linhas[4].Substring(26, 10));
+        }
+
         [Fact]
         public void ItauArquivoUnico_DoisBoletos_TrailerDoArquivoContaAsLinhas()
         {
@@ -87,6 +117,65 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(8, linhas.Length);
             Assert.StartsWith("341" + "0001" + "5" + Brancos(9) + "000006", linhas[6]);
             Assert.StartsWith("341" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
+        }
+
+        /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>
+        public class ExecutorSafra : MarshalByRefObject
+        {
+            public string GerarDda(int codigo)
+            {
+                IoC.IniciarInstanciasPadroes();
+                DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+                RepositorioBaseEmpresarial.InjetarInstancia(RepositoriosDapperTestes.NovoRepositorioBase());
+                return new GeracaoDdaSafraServico(RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { codigo }, 1).GerarDda().ToString();
+            }
+        }
+
+        /// <summary>
+        /// A transfer (form 01) writes an A and a B segment: the B segment carries the supplier's
+        /// complement, district, city, CEP and state, not the paying company's.
+        /// </summary>
+        [Fact]
+        public void Safra_Transferencia_SegmentoBLevaOEnderecoDoFornecedor()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var remessa = Remessa(61, 150m);
+            remessa.DescricaoFormaPagamentoDda = "01";
+            remessa.BairroEmpresa = "CENTRO";
+            remessa.EnderecoFornecedor = "AV PAULISTA";
+            remessa.NumeroFornecedor = "900";
+            remessa.ComplementoFornecedor = "CONJ 12";
+            remessa.DescricaoBairroFornecedor = "BELA VISTA";
+            remessa.CidadeFornecedor = "SAO PAULO";
+            remessa.CepFornecedor = "01310-100";
+            remessa.UfFornecedor = "SP";
+            remessa.NumeroDocumento = "123";
+            BancoTeste.RecriarTabela(remessa);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS, TBL_ANALISE_CREDITO_CONTAS, TBL_FINANCEIRO_CONTA_CORRENTE_BACEN",
+                "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_LANCAMENTO integer, CD_ID_CONTA_ANALISE_CREDITO_DDA integer)",
+                "CREATE TABLE TBL_ANALISE_CREDITO_CONTAS (CD_ID integer, CD_BACEN integer)",
+                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE_BACEN (CD_BACEN integer, NR_BANCO text)");
+
+            string texto;
+            var dominio = BancoTeste.DominioEmpresarial(nameof(GeracaoDdaTestes), out var configuracao);
+            try
+            {
+                texto = ((ExecutorSafra)dominio.CreateInstanceAndUnwrap(typeof(ExecutorSafra).Assembly.FullName, typeof(ExecutorSafra).FullName)).GerarDda(61);
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(configuracao);
+            }
+
+            var segmentoB = Linhas(texto)[3];
+            Assert.Equal("B", segmentoB.Substring(13, 1));
+            Assert.Equal("CONJ 12", segmentoB.Substring(67, 15).Trim());
+            Assert.Equal("BELA VISTA", segmentoB.Substring(82, 15).Trim());
+            Assert.Equal("SAO PAULO", segmentoB.Substring(97, 20).Trim());
+            Assert.Equal("01310100SP", segmentoB.Substring(117, 10));
         }
 
         /// <summary>
