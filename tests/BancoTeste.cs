@@ -23,6 +23,9 @@ namespace Mivorio.Empresarial.Tests
             Environment.GetEnvironmentVariable("MIVORIO_PG")
             ?? "Host=127.0.0.1;Port=5432;Username=mivorio;Password=mivorio;Database=mivorio";
 
+        /// <summary>T-SQL's IIF on the PostgreSQL stand-in.</summary>
+        internal const string FuncaoIif = "CREATE OR REPLACE FUNCTION iif(boolean, anyelement, anyelement) RETURNS anyelement AS 'SELECT CASE WHEN $1 THEN $2 ELSE $3 END' LANGUAGE SQL";
+
         /// <summary>The linq2db options of the code (SQL Server) for this database; DefaultDataProvider gives PostgreSQL.</summary>
         internal static LinqToDbConnectionOptions Opcoes() => Opcoes(ConnectionString);
 

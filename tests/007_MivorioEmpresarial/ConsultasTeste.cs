@@ -98,7 +98,7 @@ namespace Mivorio.Empresarial.Tests.SpedFiscal
                 "CREATE TABLE TBL_NOTAS_EMITIDAS_ITENS (CD_NOTA int, CD_MATERIAL int, VL_TOTAL numeric)",
                 "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL int, X_SERVICO int)",
                 "CREATE TABLE TBL_TIPO_DOCUMENTOS (CD_TIPODOCUMENTO int, CD_OPERACAO int)",
-                "CREATE OR REPLACE FUNCTION iif(boolean, anyelement, anyelement) RETURNS anyelement AS 'SELECT CASE WHEN $1 THEN $2 ELSE $3 END' LANGUAGE SQL",
+                BancoTeste.FuncaoIif,
                 "INSERT INTO TBL_NOTAS_EMITIDAS VALUES (1, 1, 40, 2)",
                 "INSERT INTO TBL_NOTAS_EMITIDAS_ITENS VALUES (1, 9, 100)",
                 "INSERT INTO TBL_MATERIAIS VALUES (9, 1)",

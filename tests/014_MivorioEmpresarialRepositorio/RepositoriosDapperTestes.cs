@@ -226,7 +226,7 @@ namespace Mivorio.Empresarial.Tests.Repositorio
                     "CREATE TABLE SRE_NFE_FATURAMENTO_DANFE (" + string.Join(", ", colunas.Select(c => c + (c.StartsWith("CD_") || c == "NR_DOCUMENTO" ? " integer" : " text"))) + ")",
                     "CREATE TABLE TBL_NOTAS_FATURAMENTO (CD_LANCAMENTO integer, CD_STATUS_NFSE integer)",
                     "CREATE TABLE TBL_LOG_EXPORTACAO_ARQUIVOS (CD_LANCAMENTO integer, X_NOTA_FISCAL integer)",
-                    "CREATE OR REPLACE FUNCTION iif(boolean, anyelement, anyelement) RETURNS anyelement AS 'SELECT CASE WHEN $1 THEN $2 ELSE $3 END' LANGUAGE SQL",
+                    BancoTeste.FuncaoIif,
                     "CREATE OR REPLACE FUNCTION len(text) RETURNS integer AS 'SELECT length(rtrim($1))' LANGUAGE SQL",
                     "INSERT INTO SRE_NFE_FATURAMENTO_DANFE (CD_LANCAMENTO, CD_STATUS, NR_DOCUMENTO, CD_STATUS_NFE_RETORNO, DT_EMISSAO, NR_IE_CLIENTE) VALUES (7, 2, 100, 100, '2026-03-10', '9023456781')",
                     "INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (7, 0)");

@@ -154,7 +154,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.PequenasEmpresas.MundiPagg
                         ?? new Entities.Faturamento.NotaFiscal.NotaFiscal { NumeroDocumento = tituloReceber.NumeroDocumento, CodigoEntidade = tituloReceber.CodigoEntidade },
                     this._codigoUsuario,
                     webhooks.Find(x => x.CodigoBoleto == parcela.PedidoMundipaggId?.ToString()),
-                    _financeiroRepositorio.ObterEntidade<Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal>(string.Format("CD_LANCAMENTO = {0} AND NR_PARCELA = {1}", titulosReceber.Find(x => x.Codigo == parcela.CodigoTituloReceber).CodigoNotaFaturamento.GetValueOrDefault(), parcela.NumeroParcela))));
+                    _financeiroRepositorio.ObterEntidade<Entities.Faturamento.NotaFiscal.PagamentoParcelaNotaFiscal>(string.Format("CD_LANCAMENTO = {0} AND NR_PARCELA = {1}", tituloReceber.CodigoNotaFaturamento.GetValueOrDefault(), parcela.NumeroParcela))));
             });
         }
     }
