@@ -52,6 +52,13 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
         }
 
         [Fact]
+        public void RequisicaoLevaOTotalDosItensProdutosEServicosInteiro()
+        {
+            // "@VL_TOTAL_ITEM" não corta "@VL_TOTAL_ITEM_PRODUTOS_SERVICOS" em VL_PRODUTOS_PRODUTOS_SERVICOS.
+            Assert.Equal("VL_PRODUTOS_SERVICOS+VL_PRODUTOS", new ContabilizacaoRegraRequisicao().ObterRegra("@VL_TOTAL_ITEM_PRODUTOS_SERVICOS+@VL_TOTAL_ITEM"));
+        }
+
+        [Fact]
         public void ItensDaRequisicaoZeramODescontoDaBaixa()
         {
             // "@VL_DESCONTO" não corta "@VL_DESCONTO_BAIXA" em VL_DESCONTO_RATEADO_BAIXA.

@@ -10,6 +10,7 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
         {
             // @VL_PRODUTOS and @VL_SERVICOS are zeroed before @VL_TOTAL_ITEM and @VL_TOTAL_SERVICO
             // are renamed to them. The new names carry no "@", so they survive the zeroing.
+            // @VL_TOTAL_ITEM_PRODUTOS_SERVICOS is renamed before "@VL_TOTAL_ITEM" can cut it short.
             return regra.Replace("@VL_ADUANEIRO", "0")
                         .Replace("@VL_DESCONTO_BAIXA", "0")
                         .Replace("@VL_DESCONTO_RATEADO", "@VL_DESCONTO")
@@ -25,9 +26,9 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
                         .Replace("@VL_PAGAMENTO", "0")
                         .Replace("@VL_PRODUTOS", "0")
                         .Replace("@VL_SERVICOS", "0")
+                        .Replace("@VL_TOTAL_ITEM_PRODUTOS_SERVICOS", "@VL_PRODUTOS_SERVICOS")
                         .Replace("@VL_TOTAL_ITEM", "VL_PRODUTOS")
                         .Replace("@VL_TOTAL_SERVICO", "VL_SERVICOS")
-                        .Replace("@VL_TOTAL_ITEM_PRODUTOS_SERVICOS", "@VL_PRODUTOS_SERVICOS")
                         .Replace("@", "")
                         .Replace(",", ".");
         }
