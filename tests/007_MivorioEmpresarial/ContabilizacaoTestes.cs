@@ -168,7 +168,7 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
                     "VL_ISENTAS_ICMS VL_CUSTO_MEDIO NR_QUANTIDADE VL_OUTRAS"))
                 .Concat(Tabela("TBL_NOTAS_FATURAMENTO_SERVICOS", "CD_LANCAMENTO CD_SERVICO CD_CME", "VL_DESCONTO_RATEADO VL_DESCONTO_ITEM VL_COFINS VL_CSLL VL_INSS VL_IRRF VL_ISS " +
                     "VL_PIS VL_COFINS_RETIDO VL_CSLL_RETIDO VL_INSS_RETIDO VL_IRRF_RETIDO VL_ISS_RETIDO VL_PIS_RETIDO VL_TOTAL"))
-                .Concat(Tabela("TBL_MATERIAIS", "CD_MATERIAL CD_CONTA_CONTABIL_DESPESA"))
+                .Concat(Tabela("TBL_MATERIAIS", "CD_MATERIAL CD_CONTA_CTB_APRAZO"))
                 .Concat(Tabela("TBL_CME", "CD_CME"))
                 .Concat(Tabela("TBL_CME_CONTABILIZACAO", "CD_CME CD_FILIAL"))
                 .Concat(new[]
@@ -181,6 +181,30 @@ namespace Mivorio.Empresarial.Tests.Servico.Contabilizacao
 
             // Two materials, one account each: together they carry the invoice's 30 once.
             Assert.Equal(30m, Somar(origem, tabelas, "VL_OUTRAS"));
+        }
+
+        [Fact]
+        public void OrigemDaNotaVendaCreditaAContaDoMaterialEDebitaADespesa()
+        {
+            var tabelas = Tabela("TBL_NOTAS_FATURAMENTO", "CD_LANCAMENTO CD_FILIAL")
+                .Concat(Tabela("TBL_NOTAS_FATURAMENTO_ITENS", "CD_LANCAMENTO CD_MATERIAL CD_CME", "VL_BASE_ICMS VL_BASE_ICMS_SUBST VL_BASE_II VL_BASE_IPI VL_ICMS VL_ICMS_DESONERADO " +
+                    "VL_ICMS_SUBST VL_IPI VL_FRETE VL_FRETE_FOB VL_SEGURO VL_DESCONTO_RATEADO VL_DESCONTO_ITEM VL_COFINS VL_PIS VL_II VL_TOTAL VL_FCP_ICMS VL_FCP_ST " +
+                    "VL_ISENTAS_ICMS VL_CUSTO_MEDIO NR_QUANTIDADE VL_OUTRAS"))
+                .Concat(Tabela("TBL_NOTAS_FATURAMENTO_SERVICOS", "CD_LANCAMENTO CD_SERVICO CD_CME", "VL_DESCONTO_RATEADO VL_DESCONTO_ITEM VL_COFINS VL_CSLL VL_INSS VL_IRRF VL_ISS " +
+                    "VL_PIS VL_COFINS_RETIDO VL_CSLL_RETIDO VL_INSS_RETIDO VL_IRRF_RETIDO VL_ISS_RETIDO VL_PIS_RETIDO VL_TOTAL"))
+                .Concat(Tabela("TBL_MATERIAIS", "CD_MATERIAL CD_CONTA_CONTABIL_DESPESA CD_CONTA_CTB_APRAZO"))
+                .Concat(Tabela("TBL_CME", "CD_CME"))
+                .Concat(Tabela("TBL_CME_CONTABILIZACAO", "CD_CME CD_FILIAL"))
+                .Concat(new[]
+                {
+                    "INSERT INTO TBL_NOTAS_FATURAMENTO VALUES (702, 2)",
+                    "INSERT INTO TBL_NOTAS_FATURAMENTO_ITENS (CD_LANCAMENTO, CD_MATERIAL, VL_TOTAL) VALUES (702, 1, 100)",
+                    "INSERT INTO TBL_MATERIAIS VALUES (1, 81, 91)"
+                }).ToArray();
+
+            // A sale on term (payment type 1) credits the material's term account, not its expense account.
+            Assert.Equal(91m, Somar(new ContabilizacaoValorOrigemNotaVendaProdutoServico(TipoContaContabil.Credito, 702, 7, new ContabilizacaoRegraNotaVenda()), tabelas, "CAST(CD_CONTA_CONTABIL AS numeric)"));
+            Assert.Equal(81m, Somar(new ContabilizacaoValorOrigemNotaVendaProdutoServico(TipoContaContabil.Debito, 702, 7, new ContabilizacaoRegraNotaVenda()), tabelas, "CAST(CD_CONTA_CONTABIL AS numeric)"));
         }
     }
 }

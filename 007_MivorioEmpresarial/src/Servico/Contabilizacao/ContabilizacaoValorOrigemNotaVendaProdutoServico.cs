@@ -21,16 +21,16 @@ namespace Mivorio.Empresarial.Servico.Contabilizacao
         {
             string nomeCampo = "";
 
-            // The payment type rule matches the purchase queries: types 1 and 2 take the
-            // deferred-payment debit column, and the credit side always takes the expense account.
+            // As in the subgroup query of the sale: types 1 and 2 take the deferred-payment column
+            // on the credit side, and the debit side always takes the expense account.
             if (codigoTipoPagamento == (int)TiposPagamentoNfeSaida.Prazo || codigoTipoPagamento == (int)TiposPagamentoNfeSaida.PrazoFaturado)
             {
-                nomeCampo = _tipoContaContabil == TipoContaContabil.Debito ? "CD_CONTA_CTB_APRAZO" : "CD_CONTA_CONTABIL_DESPESA";
+                nomeCampo = _tipoContaContabil == TipoContaContabil.Credito ? "CD_CONTA_CTB_APRAZO" : "CD_CONTA_CONTABIL_DESPESA";
 
             }
             else
             {
-                nomeCampo = _tipoContaContabil == TipoContaContabil.Debito ? "CD_CONTA_CTB" : "CD_CONTA_CONTABIL_DESPESA";
+                nomeCampo = _tipoContaContabil == TipoContaContabil.Credito ? "CD_CONTA_CTB" : "CD_CONTA_CONTABIL_DESPESA";
 
             }
 
