@@ -127,7 +127,7 @@ namespace Mivorio.Empresarial.Servico.Cidasc
                 // even if the cancellation succeeded remotely.
                 if (response?.Mensagem != null && (response.Mensagem.Count > 0 && response.Mensagem[0] == "Movimentação de agrotóxico cancelada com sucesso"))
                 {
-                    method.DeletarReceituarioTransmitido(codigoEmpresa, codigoFilial, codigoLancamento, ItemLancamento, tipoOperacao);
+                    method.DeletarReceituarioTransmitido(codigoEmpresa, codigoFilial, codigoLancamento, ItemLancamento, tipoOperacao, movimentacaoAgrotoxico.Operacao);
                 }
                 return response;
             }

@@ -48,11 +48,11 @@ namespace Mivorio.Empresarial.Servico.Cidasc
             }
         }
 
-        public void DeletarReceituarioTransmitido(int codigoEmpresa, int codigoFilial, int codigoLancamento, int ItemLancamento, string tipoOperacao)
+        public void DeletarReceituarioTransmitido(int codigoEmpresa, int codigoFilial, int codigoLancamento, int ItemLancamento, string tipoOperacao, string fluxo)
         {
             try
             {
-                repositorio.Query(string.Format("DELETE FROM TBL_MOVIMENTACOES_AGROTOXICOS_TRANSMITIDOS WHERE CD_EMPRESA = {0} AND CD_FILIAL = {1} AND DS_TIPO_OPERACAO = '{2}' AND CD_ITEM = {3} AND CD_LANCAMENTO = {4}", codigoEmpresa, codigoFilial, EscaparTexto(tipoOperacao), ItemLancamento, codigoLancamento));
+                repositorio.ExecutarComandoDireto(new Dapper.CommandDefinition(string.Format("DELETE FROM TBL_MOVIMENTACOES_AGROTOXICOS_TRANSMITIDOS WHERE CD_EMPRESA = {0} AND CD_FILIAL = {1} AND DS_TIPO_OPERACAO = '{2}' AND CD_ITEM = {3} AND CD_LANCAMENTO = {4} AND DS_FLUXO = @fluxo", codigoEmpresa, codigoFilial, EscaparTexto(tipoOperacao), ItemLancamento, codigoLancamento), new { fluxo }));
             }
             catch (Exception)
             {
