@@ -410,10 +410,10 @@ namespace Mivorio.Empresarial.Entities.Cte
 		public int? CodigoTabelaContabil { get; set; }
 
 		[Column(Name = "VL_IRRF_RETIDO")]
-		public int ValorIRRFRetido { get; set; }
+		public decimal ValorIRRFRetido { get; set; }
 
 		[Column(Name = "VL_CSLL_RETIDO")]
-		public int ValorCSLLRetido { get; set; }
+		public decimal ValorCSLLRetido { get; set; }
 
 		[Column(Name = "VL_BASE_IBS_MUNICIPAL")]
 		public decimal ValorBaseIbsMunicipal { get; set; }
