@@ -23,6 +23,7 @@ using ItauLote = Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Lote;
 using Safra = Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos;
 using Santander = Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos;
 using Sicoob = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob.SegementoJJ52;
+using SicoobDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob;
 using Sicredi = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi;
 using UniprimeDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime;
 
@@ -280,6 +281,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Itaú lote CEP", new ItauLote.HeaderLote { Cep = 1310100 }, 213, "01310100" },
             new object[] { "Itaú J", new Itau.SegmentoJ { NomeFavorecido = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Sicoob J", new Sicoob.SegmentoJ { NomeCedente = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
+            new object[] { "Sicoob W", new SicoobDda.SegmentoW { NumeroLote = 1 }, 1, "756" + "0001" },
             new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             // Santander N1 is written from the line's column 111: its column 31 is the line's 141.
             new object[] { "Santander N1", new Santander.SegmentoN1 { CodigoReceitaTributo = "2100", IdentificacaoContribuinte = "12345678000190",
