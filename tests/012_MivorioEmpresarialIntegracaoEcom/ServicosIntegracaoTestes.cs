@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using Mivorio.Ecommerce.Enumeradores;
 using Mivorio.Empresarial.DBO;
@@ -131,6 +133,23 @@ namespace Mivorio.Empresarial.Tests.IntegracaoEcommerce
                 "CD_IMAGEM_ECOMMERCE int, DS_URL_IMAGEM text, NR_TIPO_IMAGEM int, X_PRINCIPAL int, DT_CADASTRO timestamp, DT_ATUALIZACAO timestamp, CD_USUARIO int, CD_USUARIOAT int); " +
                 insercao + "; SELECT NR_TIPO_IMAGEM FROM TBL_MATERIAIS_ECOMMERCE_IMAGEM").Rows.Cast<DataRow>().Single()[0]);
             Assert.Equal(6, (int)Corpo(pedidos, "PUT /v1/produto_estoque/4321")["quantidade_disponivel"]);
+        }
+
+        [Fact]
+        public void PesquisaDeImagensDaOCodigoDaImagemNaLojaComoCodigoExterno()
+        {
+            // Picture 5 of product 10 is picture 901 in the store; the product is 4321 there.
+            var servico = FormatterServices.GetUninitializedObject(typeof(ServicoImagemProduto));
+            var sql = (string)typeof(ServicoImagemProduto).GetMethod("RetornarSqlPesquisaImagens", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(servico, new object[] { null });
+
+            var imagem = BancoTeste.ConsultarTSql("DROP TABLE IF EXISTS TBL_MATERIAIS_ECOMMERCE_IMAGEM, TBL_MATERIAIS_ECOMMERCE; " +
+                "CREATE TABLE TBL_MATERIAIS_ECOMMERCE_IMAGEM (CD_IMAGEM int, CD_MATERIAL int, CD_IMAGEM_ECOMMERCE int, DS_URL_IMAGEM text, X_PRINCIPAL int, NR_TIPO_IMAGEM int); " +
+                "INSERT INTO TBL_MATERIAIS_ECOMMERCE_IMAGEM VALUES (5, 10, 901, 'produto/foto.png', 1, 1); " +
+                "CREATE TABLE TBL_MATERIAIS_ECOMMERCE (CD_MATERIAL int, CD_MATERIAL_ECOMMERCE bigint, DT_ATUALIZACAO timestamp); INSERT INTO TBL_MATERIAIS_ECOMMERCE VALUES (10, 4321, NULL); " +
+                sql).Rows.Cast<DataRow>().Single();
+
+            Assert.Equal("901", imagem["CodigoExterno"].ToString());
+            Assert.Equal("4321", imagem["CodigoExternoProduto"].ToString());
         }
 
         [Fact]

@@ -123,7 +123,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
 
             query.AppendLine("SELECT TBL_MATERIAIS_ECOMMERCE_IMAGEM.CD_IMAGEM as Codigo,");
             query.AppendLine("       DS_URL_IMAGEM as CaminhoImagem,");            
-            query.AppendLine("       CD_MATERIAL_ECOMMERCE as CodigoExterno,");
+            query.AppendLine("       TBL_MATERIAIS_ECOMMERCE_IMAGEM.CD_IMAGEM_ECOMMERCE as CodigoExterno,");
             query.AppendLine("       TBL_MATERIAIS_ECOMMERCE.CD_MATERIAL_ECOMMERCE as CodigoExternoProduto,");
             query.AppendLine("       TBL_MATERIAIS_ECOMMERCE.CD_MATERIAL as CodigoProduto,");
             query.AppendLine("       1 as Posicao,");
