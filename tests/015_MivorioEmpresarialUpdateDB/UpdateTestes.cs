@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using Mivorio.Empresarial.UpdateDB.Services;
 using Xunit;
 
@@ -15,6 +17,23 @@ namespace Mivorio.Empresarial.Tests.UpdateDB
         public void RetornarVersaoCorrigidaDaDoisDigitosACadaParteDaVersao(string versao, string esperado)
         {
             Assert.Equal(esperado, Update.RetornarVersaoCorrigida(versao));
+        }
+
+        /// <summary>
+        /// A procedure or view without encryption, padded as UpdateDatabase pads a script before
+        /// splitting it on GO, gets WITH ENCRYPTION before its AS.
+        /// </summary>
+        [Fact]
+        public void ProcedureEViewSemCriptografiaGanhamWithEncryptionAntesDoAs()
+        {
+            Func<string, string> tratar = script =>
+            {
+                var item = script.Replace("\r\n", " \r\n ").Replace("\t", " ").Replace("\n", " \n ").Split(new[] { " GO " }, StringSplitOptions.RemoveEmptyEntries)[0];
+                return (string)typeof(Update).GetMethod("TratarComando", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Update(), new object[] { item, item.Trim() });
+            };
+
+            Assert.Matches(@"^CREATE PROCEDURE SP_TESTE\s+WITH ENCRYPTION\s+AS\s+SELECT 1", tratar("CREATE PROCEDURE SP_TESTE\r\nAS\r\nSELECT 1\r\nGO\r\n"));
+            Assert.Matches(@"^CREATE VIEW VW_TESTE\s+WITH ENCRYPTION\s+AS\s+SELECT 1", tratar("CREATE VIEW VW_TESTE\r\nAS\r\nSELECT 1\r\nGO\r\n"));
         }
     }
 }

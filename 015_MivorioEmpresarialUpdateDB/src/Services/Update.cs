@@ -428,16 +428,17 @@ namespace Mivorio.Empresarial.UpdateDB.Services
         {
             if ((item.StartsWith("CREATE VIEW") || item.StartsWith("ALTER VIEW")) && !item.Contains("WITH ENCRYPTION"))
             {
-                // Whichever pattern sits later wins. If neither is found both indexes are -1, and
-                // Insert then throws ArgumentOutOfRangeException, which the caller catches and
-                // records as a failure of the command.
-                command = item.Insert(Math.Max(item.IndexOf("\r\nAS"), item.IndexOf(" AS \r\n")), " WITH ENCRYPTION ");
+                // The patterns are "\r\nAS" and " AS \r\n" as UpdateDatabase pads line breaks
+                // before splitting. Whichever pattern sits later wins. If neither is found both
+                // indexes are -1, and Insert then throws ArgumentOutOfRangeException, which the
+                // caller catches and records as a failure of the command.
+                command = item.Insert(Math.Max(item.IndexOf("\r \n  AS"), item.IndexOf(" AS  \r \n")), " WITH ENCRYPTION ");
             }
             else if ((item.StartsWith("CREATE PROCEDURE") || item.StartsWith("ALTER PROCEDURE")) && !item.Contains("WITH ENCRYPTION"))
             {
-                // Here only "\r\nAS" is searched for. A procedure whose AS does not open a line
-                // gives -1, and Insert throws.
-                command = item.Insert(item.IndexOf("\r\nAS"), " WITH ENCRYPTION ");
+                // Here only "\r\nAS", padded as above, is searched for. A procedure whose AS does
+                // not open a line gives -1, and Insert throws.
+                command = item.Insert(item.IndexOf("\r \n  AS"), " WITH ENCRYPTION ");
             }
 
             return command;
