@@ -314,13 +314,12 @@ namespace Mivorio.Empresarial.Negocios.Estoque
                 quantidadeVenda = ObterEstoqueUtilizadoEmVendas(codigoMaterial, Convert.ToInt32(codigoLote), Convert.ToInt32(codigoAlmoxarifado));
 
                 // Passing with open sales taken off counts as enough stock. If that fails, the
-                // gross balance below is still checked, so in practice only the gross test decides
-                // the outcome.
+                // gross balance below is not checked, so the request fails.
                 if (estoqueDisponivel - quantidadeVenda >= quantidadeSolicitada)
                     return;
             }
 
-            if (estoqueDisponivel >= quantidadeSolicitada)
+            if (!validaQuantidadeVendasAbertas && estoqueDisponivel >= quantidadeSolicitada)
                 return;
 
             var msg = new StringBuilder();
