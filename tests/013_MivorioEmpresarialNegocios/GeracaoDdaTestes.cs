@@ -101,6 +101,31 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("0000015000", linhas[4].Substring(26, 10));
         }
 
+        /// <summary>
+        /// A tax payment (form 22) of a company whose tax code is none of 1, 2 and 3 has no N segment
+        /// to write: beside a slip (form 20), only the slip is flagged as sent.
+        /// </summary>
+        [Fact]
+        public void Banrisul_TributoSemTipoDeDarf_NaoMarcaAParcelaComoEnviada()
+        {
+            string Insert(int codigo, string forma) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'341', '{forma}', '2026-03-10', '2026-03-10', 150.00)";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(71, "20"), Insert(72, "22"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer",
+                "INSERT INTO TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_ID, X_GEROU_DDA) VALUES (71, 0), (72, 0)");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 4)");
+
+            new GeracaoDdaBanrisulServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5), 1, "").GerarDda();
+
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
+                Assert.Equal(new[] { 1, 0 }, db.Query<int>("SELECT X_GEROU_DDA FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY CD_ID"));
+        }
+
         [Fact]
         public void ItauArquivoUnico_DoisBoletos_TrailerDoArquivoContaAsLinhas()
         {

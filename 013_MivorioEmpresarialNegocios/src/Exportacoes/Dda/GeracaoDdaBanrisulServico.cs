@@ -145,10 +145,13 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
         private void GerarTextoSegmentoN(DadosFinanceiroDdaRemessa financeiroDdaRemessa)
         {
+            // The code 3 selects the simplified tax slip, and 1 or 2 select the normal one. Any
+            // other value writes and counts nothing, so the installment is not marked as sent.
+            if (_tipoDarf < 1 || _tipoDarf > 3)
+                return;
+
             _contadorSegmento++;
 
-            // The code 3 selects the simplified tax slip, and 1 or 2 select the normal one. Any
-            // other value increments the counter and appends an empty line with no segment text.
             if (_tipoDarf == 3)
             {
                 ConteudoLinha linhaSegmentoNDarfSimples = PopularSegmentoNDarfSimples(financeiroDdaRemessa);
