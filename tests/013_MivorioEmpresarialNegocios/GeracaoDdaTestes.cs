@@ -144,6 +144,29 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.StartsWith("341" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
         }
 
+        /// <summary>
+        /// A slip of 150.00 given by a valid typed line: the J segment's face value keeps the cents
+        /// of the bar code's amount, 15000.
+        /// </summary>
+        [Fact]
+        public void ItauArquivoUnico_BoletoDeValorRedondo_SegmentoJLevaOValorEmCentavos()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var remessa = Remessa(81, 150m);
+            remessa.LinhaDigitavel = "34191.23454 67890.123457 67890.123457 1 10000000015000";
+            BancoTeste.RecriarTabela(remessa);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+
+            string[] linhas;
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
+                linhas = Linhas(new GeracaoDdaItauArquivoUnicoServico(contexto, RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { 81 }, 1)
+                    .GerarDda().ToString());
+
+            Assert.Equal("J", linhas[2].Substring(13, 1));
+            Assert.Equal("000000000015000", linhas[2].Substring(99, 15));
+        }
+
         /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>
         public class ExecutorSafra : MarshalByRefObject
         {

@@ -380,7 +380,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                     CampoLivre = Utilidades.ExtrairCampoLivre(codigoBarraConvertido) ?? "0",
                     NomeFavorecido = remessa.NomeFornecedor.ToUpper(),
                     DataVencimento = remessa.DataVencimento.ToString("ddMMyyyy"),
-                    ValorTitulo = ObterSomenteNumeros((Utilidades.ConverterDouble(Utilidades.ExtrairValor(codigoBarraConvertido)) / 100.0).ToString()),
+                    ValorTitulo = ObterSomenteNumeros((Utilidades.ConverterDouble(Utilidades.ExtrairValor(codigoBarraConvertido)) / 100.0).ToString("0.00")),
                     Descontos = ObterSomenteNumeros(remessa.ValorDescontoCalculado.ToString()) ?? "0",
                     Acrescimos = ObterSomenteNumeros(remessa.ValorMultaCalculado.ToString()) ?? "0",
                     DataPagamento = ObterSomenteNumeros(remessa.DataPagamento == default ? remessa.DataVencimento.ToShortDateString() : remessa.DataPagamento.ToShortDateString()),
