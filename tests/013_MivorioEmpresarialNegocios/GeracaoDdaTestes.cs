@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
@@ -124,6 +126,40 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             using (var db = new DataConnection(BancoTeste.Opcoes()))
                 Assert.Equal(new[] { 1, 0 }, db.Query<int>("SELECT X_GEROU_DDA FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY CD_ID"));
+        }
+
+        /// <summary>
+        /// A slip of 150.00 (form 20) and an installment of 200.50 with no payment form, which no
+        /// segment carries: the batch trailer totals only the slip.
+        /// </summary>
+        [Fact]
+        public void Banrisul_ParcelaSemSegmento_TrailerDoLoteSomaSoOsValoresEscritos()
+        {
+            string Insert(int codigo, string forma, string valor) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'341', {forma}, '2026-03-10', '2026-03-10', {valor})";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(73, "'20'", "150.00"), Insert(74, "NULL", "200.50"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 1)");
+
+            // The program runs in pt-BR (Bootstrapper), and the total is written by the culture.
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                var linhas = Linhas(new GeracaoDdaBanrisulServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5), 1, "")
+                    .GerarDda().ToString());
+
+                Assert.Equal("000000000000015000", linhas[4].Substring(23, 18));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
         }
 
         [Fact]

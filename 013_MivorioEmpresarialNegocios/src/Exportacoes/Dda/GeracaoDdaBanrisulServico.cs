@@ -24,6 +24,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         private readonly int _tipoDarf;
         private TituloPagarParcela _dadosTituloPagarRemessa;
         private int _contadorSegmento;
+        private decimal _somatorioValoresEscritos;
 
         public GeracaoDdaBanrisulServico(IRepositorioBase repositorioBase, DateTime dataHora, int codigoEmpresa,
             string filtroLancamentos)
@@ -90,7 +91,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             new TrailerLote
             {
                 QuantidadeLotes = (_contadorSegmento + 2).ToString(),
-                SomatorioValores = _dadosRemessa.Sum(x => x.ValorParcela).ToString().Replace(",", "")
+                SomatorioValores = _somatorioValoresEscritos.ToString().Replace(",", "")
             };
 
         private void GerarTextoSegmentos()
@@ -130,8 +131,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
                 // This runs per installment while the file is still being built, so a later
                 // exception leaves earlier installments marked even though no text is returned.
+                // Only an installment written here counts in the batch trailer's total.
                 if (_contadorSegmento != segmentosAntes)
+                {
                     _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
+                    _somatorioValoresEscritos += financeiroDdaRemessa.ValorParcela;
+                }
             }
         }
 
