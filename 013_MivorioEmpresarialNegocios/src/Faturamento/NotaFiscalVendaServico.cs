@@ -316,7 +316,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 ValorBaseICmsSubstituicao = (tributacaoCereal != null ? tributacaoCereal.AliquotaIcmsSubstituto : 0) * ticketPesagem.Valor,
                 ValorCofins = (tributacaoCereal != null ? tributacaoCereal.AliquotaCofins : 0) * ticketPesagem.Valor,
                 ValorIcms = (tributacaoCereal != null ? tributacaoCereal.AliquotaIcms : 0) * ticketPesagem.Valor,
-                ValorIpi = (tributacaoCereal != null ? tributacaoCereal.AliquotaPis : 0) * ticketPesagem.Valor
+                ValorIpi = (tributacaoCereal != null ? material.AliquotaIpi : 0) * ticketPesagem.Valor
             };
         }
 
