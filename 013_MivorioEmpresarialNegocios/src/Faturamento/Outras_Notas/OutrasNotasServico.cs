@@ -879,8 +879,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.Outras_Notas
 
             if (notaEmitida.Status == EStatusLancamento.Cancelado)
                 DesvincularOrdensCompra(codigoNota);
-
-            ConsumirItensOrdemCompra(itensNota, itensOrdemCompra, importacaoParcialForcada);
+            else
+                ConsumirItensOrdemCompra(itensNota, itensOrdemCompra, importacaoParcialForcada);
         }
 
         public void DesvincularOrdensCompra(int codigoNota)
