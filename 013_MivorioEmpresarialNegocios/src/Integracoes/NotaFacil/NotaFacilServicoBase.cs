@@ -77,10 +77,9 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
         }
         
         /// <summary>
-        /// Tax values are summed across all services only when ValidarCodigoIbgeConcatenarServicos
-        /// is true; otherwise the first service's value is sent. Rates always come from the first
-        /// service, and Reter is true when any service has a retained amount above zero. An empty
-        /// service list makes FirstOrDefault return null and throws here.
+        /// Tax values are summed across all services. Rates always come from the first service, and
+        /// Reter is true when any service has a retained amount above zero. An empty service list
+        /// makes FirstOrDefault return null and throws here.
         /// </summary>
         private IEnumerable<NotaFiscalImposto> RetornarImpostosNotaFiscal(Nfse nota, int codigoMunicipioNota)
         {
@@ -89,54 +88,42 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
                 new NotaFiscalImposto
                 {
                     Tipo = "COFINS",
-                    Valor = ValidarCodigoIbgeConcatenarServicos(codigoMunicipioNota)
-                        ? nota.Servicos.Sum(x => x.ValorCofins)
-                        : nota.Servicos.FirstOrDefault().ValorCofins,
+                    Valor = nota.Servicos.Sum(x => x.ValorCofins),
                     Aliquota = nota.Servicos.FirstOrDefault().AliquotaCofins,
                     Reter = nota.Servicos.Sum(s => s.ValorCofinsRetido) > 0
                 },
                 new NotaFiscalImposto
                 {
                     Tipo = "PIS",
-                    Valor = ValidarCodigoIbgeConcatenarServicos(codigoMunicipioNota)
-                        ? nota.Servicos.Sum(x => x.ValorPis)
-                        : nota.Servicos.FirstOrDefault().ValorPis,
+                    Valor = nota.Servicos.Sum(x => x.ValorPis),
                     Aliquota = nota.Servicos.FirstOrDefault().AliquotaPis,
                     Reter = nota.Servicos.Sum(s => s.ValorPisRetido) > 0
                 },
                 new NotaFiscalImposto
                 {
                     Tipo = "CSLL",
-                    Valor = ValidarCodigoIbgeConcatenarServicos(codigoMunicipioNota)
-                        ? nota.Servicos.Sum(x => x.ValorCsll)
-                        : nota.Servicos.FirstOrDefault().ValorCsll,
+                    Valor = nota.Servicos.Sum(x => x.ValorCsll),
                     Aliquota = nota.Servicos.FirstOrDefault().AliquotaCsll,
                     Reter = nota.Servicos.Sum(s => s.ValorCsllRetido) > 0
                 },
                 new NotaFiscalImposto
                 {
                     Tipo = "INSS",
-                    Valor = ValidarCodigoIbgeConcatenarServicos(codigoMunicipioNota)
-                        ? nota.Servicos.Sum(x => x.ValorInss)
-                        : nota.Servicos.FirstOrDefault().ValorInss,
+                    Valor = nota.Servicos.Sum(x => x.ValorInss),
                     Aliquota = nota.Servicos.FirstOrDefault().AliquotaInss,
                     Reter = nota.Servicos.Sum(s => s.ValorInssRetido) > 0
                 },
                 new NotaFiscalImposto
                 {
                     Tipo = "IR",
-                    Valor = ValidarCodigoIbgeConcatenarServicos(codigoMunicipioNota)
-                        ? nota.Servicos.Sum(x => x.ValorIr)
-                        : nota.Servicos.FirstOrDefault().ValorIr,
+                    Valor = nota.Servicos.Sum(x => x.ValorIr),
                     Aliquota = nota.Servicos.FirstOrDefault().AliquotaIr,
                     Reter = nota.Servicos.Sum(s => s.ValorIrRetido) > 0
                 },
                 new NotaFiscalImposto
                 {
                     Tipo = "ISS",
-                    Valor = ValidarCodigoIbgeConcatenarServicos(codigoMunicipioNota)
-                        ? nota.Servicos.Sum(x => x.ValorIss)
-                        : nota.Servicos.FirstOrDefault().ValorIss,
+                    Valor = nota.Servicos.Sum(x => x.ValorIss),
                     Aliquota = nota.Servicos.FirstOrDefault().Aliquota,
                     Reter = nota.Servicos.Sum(s => s.ValorIssRetido) > 0
 
@@ -148,7 +135,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
 
         /// <summary>
         /// Returns true only for municipality 4115200, and only when ConcatenarServicos is off in
-        /// the configuration. Item grouping and tax-value summing both depend on this result.
+        /// the configuration. Item grouping depends on this result.
         /// </summary>
         private bool ValidarCodigoIbgeConcatenarServicos(int codigoMunicipioNota)
         {
@@ -294,8 +281,8 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
         }
         /// <summary>
         /// Only the first note in NotasTransmissao is used. Most per-invoice fields such as
-        /// activity, CNAE and observations come from the first service. ValorTotalBruto is that
-        /// service's value alone, while ValorTotalLiquido covers all services.
+        /// activity, CNAE and observations come from the first service. ValorTotalBruto and
+        /// ValorTotalLiquido cover all services.
         /// </summary>
         protected NotaFiscalEnvio MontarNotaFiscal(NotasTransmissao nota)
         {
@@ -314,7 +301,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
                 CodigoAtividade = nota.Notas[0].Servicos.FirstOrDefault().ItemListaServico,
                 CodigoCnae = nota.Notas[0].Servicos.FirstOrDefault().CodigoCnae.Replace("-", "").Replace("/", ""),
                 CodigoTributacaoMunicipal = nota.Notas[0].Servicos.FirstOrDefault().CodigoTributacaoMunicipio,
-                ValorTotalBruto = nota.Notas[0].Servicos.FirstOrDefault().ValorServico,
+                ValorTotalBruto = nota.Notas[0].Servicos.Sum(s => s.ValorServico),
                 ValorTotalLiquido = ObterValorLiquido(nota.Notas[0]),
                 Ambiente = _configuracaoNfse.Ambiente == Entities.Configuracoes.Enum.AmbienteNfse.Producao,
                 Serie = nota.Notas[0].Serie,
@@ -339,9 +326,8 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.NotaFacil
         private List<NfseItens> ValidarGerarItensSeparados(NotasTransmissao nota)
         {
             List<NfseItens> listaItens = new List<NfseItens>();
-            // The grouped path is taken only when ValidarCodigoIbgeConcatenarServicos is true, the
-            // same condition that makes RetornarImpostosNotaFiscal sum tax values; otherwise each
-            // service becomes its own item.
+            // The grouped path is taken only when ValidarCodigoIbgeConcatenarServicos is true;
+            // otherwise each service becomes its own item.
             if (ValidarCodigoIbgeConcatenarServicos(System.Convert.ToInt32(nota.CodigoIbgeCidade)))
             {
                 nota.Notas[0].Servicos
