@@ -176,6 +176,41 @@ namespace Mivorio.Empresarial.Tests.Repositorio
         }
 
         [Fact]
+        public void FormaPagamentoAgrupadaDeOutrasNotasContaUmaVezANotaComItensDeVendedoresDiferentes()
+        {
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_NOTAS_EMITIDAS_ITENS, TBL_MATERIAIS_SUBGRUPO, TBL_MATERIAIS, TBL_MATERIAIS_GRUPO, TBL_NOTAS_EMITIDAS, TBL_ENTIDADES, TBL_ENDERECO_CIDADES, TBL_TIPO_DOCUMENTOS, TBL_NOTAS_EMITIDAS_FORMAS_PAGAMENTO, TBL_NOTAS_EMITIDAS_PARCELAS",
+                "DROP TABLE IF EXISTS TMP_FATURAMENTO_CARTEIRA_FORMA_PAGAMENTO",
+                "CREATE TABLE TBL_NOTAS_EMITIDAS_ITENS (CD_NOTA integer, CD_MATERIAL integer, CD_VENDEDOR integer)",
+                "CREATE TABLE TBL_MATERIAIS_SUBGRUPO (CD_SUBGRUPO integer, CD_GRUPO integer)",
+                "CREATE TABLE TBL_MATERIAIS (CD_MATERIAL integer, CD_SUBGRUPO integer)",
+                "CREATE TABLE TBL_MATERIAIS_GRUPO (CD_GRUPO integer)",
+                "CREATE TABLE TBL_NOTAS_EMITIDAS (CD_NOTA integer, VL_TOTAL numeric, VL_TOTAL_ADICIONAL_RATEAR numeric, VL_DESCONTO numeric, VL_DESCONTO_ITENS numeric, VL_FRETE numeric, VL_OUTRAS numeric, CD_EMPRESA integer, CD_STATUS integer, DT_EMISSAO timestamp, CD_FILIAL integer, CD_ENTIDADE integer, CD_CARTEIRA integer, CD_FORMA_PAGAMENTO integer, CD_FRETE integer, CD_TRANSPORTADOR integer, CD_VENDEDOR integer, NR_DOCUMENTO integer, CD_OBRA integer, CD_SERIE_NF integer, VL_PRODUTOS numeric, VL_SERVICOS numeric, CD_TIPODOCUMENTO integer)",
+                "CREATE TABLE TBL_ENTIDADES (CD_ENTIDADE integer, CD_CIDADE integer, CD_REGIAO integer, CD_GRUPO integer, CD_CLASSIFICACAO integer, CD_TIPO integer)",
+                "CREATE TABLE TBL_ENDERECO_CIDADES (CD_CIDADE integer, CD_ESTADO integer)",
+                "CREATE TABLE TBL_TIPO_DOCUMENTOS (CD_TIPODOCUMENTO integer, X_EXIBIR_REL_FATURAMENTO integer)",
+                "CREATE TABLE TBL_NOTAS_EMITIDAS_FORMAS_PAGAMENTO (CD_LANCAMENTO integer, CD_PAGAMENTO integer, CD_FORMA_PAGAMENTO integer, VL_VALOR numeric)",
+                "CREATE TABLE TBL_NOTAS_EMITIDAS_PARCELAS (CD_PAGAMENTO integer, VL_PARCELA numeric)",
+                "CREATE TABLE TMP_FATURAMENTO_CARTEIRA_FORMA_PAGAMENTO (CD_USUARIO integer, CD_STATUS integer, CD_LANCAMENTO integer, CD_EMPRESA integer, CD_FILIAL integer, CD_CLIENTE integer, CD_CARTEIRA integer, CD_FORMA_PAGAMENTO integer, DT_EMISSAO timestamp, NR_DOCUMENTO integer, VL_TOTAL numeric, VL_TOTAL_LANCAMENTO numeric, VL_PRODUTOS numeric, VL_SERVICOS numeric, VL_ACRESCIMO numeric, VL_ACRESCIMO_ITEM numeric, VL_DESCONTO numeric, VL_DESCONTO_ITEM numeric, CD_NOME_PROMOCAO integer, DT_INICIO_PROMOCAO integer, DT_FIM_PROMOCAO integer, DS_ORIGEM text, VL_FRETE numeric, VL_OUTRAS numeric, CD_CLASSIFICACAO integer, VL_IMPOSTO_RETIDO_SERVICOS numeric, CD_OBRA integer, CD_ENTIDADE_PDV_FORMAS_PAGAMENTO_MULTIPLAS integer)",
+                "INSERT INTO TBL_MATERIAIS_GRUPO VALUES (1)",
+                "INSERT INTO TBL_MATERIAIS_SUBGRUPO VALUES (1, 1)",
+                "INSERT INTO TBL_MATERIAIS VALUES (10, 1), (11, 1)",
+                "INSERT INTO TBL_NOTAS_EMITIDAS VALUES (7, 100, 0, 10, 0, 5, 0, 1, 2, '2026-03-10', 1, 50, 1, 1, 0, 0, 5, 123, 0, 1, 100, 0, 3)",
+                "INSERT INTO TBL_NOTAS_EMITIDAS_ITENS VALUES (7, 10, 5), (7, 11, 6)",
+                "INSERT INTO TBL_ENTIDADES VALUES (50, 9, 0, 0, 0, 0)",
+                "INSERT INTO TBL_ENDERECO_CIDADES VALUES (9, 43)",
+                "INSERT INTO TBL_TIPO_DOCUMENTOS VALUES (3, 1)",
+                "INSERT INTO TBL_NOTAS_EMITIDAS_FORMAS_PAGAMENTO VALUES (7, 1, 1, 100)");
+            var repositorio = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FaturamentoRelatoriosRepositorio));
+            var sql = (string)typeof(FaturamentoRelatoriosRepositorio).GetMethod("RetornarSqlInsercaoFaturamentoFormaPagamentoAgrupadaOutrasNotas", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(repositorio, new object[] { "(CD_EMPRESA = 1)", "" });
+
+            BancoTeste.ConsultarTSql(sql.Replace("DBO.", "dbo."));
+
+            var linha = Assert.Single(BancoTeste.ConsultarTSql("SELECT VL_TOTAL, VL_DESCONTO, VL_FRETE FROM TMP_FATURAMENTO_CARTEIRA_FORMA_PAGAMENTO").Rows.Cast<System.Data.DataRow>());
+            Assert.Equal(new object[] { 100m, 10m, 5m }, linha.ItemArray.Select(Convert.ToDecimal).Cast<object>().ToArray());
+        }
+
+        [Fact]
         public void AberturaDeCaixaDeUsuarioSemContaCorrenteEZero()
         {
             CriarTabela<Mivorio.Empresarial.Dominio.Entidades.Usuario>("TBL_USUARIOS", "INSERT INTO TBL_USUARIOS (CD_CODUSUARIO) VALUES (5)");

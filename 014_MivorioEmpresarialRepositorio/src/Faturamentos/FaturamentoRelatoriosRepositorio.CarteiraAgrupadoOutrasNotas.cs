@@ -124,7 +124,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             sql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_SERIE_NF,");
             sql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.VL_TOTAL,");
             sql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_TRANSPORTADOR,");
-            sql.AppendLine("             TBL_NOTAS_EMITIDAS_ITENS.CD_VENDEDOR,");
+            sql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_VENDEDOR,");
             sql.AppendLine("             TBL_NOTAS_EMITIDAS.CD_TIPODOCUMENTO");
             sql.AppendLine("      FROM dbo.TBL_NOTAS_EMITIDAS_ITENS");
             sql.AppendLine("      INNER JOIN dbo.TBL_MATERIAIS_SUBGRUPO");
@@ -163,7 +163,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             sql.AppendLine("               dbo.TBL_NOTAS_EMITIDAS.CD_SERIE_NF,");
             sql.AppendLine("               dbo.TBL_NOTAS_EMITIDAS.VL_TOTAL,");
             sql.AppendLine("               dbo.TBL_NOTAS_EMITIDAS.CD_TRANSPORTADOR,");
-            sql.AppendLine("               TBL_NOTAS_EMITIDAS_ITENS.CD_VENDEDOR,");
+            sql.AppendLine("               dbo.TBL_NOTAS_EMITIDAS.CD_VENDEDOR,");
             sql.AppendLine("               TBL_NOTAS_EMITIDAS.CD_TIPODOCUMENTO");
             sql.AppendLine(")AS NOTAS");
             sql.AppendLine("INNER JOIN TBL_TIPO_DOCUMENTOS AS TIPO_DOCUMENTO ON NOTAS.CD_TIPODOCUMENTO = TIPO_DOCUMENTO.CD_TIPODOCUMENTO");

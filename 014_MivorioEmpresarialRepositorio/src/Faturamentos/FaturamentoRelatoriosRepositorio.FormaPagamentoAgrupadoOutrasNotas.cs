@@ -101,7 +101,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_FORMA_PAGAMENTO,");
             strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_FRETE,");
             strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_TRANSPORTADOR,");
-            strSql.AppendLine("             TBL_NOTAS_EMITIDAS_ITENS.CD_VENDEDOR,");
+            strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_VENDEDOR,");
             strSql.AppendLine("             dbo.TBL_ENTIDADES.CD_REGIAO,");
             strSql.AppendLine("             dbo.TBL_ENTIDADES.CD_GRUPO,");
             strSql.AppendLine("             dbo.TBL_ENTIDADES.CD_CLASSIFICACAO AS CD_CLASSIFICACAO_ENTIDADE,");
@@ -138,7 +138,7 @@ namespace Mivorio.Empresarial.Repositorio.Faturamentos
             strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_FORMA_PAGAMENTO,");
             strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_FRETE,");
             strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_TRANSPORTADOR,");
-            strSql.AppendLine("             TBL_NOTAS_EMITIDAS_ITENS.CD_VENDEDOR,");
+            strSql.AppendLine("             dbo.TBL_NOTAS_EMITIDAS.CD_VENDEDOR,");
             strSql.AppendLine("             dbo.TBL_ENTIDADES.CD_REGIAO,");
             strSql.AppendLine("             dbo.TBL_ENTIDADES.CD_GRUPO,");
             strSql.AppendLine("             dbo.TBL_ENTIDADES.CD_TIPO,");
