@@ -70,5 +70,26 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 Assert.Equal(3m, Assert.Single(contexto.BuscarTodosRegistros<PedidoItem>(x => x.CodigoPedido == 70).ToList()).ValorQuantidade);
             }
         }
+
+        [Fact]
+        public void ItemComDescontoGuardaOValorDoDescontoNoDescontoDoItem()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            BancoTeste.RecriarTabela(new Material { Codigo = 10, Descricao = "CAFE 500G", CodigoUnidade = 1 });
+            BancoTeste.RecriarTabela(new MateriaisEcommerce { CodigoMaterial = 10, DescricaoSku = "CAFE-500" });
+            BancoTeste.RecriarTabela(new MaterialUnidade { Codigo = 1, Abreviatura = "UN" });
+            BancoTeste.RecriarTabela<PedidoItem>();
+
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
+            {
+                var configuracao = new DadosConfiguracoesPluggto(contexto, 1, 2, 3, 0, "", DateTime.Today, DateTime.Today, "app", "segredo", "usuario", "senha", mensagem => { });
+                var order = new Order();
+                order.Items.Add(new Item { Sku = "CAFE-500", Quantity = 3, Price = 20m, Discount = 2m });
+
+                new IntegracaoPedidoItemServico(configuracao).GerarItensPedido(order, new Pedido { Codigo = 70, CodigoVendedor = 5 });
+
+                Assert.Equal(2m, Assert.Single(contexto.BuscarTodosRegistros<PedidoItem>(x => x.CodigoPedido == 70).ToList()).ValorDescontoItem);
+            }
+        }
     }
 }

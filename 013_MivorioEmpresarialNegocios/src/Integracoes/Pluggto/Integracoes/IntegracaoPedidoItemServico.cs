@@ -102,7 +102,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.Pluggto.Integracoes
 
                 PercentualDesconto = Convert.ToDecimal(item.Price) > 0 ? (Convert.ToDecimal(item.Discount) * 100) / Convert.ToDecimal(item.Price) : 0,
                 ValorDesconto = Convert.ToDecimal(item.Discount),
-                ValorDescontoItem = Convert.ToDecimal(item.Price) > 0 ? (Convert.ToDecimal(item.Discount) * 100) / Convert.ToDecimal(item.Price) : 0,
+                ValorDescontoItem = Convert.ToDecimal(item.Discount),
                 ValorQuantidade = Convert.ToDecimal(item.Quantity),
                 ValorTotal = Math.Round(item.Quantity * Convert.ToDecimal(item.Price), 7),
                 ValorTotalLiquido = Math.Round(item.Quantity * Convert.ToDecimal(item.Price), 7),
