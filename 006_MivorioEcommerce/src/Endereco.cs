@@ -5,10 +5,9 @@ namespace Mivorio.Ecommerce
         public string Bairro { get; set; }
         public string Caminho { get; set; }
         /// <summary>
-        /// Held as int, so a postal code with a leading zero loses it; format with padding before
-        /// sending.
+        /// Held as text, so a postal code with a leading zero keeps it.
         /// </summary>
-        public int CEP { get; set; }
+        public string CEP { get; set; }
         public int CodigoExterno { get; set; }
         /// <summary>
         /// Links the address to its customer through the customer's CodigoExterno.

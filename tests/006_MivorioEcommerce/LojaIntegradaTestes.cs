@@ -235,6 +235,14 @@ namespace Mivorio.Empresarial.Tests.Ecommerce
             Assert.Equal(55, servidor.Executar(api => api.OperacoesPedido.ListarUnico(55)).Itens.Single().CodigoExternoPedido);
         }
 
+        [Fact]
+        public void ListarUnicoPedido_MantemOsZerosAEsquerdaDoCep()
+        {
+            var servidor = _servidor.Responder(Tuple.Create(200, "{\"numero\": 55, \"valor_total\": \"10.50\", \"endereco_entrega\": {\"cep\": \"01310100\", \"cidade\": \"Sao Paulo\"}, \"itens\": [], \"envios\": [], \"pagamentos\": []}"));
+
+            Assert.Equal("01310100", servidor.Executar(api => api.OperacoesPedido.ListarUnico(55)).EnderecoEntrega.CEP.ToString());
+        }
+
         private static NotaFiscal Nota => new NotaFiscal { CodigoPedido = "1234", Numero = 987, NumeroSerie = 1, DataNota = new DateTime(2020, 1, 5, 14, 30, 0) };
 
         [Fact]

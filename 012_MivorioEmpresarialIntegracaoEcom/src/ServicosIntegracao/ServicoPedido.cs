@@ -407,7 +407,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao
             {
                 Cliente = true,
                 Bairro = pedido.EnderecoEntrega.Bairro,
-                CEP = pedido.EnderecoEntrega.CEP.ToString(),
+                CEP = pedido.EnderecoEntrega.CEP,
                 NumeroEndereco = pedido.EnderecoEntrega.Numero,
                 Endereco = pedido.EnderecoEntrega.Rua,
                 CodigoCidade = _repositorio.BuscarPorQuery<int>(RetornarSqlPesquisaCodigoCidade(pedido.EnderecoEntrega.NomeCidade)),

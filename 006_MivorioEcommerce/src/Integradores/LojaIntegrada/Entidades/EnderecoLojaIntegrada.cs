@@ -15,11 +15,10 @@ namespace Mivorio.Ecommerce.Integradores.LojaIntegrada.Entidades
         public string Caminho { get; set; }
 
         /// <summary>
-        /// Held as int, so a postal code with leading zeros loses them, e.g. "01310100" becomes
-        /// 1310100.
+        /// Held as text, so a postal code with leading zeros keeps them, e.g. "01310100".
         /// </summary>
         [JsonProperty(PropertyName = "cep")]
-        public int CEP { get; set; }
+        public string CEP { get; set; }
 
         [JsonProperty(PropertyName = "id")]
         public int CodigoExterno { get; set; }
