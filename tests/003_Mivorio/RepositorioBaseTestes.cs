@@ -4,6 +4,7 @@ using Mivorio.Empresarial.DBO.Enumeradoes;
 using Mivorio.Empresarial.UpdateDB.Entities;
 using Npgsql;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Mivorio.Empresarial.Tests.DBO
@@ -127,6 +128,21 @@ namespace Mivorio.Empresarial.Tests.DBO
                 };
 
                 Assert.Equal(2, repositorio.Count<TBL_SCRIPTS_ATUALIZACAO>(executadosDaVersao));
+            }
+        }
+
+        [Fact]
+        public void BuscarTodosComPredicadoTrazSoOsRegistrosQueOAtendem()
+        {
+            using (var repositorio = new RepositorioBase(BancoTeste.ConnectionString, TipoBanco.PostgreSQL))
+            {
+                repositorio.Inserir(NovoScript("/*1*/A", "26.8.0.0", true));
+                repositorio.Inserir(NovoScript("/*2*/B", "26.9.0.0", true));
+                repositorio.Inserir(NovoScript("/*3*/C", "26.8.0.0", false));
+
+                var scripts = repositorio.BuscarTodos<TBL_SCRIPTS_ATUALIZACAO>(Predicates.Field<TBL_SCRIPTS_ATUALIZACAO>(s => s.DS_VERSAO, Operator.Eq, "26.8.0.0"));
+
+                Assert.Equal(new[] { "/*1*/A", "/*3*/C" }, scripts.Select(s => s.DS_SCRIPT).OrderBy(s => s));
             }
         }
     }

@@ -498,7 +498,7 @@ namespace Mivorio.Empresarial.DBO
             return ConexaoBanco.Query<T>(sql, transaction: sqlTransaction);
         }
 
-        public IEnumerable<T> BuscarTodos<T>(Predicate<T> predicate) where T : class
+        public IEnumerable<T> BuscarTodos<T>(IPredicate predicate) where T : class
         {
             OpenConnection();
 
