@@ -62,8 +62,8 @@ namespace Mivorio.Empresaria.DBO.Repositorios
                 var propriedade =
                     (primeiraEntidade.GetType().GetFields() as IEnumerable<dynamic>)?.Concat(
                         primeiraEntidade.GetType().GetProperties() as IEnumerable<dynamic>)
-                        ?.First(x => x.Name == campo.Name);
-                if(campo != null)
+                        ?.FirstOrDefault(x => x.Name == campo.Name);
+                if(propriedade != null)
                 {
                     var valorBanco = TratarValorBanco(campo.Value);
                     if (propriedade is FieldInfo)
