@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using LinqToDB;
 using LinqToDB.Data;
 using Mivorio.Empresarial.BD;
@@ -101,6 +103,65 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("0000015000", linhas[4].Substring(26, 10));
         }
 
+        /// <summary>
+        /// A tax payment (form 22) of a company whose tax code is none of 1, 2 and 3 has no N segment
+        /// to write: beside a slip (form 20), only the slip is flagged as sent.
+        /// </summary>
+        [Fact]
+        public void Banrisul_TributoSemTipoDeDarf_NaoMarcaAParcelaComoEnviada()
+        {
+            string Insert(int codigo, string forma) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'341', '{forma}', '2026-03-10', '2026-03-10', 150.00)";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(71, "20"), Insert(72, "22"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer",
+                "INSERT INTO TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_ID, X_GEROU_DDA) VALUES (71, 0), (72, 0)");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 4)");
+
+            new GeracaoDdaBanrisulServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5), 1, "").GerarDda();
+
+            using (var db = new DataConnection(BancoTeste.Opcoes()))
+                Assert.Equal(new[] { 1, 0 }, db.Query<int>("SELECT X_GEROU_DDA FROM TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ORDER BY CD_ID"));
+        }
+
+        /// <summary>
+        /// A slip of 150.00 (form 20) and an installment of 200.50 with no payment form, which no
+        /// segment carries: the batch trailer totals only the slip.
+        /// </summary>
+        [Fact]
+        public void Banrisul_ParcelaSemSegmento_TrailerDoLoteSomaSoOsValoresEscritos()
+        {
+            string Insert(int codigo, string forma, string valor) =>
+                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+                $"'341', {forma}, '2026-03-10', '2026-03-10', {valor})";
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(73, "'20'", "150.00"), Insert(74, "NULL", "200.50"));
+            RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
+                "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 1)");
+
+            // The program runs in pt-BR (Bootstrapper), and the total is written by the culture.
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                var linhas = Linhas(new GeracaoDdaBanrisulServico(RepositoriosDapperTestes.NovoRepositorioBase(), new DateTime(2026, 3, 5), 1, "")
+                    .GerarDda().ToString());
+
+                Assert.Equal("000000000000015000", linhas[4].Substring(23, 18));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
+        }
+
         [Fact]
         public void ItauArquivoUnico_DoisBoletos_TrailerDoArquivoContaAsLinhas()
         {
@@ -117,6 +178,29 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(8, linhas.Length);
             Assert.StartsWith("341" + "0001" + "5" + Brancos(9) + "000006", linhas[6]);
             Assert.StartsWith("341" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
+        }
+
+        /// <summary>
+        /// A slip of 150.00 given by a valid typed line: the J segment's face value keeps the cents
+        /// of the bar code's amount, 15000.
+        /// </summary>
+        [Fact]
+        public void ItauArquivoUnico_BoletoDeValorRedondo_SegmentoJLevaOValorEmCentavos()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var remessa = Remessa(81, 150m);
+            remessa.LinhaDigitavel = "34191.23454 67890.123457 67890.123457 1 10000000015000";
+            BancoTeste.RecriarTabela(remessa);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+
+            string[] linhas;
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
+                linhas = Linhas(new GeracaoDdaItauArquivoUnicoServico(contexto, RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { 81 }, 1)
+                    .GerarDda().ToString());
+
+            Assert.Equal("J", linhas[2].Substring(13, 1));
+            Assert.Equal("000000000015000", linhas[2].Substring(99, 15));
         }
 
         /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>

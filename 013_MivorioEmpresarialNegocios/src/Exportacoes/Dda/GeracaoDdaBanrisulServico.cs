@@ -24,6 +24,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         private readonly int _tipoDarf;
         private TituloPagarParcela _dadosTituloPagarRemessa;
         private int _contadorSegmento;
+        private decimal _somatorioValoresEscritos;
 
         public GeracaoDdaBanrisulServico(IRepositorioBase repositorioBase, DateTime dataHora, int codigoEmpresa,
             string filtroLancamentos)
@@ -90,7 +91,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             new TrailerLote
             {
                 QuantidadeLotes = (_contadorSegmento + 2).ToString(),
-                SomatorioValores = _dadosRemessa.Sum(x => x.ValorParcela).ToString().Replace(",", "")
+                SomatorioValores = _somatorioValoresEscritos.ToString().Replace(",", "")
             };
 
         private void GerarTextoSegmentos()
@@ -130,8 +131,12 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
                 // This runs per installment while the file is still being built, so a later
                 // exception leaves earlier installments marked even though no text is returned.
+                // Only an installment written here counts in the batch trailer's total.
                 if (_contadorSegmento != segmentosAntes)
+                {
                     _repositorioFinanceiro.AtualizarParcelaGerouDda(financeiroDdaRemessa.Codigo);
+                    _somatorioValoresEscritos += financeiroDdaRemessa.ValorParcela;
+                }
             }
         }
 
@@ -145,10 +150,13 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
         private void GerarTextoSegmentoN(DadosFinanceiroDdaRemessa financeiroDdaRemessa)
         {
+            // The code 3 selects the simplified tax slip, and 1 or 2 select the normal one. Any
+            // other value writes and counts nothing, so the installment is not marked as sent.
+            if (_tipoDarf < 1 || _tipoDarf > 3)
+                return;
+
             _contadorSegmento++;
 
-            // The code 3 selects the simplified tax slip, and 1 or 2 select the normal one. Any
-            // other value increments the counter and appends an empty line with no segment text.
             if (_tipoDarf == 3)
             {
                 ConteudoLinha linhaSegmentoNDarfSimples = PopularSegmentoNDarfSimples(financeiroDdaRemessa);
