@@ -30,6 +30,13 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
         private static string[] Linhas(string texto) => texto.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
+        /// <summary>A Banrisul installment of bank 341 with the given payment form (an SQL literal) and amount.</summary>
+        private static string InsertBanrisul(int codigo, string forma, string valor) =>
+            "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
+            "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
+            $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
+            $"'341', {forma}, '2026-03-10', '2026-03-10', {valor})";
+
         private static RemessaItau Remessa(int codigo, decimal valor) => new RemessaItau
         {
             Codigo = codigo,
@@ -110,12 +117,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
         [Fact]
         public void Banrisul_TributoSemTipoDeDarf_NaoMarcaAParcelaComoEnviada()
         {
-            string Insert(int codigo, string forma) =>
-                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
-                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
-                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
-                $"'341', '{forma}', '2026-03-10', '2026-03-10', 150.00)";
-            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(71, "20"), Insert(72, "22"));
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", InsertBanrisul(71, "'20'", "150.00"), InsertBanrisul(72, "'22'", "150.00"));
             RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
                 "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer",
                 "INSERT INTO TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_ID, X_GEROU_DDA) VALUES (71, 0), (72, 0)");
@@ -135,12 +137,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
         [Fact]
         public void Banrisul_ParcelaSemSegmento_TrailerDoLoteSomaSoOsValoresEscritos()
         {
-            string Insert(int codigo, string forma, string valor) =>
-                "INSERT INTO TMP_FINANCEIRO_DDA_REMESSA (CD_ID, CD_LANCAMENTO, DS_NOME_EMPRESA, NR_CPFCNPJ_EMPRESA, NR_AGENCIA_EMPRESA, NR_CEP_EMPRESA, " +
-                "DS_FORNECEDOR, NR_CPFCNPJ_FORNECEDOR, NR_BANCO_FORNECEDOR, DS_FORMA_PAGAMENTO_DDA, DT_VENCIMENTO, DT_PAGAMENTO, VL_PARCELA) " +
-                $"VALUES ({codigo}, {codigo}, 'MIVORIO LTDA', '12.345.678/0001-90', '123', '89201-000', 'FORNECEDOR SA', '98.765.432/0001-10', " +
-                $"'341', {forma}, '2026-03-10', '2026-03-10', {valor})";
-            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", Insert(73, "'20'", "150.00"), Insert(74, "NULL", "200.50"));
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA", InsertBanrisul(73, "'20'", "150.00"), InsertBanrisul(74, "NULL", "200.50"));
             RepositoriosDapperTestes.CriarTabela<TituloPagarParcela>("TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS",
                 "ALTER TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS ADD X_GEROU_DDA integer");
             RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
