@@ -80,6 +80,13 @@ namespace Mivorio.Empresarial.Tests.BDTabelas
         }
 
         [Fact]
+        public async Task InserirOuAtualizarAssincronoSemChaveFalhaComoOSincrono()
+        {
+            var erro = await Assert.ThrowsAsync<InvalidOperationException>(() => _contexto.InserirOuAtualizarObjetoAsync(new ReceituarioGerado()));
+            Assert.Equal("A chave primária não foi definida na classe.", erro.Message);
+        }
+
+        [Fact]
         public async Task MetodosAssincronosInseremBuscamEFecham()
         {
             var indicador = Indicador("5910");

@@ -376,10 +376,9 @@ public class BancoContexto : BancoContextoBase, IBancoContexto, IDisposable
                 .GetProperties()
                 .FirstOrDefault(p => p.GetCustomAttribute<ColumnAttribute>()?.IsPrimaryKey ?? false);
 
-            // If no primary key is found, this returns 0 and writes nothing, while the synchronous
-            // version throws instead.
+            // If no primary key is found, this throws, as the synchronous version does.
             if (primaryKeyProperty == null)
-                return 0;
+                throw new InvalidOperationException("A chave primária não foi definida na classe.");
 
             // Obtém o valor da chave primária
             var primaryKeyValue = primaryKeyProperty.GetValue(objeto);
