@@ -139,8 +139,9 @@ namespace Mivorio.Empresarial.Servico.TimeSheet
                         var expediente = TimeSpan.FromHours(item.hrExpediente / 60d);
                         string hrExpediente = string.Format("{0:00}:{1:00}:{2:00}", expediente.TotalHours, expediente.Minutes, expediente.Seconds);
                         
-                        double numDiasDatas = (Convert.ToDateTime(filtro.dtFinal) - Convert.ToDateTime(filtro.dtInicial)).TotalDays;
-                        DateTime data = Convert.ToDateTime(filtro.dtInicial);
+                        // A date the filter treats as not given is taken from the employee's first or last timesheet day.
+                        DateTime data = filtro.dtInicial > new DateTime(1753, 01, 01) ? filtro.dtInicial.Value : tempoFunc.Min(x => x.data);
+                        double numDiasDatas = ((filtro.dtFinal > new DateTime(1753, 01, 01) ? filtro.dtFinal.Value : tempoFunc.Max(x => x.data)) - data).TotalDays;
 
                         StringBuilder sb = new StringBuilder();
 
