@@ -1235,9 +1235,8 @@ namespace Mivorio.Empresarial.Design.ViewModels.Estoque.TabelaPreco
 
             CodigoMarca = itensSelecionados != null ? string.Join(";", itensSelecionados.Select(x => x.Descricao.ToString())) : string.Empty;
 
-            // Unlike products and groups, brands picked here are added to the codes already
-            // chosen, and duplicates are kept.
-            if (itensSelecionados != null) itensSelecionados.Select(x => x.Codigo).ToList().ForEach(x => _filtros.CodigosMarcas.Add(x));
+            // As with products and groups, brands picked here replace the codes chosen before.
+            if (itensSelecionados != null) _filtros.CodigosMarcas = itensSelecionados.Select(x => (int?)x.Codigo).ToList();
         }
 
         public void PesquisarClassificacoes()
@@ -1251,7 +1250,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Estoque.TabelaPreco
 
             CodigoClassificacao = itensSelecionados != null ? string.Join(";", itensSelecionados.Select(x => x.Descricao.ToString())) : string.Empty;
 
-            if (itensSelecionados != null) itensSelecionados.Select(x => x.Codigo).ToList().ForEach(x => _filtros.CodigosClassificacoes.Add(x));
+            if (itensSelecionados != null) _filtros.CodigosClassificacoes = itensSelecionados.Select(x => (int?)x.Codigo).ToList();
         }
 
         public void PesquisarTipos()
@@ -1265,7 +1264,7 @@ namespace Mivorio.Empresarial.Design.ViewModels.Estoque.TabelaPreco
 
             CodigoTipo = itensSelecionados != null ? string.Join(";", itensSelecionados.Select(x => x.Descricao.ToString())) : string.Empty;
 
-            if (itensSelecionados != null) itensSelecionados.Select(x => x.Codigo).ToList().ForEach(x => _filtros.CodigosTipos.Add(x));
+            if (itensSelecionados != null) _filtros.CodigosTipos = itensSelecionados.Select(x => (int?)x.Codigo).ToList();
         }
 
         public void PesquisarFornecedores()
