@@ -282,6 +282,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Itaú J", new Itau.SegmentoJ { NomeFavorecido = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Sicoob J", new Sicoob.SegmentoJ { NomeCedente = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Sicoob W", new SicoobDda.SegmentoW { NumeroLote = 1 }, 1, "756" + "0001" },
+            new object[] { "Sicoob header", new SicoobDda.HeaderBancoSicoob(), 1, "756" + "0000" + "0" },
             new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             // Santander N1 is written from the line's column 111: its column 31 is the line's 141.
             new object[] { "Santander N1", new Santander.SegmentoN1 { CodigoReceitaTributo = "2100", IdentificacaoContribuinte = "12345678000190",

@@ -23,7 +23,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
         public int NumeroLote { get; }
 
         [ValorTexto(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
-        public int NumeroRegistro { get; set; } = 1;
+        public int NumeroRegistro { get; set; } = 0;
 
         [ValorTexto(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
         public string NumeroCnab { get; } = new string(' ', 1);
