@@ -294,6 +294,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Safra J-52", new Safra.SegmentoJ52 { PagadorrInscricaoNumero = "12345678000190", PagadorrNome = "MIVORIO LTDA" }, 133, "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             new object[] { "Sicredi O", new Sicredi.SegmentoO { CodigoInstrucaoMovimento = 5 }, 16, "05" },
             new object[] { "Sicredi O banco", new Sicredi.SegmentoO(), 1, "748" },
+            new object[] { "Sicredi header", new Sicredi.HeaderArquivo(), 1, "748" + "0000" + "0" },
             new object[] { "Inter 400", new TrailerRemessaInter { QuantidadeBoleto = 3 }, 2, "000003" },
             new object[] { "JPMorgan 400", new DetalheRemessaJPMorgan { ValorDesconto = "1050" }, 180, "0000000001050" },
             new object[] { "Siproquim MVI", new MovimentacaoInternacionalProdutosQuimicosMVI { IdPaisAdquirente = 5, RazaoSocial = "IMPORTADORA SA" }, 5, "005" + "IMPORTADORA SA".PadRight(69) },

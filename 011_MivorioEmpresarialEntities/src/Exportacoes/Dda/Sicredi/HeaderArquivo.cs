@@ -6,7 +6,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
     /// File header for the Sicredi layout, the first line of the file. NumeroBanco is fixed at
     /// "748" and CodigoRemessa at "1" for a remittance. VersaoLayout is "082" here, while
     /// HeaderLote uses 42. The two versions are separate values, so changing one does not change
-    /// the other. NumeroRegistro is an int on a ValorTexto attribute and defaults to 1. The
+    /// the other. NumeroRegistro is an int on a ValorTexto attribute and defaults to 0. The
     /// CNPJ/CPF number, agency, account and check digits are strings left-padded with '0', so
     /// leading zeros are kept, and callers pass digits only. NomeEmpresa and NomeBanco are padded
     /// on the right with spaces, and the doc comment asks for "SICREDI" in NomeBanco. DataGeracao
@@ -36,7 +36,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
         /// Tamanho 1
         /// </summary>
         [ValorTexto(Indice = 3, PosicaoInicial = 8, PosicaoFinal = 9, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
-        public int NumeroRegistro { get; set; } = 1;
+        public int NumeroRegistro { get; set; } = 0;
 
         /// <summary>
         /// Posição 009-018
