@@ -25,6 +25,7 @@ using Santander = Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segment
 using Sicoob = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob.SegementoJJ52;
 using SicoobDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob;
 using Sicredi = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi;
+using SantanderRemessa = Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander;
 using UniprimeDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime;
 
 namespace Mivorio.Empresarial.Tests.Entities
@@ -296,6 +297,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Sicredi O banco", new Sicredi.SegmentoO(), 1, "748" },
             new object[] { "Sicredi header", new Sicredi.HeaderArquivo(), 1, "748" + "0000" + "0" },
             new object[] { "Inter 400", new TrailerRemessaInter { QuantidadeBoleto = 3 }, 2, "000003" },
+            new object[] { "Santander remessa lote", new SantanderRemessa.HeaderLote { NumeroInscricaoEmpresa = "12345678000190" }, 19, "012345678000190" },
             new object[] { "JPMorgan 400", new DetalheRemessaJPMorgan { ValorDesconto = "1050" }, 180, "0000000001050" },
             new object[] { "Siproquim MVI", new MovimentacaoInternacionalProdutosQuimicosMVI { IdPaisAdquirente = 5, RazaoSocial = "IMPORTADORA SA" }, 5, "005" + "IMPORTADORA SA".PadRight(69) },
             new object[] { "Uniprime B", new UniprimeDda.SegmentoB(), 1, "084" }

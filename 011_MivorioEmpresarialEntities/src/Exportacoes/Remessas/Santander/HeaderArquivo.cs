@@ -29,8 +29,8 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander
         public int TipoInscricaoEmpresa { get; set; }
 
         /// <summary>
-        /// The company registration number is stored as text here, unlike the int used in the batch
-        /// header. Leading zeros typed by the caller are therefore written as given.
+        /// The company registration number is stored as text here, as in the batch header. Leading
+        /// zeros typed by the caller are therefore written as given.
         /// </summary>
         [ValorTexto(Indice = 6, PosicaoInicial = 19, PosicaoFinal = 33)]
         public string NumeroInscricaoEmpresa { get; set; }

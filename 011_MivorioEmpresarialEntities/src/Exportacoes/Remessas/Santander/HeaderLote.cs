@@ -47,8 +47,8 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander
         [ValorNumerico(Indice = 9, PosicaoInicial = 18, PosicaoFinal = 19)]
         public int TipoInscricaoEmpresa { get; set; }
 
-        [ValorNumerico(Indice = 10, PosicaoInicial = 19, PosicaoFinal = 34)]
-        public int NumeroInscricaoEmpresa { get; set; }
+        [ValorTexto(Indice = 10, PosicaoInicial = 19, PosicaoFinal = 34, CaracterPad = '0')]
+        public string NumeroInscricaoEmpresa { get; set; }
 
         [ValorTexto(Indice = 11, PosicaoInicial = 34, PosicaoFinal = 54)]
         public string CodigoConvenioBanco { get; set; }
