@@ -295,6 +295,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Safra J-52", new Safra.SegmentoJ52 { PagadorrInscricaoNumero = "12345678000190", PagadorrNome = "MIVORIO LTDA" }, 133, "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             new object[] { "Sicredi O", new Sicredi.SegmentoO { CodigoInstrucaoMovimento = 5 }, 16, "05" },
             new object[] { "Sicredi O banco", new Sicredi.SegmentoO(), 1, "748" },
+            new object[] { "Sicredi O seu número", new Sicredi.SegmentoO { SeuNumero = "12345678901234567890", NossoNumero = "N" }, 123, "12345678901234567890" + "N".PadRight(20) },
             new object[] { "Sicredi header", new Sicredi.HeaderArquivo(), 1, "748" + "0000" + "0" },
             new object[] { "Inter 400", new TrailerRemessaInter { QuantidadeBoleto = 3 }, 2, "000003" },
             new object[] { "Santander remessa lote", new SantanderRemessa.HeaderLote { NumeroInscricaoEmpresa = "12345678000190" }, 19, "012345678000190" },

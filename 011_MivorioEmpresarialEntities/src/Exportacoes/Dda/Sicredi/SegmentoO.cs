@@ -59,10 +59,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi
         [ValorTexto(Indice = 11, PosicaoInicial = 108, PosicaoFinal = 123, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string ValorPagamento { get; set; }
 
-        [ValorTexto(Indice = 12, PosicaoInicial = 123, PosicaoFinal = 142, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
+        [ValorTexto(Indice = 12, PosicaoInicial = 123, PosicaoFinal = 143, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string SeuNumero { get; set; }
 
-        [ValorTexto(Indice = 13, PosicaoInicial = 142, PosicaoFinal = 163, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
+        [ValorTexto(Indice = 13, PosicaoInicial = 143, PosicaoFinal = 163, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
         public string NossoNumero { get; set; }
 
         /// <summary>
