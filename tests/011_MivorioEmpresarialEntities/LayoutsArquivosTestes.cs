@@ -287,10 +287,10 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             // Santander N1 is written from the line's column 111: its column 31 is the line's 141.
             new object[] { "Santander N1", new Santander.SegmentoN1 { CodigoReceitaTributo = "2100", IdentificacaoContribuinte = "12345678000190",
-                CodigoIdentificacaoTributo = "17", DataEmissao = "032026", ValorPrevistoPagamentoInss = "0", ValorOutrasEntidades = "1234" }, 31, Zeros(15) + "000000000001234" },
+                CodigoIdentificacaoTributo = "17", DataEmissao = "032026", ValorPrevistoPagamentoInss = "0", ValorOutrasEntidades = "1234", AtualizacaoMonetaria = "150" }, 31, Zeros(15) + "000000000001234" + "000000000000150" },
             new object[] { "Banco do Brasil N", new BancoDoBrasil.SegmentoN { NomeEmpresa = "MIVORIO LTDA" }, 58, "MIVORIO LTDA".PadRight(30) },
             // Banco do Brasil N1 also starts at the line's column 111: its column 46 is the line's 156.
-            new object[] { "Banco do Brasil N1", new BancoDoBrasil.SegmentoN1 { ValorOutrasEntidades = "1234" }, 46, "000000000001234" },
+            new object[] { "Banco do Brasil N1", new BancoDoBrasil.SegmentoN1 { ValorOutrasEntidades = "1234", AtualizacaoMonetaria = "150" }, 46, "000000000001234" + "000000000000150" },
             new object[] { "Banrisul lote", new Banrisul.HeaderLoteBancoBanrisul { NomeEmpresa = "MIVORIO LTDA" }, 73, "MIVORIO LTDA".PadRight(30) },
             new object[] { "Safra J-52", new Safra.SegmentoJ52 { PagadorrInscricaoNumero = "12345678000190", PagadorrNome = "MIVORIO LTDA" }, 133, "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             new object[] { "Sicredi O", new Sicredi.SegmentoO { CodigoInstrucaoMovimento = 5 }, 16, "05" },

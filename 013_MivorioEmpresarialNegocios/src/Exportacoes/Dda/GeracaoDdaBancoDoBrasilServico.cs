@@ -479,7 +479,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             // values, the whole parcel value is sent. Otherwise "0" is sent.
             segmentoN1.ValorPrevistoPagamentoInss = remessa.ValorInss > 0 ? ObterSomenteNumeros(remessa.ValorInss.ToString()) : remessa.ValorOutrasEntidades == 0 ? ObterSomenteNumeros(remessa.ValorParcela.ToString()) : "0";
             segmentoN1.ValorOutrasEntidades = ObterSomenteNumeros(remessa.ValorOutrasEntidades.ToString());
-            segmentoN1.AtualizacaoMonetaria = " ";
+            segmentoN1.AtualizacaoMonetaria = "0";
             segmentoN1.UsoExclusivoFebraban = new string(' ', 1);
             segmentoN1.CodigoOcorrenciasRetorno = "";
 

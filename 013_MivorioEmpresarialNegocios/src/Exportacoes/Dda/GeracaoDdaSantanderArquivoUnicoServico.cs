@@ -435,7 +435,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 DataEmissao = remessa.DataEmissao.ToString("MMyyyy"),
                 ValorPrevistoPagamentoInss = remessa.ValorInss > 0 ? ObterSomenteNumeros(remessa.ValorInss.ToString()) : remessa.ValorOutrasEntidades == 0 ? ObterSomenteNumeros(remessa.ValorParcela.ToString()) : "0",
                 ValorOutrasEntidades = ObterSomenteNumeros(remessa.ValorOutrasEntidades.ToString()),
-                AtualizacaoMonetaria = " ",
+                AtualizacaoMonetaria = "0",
                 UsoExclusivoFebraban = new string(' ', 1),
                 CodigoOcorrenciasRetorno = ""
             };

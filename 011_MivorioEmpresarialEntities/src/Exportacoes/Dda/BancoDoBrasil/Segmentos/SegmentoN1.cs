@@ -25,7 +25,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.BancoDoBrasil.Segmentos
         public string ValorPrevistoPagamentoInss { get; set; }
         [ValorTexto(Indice = 19, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 171, PosicaoInicial = 156)]
         public string ValorOutrasEntidades { get; set; }
-        [ValorTexto(Indice = 20, LadoPad = LadoPad.Left, CaracterPad = ' ', PosicaoFinal = 186, PosicaoInicial = 171)]
+        [ValorTexto(Indice = 20, LadoPad = LadoPad.Left, CaracterPad = '0', PosicaoFinal = 186, PosicaoInicial = 171)]
         public string AtualizacaoMonetaria { get; set; }
         [ValorTexto(Indice = 21, LadoPad = LadoPad.Right, CaracterPad = ' ', PosicaoFinal = 231, PosicaoInicial = 186)]
         public string UsoExclusivoFebraban { get; set; }

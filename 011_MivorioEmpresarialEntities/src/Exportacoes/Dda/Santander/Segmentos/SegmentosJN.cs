@@ -281,7 +281,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segmentos
         /// <summary>
         /// Valor correspondente a Atualização Monetário.
         /// </summary>
-        [ValorTexto(Indice = 20, PosicaoInicial = 171, PosicaoFinal = 186, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 20, PosicaoInicial = 171, PosicaoFinal = 186, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string AtualizacaoMonetaria { get; set; }
 
         /// <summary>
