@@ -293,6 +293,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Banco do Brasil N1", new BancoDoBrasil.SegmentoN1 { ValorOutrasEntidades = "1234", AtualizacaoMonetaria = "150" }, 46, "000000000001234" + "000000000000150" },
             new object[] { "Banrisul lote", new Banrisul.HeaderLoteBancoBanrisul { NomeEmpresa = "MIVORIO LTDA" }, 73, "MIVORIO LTDA".PadRight(30) },
             new object[] { "Safra J-52", new Safra.SegmentoJ52 { PagadorrInscricaoNumero = "12345678000190", PagadorrNome = "MIVORIO LTDA" }, 133, "012345678000190" + "MIVORIO LTDA".PadRight(40) },
+            new object[] { "Safra J-52 movimento", new Safra.SegmentoJ52 { CodigoMovimentoRemessa = "1" }, 16, "01" + "52" },
             new object[] { "Sicredi O", new Sicredi.SegmentoO { CodigoInstrucaoMovimento = 5 }, 16, "05" },
             new object[] { "Sicredi O banco", new Sicredi.SegmentoO(), 1, "748" },
             new object[] { "Sicredi O seu número", new Sicredi.SegmentoO { SeuNumero = "12345678901234567890", NossoNumero = "N" }, 123, "12345678901234567890" + "N".PadRight(20) },

@@ -34,10 +34,10 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Bradesco.Segmentos
         public string Cnab { get; } = new string(' ', 1);
 
         /// <summary>
-        /// A two-character code right-aligned with spaces, so a one-character value such as "0" is
-        /// written as " 0".
+        /// A two-character code right-aligned with zeros, so a one-character value such as "1" is
+        /// written as "01".
         /// </summary>
-        [ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = ' ')]
+        [ValorTexto(Indice = 7, PosicaoInicial = 16, PosicaoFinal = 18, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public string CodigoMovimentoRemessa { get; set; }
 
         /// <summary>

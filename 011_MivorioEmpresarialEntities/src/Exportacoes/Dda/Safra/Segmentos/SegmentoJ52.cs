@@ -61,15 +61,14 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Safra.Segmentos
         public string Cnab { get; } = new string(' ', 1);
 
         /// <summary>
-        /// Text with space padding, so a one-digit code is right-aligned behind a blank, not a
-        /// zero.
+        /// Text with zero padding, so a one-digit code is right-aligned behind a zero.
         /// </summary>
         [ValorTexto(
               Indice = 7,
               PosicaoInicial = 16,
               PosicaoFinal = 18,
               LadoPad = LadoPad.Esquerda,
-              CaracterPad = ' ')]
+              CaracterPad = '0')]
         public string CodigoMovimentoRemessa { get; set; }
         
         [ValorNumerico(
