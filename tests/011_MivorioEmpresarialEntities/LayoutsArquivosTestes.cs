@@ -282,7 +282,7 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Itaú lote CEP", new ItauLote.HeaderLote { Cep = 1310100 }, 213, "01310100" },
             new object[] { "Itaú J", new Itau.SegmentoJ { NomeFavorecido = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Sicoob J", new Sicoob.SegmentoJ { NomeCedente = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
-            new object[] { "Sicoob W", new SicoobDda.SegmentoW { NumeroLote = 1 }, 1, "756" + "0001" },
+            new object[] { "Sicoob W", new SicoobDda.SegmentoW { NumeroLote = 1, Sequencial = 7 }, 1, "756" + "0001" + "3" + "00007" },
             new object[] { "Sicoob header", new SicoobDda.HeaderBancoSicoob(), 1, "756" + "0000" + "0" },
             new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             // Santander N1 is written from the line's column 111: its column 31 is the line's 141.

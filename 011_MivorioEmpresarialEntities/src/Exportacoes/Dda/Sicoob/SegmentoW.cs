@@ -25,7 +25,7 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob
 		public int RegistroLote { get; } = 3;
 
 		[ValorNumerico(Indice = 4, PosicaoInicial = 9, PosicaoFinal = 14, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
-		public int Sequencial { get; } = 1;
+		public int Sequencial { get; set; } = 1;
 
 		[ValorTexto(Indice = 5, PosicaoInicial = 14, PosicaoFinal = 15, LadoPad = LadoPad.Direita, CaracterPad = ' ')]
 		public string Segmento { get; } = "W";
