@@ -83,6 +83,21 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.StartsWith("085" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
         }
 
+        /// <summary>No instalment pending: Ailos, Banrisul and Sicoob write nothing instead of failing on the header.</summary>
+        [Fact]
+        public void SemParcelaPendente_ArquivoVazio()
+        {
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 1)");
+            var repositorio = RepositoriosDapperTestes.NovoRepositorioBase();
+
+            Assert.Equal("", new GeracaoDdaAilosServico(repositorio, new DateTime(2026, 3, 5)).GerarDda().ToString());
+            Assert.Equal("", new GeracaoDdaBanrisulServico(repositorio, new DateTime(2026, 3, 5), 1, "").GerarDda().ToString());
+            Assert.Equal("", new GeracaoDdaSicoobServico(new GeracaoDdaParametros { RepositorioBase = repositorio, DataHora = new DateTime(2026, 3, 5), FiltrosLancamentos = "" })
+                .GerarDda().ToString());
+        }
+
         /// <summary>
         /// The same slip of 150.00 (bank 341, factor 1000, free field 1 to 25) given once by its bar
         /// code and once by its typed line: both J segments carry the 10-digit amount 0000015000.

@@ -151,8 +151,8 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
         private void GerarHeaderArquivo()
         {
-            // Company data for the header comes from the first instalment; an empty list yields
-            // null here and the header fails.
+            // Company data for the header comes from the first instalment; GerarDda writes no
+            // header when the list is empty.
             _textoRemessa.Append(PopularHeader(_dadosRemessa.FirstOrDefault()).Gerar());
             _textoRemessa.AppendLine();
         }
@@ -199,7 +199,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         public StringBuilder GerarDda()
         {
             // The order of sections is fixed: headers, detail lines, then trailers, which read the
-            // counter set while writing the details.
+            // counter set while writing the details. With no pending instalment there is no
+            // company data for the headers and nothing to pay, so the text stays empty.
+            if (_dadosRemessa.Count == 0)
+                return _textoRemessa;
             GerarHeaderArquivo();
             GerarHeaderLote();
             GerarTextoSegmentos();

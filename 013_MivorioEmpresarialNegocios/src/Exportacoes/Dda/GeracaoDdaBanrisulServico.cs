@@ -465,7 +465,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         {
             // Order matters: the trailers read _contadorSegmento, which only holds the final count
             // after GerarTextoSegmentos has run. The headers use the first remessa, so an empty
-            // list fails here before anything is written.
+            // list writes nothing.
+            if (_dadosRemessa.Count == 0)
+                return _textoRemessa;
             GerarHeaderArquivo();
             GerarHeaderLote();
             GerarTextoSegmentos();

@@ -87,10 +87,13 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
         /// <summary>
         /// Order matters: the trailers read the counter and total that GerarSegmentos fills in, so
-        /// they must come after it.
+        /// they must come after it. The headers take the company from the first instalment, so an
+        /// empty list writes nothing.
         /// </summary>
         public StringBuilder GerarDda()
         {
+            if (_dadosRemessa.Count == 0)
+                return _textoRemessa;
             _textoRemessa.Append(_arquivoHeader.GerarHeaderdoArquivos());
             _textoRemessa.Append(_loteHeader.GerarHeaderLote());
             _textoRemessa.Append(GerarSegmentos());
