@@ -215,6 +215,30 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("000000000015000", linhas[2].Substring(99, 15));
         }
 
+        /// <summary>A TED (form 41) and a credit in an Itau account (form 01): segment A clears the first by 018, the second by 000.</summary>
+        [Fact]
+        public void ItauArquivoUnico_TedECreditoEmConta_SegmentoALevaACamara()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var ted = Remessa(91, 150m);
+            var credito = Remessa(92, 150m);
+            ted.DescricaoFormaPagamentoDda = "41";
+            credito.DescricaoFormaPagamentoDda = "01";
+            ted.CepFornecedor = credito.CepFornecedor = "01310-100";
+            ted.UfFornecedor = credito.UfFornecedor = "SP";
+            BancoTeste.RecriarTabela(ted, credito);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+
+            string[] linhas;
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
+                linhas = Linhas(new GeracaoDdaItauArquivoUnicoServico(contexto, RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { 91, 92 }, 1)
+                    .GerarDda().ToString());
+
+            Assert.Equal("018", linhas[2].Substring(17, 3));
+            Assert.Equal("000", linhas[4].Substring(17, 3));
+        }
+
         /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>
         public class ExecutorSafra : MarshalByRefObject
         {

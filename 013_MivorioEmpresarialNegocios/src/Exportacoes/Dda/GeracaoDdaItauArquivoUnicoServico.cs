@@ -208,7 +208,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 LoteServico = _contadorLotes,
                 NumeroRegistro = _contadorSegmentosPorLote,
                 TipoMovimento = 0,
-                Camara = remessa.DescricaoFormaPagamentoDda == "45" ? 9 : 700,
+                // PIX goes through clearing 009, TED (41, 43) through 018, a credit in an Itau
+                // account (01) through none (000); the other forms keep the DOC clearing (700).
+                Camara = remessa.DescricaoFormaPagamentoDda == "45" ? 9 : new[] { "41", "43" }.Contains(remessa.DescricaoFormaPagamentoDda) ? 18
+                    : remessa.DescricaoFormaPagamentoDda == "01" ? 0 : 700,
                 BancoFavorecido = remessa.NumeroBancoFornecedor ?? "0",
                 AgenciaConta = PopularAgenciaConta(remessa),
                 SeuNumero = remessa.Codigo.ToString(),

@@ -44,10 +44,9 @@ namespace Mivorio.Empresarial.Entities.Exportacoes.Dda.Itau.Segmentos
         public int TipoMovimento { get; set; }
 
         /// <summary>
-        /// This field has no padding, so the value must already be exactly three digits wide. The
-        /// default 700 fills it.
+        /// The clearing code is zero-padded to three digits, so 18 is written as "018".
         /// </summary>
-        [ValorTexto(Indice = 7, PosicaoInicial = 18, PosicaoFinal = 21)]
+        [ValorTexto(Indice = 7, PosicaoInicial = 18, PosicaoFinal = 21, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
         public int Camara { get; set; } = 700;
 
         [ValorTexto(Indice = 8, PosicaoInicial = 21, PosicaoFinal = 24, LadoPad = LadoPad.Esquerda, CaracterPad = '0')]
