@@ -242,13 +242,55 @@ namespace Mivorio.Empresarial.Tests.Negocios
         /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>
         public class ExecutorSafra : MarshalByRefObject
         {
-            public string GerarDda(int codigo)
+            public string GerarDda(int[] codigos)
             {
                 IoC.IniciarInstanciasPadroes();
                 DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
                 RepositorioBaseEmpresarial.InjetarInstancia(RepositoriosDapperTestes.NovoRepositorioBase());
-                return new GeracaoDdaSafraServico(RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { codigo }, 1).GerarDda().ToString();
+                return new GeracaoDdaSafraServico(RepositoriosDapperTestes.NovoRepositorioBase(), new List<int>(codigos), 1).GerarDda().ToString();
             }
+        }
+
+        private static string GerarSafra(params RemessaItau[] remessas)
+        {
+            BancoTeste.RecriarTabela(remessas);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS, TBL_ANALISE_CREDITO_CONTAS, TBL_FINANCEIRO_CONTA_CORRENTE_BACEN",
+                "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_LANCAMENTO integer, CD_ID_CONTA_ANALISE_CREDITO_DDA integer)",
+                "CREATE TABLE TBL_ANALISE_CREDITO_CONTAS (CD_ID integer, CD_BACEN integer)",
+                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE_BACEN (CD_BACEN integer, NR_BANCO text)");
+
+            var dominio = BancoTeste.DominioEmpresarial(nameof(GeracaoDdaTestes), out var configuracao);
+            try
+            {
+                return ((ExecutorSafra)dominio.CreateInstanceAndUnwrap(typeof(ExecutorSafra).Assembly.FullName, typeof(ExecutorSafra).FullName))
+                    .GerarDda(Array.ConvertAll(remessas, remessa => remessa.Codigo));
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(configuracao);
+            }
+        }
+
+        /// <summary>A transfer (form 01) of 150.25 and a tax (form 16) of 200.50, which no segment carries: the batch trailer totals only the transfer.</summary>
+        [Fact]
+        public void Safra_FormaSemSegmento_TrailerDoLoteSomaSoOsValoresEscritos()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var transferencia = Remessa(62, 150.25m);
+            var tributo = Remessa(63, 200.5m);
+            transferencia.DescricaoFormaPagamentoDda = "01";
+            tributo.DescricaoFormaPagamentoDda = "16";
+            transferencia.EnderecoFornecedor = transferencia.NumeroFornecedor = transferencia.CidadeFornecedor = transferencia.UfFornecedor = "X";
+            transferencia.CepFornecedor = "01310-100";
+            transferencia.NumeroDocumento = "123";
+
+            var trailerLote = Linhas(GerarSafra(transferencia, tributo))[4];
+
+            Assert.Equal("5", trailerLote.Substring(7, 1));
+            Assert.Equal("000000000000015025", trailerLote.Substring(23, 18));
         }
 
         /// <summary>
@@ -270,27 +312,8 @@ namespace Mivorio.Empresarial.Tests.Negocios
             remessa.CepFornecedor = "01310-100";
             remessa.UfFornecedor = "SP";
             remessa.NumeroDocumento = "123";
-            BancoTeste.RecriarTabela(remessa);
-            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
-                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
-            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS, TBL_ANALISE_CREDITO_CONTAS, TBL_FINANCEIRO_CONTA_CORRENTE_BACEN",
-                "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_LANCAMENTO integer, CD_ID_CONTA_ANALISE_CREDITO_DDA integer)",
-                "CREATE TABLE TBL_ANALISE_CREDITO_CONTAS (CD_ID integer, CD_BACEN integer)",
-                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE_BACEN (CD_BACEN integer, NR_BANCO text)");
 
-            string texto;
-            var dominio = BancoTeste.DominioEmpresarial(nameof(GeracaoDdaTestes), out var configuracao);
-            try
-            {
-                texto = ((ExecutorSafra)dominio.CreateInstanceAndUnwrap(typeof(ExecutorSafra).Assembly.FullName, typeof(ExecutorSafra).FullName)).GerarDda(61);
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(configuracao);
-            }
-
-            var segmentoB = Linhas(texto)[3];
+            var segmentoB = Linhas(GerarSafra(remessa))[3];
             Assert.Equal("B", segmentoB.Substring(13, 1));
             Assert.Equal("CONJ 12", segmentoB.Substring(67, 15).Trim());
             Assert.Equal("BELA VISTA", segmentoB.Substring(82, 15).Trim());

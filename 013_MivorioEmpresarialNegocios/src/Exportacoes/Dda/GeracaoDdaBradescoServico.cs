@@ -31,6 +31,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
       /// Obtém o contador de segmentos presentes da geração de arquivo.
       /// </summary>
       private int _contadorSegmentos;
+      private readonly List<DadosFinanceiroDdaRemessa> _remessasEscritas = new List<DadosFinanceiroDdaRemessa>();
       private bool _pagamentoViaPix;
       private bool PagamentoViaPix(DadosFinanceiroDdaRemessa _dadosDda) => new List<string> {"45", "47"}.Any(x => x == _dadosDda.DescricaoFormaPagamentoDda);
 
@@ -111,7 +112,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          var trailerLote = new TrailerLote();
          trailerLote.LoteServico = 1;
          trailerLote.QuantidadeRegitrosLote = _contadorSegmentos + 2;
-         trailerLote.SomatoriaValores = ObterSomenteNumeros(ObterSomatoriaValorParcelas(_dadosRemessa).ToString()) ?? "0";
+         trailerLote.SomatoriaValores = ObterSomenteNumeros(ObterSomatoriaValorParcelas(_remessasEscritas).ToString()) ?? "0";
          trailerLote.SomatoriaQuantidadeMoedas = 0;
          trailerLote.NumeroAvisoDebito = 0;
 
@@ -149,6 +150,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
          var textoSegmentos = new StringBuilder();
          foreach (var remessa in _dadosRemessa)
          {
+            var segmentosAntes = _contadorSegmentos;
             if (new List<string>{"01", "03", "10", "41", "45", "47"}.Any(x => x == remessa.DescricaoFormaPagamentoDda))
             {
                textoSegmentos.Append(GerarSegmentoAB(remessa));
@@ -164,6 +166,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                textoSegmentos.Append(GerarSegmentoN(remessa));
             }
+
+            // Only a payable written here counts in the batch trailer's total.
+            if (_contadorSegmentos != segmentosAntes)
+               _remessasEscritas.Add(remessa);
          }
 
          return textoSegmentos.ToString();

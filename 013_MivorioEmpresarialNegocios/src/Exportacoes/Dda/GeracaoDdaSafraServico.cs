@@ -25,6 +25,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         private readonly List<DadosFinanceiroDdaRemessa> _dadosRemessa;
         private readonly FinanceiroRepositorio _repositorioFinanceiro;
         private int _contadorSegmentos;
+        private readonly List<DadosFinanceiroDdaRemessa> _remessasEscritas = new List<DadosFinanceiroDdaRemessa>();
 
         private bool _pagamentoViaPix;
 
@@ -112,7 +113,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             {
                 LoteServico = 1,
                 QuantidadeRegitrosLote = _contadorSegmentos + 2,
-                SomatoriaValores = ObterSomenteNumeros(ObterSomatoriaValorParcelas(_dadosRemessa).ToString()) ?? "0",
+                SomatoriaValores = ObterSomenteNumeros(ObterSomatoriaValorParcelas(_remessasEscritas).ToString()) ?? "0",
                 SomatoriaQuantidadeMoedas = 0,
                 NumeroAvisoDebito = 0,
             };
@@ -126,6 +127,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             // any other code writes no detail record for that payable.
             foreach (var remesssa in _dadosRemessa)
             {
+                var segmentosAntes = _contadorSegmentos;
                 if (new List<string> { "01", "03", "10", "41", "45", "47" }.Any(x => x == remesssa.DescricaoFormaPagamentoDda))
                 {
                     segmento.Append(GerarSegmentoAB(remesssa));
@@ -134,6 +136,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 {
                     segmento.Append(GerarSegmentoJJ52(remesssa));
                 }
+                // Only a payable written here counts in the batch trailer's total.
+                if (_contadorSegmentos != segmentosAntes)
+                    _remessasEscritas.Add(remesssa);
             }
 
             return segmento.ToString();

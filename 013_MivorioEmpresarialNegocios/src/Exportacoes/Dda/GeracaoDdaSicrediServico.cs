@@ -25,6 +25,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
         int _contadorRegistroArquivo;
         readonly List<DadosFinanceiroDdaRemessa> _dadosRemessa;
         int _contadorSegmentos;
+        readonly List<DadosFinanceiroDdaRemessa> _remessasEscritas = new List<DadosFinanceiroDdaRemessa>();
         readonly FinanceiroRepositorio _repositorioFinanceiro;
         TituloPagarParcela _dadosTituloPagarRemessa;
         readonly int _tipoDarf;
@@ -195,7 +196,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
 
             decimal somatorioValorLancamento = 0;
 
-            _dadosRemessa.ForEach(x =>
+            _remessasEscritas.ForEach(x =>
             {
                 somatorioValorLancamento += x.ValorParcela;
 
@@ -223,6 +224,7 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
             var segmentos = new StringBuilder();
             foreach (var financeiroDdaRemessa in _dadosRemessa)
             {
+                var segmentosAntes = _contadorSegmentos;
                 // These per-installment fields are set here and read later by the N and W segment
                 // builders, so they must be assigned before any segment of this installment is
                 // built.
@@ -256,6 +258,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Dda
                 {
                     segmentos.Append(GerarSegmentoJJ52(financeiroDdaRemessa));
                 }
+
+                // Only an installment written here counts in the batch trailer's total.
+                if (_contadorSegmentos != segmentosAntes)
+                    _remessasEscritas.Add(financeiroDdaRemessa);
             }
             return segmentos.ToString();
         }
