@@ -33,7 +33,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 }
                 var titulo = ConsultasTeste.Tabela(("CodigoLancamento", typeof(int)), ("NossoNumero", typeof(string)), ("ValorSaldo", typeof(decimal)),
                     ("NumeroParcela", typeof(int)), ("NumeroDocumento", typeof(string)));
-                if (sql.Contains("NR_NOSSO_NUMERO ="))
+                if (sql.Contains("NR_NOSSO_NUMERO =") && nossoNumero != null)
                     titulo.Rows.Add(55, nossoNumero, 150m, 1, "123");
                 return titulo;
             });
@@ -69,6 +69,21 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(2.5m, titulo.ValorDespesas);
             Assert.Equal(1, titulo.CodigoRetorno);
             Assert.Equal("06-Liquidacao Normal", titulo.DescricaoIdentificacaoOcorrencia);
+        }
+
+        /// <summary>A settlement whose NossoNumero matches no bill is read and listed as not located.</summary>
+        [Fact]
+        public void BancoDoBrasil400_NossoNumeroSemTitulo_ListaComoNaoLocalizado()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "7"), (64, "12345670000000999"), (81, "1"), (87, "00"), (109, "06"), (111, "150326"), (147, "100326")),
+                Registro(400, (1, "9")));
+
+            var titulo = Assert.Single(new RetornoBB400Servico(Repositorio(TipoDataBaixaTituloRetorno.Credito, null), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.False(titulo.Localizado);
+            Assert.Equal("12345670000000999", titulo.NossoNumero);
         }
 
         /// <summary>

@@ -62,9 +62,9 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
 
         protected override DadosTituloBaixaRetorno GerarDadosTituloBaixa(RegistroDetalheBancoBrasilCnab400 tituloRetorno)
         {
-            // No null check here, unlike the other banks: an unmatched NossoNumero throws on the
-            // next line.
-            var tituloBaixa = BuscarDadosTitulo(long.Parse(tituloRetorno.NossoNumero));
+            // An unmatched NossoNumero goes on with an empty record, whose zero balance leaves it
+            // not located below, so it can be listed as not found.
+            var tituloBaixa = BuscarDadosTitulo(long.Parse(tituloRetorno.NossoNumero)) ?? new DadosTituloBaixaRetorno();
             tituloBaixa.CodigoRetorno = tituloRetorno.CodigoNaturezaRecebimento;
             tituloBaixa.NumeroDocumento = tituloRetorno.NumeroDocumento != "" ? tituloRetorno.NumeroDocumento.Split('-')[0] : "0";
             tituloBaixa.DescricaoIdentificaoTitulo = tituloRetorno.Brancos;
