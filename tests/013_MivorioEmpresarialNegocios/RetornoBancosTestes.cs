@@ -21,10 +21,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
             return new string(linha);
         }
 
-        private static IRepositorioBase Repositorio(TipoDataBaixaTituloRetorno tipoData, string nossoNumero)
+        private static IRepositorioBase Repositorio(TipoDataBaixaTituloRetorno tipoData, string nossoNumero, DataTable baixas = null)
         {
             ConsultasTeste.UsarConsultas(sql =>
             {
+                if (baixas != null && sql.Contains("TBL_FINANCEIRO_TITULOS_ARECEBER_BAIXAS"))
+                    return baixas;
                 if (sql.Contains("TBL_FINANCEIRO_BOLETOS_CONVENIOS"))
                 {
                     var convenio = ConsultasTeste.Tabela(("Codigo", typeof(int)), ("TipoDataBaixaTituloRetorno", typeof(int)));
@@ -84,6 +86,23 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             Assert.False(titulo.Localizado);
             Assert.Equal("12345670000000999", titulo.NossoNumero);
+        }
+
+        /// <summary>Bill 55 instalment 1 comes back while instalment 2 is already settled by a return: instalment 1 is not settled.</summary>
+        [Fact]
+        public void Sisprime400_OutraParcelaBaixada_NaoContaComoBaixado()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "1"), (4, "12345678000190"), (109, "06"), (127, "12345"), (147, "100326"), (153, "0000000015000"),
+                    (241, "0000000000000"), (254, "0000000015000"), (267, "0000000000000"), (296, "160326")),
+                Registro(400, (1, "9")));
+            var baixas = ConsultasTeste.Linhas(new[] { "CodigoLancamento", "NumeroParcela", "BaixadoRetornoBoleto" }, new object[] { 55, 2, true }, new object[] { 55, 1, false });
+
+            var titulo = Assert.Single(new RetornoSisprime400Servico(Repositorio(TipoDataBaixaTituloRetorno.Ocorrencia, "12345", baixas), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.True(titulo.Localizado);
+            Assert.False(titulo.Baixado);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Mivorio.ArquivosBancarios.Bancos.Sisprime.Entidade;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities.Exportacoes.Retorno;
@@ -100,10 +101,10 @@ namespace Mivorio.Empresarial.Negocios.Exportacoes.Retorno
             {
                 tituloBaixa.Localizado = true;
             }
-            // This query filters by launch only, so whichever installment row comes back decides
-            // whether the bill counts as settled.
-            var tituloReceber = _repositorioFinanceiro.ObterEntidade<Entities.Financeiro.TituloReceberBaixa>(
-                $"CD_LANCAMENTO = {tituloBaixa.CodigoLancamento}");
+            // The launch's settlements are narrowed to this installment, so only its own settlement
+            // decides whether the bill counts as settled.
+            var tituloReceber = _repositorioFinanceiro.ObterEntidades<Entities.Financeiro.TituloReceberBaixa>(
+                $"CD_LANCAMENTO = {tituloBaixa.CodigoLancamento}").FirstOrDefault(baixa => baixa.NumeroParcela == tituloBaixa.NumeroParcela);
             
             // An empty name is used when no entity matches the formatted document.
             tituloBaixa.NomeCliente = _entidadeRepositorio.ObterEntidadeCpfCnpj(FormatarCpfCnpj(tituloRetorno.NumeroInscricaoBeneficiario)) != null ? 
