@@ -1,10 +1,12 @@
 using System;
 using System.Dynamic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
+using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using LinqToDB;
@@ -102,6 +104,29 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             Assert.Equal("gDif", gDif.Name.LocalName);
             Assert.Equal(new[] { "pDif", "vDif" }, gDif.Elements().Select(e => e.Name.LocalName));
+        }
+
+        [Fact]
+        public void ReducaoIbsMunicipalDeOutrasNotasEscreveAliquotaComPontoEmCulturaDePonto()
+        {
+            var servico = (NFComunicacaoServico)FormatterServices.GetUninitializedObject(typeof(NFComunicacaoServico));
+            typeof(NFComunicacaoServico).GetField("nameSpace", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(servico, (XNamespace)"http://www.portalfiscal.inf.br/nfcom");
+            dynamic dados = new ExpandoObject();
+            dados.AliquotaReducao = (decimal?)5m;
+            dados.AliquotaEfetiva = (decimal?)0.6m;
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                var gRed = (XElement)typeof(NFComunicacaoServico).GetMethod("PreencheDadosGRedIbsMunicipal", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(OutrasNotasItens), typeof(object) }, null)
+                    .Invoke(servico, new object[] { new OutrasNotasItens { CodigoCstIbsCbs = "200" }, dados });
+
+                Assert.Equal(new[] { "5.00", "0.60" }, gRed.Elements().Select(e => e.Value));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
         }
     }
 }

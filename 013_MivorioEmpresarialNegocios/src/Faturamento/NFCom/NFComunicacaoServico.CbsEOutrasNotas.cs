@@ -22,13 +22,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             // enabled; returning null makes XElement skip the child entirely.
             if (item.CodigoCstIbsCbs == "200" || this.utilizaTagsComprasGovernamentais)
             {
-                // Values are formatted with "N2" and then the thousands dots removed and commas
-                // turned into dots, so under a culture using comma decimals 1.234,50 becomes
-                // 1234.50; under a dot-decimal culture the comma separators are the thousands
-                // marks and would turn into extra dots.
+                // Values are written with two decimals and a dot whatever the culture, e.g.
+                // 1234.5 becomes 1234.50.
                 return new XElement(nameSpace + "gRed",
-                    new XElement(nameSpace + "pRedAliq", dados.AliquotaReducaoCbs?.ToString("N2").Replace(".", "").Replace(",", ".")),
-                    new XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetivaCbs?.ToString("N2").Replace(".", "").Replace(",", ".")));
+                    new XElement(nameSpace + "pRedAliq", Formatar(dados.AliquotaReducaoCbs)),
+                    new XElement(nameSpace + "pAliqEfet", Formatar(dados.AliquotaEfetivaCbs)));
             }
 
             return null;
@@ -52,21 +50,21 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             // This CBS builder emits the gCBSCredPres element, distinct from the IBS builder below.
             return new XElement(nameSpace + "gCBSCredPres",
                         new XElement(nameSpace + "cCredPres", item.Codigo),
-                        new XElement(nameSpace + "pCredPres", 0.ToString("N2").Replace(".", "").Replace(",", ".")));
+                        new XElement(nameSpace + "pCredPres", Formatar(0)));
         }
 
 		private XElement PreencheDadosGIbsCredPres(NotaFiscalItens item)
 		{
 			return new XElement(nameSpace + "gIBSCredPres",
 						new XElement(nameSpace + "cCredPres", item.Codigo),
-						new XElement(nameSpace + "pCredPres", 0.ToString("N2").Replace(".", "").Replace(",", ".")));
+						new XElement(nameSpace + "pCredPres", Formatar(0)));
 		}
 		private XElement PreencheDadosGCbs(NotaFiscalItens item)
 		{
 			return new XElement(nameSpace + "gCBS",
-							   new XElement(nameSpace + "pCBS", item.AliquotaCbs?.ToString("N2").Replace(".", "").Replace(",", ".")),
+							   new XElement(nameSpace + "pCBS", Formatar(item.AliquotaCbs)),
 							   PreencheDadosGRedCbs(item, item),
-							   new XElement(nameSpace + "vCBS", item.ValorCbs?.ToString("N2").Replace(".", "").Replace(",", ".")));
+							   new XElement(nameSpace + "vCBS", Formatar(item.ValorCbs)));
 
 		}
 
@@ -162,7 +160,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
                 return new XElement(nameSpace + "gCompraGov",
                     new XElement(nameSpace + "tpEnteGov", destinatario.TipoEnteGovernamental),
-                     new XElement(nameSpace + "pRedutor", exigeAliquotaValida ? destinatario.AliquotaReducaoGovernamental.ToString("N2").Replace(".", "").Replace(",", ".") : "0.00"),
+                     new XElement(nameSpace + "pRedutor", exigeAliquotaValida ? Formatar(destinatario.AliquotaReducaoGovernamental) : "0.00"),
                      new XElement(nameSpace + "tpOperGov", nota.OperacaoEntePublico),
                      listaReferenciada ?? null
                     );

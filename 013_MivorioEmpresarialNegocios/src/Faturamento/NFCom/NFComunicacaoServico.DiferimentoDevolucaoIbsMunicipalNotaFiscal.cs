@@ -21,12 +21,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             // null, so no gDif element is produced.
             if (item.CodigoCstIbsCbs == "200")
             {
-                // The "N2" output is assumed to use a dot for thousands and a comma for decimals:
-                // dots are stripped, then the comma becomes the dot separator, e.g. 1.234,50
-                // becomes 1234.50.
+                // Values are written with two decimals and a dot whatever the culture, e.g.
+                // 1234.5 becomes 1234.50.
                 var dadosDiferimentoIBSMunicipal = new XElement(nameSpace + "gDif"
-                        , new XElement(nameSpace + "pDif", dadosDiferimento.AliquotaDiferimento?.ToString("N2").Replace(".", "").Replace(",", "."))
-                            , new XElement(nameSpace + "vDif", dadosDiferimento.ValorDiferimento?.ToString("N2").Replace(".", "").Replace(",", "."))
+                        , new XElement(nameSpace + "pDif", Formatar(dadosDiferimento.AliquotaDiferimento))
+                            , new XElement(nameSpace + "vDif", Formatar(dadosDiferimento.ValorDiferimento))
                         );
 
                 return dadosDiferimentoIBSMunicipal;
@@ -39,7 +38,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
         {
             // A null returned amount leaves vDevTrib with no value.
             var dadosDevTribMunicial = new XElement(nameSpace + "vDevTrib"
-                , dadosDevolucaoImpostos.ValorTributoDevolvido?.ToString("N2").Replace(".", "").Replace(",", ".")
+                , Formatar(dadosDevolucaoImpostos.ValorTributoDevolvido)
                 );
 
             return dadosDevTribMunicial;

@@ -14,11 +14,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
         /// </summary>
         private XElement PreecherDadosGDifIbsMunicipal(OutrasNotasItens item, dynamic dadosDiferimento)
         {
-            // "N2" gives two decimals with the current culture's separators; the Replace chain
-            // assumes a dot for grouping and a comma for decimals, e.g. 1.234,50 becomes 1234.50.
-            // Under a dot-decimal culture the result differs.
-            var pDif = dadosDiferimento.AliquotaDiferimento?.ToString("N2").Replace(".", "").Replace(",", ".");
-            var vDif = dadosDiferimento.ValorDiferimento?.ToString("N2").Replace(".", "").Replace(",", ".");
+            // Two decimals with a dot whatever the culture, e.g. 1234.5 becomes 1234.50.
+            var pDif = Formatar(dadosDiferimento.AliquotaDiferimento);
+            var vDif = Formatar(dadosDiferimento.ValorDiferimento);
 
             // pDif and vDif are siblings inside the gDif group.
             return new XElement(nameSpace + "gDif",
@@ -29,7 +27,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
         private XElement PreencheDadosGDevTribIbsMunicipal(OutrasNotasItens item, dynamic dadosDevolucaoImpostos)
         {
-            var vDevTrib = dadosDevolucaoImpostos.ValorTributoDevolvido?.ToString("N2").Replace(".", "").Replace(",", ".");
+            var vDevTrib = Formatar(dadosDevolucaoImpostos.ValorTributoDevolvido);
             return new XElement(nameSpace + "vDevTrib", vDevTrib);
         }
 

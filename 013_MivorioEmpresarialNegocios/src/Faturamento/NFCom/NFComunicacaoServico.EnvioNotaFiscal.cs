@@ -150,7 +150,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
                 grupoCompraGovernamental.Add(new XElement(nameSpace + "gCompraGov",
                                         new XElement(nameSpace + "tpEnteGov", cliente.TipoEnteGovernamental),
-                                        new XElement(nameSpace + "pRedutor", aplicarReducao ? cliente.AliquotaReducaoGovernamental.ToString("N2").Replace(".", "").Replace(",", ".") : "0.00"),
+                                        new XElement(nameSpace + "pRedutor", aplicarReducao ? Formatar(cliente.AliquotaReducaoGovernamental) : "0.00"),
                                         new XElement(nameSpace + "tpOperGov", notaFiscal.OperacaoEntePublico),
                                         chavesNFComAnterior != null ? chavesNFComAnterior : null
                                        ));
@@ -226,9 +226,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                         {
                             alicotaDiferenciada.Add(new XElement(nameSpace + "ICMS00",
                                                            new XElement(nameSpace + "CST", "00"),
-                                                           new XElement(nameSpace + "vBC", item.ValorBaseIcms.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                                           new XElement(nameSpace + "pICMS", item.AliquotaIcms.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                                           new XElement(nameSpace + "vICMS", item.ValorIcms.ToString("N2").Replace(".", "").Replace(",", "."))
+                                                           new XElement(nameSpace + "vBC", Formatar(item.ValorBaseIcms)),
+                                                           new XElement(nameSpace + "pICMS", Formatar(item.AliquotaIcms)),
+                                                           new XElement(nameSpace + "vICMS", Formatar(item.ValorIcms))
                                                           )
                                             );
 
@@ -237,7 +237,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                         if (item.CodigoSituacaoTributaria == "020")
                         {
                             // Unlike ICMS00, these values are written as plain decimals, not
-                            // through the N2 format.
+                            // with two fixed decimals.
                             alicotaDiferenciada.Add(new XElement(nameSpace + "ICMS20",
                                                         new XElement(nameSpace + "CST", "20"),
                                                         new XElement(nameSpace + "pRedBC", item.PercentualReducao),
@@ -297,9 +297,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                     {
                         pis.Add(new XElement(nameSpace + "PIS",
                                     new XElement(nameSpace + "CST", item.CodigoSituacaoTributariaPis.ToString("D2")),
-                                    new XElement(nameSpace + "vBC", item.ValorBasePisCofins.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "pPIS", item.AlicotaPis.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vPIS", item.ValorPis.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "vBC", Formatar(item.ValorBasePisCofins)),
+                                    new XElement(nameSpace + "pPIS", Formatar(item.AlicotaPis)),
+                                    new XElement(nameSpace + "vPIS", Formatar(item.ValorPis))
                                    ));
                     }
 
@@ -308,9 +308,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                     {
                         cofins.Add(new XElement(nameSpace + "COFINS",
                                     new XElement(nameSpace + "CST", item.CodigoSituacaoTributariaCofins.ToString("D2")),
-                                    new XElement(nameSpace + "vBC", item.ValorBasePisCofins.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "pCOFINS", item.AlicotaCofins.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vCOFINS", item.ValorCofins.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "vBC", Formatar(item.ValorBasePisCofins)),
+                                    new XElement(nameSpace + "pCOFINS", Formatar(item.AlicotaCofins)),
+                                    new XElement(nameSpace + "vCOFINS", Formatar(item.ValorCofins))
                                    ));
                     }
 
@@ -318,9 +318,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                     if (item.ValorFust > 0)
                     {
                         fust.Add(new XElement(nameSpace + "FUST",
-                                    new XElement(nameSpace + "vBC", item.ValorBaseFust.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "pFUST", item.AliquotaFust.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vFUST", item.ValorFust.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "vBC", Formatar(item.ValorBaseFust)),
+                                    new XElement(nameSpace + "pFUST", Formatar(item.AliquotaFust)),
+                                    new XElement(nameSpace + "vFUST", Formatar(item.ValorFust))
                                    ));
                     }
 
@@ -328,9 +328,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                     if (item.ValorFunttel > 0)
                     {
                         funttel.Add(new XElement(nameSpace + "FUNTTEL",
-                                    new XElement(nameSpace + "vBC", item.ValorBaseFunttel.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "pFUNTTEL", item.AliquotaFunttel.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vFUNTTEL", item.ValorFunttel.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "vBC", Formatar(item.ValorBaseFunttel)),
+                                    new XElement(nameSpace + "pFUNTTEL", Formatar(item.AliquotaFunttel)),
+                                    new XElement(nameSpace + "vFUNTTEL", Formatar(item.ValorFunttel))
                                    ));
                     }
 
@@ -357,7 +357,7 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                            item.ValorCofinsRetido != null ? new XElement(nameSpace + "vRetCofins", item.ValorCofinsRetido) : null,
                            item.ValorCsllRetido != null ? new XElement(nameSpace + "vRetCSLL", item.ValorCsllRetido) : null,
                            item.ValorIRRFRetido != null ? new XElement(nameSpace + "vBCIRRF", item.ValorTotal.ToString("N8").Replace(".", "").Replace(",", ".")) : null,
-                           item.ValorIRRFRetido != null ? new XElement(nameSpace + "vIRRF", valorBaseCalcIRRF.ToString("N2").Replace(".", "").Replace(",", ".")) : null
+                           item.ValorIRRFRetido != null ? new XElement(nameSpace + "vIRRF", Formatar(valorBaseCalcIRRF)) : null
                           ));
                     }
                     #endregion
@@ -445,8 +445,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                                                 new XElement(nameSpace + "uMed", 4),
                                                 new XElement(nameSpace + "qFaturada", item.Quantidade.ToString("N4").Replace(".", "").Replace(",", ".")),
                                                 new XElement(nameSpace + "vItem", item.ValorUnitario.ToString("N4").Replace(".", "").Replace(",", ".")),
-                                                new XElement(nameSpace + "vDesc", item.ValorDescontoItem.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                                new XElement(nameSpace + "vOutro", item.ValorOutras.ToString("N2").Replace(".", "").Replace(",", ".")),
+                                                new XElement(nameSpace + "vDesc", Formatar(item.ValorDescontoItem)),
+                                                new XElement(nameSpace + "vOutro", Formatar(item.ValorOutras)),
                                                 new XElement(nameSpace + "vProd", item.ValorTotal.ToString("N8").Replace(".", "").Replace(",", "."))),
 
                                             //imposto
@@ -548,31 +548,31 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                             GerarPagamentoVinculado(notaFiscal.Codigo),
                             //Grupo de totais
                             new XElement(nameSpace + "total",
-                                new XElement(nameSpace + "vProd", totalProdutos.ToString("N2").Replace(".", "").Replace(",", ".")),
+                                new XElement(nameSpace + "vProd", Formatar(totalProdutos)),
 
                                 new XElement(nameSpace + "ICMSTot",
-                                    new XElement(nameSpace + "vBC", totalBaseIcms.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vICMS", totalIcms.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vICMSDeson", totalICMSDesonerado.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vFCP", totalFCP.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "vBC", Formatar(totalBaseIcms)),
+                                    new XElement(nameSpace + "vICMS", Formatar(totalIcms)),
+                                    new XElement(nameSpace + "vICMSDeson", Formatar(totalICMSDesonerado)),
+                                    new XElement(nameSpace + "vFCP", Formatar(totalFCP))
                                 ),
-                                    new XElement(nameSpace + "vCOFINS", totalCofins.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vPIS", totalPis.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vFUNTTEL", totalFuntel.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vFUST", totalFust.ToString("N2").Replace(".", "").Replace(",", ".")),
+                                    new XElement(nameSpace + "vCOFINS", Formatar(totalCofins)),
+                                    new XElement(nameSpace + "vPIS", Formatar(totalPis)),
+                                    new XElement(nameSpace + "vFUNTTEL", Formatar(totalFuntel)),
+                                    new XElement(nameSpace + "vFUST", Formatar(totalFust)),
 
                                 new XElement(nameSpace + "vRetTribTot",
-                                    new XElement(nameSpace + "vRetPIS", totalPisRetido.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vRetCofins", totalCofinsRetido.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vRetCSLL", totalCsllRetido.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "vIRRF", totalIRRFRetido.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "vRetPIS", Formatar(totalPisRetido)),
+                                    new XElement(nameSpace + "vRetCofins", Formatar(totalCofinsRetido)),
+                                    new XElement(nameSpace + "vRetCSLL", Formatar(totalCsllRetido)),
+                                    new XElement(nameSpace + "vIRRF", Formatar(totalIRRFRetido))
                                     ),
 
-                                new XElement(nameSpace + "vDesc", notaFiscal.ValorDesconto.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                new XElement(nameSpace + "vOutro", notaFiscal.ValorOutras.ToString("N2").Replace(".", "").Replace(",", ".")),
+                                new XElement(nameSpace + "vDesc", Formatar(notaFiscal.ValorDesconto)),
+                                new XElement(nameSpace + "vOutro", Formatar(notaFiscal.ValorOutras)),
                                    new XElement(nameSpace + "vNF", notaFiscal.Valor),
                                    _configuracaoPadraoSistema.UtilizaSchemasReformaTributaria ? PreencheDadosIbsCbsTot(notaFiscal, itensNotaFiscals) : null,
-                                   _configuracaoPadraoSistema.UtilizaSchemasReformaTributaria ? new XElement(nameSpace + "vTotDFe", notaFiscal.Valor.ToString("N2").Replace(".", "").Replace(",", ".")) : null
+                                   _configuracaoPadraoSistema.UtilizaSchemasReformaTributaria ? new XElement(nameSpace + "vTotDFe", Formatar(notaFiscal.Valor)) : null
                                    ),
                                  referenciadaNFCom != null ? referenciadaNFCom.ToArray() : null,
                                  new XElement(nameSpace + "infAdic",

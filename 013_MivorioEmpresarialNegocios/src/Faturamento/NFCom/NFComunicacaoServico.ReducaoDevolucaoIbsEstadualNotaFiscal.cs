@@ -14,9 +14,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
 
         private XElement PreencheDadosGDevTribIbsEstadual(NotaFiscalItens item, dynamic dadosDevolucaoImpostos)
         {
-            // N2 output is assumed to use "." for grouping and "," for decimals, so 1234.5 becomes
-            // "1.234,50" and then "1234.50". A null value yields an empty element.
-            return new XElement(nameSpace + "vDevTrib", dadosDevolucaoImpostos.ValorTributoDevolvido?.ToString("N2").Replace(".", "").Replace(",", "."));
+            // Two decimals with a dot whatever the culture, so 1234.5 becomes "1234.50". A null
+            // value yields an empty element.
+            return new XElement(nameSpace + "vDevTrib", Formatar(dadosDevolucaoImpostos.ValorTributoDevolvido));
         }
 
         private XElement PreencheDadosGRedIbsEstadual(NotaFiscalItens item, dynamic dados)
@@ -28,8 +28,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
                 return new XElement(nameSpace + "gRed",
                 new object[]
                    {
-                                    new XElement(nameSpace + "pRedAliq", dados.AliquotaReducao?.ToString("N2").Replace(".", "").Replace(",", ".")),
-                                    new XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetiva?.ToString("N2").Replace(".", "").Replace(",", "."))
+                                    new XElement(nameSpace + "pRedAliq", Formatar(dados.AliquotaReducao)),
+                                    new XElement(nameSpace + "pAliqEfet", Formatar(dados.AliquotaEfetiva))
                    }
                 );
             }

@@ -8,8 +8,8 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
     {
         /// <summary>
         /// Builds gRed only for tax situation code 200 or when government-purchase tags are on.
-        /// Rates are formatted as N2 with '.' group and ',' decimal separators, e.g. 1234.5 -&gt;
-        /// "1.234,50" -&gt; "1234.50".
+        /// Rates are written with two decimals and a dot whatever the culture, e.g. 1234.5 -&gt;
+        /// "1234.50".
         /// </summary>
         private System.Xml.Linq.XElement PreencheDadosGRedIbsEstadual(OutrasNotasItens item, dynamic dados)
         {
@@ -18,9 +18,9 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             {
                 return new System.Xml.Linq.XElement(nameSpace + "gRed", new object[]
                 {   // Aliquota de Reducao
-                    new System.Xml.Linq.XElement(nameSpace + "pRedAliq", dados.AliquotaReducao != null ? dados.AliquotaReducao.ToString("N2").Replace(".", "").Replace(",", ".") : null),
+                    new System.Xml.Linq.XElement(nameSpace + "pRedAliq", dados.AliquotaReducao != null ? Formatar(dados.AliquotaReducao) : null),
                     // Aliquota Efetiva
-                    new System.Xml.Linq.XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetiva != null ? dados.AliquotaEfetiva.ToString("N2").Replace(".", "").Replace(",", ".") : null),
+                    new System.Xml.Linq.XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetiva != null ? Formatar(dados.AliquotaEfetiva) : null),
                 }
                 );
             }

@@ -14,12 +14,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
         /// </summary>
         XElement PreencheDadosGRedIbsMunicipal(NotaFiscalItens item, dynamic dados)
         {
-            // Number format assumes a pt-BR culture, where N2 gives "1.234,56"; removing dots and
-            // swapping the comma yields "1234.56".
+            // Rates are written with two decimals and a dot whatever the culture, e.g. "1234.56".
             if (item.CodigoCstIbsCbs == "200" || utilizaTagsComprasGovernamentais)//Se estiver com a reducao na aliquota, essa tag será montada com base no item
                 return new XElement(nameSpace + "gRed",
-                        new XElement(nameSpace + "pRedAliq", dados.AliquotaReducao?.ToString("N2").Replace(".", "").Replace(",", ".")),
-                        new XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetiva?.ToString("N2").Replace(".", "").Replace(",", ".")));
+                        new XElement(nameSpace + "pRedAliq", Formatar(dados.AliquotaReducao)),
+                        new XElement(nameSpace + "pAliqEfet", Formatar(dados.AliquotaEfetiva)));
 
             return null;
         }

@@ -16,12 +16,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento.NFCom
             // tags are on, whatever the code.
             if (item.CodigoCstIbsCbs == "200" || utilizaTagsComprasGovernamentais == true)
             {
-                // Both rates pass through ToString("N2"), which assumes a culture with "." as
-                // group and "," as decimal separator: 1234.5 gives "1.234,50", becomes "1234.50".
-                // Under a culture using "," for groups the result breaks.
+                // Both rates are written with two decimals and a dot whatever the culture: 1234.5
+                // gives "1234.50".
                 return new XElement(nameSpace + "gRed",
-                new XElement(nameSpace + "pRedAliq", dados.AliquotaReducao?.ToString("N2").Replace(".", "").Replace(",", ".")),
-                new XElement(nameSpace + "pAliqEfet", dados.AliquotaEfetiva?.ToString("N2").Replace(".", "").Replace(",", ".")));
+                new XElement(nameSpace + "pRedAliq", Formatar(dados.AliquotaReducao)),
+                new XElement(nameSpace + "pAliqEfet", Formatar(dados.AliquotaEfetiva)));
             }
 
             // A null element is skipped by the XElement constructor, so returning null leaves gRed
