@@ -312,11 +312,11 @@ namespace Mivorio.Empresarial.Negocios.Faturamento
                 PorcentagemReducaoSituacaoTributaria = tributacaoCereal != null ? tributacaoCereal.PercentualReducaoIcmsSt : 0,
                 AliquotaMargemSubstituicao = tributacaoCereal != null ? tributacaoCereal.MargemSituacaoTributaria : 0,
 
-                ValorBaseICms = (tributacaoCereal != null ? tributacaoCereal.AliquotaIcms : 0) * ticketPesagem.Valor,
+                ValorBaseICms = (tributacaoCereal != null ? ticketPesagem.Valor : 0),
                 ValorBaseICmsSubstituicao = (tributacaoCereal != null ? tributacaoCereal.AliquotaIcmsSubstituto : 0) * ticketPesagem.Valor,
-                ValorCofins = (tributacaoCereal != null ? tributacaoCereal.AliquotaCofins : 0) * ticketPesagem.Valor,
-                ValorIcms = (tributacaoCereal != null ? tributacaoCereal.AliquotaIcms : 0) * ticketPesagem.Valor,
-                ValorIpi = (tributacaoCereal != null ? material.AliquotaIpi : 0) * ticketPesagem.Valor
+                ValorCofins = (tributacaoCereal != null ? tributacaoCereal.AliquotaCofins : 0) / 100 * ticketPesagem.Valor,
+                ValorIcms = (tributacaoCereal != null ? tributacaoCereal.AliquotaIcms : 0) / 100 * ticketPesagem.Valor,
+                ValorIpi = (tributacaoCereal != null ? material.AliquotaIpi : 0) / 100 * ticketPesagem.Valor
             };
         }
 
