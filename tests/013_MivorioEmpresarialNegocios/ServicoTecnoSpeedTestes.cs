@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
 using IntegradorTerceiroDocFiscal.Entidades.DTos.Servico;
+using IntegradorTerceiroDocFiscal.Enums;
+using Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed;
 using Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed.Servico;
 using Xunit;
 
@@ -17,14 +21,21 @@ namespace Mivorio.Empresarial.Tests.Negocios
         {
             public string Emitir()
             {
-                var retorno = new ServicoTecnoSpeedRequisicoes().Emitir(new ServicoDTo());
+                var retorno = new ServicoTecnoSpeedRequisicoes(AmbienteEnum.Teste).Emitir(new ServicoDTo());
                 return retorno.Sucesso + " " + retorno.Dados;
             }
 
             public string Consultar(string idServico)
             {
-                var retorno = new ServicoTecnoSpeedRequisicoes().Consultar(idServico);
+                var retorno = new ServicoTecnoSpeedRequisicoes(AmbienteEnum.Teste).Consultar(idServico);
                 return retorno.Sucesso + " " + retorno.Dados;
+            }
+
+            public string EmitirEmProducao()
+            {
+                var tecnoSpeed = (TecnoSpeedServico)FormatterServices.GetUninitializedObject(typeof(TecnoSpeedServico));
+                typeof(TecnoSpeedServico).GetField("_ambiente", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tecnoSpeed, AmbienteEnum.Producao);
+                return tecnoSpeed.CriarTecnoSpeedServicoRequisicoes().Emitir(new ServicoDTo()).Sucesso.ToString();
             }
         }
 
@@ -65,6 +76,25 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
                     Assert.Equal(new[] { "GET /api/nfse/servico/S1" }, pedidos);
                     Assert.Equal("True {\"id\":\"S1\",\"situacao\":\"CONCLUIDO\"}", retorno);
+                });
+        }
+
+        [Fact]
+        public void EmpresaEmProducaoEmiteOServicoNoProvedorDeProducao()
+        {
+            var pedidos = new List<string>();
+            ServidorHttpTeste.Executar(porta => ServidorHttpTeste.Configuracao("UrlApiTecnoSpeedProducao", $"http://127.0.0.1:{porta}/api"),
+                (pedido, corpo) =>
+                {
+                    pedidos.Add(pedido.HttpMethod + " " + pedido.Url.AbsolutePath);
+                    return Tuple.Create(200, "{\"id\":\"S1\"}");
+                },
+                dominio =>
+                {
+                    var executor = (Executor)dominio.CreateInstanceAndUnwrap(typeof(Executor).Assembly.FullName, typeof(Executor).FullName);
+
+                    Assert.Equal("True", executor.EmitirEmProducao());
+                    Assert.Equal(new[] { "POST /api/nfse/servico" }, pedidos);
                 });
         }
     }

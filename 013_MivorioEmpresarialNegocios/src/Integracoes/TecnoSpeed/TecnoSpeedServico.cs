@@ -46,8 +46,8 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed
         /// </summary>
         public IntegradorTerceiroDocFiscal.Requisicoes.Tomador.TomadorTecnoSpeedRequisicoes CriarTecnoSpeedTomadorRequisicoes() => new IntegradorTerceiroDocFiscal.Requisicoes.Tomador.TomadorTecnoSpeedRequisicoes(_contexto, _ambiente);
         /// <summary>
-        /// This helper takes no environment from this class; its base always uses Teste.
+        /// This helper gets only the environment. It is not bound to a company or branch.
         /// </summary>
-        public ServicoTecnoSpeedRequisicoes CriarTecnoSpeedServicoRequisicoes() => new ServicoTecnoSpeedRequisicoes();
+        public ServicoTecnoSpeedRequisicoes CriarTecnoSpeedServicoRequisicoes() => new ServicoTecnoSpeedRequisicoes(_ambiente);
     }
 }

@@ -5,7 +5,7 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed.Servico
 {
     public class ServicoTecnoSpeedRequisicoes : ServicoTecnoSpeedRequisicoesBase
     {
-        public ServicoTecnoSpeedRequisicoes() : base() { }
+        public ServicoTecnoSpeedRequisicoes(IntegradorTerceiroDocFiscal.Enums.AmbienteEnum ambienteEnum) : base(ambienteEnum) { }
 
         public RetornoDTo Emitir(ServicoDTo servico)
         {

@@ -6,10 +6,9 @@ namespace Mivorio.Empresarial.Negocios.Integracoes.TecnoSpeed.Servico
     {
         protected readonly IMetodosServico _requisicoesServico;
 
-        public ServicoTecnoSpeedRequisicoesBase()
+        public ServicoTecnoSpeedRequisicoesBase(IntegradorTerceiroDocFiscal.Enums.AmbienteEnum ambienteEnum)
         {
-            // The environment is fixed to Teste here, whatever the company's configuration says.
-            _requisicoesServico = new IntegradorTerceiroDocFiscal.IntegradorDocFiscal().CriarTecnoSpeedServicoRequisicoes(IntegradorTerceiroDocFiscal.Enums.AmbienteEnum.Teste, "<TECNOSPEED_TOKEN>");
+            _requisicoesServico = new IntegradorTerceiroDocFiscal.IntegradorDocFiscal().CriarTecnoSpeedServicoRequisicoes(ambienteEnum, "<TECNOSPEED_TOKEN>");
         }
     }
 }
