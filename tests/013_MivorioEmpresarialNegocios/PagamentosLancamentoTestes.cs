@@ -1,10 +1,14 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using Mivorio.Empresarial.DBO;
 using Mivorio.Empresarial.Entities;
 using Mivorio.Empresarial.Entities.Faturamento;
 using Mivorio.Empresarial.Entities.Faturamento.Enumeradores;
+using Mivorio.Empresarial.Entities.Financeiro;
+using Mivorio.Empresarial.Financeiro.Faturamento;
 using Mivorio.Empresarial.Negocios.Faturamento;
 using Mivorio.Empresarial.Tests.SpedFiscal;
 using Xunit;
@@ -14,7 +18,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
     /// <summary>
     /// Payments of a document: an order payment's instalments split the value over the intervals,
     /// each due date moved to the customer's best day (past it, to the next month) and off the
-    /// weekend as the payment method says; the product total of an other-notes document. Settings,
+    /// weekend as the payment method says; the product total of an other-notes document; a cash daily entry's cost split. Settings,
     /// customer and payment method come from the repository (the test's query answers).
     /// </summary>
     public class PagamentosLancamentoTestes
@@ -94,6 +98,21 @@ namespace Mivorio.Empresarial.Tests.Negocios
 
             // 33.33 each, with the leftover cent on the first payment.
             Assert.Equal(new[] { 33.34m, 33.33m, 33.33m }, recalculados.Select(x => x.Valor));
+        }
+
+        [Fact]
+        public void CustoDesdobradoAVista_CadaLancamentoDiarioLevaAParteDoItemNoSeuValor()
+        {
+            var campos = BindingFlags.NonPublic | BindingFlags.Instance;
+            var financeiro = (FinanceiroLancamentoFiscal)FormatterServices.GetUninitializedObject(typeof(FinanceiroLancamentoFiscal));
+            typeof(FinanceiroLancamentoFiscal).GetField("_lancamentoFiscal", campos).SetValue(financeiro, new Mivorio.Empresarial.Entities.Faturamento.NotaFiscal.NotaFiscal());
+            typeof(FinanceiroLancamentoFiscal).GetField("_filial", campos).SetValue(financeiro, new Mivorio.Empresarial.Entities.Filial.Filial());
+
+            // A daily entry of 300 on a note of 1000 whose subgroup items come to 700.
+            var custo = (CustoDesdobrado)typeof(FinanceiroLancamentoFiscal).GetMethod("CriarCustoDesdobradoPagamentoAVista", campos).Invoke(financeiro,
+                new object[] { new LancamentoDiario { ValorEntrada = 300m }, new DadosDesdobramentoCusto { ValorItem = 700m, ValorTotal = 1000m, CodigoCentroCusto = 5 } });
+
+            Assert.Equal(210m, custo.ValorCusto);
         }
     }
 }

@@ -127,7 +127,7 @@ namespace Mivorio.Empresarial.Financeiro.Faturamento
                                           DataCompetencia = DateTime.Now.ToString("MM/yyyy"),
                                           CodigoCentroCusto = (int)dadosDesdobramento.CodigoCentroCusto,
                                           NomeFormulario = "frm_Financeiro_Lancamentos_Diarios",
-                                          ValorCusto = dadosDesdobramento.ValorItem,
+                                          ValorCusto = lancamentoDiario.ValorEntrada * dadosDesdobramento.ValorItem / dadosDesdobramento.ValorTotal,
                                           Percentual = dadosDesdobramento.PercetualDesdobramento,
                                           DataAtualizacao = DateTime.Now,
                                           DataCadastro = DateTime.Now,
