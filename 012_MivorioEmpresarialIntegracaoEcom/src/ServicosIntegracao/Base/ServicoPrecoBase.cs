@@ -91,6 +91,7 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
             query.AppendLine("INNER JOIN TBL_CATEGORIA_MATERIAL ON TBL_CATEGORIA_MATERIAL.CD_CATEGORIA = TBL_PROMOCAO_ECOMMERCE_ITENS.CD_CATEGORIA");
             query.AppendLine("INNER JOIN TBL_MATERIAIS_CATEGORIAS ON TBL_MATERIAIS_CATEGORIAS.CD_CATEGORIA = TBL_CATEGORIA_MATERIAL.CD_CATEGORIA");
             query.AppendLine("INNER JOIN TBL_MATERIAIS_ECOMMERCE ON TBL_MATERIAIS_ECOMMERCE.CD_MATERIAL = TBL_MATERIAIS_CATEGORIAS.CD_MATERIAL");
+            query.AppendLine("WHERE DT_FIM < CURRENT_TIMESTAMP AND DT_INTEGRACAO <= DT_FIM");
             query.AppendLine("UNION");
             query.AppendLine("SELECT TBL_MATERIAIS_ECOMMERCE.CD_PRECO_ECOMMERCE as CodigoExterno");
             query.AppendLine("FROM TBL_PROMOCAO_ECOMMERCE_ITENS");
@@ -98,14 +99,14 @@ namespace Mivorio.Empresarial.IntegracaoEcommerce.ServicosIntegracao.Base
             query.AppendLine("INNER JOIN TBL_MATERIAIS_SUBGRUPO ON TBL_MATERIAIS_SUBGRUPO.CD_SUBGRUPO = TBL_PROMOCAO_ECOMMERCE_ITENS.CD_SUBGRUPO");
             query.AppendLine("INNER JOIN TBL_MATERIAIS ON TBL_MATERIAIS.CD_SUBGRUPO = TBL_MATERIAIS_SUBGRUPO.CD_SUBGRUPO");
             query.AppendLine("INNER JOIN TBL_MATERIAIS_ECOMMERCE ON TBL_MATERIAIS_ECOMMERCE.CD_MATERIAL = TBL_MATERIAIS.CD_MATERIAL");
+            query.AppendLine("WHERE DT_FIM < CURRENT_TIMESTAMP AND DT_INTEGRACAO <= DT_FIM");
             query.AppendLine("UNION");
             query.AppendLine("SELECT TBL_MATERIAIS_ECOMMERCE.CD_PRECO_ECOMMERCE as CodigoExterno");
             query.AppendLine("FROM TBL_PROMOCAO_ECOMMERCE_ITENS");
             query.AppendLine("INNER JOIN TBL_PROMOCAO_ECOMMERCE ON TBL_PROMOCAO_ECOMMERCE.CD_PROMOCAO = TBL_PROMOCAO_ECOMMERCE_ITENS.CD_PROMOCAO");
             query.AppendLine("INNER JOIN TBL_MATERIAIS_ECOMMERCE ON TBL_MATERIAIS_ECOMMERCE.CD_MATERIAL = TBL_PROMOCAO_ECOMMERCE_ITENS.CD_MATERIAL");
-            // This WHERE clause belongs only to the third SELECT, the one for product-level items.
-            // The category and subgroup parts carry no date filter. UNION also removes duplicate
-            // codes across the three parts.
+            // Each SELECT carries the same WHERE, as a WHERE belongs only to its own part of the
+            // UNION. UNION also removes duplicate codes across the three parts.
             query.AppendLine("WHERE DT_FIM < CURRENT_TIMESTAMP AND");
             query.AppendLine("      DT_INTEGRACAO <= DT_FIM ");
             return query.ToString();
