@@ -306,5 +306,25 @@ namespace Mivorio.Empresarial.Tests.Repositorio
             Assert.Equal(2, consultas.Count);
             Assert.All(consultas, sql => Assert.Contains("DT_LANCAMENTO < CONVERT(DATETIME, '2026.03.01', 102)", sql));
         }
+
+        [Fact]
+        public void SaldoAnteriorAgcoDeDebitoEDeCreditoSomamCadaUmOSeuLado()
+        {
+            // Linked account 10, department 20, user 5: a debit of 100 and a credit of 30 before March.
+            BancoTeste.Executar("DROP TABLE IF EXISTS SRE_BALANCETE",
+                "CREATE TABLE SRE_BALANCETE (NR_CONTA_VINCULADA_AGCO int, NR_DEPARTAMENTO_AGCO int, DT_LANCAMENTO timestamp, CD_CONTA_DEBITO int, CD_CONTA_CREDITO int, VL_LANCAMENTO numeric, CD_USUARIO int)",
+                "INSERT INTO SRE_BALANCETE VALUES (10, 20, '2026-02-10', 1, 0, 100, 5), (10, 20, '2026-02-11', 0, 2, 30, 5)");
+            ConsultasTeste.UsarConsultas(sql => BancoTeste.ConsultarTSql(sql.Replace("CONVERT(DATETIME, '2026.03.01', 102)", "'2026-03-01'")));
+            try
+            {
+                var servico = new BuscarIntegracaoAgcoServico(null, 1, 1, 5);
+                Assert.Equal(100m, servico.TotalValorLancamentosDebitoSaldoAnterior(new DateTime(2026, 3, 1), 10, 20));
+                Assert.Equal(30m, servico.TotalValorLancamentosCreditoSaldoAnterior(new DateTime(2026, 3, 1), 10, 20));
+            }
+            finally
+            {
+                RepositorioBaseEmpresarial.InjetarInstancia(null);
+            }
+        }
     }
 }

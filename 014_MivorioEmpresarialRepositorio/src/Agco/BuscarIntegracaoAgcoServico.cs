@@ -231,12 +231,13 @@ namespace Mivorio.Empresarial.Repositorio.Agco
         }
         public decimal TotalValorLancamentosCreditoSaldoAnterior(DateTime dataInicial, int contaAgco, int departamentoAgco)
         {
-            // Only entries strictly before dataInicial are counted. Style 102 in CONVERT reads the
-            // date text as yyyy.mm.dd.
+            // Only credit entries strictly before dataInicial are counted, as the debit method
+            // counts debit ones. Style 102 in CONVERT reads the date text as yyyy.mm.dd.
             decimal retorno = _repositorioBase.BuscarPorQuery<decimal>($@" SELECT ISNULL(SUM(VL_LANCAMENTO),0) AS SALDO " +
                 $@" FROM SRE_BALANCETE " +
                 $@" WHERE NR_CONTA_VINCULADA_AGCO = { contaAgco } AND NR_DEPARTAMENTO_AGCO = { departamentoAgco }" +
                 $@" AND (DT_LANCAMENTO < CONVERT(DATETIME, '{ dataInicial:yyyy.MM.dd}', 102))" +
+                $@" AND (CD_CONTA_CREDITO > 0)" +
                 $@" AND CD_USUARIO = { _codigoUsuario }");
 
             return retorno;
@@ -247,6 +248,7 @@ namespace Mivorio.Empresarial.Repositorio.Agco
                 $@" FROM SRE_BALANCETE " +
                 $@" WHERE NR_CONTA_VINCULADA_AGCO = { contaAgco } AND NR_DEPARTAMENTO_AGCO = { departamentoAgco }" +
                 $@" AND (DT_LANCAMENTO < CONVERT(DATETIME, '{ dataInicial:yyyy.MM.dd}', 102))" +
+                $@" AND (CD_CONTA_DEBITO > 0)" +
                 $@" AND CD_USUARIO = { _codigoUsuario }");
 
             return retorno;
