@@ -20,6 +20,7 @@ using Mivorio.Empresarial.Repositorio.Financeiro;
 using Mivorio.Empresarial.Repositorio.Materiais;
 using Mivorio.Empresarial.Repositorio.Padroes;
 using Mivorio.Empresarial.Repositorio.Relatorios;
+using Mivorio.Empresarial.Repositorio.ServerApp;
 using Mivorio.Empresarial.Tests.SpedFiscal;
 using Mivorio.Mapper;
 using Npgsql;
@@ -305,6 +306,25 @@ namespace Mivorio.Empresarial.Tests.Repositorio
 
             Assert.Equal(2, consultas.Count);
             Assert.All(consultas, sql => Assert.Contains("DT_LANCAMENTO < CONVERT(DATETIME, '2026.03.01', 102)", sql));
+        }
+
+        [Fact]
+        public void ServerAppPeloRepositorioGravaAVersaoEOHash()
+        {
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_CONFIGURACOES_SERVER_APP",
+                "CREATE TABLE TBL_CONFIGURACOES_SERVER_APP (CD_ID int, DS_SERIE_CERTIFICADO text, CD_SERIE int, DS_VERSAO text, DS_VERSAO_HASH text, DT_ATUALIZACAO_SISTEMA timestamp)",
+                "INSERT INTO TBL_CONFIGURACOES_SERVER_APP VALUES (1, NULL, NULL, '2.1.0', NULL, '2026-03-01 10:00')");
+            // Built with the repository, the service has no linq2db context to write through.
+            var servico = new BuscarServerAppServico(NovoRepositorioBase());
+            var configuracao = servico.ObterConfiguracaoServerAppDbo();
+            configuracao.Versao = "2.2.0";
+            configuracao.VersaoHash = "abc";
+
+            servico.AtualizarConfiguracoesServerApp(configuracao);
+            Assert.Equal("abc", servico.ObterConfiguracaoServerAppDbo().VersaoHash);
+            configuracao.Versao = "2.3.0";
+            servico.AtualizarConfiguracoesServerAppSql(configuracao);
+            Assert.Equal("2.3.0", servico.ObterConfiguracaoServerAppDbo().Versao);
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using Dapper;
 using LinqToDB;
 using LinqToDB.Common;
 using Mivorio.Empresarial.BD;
@@ -44,14 +45,27 @@ namespace Mivorio.Empresarial.Repositorio.ServerApp
 
 		public void AtualizarConfiguracoesServerApp(ConfiguracoesServerApp configuracoesServerApp)
 		{
-			_contexto.Atualizar(configuracoesServerApp);
+			if(_contexto != null)
+			{
+				_contexto.Atualizar(configuracoesServerApp);
+				return;
+			}
+
+			// The repository writes what the version check reads: the version, its date and its hash.
+			_repositorioBase.ExecutarComandoDireto(new CommandDefinition("UPDATE TBL_CONFIGURACOES_SERVER_APP SET DS_VERSAO = @Versao, DS_VERSAO_HASH = @VersaoHash, DT_ATUALIZACAO_SISTEMA = @DataAtualizacaoSistema WHERE CD_ID = @Codigo", configuracoesServerApp));
 		}
 
 		public void AtualizarConfiguracoesServerAppSql(ConfiguracoesServerApp configuracoesServerApp)        
         {
             var sql = ObterSqlAlteracaoVersao(configuracoesServerApp);
 
-			_contexto.ExecutarComando(sql);
+			if(_contexto != null)
+			{
+				_contexto.ExecutarComando(sql);
+				return;
+			}
+
+			_repositorioBase.ExecutarComando(sql);
         }
 
 		public ConfiguracoesServerApp ObterConfiguracao() 
