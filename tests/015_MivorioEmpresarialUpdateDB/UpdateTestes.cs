@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Mivorio.Empresarial.UpdateDB.Services;
 using Xunit;
@@ -21,19 +22,20 @@ namespace Mivorio.Empresarial.Tests.UpdateDB
 
         /// <summary>
         /// A procedure or view without encryption, padded as UpdateDatabase pads a script before
-        /// splitting it on GO, gets WITH ENCRYPTION before its AS.
+        /// splitting it on GO, gets WITH ENCRYPTION before its AS, also when it follows a GO.
         /// </summary>
         [Fact]
         public void ProcedureEViewSemCriptografiaGanhamWithEncryptionAntesDoAs()
         {
             Func<string, string> tratar = script =>
             {
-                var item = script.Replace("\r\n", " \r\n ").Replace("\t", " ").Replace("\n", " \n ").Split(new[] { " GO " }, StringSplitOptions.RemoveEmptyEntries)[0];
+                var item = script.Replace("\r\n", " \r\n ").Replace("\t", " ").Replace("\n", " \n ").Split(new[] { " GO " }, StringSplitOptions.RemoveEmptyEntries).First(x => x.Contains("CREATE"));
                 return (string)typeof(Update).GetMethod("TratarComando", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Update(), new object[] { item, item.Trim() });
             };
 
             Assert.Matches(@"^CREATE PROCEDURE SP_TESTE\s+WITH ENCRYPTION\s+AS\s+SELECT 1", tratar("CREATE PROCEDURE SP_TESTE\r\nAS\r\nSELECT 1\r\nGO\r\n"));
             Assert.Matches(@"^CREATE VIEW VW_TESTE\s+WITH ENCRYPTION\s+AS\s+SELECT 1", tratar("CREATE VIEW VW_TESTE\r\nAS\r\nSELECT 1\r\nGO\r\n"));
+            Assert.Matches(@"CREATE VIEW VW_TESTE\s+WITH ENCRYPTION\s+AS\s+SELECT 1", tratar("PRINT 'VW_TESTE'\r\nGO\r\nCREATE VIEW VW_TESTE\r\nAS\r\nSELECT 1\r\nGO\r\n"));
         }
     }
 }

@@ -426,7 +426,7 @@ namespace Mivorio.Empresarial.UpdateDB.Services
         /// </summary>
         private string TratarComando(string item, string command)
         {
-            if ((item.StartsWith("CREATE VIEW") || item.StartsWith("ALTER VIEW")) && !item.Contains("WITH ENCRYPTION"))
+            if ((item.TrimStart().StartsWith("CREATE VIEW") || item.TrimStart().StartsWith("ALTER VIEW")) && !item.Contains("WITH ENCRYPTION"))
             {
                 // The patterns are "\r\nAS" and " AS \r\n" as UpdateDatabase pads line breaks
                 // before splitting. Whichever pattern sits later wins. If neither is found both
@@ -434,7 +434,7 @@ namespace Mivorio.Empresarial.UpdateDB.Services
                 // caller catches and records as a failure of the command.
                 command = item.Insert(Math.Max(item.IndexOf("\r \n  AS"), item.IndexOf(" AS  \r \n")), " WITH ENCRYPTION ");
             }
-            else if ((item.StartsWith("CREATE PROCEDURE") || item.StartsWith("ALTER PROCEDURE")) && !item.Contains("WITH ENCRYPTION"))
+            else if ((item.TrimStart().StartsWith("CREATE PROCEDURE") || item.TrimStart().StartsWith("ALTER PROCEDURE")) && !item.Contains("WITH ENCRYPTION"))
             {
                 // Here only "\r\nAS", padded as above, is searched for. A procedure whose AS does
                 // not open a line gives -1, and Insert throws.
