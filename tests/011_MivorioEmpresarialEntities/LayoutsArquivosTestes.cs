@@ -25,6 +25,7 @@ using Santander = Mivorio.Empresarial.Entities.Exportacoes.Dda.Santander.Segment
 using Sicoob = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob.SegementoJJ52;
 using SicoobDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicoob;
 using Sicredi = Mivorio.Empresarial.Entities.Exportacoes.Dda.Sicredi;
+using SantanderRemessa = Mivorio.Empresarial.Entities.Exportacoes.Remessas.Santander;
 using UniprimeDda = Mivorio.Empresarial.Entities.Exportacoes.Dda.Uniprime;
 
 namespace Mivorio.Empresarial.Tests.Entities
@@ -281,19 +282,24 @@ namespace Mivorio.Empresarial.Tests.Entities
             new object[] { "Itaú lote CEP", new ItauLote.HeaderLote { Cep = 1310100 }, 213, "01310100" },
             new object[] { "Itaú J", new Itau.SegmentoJ { NomeFavorecido = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
             new object[] { "Sicoob J", new Sicoob.SegmentoJ { NomeCedente = "FORNECEDOR SA" }, 62, "FORNECEDOR SA".PadRight(30) },
-            new object[] { "Sicoob W", new SicoobDda.SegmentoW { NumeroLote = 1 }, 1, "756" + "0001" },
+            new object[] { "Sicoob W", new SicoobDda.SegmentoW { NumeroLote = 1, Sequencial = 7 }, 1, "756" + "0001" + "3" + "00007" },
+            new object[] { "Sicoob header", new SicoobDda.HeaderBancoSicoob(), 1, "756" + "0000" + "0" },
             new object[] { "Ailos J-52", new Ailos.SegmentoJ52 { TipoIncricaoPagador = "2", NumeroIncricaoPagador = "12345678000190", NomePagador = "MIVORIO LTDA" }, 20, "2" + "012345678000190" + "MIVORIO LTDA".PadRight(40) },
             // Santander N1 is written from the line's column 111: its column 31 is the line's 141.
             new object[] { "Santander N1", new Santander.SegmentoN1 { CodigoReceitaTributo = "2100", IdentificacaoContribuinte = "12345678000190",
-                CodigoIdentificacaoTributo = "17", DataEmissao = "032026", ValorPrevistoPagamentoInss = "0", ValorOutrasEntidades = "1234" }, 31, Zeros(15) + "000000000001234" },
+                CodigoIdentificacaoTributo = "17", DataEmissao = "032026", ValorPrevistoPagamentoInss = "0", ValorOutrasEntidades = "1234", AtualizacaoMonetaria = "150" }, 31, Zeros(15) + "000000000001234" + "000000000000150" },
             new object[] { "Banco do Brasil N", new BancoDoBrasil.SegmentoN { NomeEmpresa = "MIVORIO LTDA" }, 58, "MIVORIO LTDA".PadRight(30) },
             // Banco do Brasil N1 also starts at the line's column 111: its column 46 is the line's 156.
-            new object[] { "Banco do Brasil N1", new BancoDoBrasil.SegmentoN1 { ValorOutrasEntidades = "1234" }, 46, "000000000001234" },
+            new object[] { "Banco do Brasil N1", new BancoDoBrasil.SegmentoN1 { ValorOutrasEntidades = "1234", AtualizacaoMonetaria = "150" }, 46, "000000000001234" + "000000000000150" },
             new object[] { "Banrisul lote", new Banrisul.HeaderLoteBancoBanrisul { NomeEmpresa = "MIVORIO LTDA" }, 73, "MIVORIO LTDA".PadRight(30) },
             new object[] { "Safra J-52", new Safra.SegmentoJ52 { PagadorrInscricaoNumero = "12345678000190", PagadorrNome = "MIVORIO LTDA" }, 133, "012345678000190" + "MIVORIO LTDA".PadRight(40) },
+            new object[] { "Safra J-52 movimento", new Safra.SegmentoJ52 { CodigoMovimentoRemessa = "1" }, 16, "01" + "52" },
             new object[] { "Sicredi O", new Sicredi.SegmentoO { CodigoInstrucaoMovimento = 5 }, 16, "05" },
             new object[] { "Sicredi O banco", new Sicredi.SegmentoO(), 1, "748" },
+            new object[] { "Sicredi O seu número", new Sicredi.SegmentoO { SeuNumero = "12345678901234567890", NossoNumero = "N" }, 123, "12345678901234567890" + "N".PadRight(20) },
+            new object[] { "Sicredi header", new Sicredi.HeaderArquivo(), 1, "748" + "0000" + "0" },
             new object[] { "Inter 400", new TrailerRemessaInter { QuantidadeBoleto = 3 }, 2, "000003" },
+            new object[] { "Santander remessa lote", new SantanderRemessa.HeaderLote { NumeroInscricaoEmpresa = "12345678000190" }, 19, "012345678000190" },
             new object[] { "JPMorgan 400", new DetalheRemessaJPMorgan { ValorDesconto = "1050" }, 180, "0000000001050" },
             new object[] { "Siproquim MVI", new MovimentacaoInternacionalProdutosQuimicosMVI { IdPaisAdquirente = 5, RazaoSocial = "IMPORTADORA SA" }, 5, "005" + "IMPORTADORA SA".PadRight(69) },
             new object[] { "Uniprime B", new UniprimeDda.SegmentoB(), 1, "084" }

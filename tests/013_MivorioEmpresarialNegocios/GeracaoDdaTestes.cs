@@ -83,6 +83,21 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.StartsWith("085" + "9999" + "9" + Brancos(9) + "000001" + "000008", linhas[7]);
         }
 
+        /// <summary>No instalment pending: Ailos, Banrisul and Sicoob write nothing instead of failing on the header.</summary>
+        [Fact]
+        public void SemParcelaPendente_ArquivoVazio()
+        {
+            RepositoriosDapperTestes.CriarTabela<DadosFinanceiroDdaRemessa>("TMP_FINANCEIRO_DDA_REMESSA");
+            RepositoriosDapperTestes.CriarTabela<Mivorio.Empresarial.Entities.Empresa.Empresa>("TBL_EMPRESAS",
+                "INSERT INTO TBL_EMPRESAS (CD_EMPRESA, CD_TRIBUTACAO) VALUES (1, 1)");
+            var repositorio = RepositoriosDapperTestes.NovoRepositorioBase();
+
+            Assert.Equal("", new GeracaoDdaAilosServico(repositorio, new DateTime(2026, 3, 5)).GerarDda().ToString());
+            Assert.Equal("", new GeracaoDdaBanrisulServico(repositorio, new DateTime(2026, 3, 5), 1, "").GerarDda().ToString());
+            Assert.Equal("", new GeracaoDdaSicoobServico(new GeracaoDdaParametros { RepositorioBase = repositorio, DataHora = new DateTime(2026, 3, 5), FiltrosLancamentos = "" })
+                .GerarDda().ToString());
+        }
+
         /// <summary>
         /// The same slip of 150.00 (bank 341, factor 1000, free field 1 to 25) given once by its bar
         /// code and once by its typed line: both J segments carry the 10-digit amount 0000015000.
@@ -200,16 +215,82 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal("000000000015000", linhas[2].Substring(99, 15));
         }
 
+        /// <summary>A TED (form 41) and a credit in an Itau account (form 01): segment A clears the first by 018, the second by 000.</summary>
+        [Fact]
+        public void ItauArquivoUnico_TedECreditoEmConta_SegmentoALevaACamara()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var ted = Remessa(91, 150m);
+            var credito = Remessa(92, 150m);
+            ted.DescricaoFormaPagamentoDda = "41";
+            credito.DescricaoFormaPagamentoDda = "01";
+            ted.CepFornecedor = credito.CepFornecedor = "01310-100";
+            ted.UfFornecedor = credito.UfFornecedor = "SP";
+            BancoTeste.RecriarTabela(ted, credito);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+
+            string[] linhas;
+            using (var contexto = new BancoContexto(BancoTeste.Opcoes()))
+                linhas = Linhas(new GeracaoDdaItauArquivoUnicoServico(contexto, RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { 91, 92 }, 1)
+                    .GerarDda().ToString());
+
+            Assert.Equal("018", linhas[2].Substring(17, 3));
+            Assert.Equal("000", linhas[4].Substring(17, 3));
+        }
+
         /// <summary>Runs where the config file gives the program's "Empresarial" connection, which the Safra service's constructor reads.</summary>
         public class ExecutorSafra : MarshalByRefObject
         {
-            public string GerarDda(int codigo)
+            public string GerarDda(int[] codigos)
             {
                 IoC.IniciarInstanciasPadroes();
                 DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
                 RepositorioBaseEmpresarial.InjetarInstancia(RepositoriosDapperTestes.NovoRepositorioBase());
-                return new GeracaoDdaSafraServico(RepositoriosDapperTestes.NovoRepositorioBase(), new List<int> { codigo }, 1).GerarDda().ToString();
+                return new GeracaoDdaSafraServico(RepositoriosDapperTestes.NovoRepositorioBase(), new List<int>(codigos), 1).GerarDda().ToString();
             }
+        }
+
+        private static string GerarSafra(params RemessaItau[] remessas)
+        {
+            BancoTeste.RecriarTabela(remessas);
+            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
+                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
+            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS, TBL_ANALISE_CREDITO_CONTAS, TBL_FINANCEIRO_CONTA_CORRENTE_BACEN",
+                "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_LANCAMENTO integer, CD_ID_CONTA_ANALISE_CREDITO_DDA integer)",
+                "CREATE TABLE TBL_ANALISE_CREDITO_CONTAS (CD_ID integer, CD_BACEN integer)",
+                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE_BACEN (CD_BACEN integer, NR_BANCO text)");
+
+            var dominio = BancoTeste.DominioEmpresarial(nameof(GeracaoDdaTestes), out var configuracao);
+            try
+            {
+                return ((ExecutorSafra)dominio.CreateInstanceAndUnwrap(typeof(ExecutorSafra).Assembly.FullName, typeof(ExecutorSafra).FullName))
+                    .GerarDda(Array.ConvertAll(remessas, remessa => remessa.Codigo));
+            }
+            finally
+            {
+                AppDomain.Unload(dominio);
+                File.Delete(configuracao);
+            }
+        }
+
+        /// <summary>A transfer (form 01) of 150.25 and a tax (form 16) of 200.50, which no segment carries: the batch trailer totals only the transfer.</summary>
+        [Fact]
+        public void Safra_FormaSemSegmento_TrailerDoLoteSomaSoOsValoresEscritos()
+        {
+            DataConnection.DefaultDataProvider = ProviderName.PostgreSQL;
+            var transferencia = Remessa(62, 150.25m);
+            var tributo = Remessa(63, 200.5m);
+            transferencia.DescricaoFormaPagamentoDda = "01";
+            tributo.DescricaoFormaPagamentoDda = "16";
+            transferencia.EnderecoFornecedor = transferencia.NumeroFornecedor = transferencia.CidadeFornecedor = transferencia.UfFornecedor = "X";
+            transferencia.CepFornecedor = "01310-100";
+            transferencia.NumeroDocumento = "123";
+
+            var trailerLote = Linhas(GerarSafra(transferencia, tributo))[4];
+
+            Assert.Equal("5", trailerLote.Substring(7, 1));
+            Assert.Equal("000000000000015025", trailerLote.Substring(23, 18));
         }
 
         /// <summary>
@@ -231,27 +312,8 @@ namespace Mivorio.Empresarial.Tests.Negocios
             remessa.CepFornecedor = "01310-100";
             remessa.UfFornecedor = "SP";
             remessa.NumeroDocumento = "123";
-            BancoTeste.RecriarTabela(remessa);
-            RepositoriosDapperTestes.CriarTabela<Carteira>("TBL_FINANCEIRO_CARTEIRA",
-                "INSERT INTO TBL_FINANCEIRO_CARTEIRA (CD_CARTEIRA, NR_TIPO_SERVICO_DDA) VALUES (7, 20)");
-            BancoTeste.Executar("DROP TABLE IF EXISTS TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS, TBL_ANALISE_CREDITO_CONTAS, TBL_FINANCEIRO_CONTA_CORRENTE_BACEN",
-                "CREATE TABLE TBL_FINANCEIRO_TITULOS_APAGAR_PARCELAS (CD_LANCAMENTO integer, CD_ID_CONTA_ANALISE_CREDITO_DDA integer)",
-                "CREATE TABLE TBL_ANALISE_CREDITO_CONTAS (CD_ID integer, CD_BACEN integer)",
-                "CREATE TABLE TBL_FINANCEIRO_CONTA_CORRENTE_BACEN (CD_BACEN integer, NR_BANCO text)");
 
-            string texto;
-            var dominio = BancoTeste.DominioEmpresarial(nameof(GeracaoDdaTestes), out var configuracao);
-            try
-            {
-                texto = ((ExecutorSafra)dominio.CreateInstanceAndUnwrap(typeof(ExecutorSafra).Assembly.FullName, typeof(ExecutorSafra).FullName)).GerarDda(61);
-            }
-            finally
-            {
-                AppDomain.Unload(dominio);
-                File.Delete(configuracao);
-            }
-
-            var segmentoB = Linhas(texto)[3];
+            var segmentoB = Linhas(GerarSafra(remessa))[3];
             Assert.Equal("B", segmentoB.Substring(13, 1));
             Assert.Equal("CONJ 12", segmentoB.Substring(67, 15).Trim());
             Assert.Equal("BELA VISTA", segmentoB.Substring(82, 15).Trim());

@@ -21,10 +21,12 @@ namespace Mivorio.Empresarial.Tests.Negocios
             return new string(linha);
         }
 
-        private static IRepositorioBase Repositorio(TipoDataBaixaTituloRetorno tipoData, string nossoNumero)
+        private static IRepositorioBase Repositorio(TipoDataBaixaTituloRetorno tipoData, string nossoNumero, DataTable baixas = null)
         {
             ConsultasTeste.UsarConsultas(sql =>
             {
+                if (baixas != null && sql.Contains("TBL_FINANCEIRO_TITULOS_ARECEBER_BAIXAS"))
+                    return baixas;
                 if (sql.Contains("TBL_FINANCEIRO_BOLETOS_CONVENIOS"))
                 {
                     var convenio = ConsultasTeste.Tabela(("Codigo", typeof(int)), ("TipoDataBaixaTituloRetorno", typeof(int)));
@@ -33,7 +35,7 @@ namespace Mivorio.Empresarial.Tests.Negocios
                 }
                 var titulo = ConsultasTeste.Tabela(("CodigoLancamento", typeof(int)), ("NossoNumero", typeof(string)), ("ValorSaldo", typeof(decimal)),
                     ("NumeroParcela", typeof(int)), ("NumeroDocumento", typeof(string)));
-                if (sql.Contains("NR_NOSSO_NUMERO ="))
+                if (sql.Contains("NR_NOSSO_NUMERO =") && nossoNumero != null)
                     titulo.Rows.Add(55, nossoNumero, 150m, 1, "123");
                 return titulo;
             });
@@ -69,6 +71,38 @@ namespace Mivorio.Empresarial.Tests.Negocios
             Assert.Equal(2.5m, titulo.ValorDespesas);
             Assert.Equal(1, titulo.CodigoRetorno);
             Assert.Equal("06-Liquidacao Normal", titulo.DescricaoIdentificacaoOcorrencia);
+        }
+
+        /// <summary>A settlement whose NossoNumero matches no bill is read and listed as not located.</summary>
+        [Fact]
+        public void BancoDoBrasil400_NossoNumeroSemTitulo_ListaComoNaoLocalizado()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "7"), (64, "12345670000000999"), (81, "1"), (87, "00"), (109, "06"), (111, "150326"), (147, "100326")),
+                Registro(400, (1, "9")));
+
+            var titulo = Assert.Single(new RetornoBB400Servico(Repositorio(TipoDataBaixaTituloRetorno.Credito, null), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.False(titulo.Localizado);
+            Assert.Equal("12345670000000999", titulo.NossoNumero);
+        }
+
+        /// <summary>Bill 55 instalment 1 comes back while instalment 2 is already settled by a return: instalment 1 is not settled.</summary>
+        [Fact]
+        public void Sisprime400_OutraParcelaBaixada_NaoContaComoBaixado()
+        {
+            var arquivo = string.Join("\r\n",
+                Registro(400, (1, "02RETORNO")),
+                Registro(400, (1, "1"), (4, "12345678000190"), (109, "06"), (127, "12345"), (147, "100326"), (153, "0000000015000"),
+                    (241, "0000000000000"), (254, "0000000015000"), (267, "0000000000000"), (296, "160326")),
+                Registro(400, (1, "9")));
+            var baixas = ConsultasTeste.Linhas(new[] { "CodigoLancamento", "NumeroParcela", "BaixadoRetornoBoleto" }, new object[] { 55, 2, true }, new object[] { 55, 1, false });
+
+            var titulo = Assert.Single(new RetornoSisprime400Servico(Repositorio(TipoDataBaixaTituloRetorno.Ocorrencia, "12345", baixas), 1, null, 1, 1, 3, 1, arquivo).RetornarTitulos());
+
+            Assert.True(titulo.Localizado);
+            Assert.False(titulo.Baixado);
         }
 
         /// <summary>
